@@ -1,0 +1,14 @@
+using UnityEngine;
+namespace Soomla.Traceback.Singletons
+{
+    /// <summary>
+    /// Declares no members beyond a protected constructor, so it stays abstract and inherits all
+    /// behaviour from UnitySingleton.
+    /// </summary>
+    public abstract class CodeGeneratedSingleton : UnitySingleton
+    {
+        protected CodeGeneratedSingleton() : base() { }
+
+
+    }
+}

@@ -1,0 +1,217 @@
+using DG.Tweening;
+using Telretor.Application.Entities;
+using Telretor.Application.Popups;
+using DrawLabelAttribute = UnityEngine.HeaderAttribute;
+
+namespace Telretor.Application
+{
+    /// <summary>
+    /// Makes sure at most one notification is visible: any shown notification is hidden before the
+    /// next action runs.
+    /// </summary>
+    public class ControllerNotifications : Entity
+    {
+        [DrawLabel ("Notifications Controller references")]
+        public Notification ja;
+        public Notification jb;
+        public Notification jc;
+        public Notification jd;
+
+        protected Notification activeNotification;
+
+        /// <summary>
+        /// If the active notification is shown, b runs only after its hide finishes. Otherwise b
+        /// runs immediately. b is never run twice.
+        /// </summary>
+        public virtual void __nd3898fc32c93958fa8ec59e9 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __ne1db0e3f7833e167f092f90e (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __nfcb05416aa45af533407d487 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        /// <summary>
+        /// Hides first, then hides again before showing. activeNotification must be non-null by the
+        /// time Show runs, or the call throws. MISSION and NONE show nothing.
+        /// </summary>
+        public virtual void __neb2d043172d263aa308ba5d9 (f b)
+        {
+            __n057f524168b502e2662150c2 (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        public virtual void __nc4aa26994905f0a077dab5f4 (f b)
+        {
+            __n495c8fe31e5593d4fe875074 (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        public virtual void __n933f33bf25c7cab6679ffd08 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __nff5305127fb690e8637a85b6 (f b)
+        {
+            Hide (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        public virtual void __n9d474036109a4bfa981438c5 (f b)
+        {
+            __nd3898fc32c93958fa8ec59e9 (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// SKIN and SCORE both call activeNotification.Show() without reassigning
+        /// activeNotification, so the call shows whichever notification is currently active.
+        /// MISSION and NONE only hide.
+        /// </summary>
+        public virtual void Show (f b)
+        {
+            Hide (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        public virtual void __n44f3b972088df0e896fffc2d (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __ncd685ddd10a2e4b509ef014f (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __n0ad9206f2b7ce72683e09f8f (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __n07f9bad3d5897aa04f50c81c (f b)
+        {
+            __nd3898fc32c93958fa8ec59e9 (() => {
+                switch (b) {
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Hide runs b once: after the hide animation if a notification is shown, otherwise
+        /// straight away.
+        /// </summary>
+        public virtual void Hide (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __n495c8fe31e5593d4fe875074 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __n057f524168b502e2662150c2 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public virtual void __n16e57d9db6199e1bad2b1b67 (System.Action b)
+        {
+            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+                activeNotification.Hide (() => b ());
+                return;
+            }
+
+            b ();
+        }
+
+        public enum f
+        {
+            NONE,
+            SCORE,
+            SKIN,
+            MISSION
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Telretor.Application.Entities
+{
+	public class Arch : Node
+	{
+		public Plate mr;
+		private MeshCollider meshCollider;
+		public int mu;
+		[HideInInspector]
+		public List<CharacterDecoration1> mt = new List<CharacterDecoration1>();
+
+		/// <summary>
+		/// Tweens are stopped and the parent detached before destroying, so no tween runs on a
+		/// destroyed object; the list is emptied afterwards, never during the loop.
+		/// </summary>
+		public void DestroyDecoration()
+		{
+			foreach (CharacterDecoration1 decoration in mt)
+			{
+				decoration.StopTweens(false);
+				Node_Misc.SetParent(decoration, null, false);
+				decoration.Destroy(true);
+			}
+			mt.Clear();
+		}
+
+		protected override void OnStart()
+		{
+			base.OnStart();
+			meshCollider = GetComponent<MeshCollider>();
+			Base.__nb475c78f9e95079760827f85 components = GetComponents();
+			components.__ne1e67873857195566771f061.receiveShadows = true;
+			GetComponents().__ne1e67873857195566771f061.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+		}
+
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+		}
+
+		/// <summary>
+		/// Order matters: colliders first, then a sunken "Fail" arch is lifted to -0.4, decorations
+		/// removed, and the texture reloaded for the current mode and level.
+		/// </summary>
+		public void Reset()
+		{
+			EnableColliders();
+			if (CompareTag("Fail") && Node_Position.GetPositionY(this) < 0f)
+			{
+				Node_Position.SetPositionY(this, -0.4f);
+			}
+			DestroyDecoration();
+			UpdateTexture();
+		}
+
+		public virtual void UpdateTexture()
+		{
+			// "Fail" arches always use texture 100 of the current mode instead of the plate index.
+			string address = "Platform/" + mr.qk.il.su.tz + "/" + mr.qk.il.GetCurrentPlateIndex();
+			if (CompareTag("Fail"))
+			{
+				address = "Platform/" + mr.qk.il.su.tz + "/100";
+			}
+			Node_Misc.SetTexture(this, "_EmissionMap", address);
+			Node_Misc.SetTexture(this, address);
+		}
+
+		public virtual void DisableColliders()
+		{
+			meshCollider.enabled = false;
+		}
+
+		public virtual void EnableColliders()
+		{
+			meshCollider.enabled = true;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Telretor.Application.Entities
+{
+
+/// <summary>
+/// Gives every entity a Controller reference qk, through which the shown code reaches the scheme,
+/// skins and parent node.
+/// </summary>
+public class Entity : Node
+{
+	[HeaderAttribute("Entity references")]
+	
+	public Controller qk;
+}
+
+}

@@ -1,0 +1,29 @@
+namespace Telretor.Application.Entities
+{
+	using Telretor;
+	using UnityEngine;
+
+	public class PlateDecoration4 : Element
+	{
+		public ParticleSystem leftparticle;
+		public ParticleSystem rightparticle;
+
+		protected override void Reset()
+		{
+			var main = leftparticle.main;
+			ColorHSL ColorMinLeft = ColorHSL.FromColor(main.startColor.colorMin);
+			ColorHSL colorHSLLeftMax = ColorHSL.FromColor(main.startColor.colorMax);
+
+			// The trade item's colour gives only the hue. Saturation and lightness come from each
+			// particle's own start colour.
+			ColorHSL colorHSLTradeColor = ColorHSL.FromColor(Node_Color.GetColor(GameData.currentTradeItem));
+
+			ColorMinLeft.h = colorHSLTradeColor.h;
+			colorHSLLeftMax.h = colorHSLTradeColor.h;
+
+			main = rightparticle.main;
+			ColorHSL colorHSLRight = ColorHSL.FromColor(main.startColor.color);
+			colorHSLRight.h = colorHSLTradeColor.h;
+		}
+	}
+}

@@ -1,0 +1,254 @@
+using System;
+using DG.Tweening;
+using JetBrains.Annotations;
+using Telretor.Application.Misc;
+using Telretor.Entities;
+using Telretor.Platform;
+using UnityEngine;
+
+namespace Telretor.Application.Popups
+{
+	public class Process : Popup
+	{
+		public enum Type
+		{
+			[UsedImplicitly] NONE,
+			[UsedImplicitly] PROMOTION,
+			[UsedImplicitly] SERVICES,
+			[UsedImplicitly] SHARE,
+			[UsedImplicitly] PURCHASE,
+			[UsedImplicitly] PURCHASE_RESTORE,
+			[UsedImplicitly] DOWNLOAD,
+			[UsedImplicitly] LOADING
+		}
+		
+		[Serializable]public struct Texts
+		{
+			[UsedImplicitly] public Text process;
+		}
+
+		[Header("Process references")]
+		[UsedImplicitly] public Node background;
+		[UsedImplicitly] public Node window;
+		[UsedImplicitly] public Texts texts;
+		[UsedImplicitly] public DisplaySong displaySong;
+
+		public override bool CustomShow()
+		{
+			background.Create(true);
+			background.SetFade(0);
+			background.Sequence(background.Fade(0.2f, 1));
+
+			window.Create(true);
+			window.SetFade(1);
+			window.SetScale(0);
+			window.SetRotation(0);
+			window.Spawn(
+				window.Sequence(window.Scale(0.2f, 1).SetEase(Ease.InOutSine)),
+				window.Sequence(window.RotateBy(1, 0, 0, -100), window.Loops(LoopType.Incremental))
+			);
+			
+			displaySong.OnUpdateData();
+			
+			Ad.Hide(Ad.Type.BANNER_BOTTOM);
+			// Returning false here, against true from CustomHide, reports to the base popup which
+			// of the two custom steps ran; the caller's meaning is set in Popup.
+			return false;
+		}
+		
+		public override bool CustomHide()
+		{
+			background.Sequence(background.Fade(0.2f, 0));
+			window.Sequence(window.Scale(0.2f, 0));
+			
+			texts.process.Destroy(true);
+			
+			// The 0.3 s delay outlasts the 0.2 s fade and scale-out, so the popup is destroyed
+			// only after both tweens finish.
+			Sequence(this.Delay(0.3f), this.Finish(HideWindowComplete));
+			
+			Ad.Display(Ad.Type.BANNER_BOTTOM);
+			return true;
+		}
+
+		public override void OnShow()
+		{
+			base.OnShow();
+		}
+
+		public override void OnHide()
+		{
+			base.OnHide();
+		}
+
+		public virtual void Show(Type type, Action<bool, string> onConfirm, int percent, string uri = "")
+		{
+			// Only DOWNLOAD and LOADING show anything; other types never call onConfirm.
+			switch (type)
+			{
+				case Type.DOWNLOAD:
+					texts.process.Create(true);
+					
+					Show(
+						() =>
+						{
+							onConfirm.Invoke(true, uri);
+						}
+					);
+					break;
+
+				case Type.LOADING:
+					texts.process.Create(true);
+					
+					Show(
+						() =>
+						{
+							onConfirm.Invoke(true, uri);
+						}
+					);
+					break;
+			}
+		}
+
+		private void HideWindowComplete()
+		{
+			Destroy(true);
+			OnHide();
+		}
+
+		public virtual void Hide(double delay, Action onComplete)
+		{
+			Sequence(this.Delay(delay), this.Finish(() =>
+			{
+				Hide();
+				onComplete.Invoke();
+			}));
+		}
+
+		public virtual void Show(Type type, Action<bool> onConfirm, string url = "")
+		{
+			switch (type)
+			{
+				case Type.PROMOTION:
+					switch (Ad.Status)
+					{
+						// With ads at FULL the promotion is refused; other ad levels besides OFF
+						// fall through and never call onConfirm.
+						case Ad.Level.FULL:
+							onConfirm.Invoke(false);
+							break;
+						
+						case Ad.Level.OFF:
+							if (Internet.Status() == Internet.Level.OFF)
+							{
+								onConfirm.Invoke(false);
+							}
+							else
+							{
+								// Only Android shows the busy window before confirming; other
+								// platforms confirm at once.
+								if (controller.platform == Controller.Platform.ANDROID)
+								{
+									Show(
+										() =>
+										{
+											onConfirm.Invoke(true);
+										}
+									);
+								}
+								else
+								{
+									onConfirm.Invoke(true);
+								}
+							}
+
+							break;
+					}
+					break;
+
+				case Type.SERVICES:
+					if (Internet.Status() == Internet.Level.OFF)
+					{
+						onConfirm.Invoke(false);
+					}
+					else
+					{
+						if (!Services.State())
+						{
+							Show(
+								() =>
+								{
+									Services.Login(null);
+
+									OnHide();
+								}
+							);
+
+							// If login does not finish, the popup closes after 5 seconds and
+							// reports false.
+							Hide(
+								5,
+								() =>
+								{
+									onConfirm.Invoke(false);
+								}
+							);
+						}
+						else
+						{
+							Services.ShowLeaderboards(null);
+							onConfirm.Invoke(true);
+						}
+					}
+
+					break;
+
+				case Type.SHARE:
+					Show(
+						() =>
+						{
+							onConfirm.Invoke(false);
+						}
+					);
+					
+					break;
+
+				// The 15 second hide is scheduled before the purchase starts, so onConfirm(true)
+				// fires after 15 seconds whatever the purchase result.
+				case Type.PURCHASE:
+					Hide(
+						15,
+						() =>
+						{
+							onConfirm.Invoke(true);
+						}
+					);
+
+					Show(
+						() =>
+						{
+							IAP.Buy(Keys.GRID_UNLOCK);
+						}
+					);
+					break;
+
+				case Type.PURCHASE_RESTORE:
+					Hide(
+						15,
+						() =>
+						{
+							onConfirm.Invoke(false);
+						}
+					);
+
+					Show(
+						() =>
+						{
+							IAP.Restore();
+						}
+					);
+					break;
+			}
+		}
+	}
+}
