@@ -6,6 +6,8 @@ namespace Soomla.Traceback
     [System.Serializable]
     public class ObjectDictionary : UnityDictionary<string> 
     {   
+        public List<ObjectKvp> values;
+
         #region Private methods
         /// <summary>
         /// This is the only method which writes to the Values collection and that means that all the logic 
@@ -30,11 +32,11 @@ namespace Soomla.Traceback
         #endregion
 
         public UnityKeyValuePair<string, string> ConvertOkvp(ObjectKvp kvp) {
-            return new UnityKeyValuePair<string, string>(kvp.Key, kvp.Val);
+            return new UnityKeyValuePair<string, string>(kvp.Key, kvp.Value);
         }
 
         public ObjectKvp ConvertUkvp(UnityKeyValuePair<string, string> kvp) {
-            return new ObjectKvp(kvp.Key, kvp.Val);
+            return new ObjectKvp(kvp.Key, kvp.Value);
         }
 
         protected override List<UnityKeyValuePair<string, string>> KeyValuePairs {

@@ -11,7 +11,7 @@ using Soomla.MiniJSON;
 
 namespace Soomla.Traceback
 {
-    public class SoomlaTraceback : CodeGeneratedSingleton<SoomlaTraceback> {
+    public class SoomlaTraceback : CodeGeneratedSingleton {
         private const string TAG = "SOOMLA Traceback";
         private const bool DEBUG = false;
 

@@ -1,6 +1,6 @@
 using Telretor.Entities;
 using Telretor.Platform;
-using Node_Misc = Telretor.Helpers.Node_Misc;
+using Node_Misc = Telretor.Node_Misc;
 using UnityEngine;
 using System;
 using ControllerApplications.Structure;

@@ -1,5 +1,5 @@
 using Telretor.Application.Entities;
-using Node_Misc = Telretor.Helpers.Node_Misc;
+using Node_Misc = Telretor.Node_Misc;
 using UnityEngine;
 
 namespace Telretor.Application.Misc

@@ -265,7 +265,7 @@ namespace Telretor.Application.Screens {
         private void ShowAdAction() {
             // The timer is rebuilt only when it is inactive, so a timer that is still on screen is
             // not spawned twice.
-            if (this.timer.This.activeInHierarchy == false) {
+            if (this.timer.gameObject.activeInHierarchy == false) {
                 this.timer.Create(true);
                 Node_Color.SetFade(this.timer, 0d);
                 Node_Position.SetPosition(this.timer, 0d, 430d);

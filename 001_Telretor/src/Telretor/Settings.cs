@@ -1,0 +1,51 @@
+namespace Telretor
+{
+    /// <summary>
+    /// The game's settings, read once from the data file Resources/settings.json (fields as
+    /// below and in Settings.Platform.cs; enums as numbers).
+    /// </summary>
+    public partial class Settings
+    {
+        public enum Vendor
+        {
+            NONE,
+            IRON
+        }
+
+        public enum Publisher
+        {
+            NONE,
+            KETCHAPP
+        }
+
+        public enum __n0312409a1692e871df63c822
+        {
+            TEST_1,
+            TEST_2,
+            TEST_3
+        }
+
+        public Vendor vendor;
+        public Publisher publisher;
+        public string ironID;
+        public bool applicationLogsDisabled;
+        public bool segmentA;
+        public float designResolutionWidth;
+        public __n0312409a1692e871df63c822 testCase;
+        public string __n2bec5435fa126d38adbcffc9;
+
+        private static Settings instance;
+
+        public static Settings GetInstance()
+        {
+            return instance ??= Json.Get<Settings>("settings");
+        }
+
+        public static Vendor GetVendor() => GetInstance().vendor;
+        public static Publisher GetPublisher() => GetInstance().publisher;
+        public static string GetIronID() => GetInstance().ironID;
+        public static bool IsApplicationLogsDisabled() => GetInstance().applicationLogsDisabled;
+        public static bool IsSegmentA() => GetInstance().segmentA;
+        public static float GetDesignResolutionWidth() => GetInstance().designResolutionWidth;
+    }
+}

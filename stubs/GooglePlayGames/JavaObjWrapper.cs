@@ -1,0 +1,35 @@
+// Stand-in for the Google Play Games plugin's Google.Developers.JavaObjWrapper (JNI object wrapper).
+// The Java side is reached through the engine stand-in's AndroidJavaObject device.
+using System;
+using UnityEngine;
+
+namespace Google.Developers
+{
+    public class JavaObjWrapper
+    {
+        private IntPtr raw;
+        private AndroidJavaObject obj;
+
+        protected JavaObjWrapper() { }
+
+        public JavaObjWrapper(IntPtr rawObject)
+        {
+            raw = rawObject;
+        }
+
+        // clazzName is a JNI name ("com/google/.../Games$BaseGamesApiMethodImpl").
+        public void CreateInstance(string clazzName, params object[] args)
+        {
+            obj = new AndroidJavaObject(clazzName.Replace('/', '.'), args);
+        }
+
+        public T InvokeCall<T>(string name, string sig, params object[] args)
+        {
+            if (obj == null)
+            {
+                throw new AndroidJavaException("No Java object behind this wrapper: " + name + sig);
+            }
+            return obj.Call<T>(name, args);
+        }
+    }
+}

@@ -1,0 +1,103 @@
+// Stand-in for Unity's AndroidJavaObject / AndroidJavaClass / AndroidJavaProxy / AndroidJNI (engine not available here).
+// The phone's Java side is not here: a small device table answers the calls the game makes from what this machine has;
+// any other class or method fails as on a phone where it does not exist.
+using System;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class AndroidJavaException : Exception
+    {
+        public AndroidJavaException(string message) : base(message) { }
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        internal readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args) : this(className, true)
+        {
+            if (!AndroidDevice.Instances.Contains(className)) throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
+        }
+
+        internal AndroidJavaObject(string className, bool device) { this.className = className; }
+
+        public void Call(string methodName, params object[] args) => AndroidDevice.Call(this, methodName, args, false);
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) => As<ReturnType>(AndroidDevice.Call(this, methodName, args, false));
+        public void CallStatic(string methodName, params object[] args) => AndroidDevice.Call(this, methodName, args, true);
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => As<ReturnType>(AndroidDevice.Call(this, methodName, args, true));
+        public FieldType GetStatic<FieldType>(string fieldName) => As<FieldType>(AndroidDevice.Call(this, "." + fieldName, new object[0], true));
+        public void SetStatic<FieldType>(string fieldName, FieldType val) => AndroidDevice.Call(this, "=" + fieldName, new object[] { val }, true);
+        public void Dispose() { }
+
+        static T As<T>(object v) => v == null ? default : v is T t ? t : (T)Convert.ChangeType(v, typeof(T));
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className, true)
+        {
+            if (!AndroidDevice.Classes.Contains(className)) throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
+        }
+    }
+
+    public class AndroidJavaProxy
+    {
+        public readonly string javaInterface;
+        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+
+        // Java calls into the proxy by method name, as Unity dispatches them.
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
+        {
+            for (var t = GetType(); t != null; t = t.BaseType)
+            {
+                var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null) as AndroidJavaObject;
+            }
+            throw new AndroidJavaException("java.lang.NoSuchMethodError: " + methodName);
+        }
+    }
+
+    public static class AndroidJNI
+    {
+        public static int PushLocalFrame(int capacity) => 0;
+        public static IntPtr PopLocalFrame(IntPtr ptr) => IntPtr.Zero;
+    }
+
+    static class AndroidDevice
+    {
+        internal static readonly string[] Instances = { "com.gmg.internet.Internet" };
+        internal static readonly string[] Classes = { "com.unity3d.player.UnityPlayer" };
+
+        // name: a method, ".field" to read a static field, "=field" to set one.
+        internal static object Call(AndroidJavaObject self, string name, object[] args, bool isStatic)
+        {
+            switch ((self.className, name, isStatic))
+            {
+                case ("com.gmg.internet.Internet", "Status", false):
+                    return Engine.NetworkAvailable ?? NetworkUp() ? 1 : 0;
+                case ("com.unity3d.player.UnityPlayer", ".currentActivity", true):
+                    return new AndroidJavaObject("android.app.Activity", true);
+                case ("android.app.Activity", "getSystemService", false) when args.Length == 1 && args[0] as string == "vibrator":
+                    return new AndroidJavaObject("android.os.Vibrator", true);
+                case ("android.os.Vibrator", "hasVibrator", false):
+                    return true;
+                case ("android.os.Vibrator", "vibrate", false) when args.Length == 1:
+                    Engine.Vibrations.Add(Convert.ToInt64(args[0]));
+                    return null;
+                case ("android.os.Vibrator", "cancel", false):
+                    return null;
+            }
+            throw new AndroidJavaException(name[0] == '.' || name[0] == '='
+                ? "java.lang.NoSuchFieldError: no static field with name='" + name.Substring(1) + "' in class L" + self.className.Replace('.', '/') + ";"
+                : "java.lang.NoSuchMethodError: no " + (isStatic ? "static" : "non-static") + " method with name='" + name + "' in class L" + self.className.Replace('.', '/') + ";");
+        }
+
+        // WIFI (1) when a non-loopback interface of this machine is up, else NONE (0).
+        static bool NetworkUp() => NetworkInterface.GetAllNetworkInterfaces()
+            .Any(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
+    }
+}

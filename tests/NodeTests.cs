@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using Telretor;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+public class NodeTests
+{
+    class Hooked : Node
+    {
+        public readonly List<string> log = new List<string>();
+
+        protected override void __n7d6209bf69cac27641d58d59()
+        {
+            base.__n7d6209bf69cac27641d58d59();
+            log.Add("create");
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            log.Add("destroy");
+        }
+    }
+
+    static T Make<T>(string name) where T : Component
+    {
+        return new GameObject(name).AddComponent<T>();
+    }
+
+    [Fact]
+    public void TweenReachesItsEndAndCallsBack()
+    {
+        Engine.Reset();
+        Node node = Make<Node>("node");
+        bool done = false;
+        node.Sequence(node.Move(0.5, 10, 20, 0), node.Finish(() => done = true));
+        Engine.Seconds(0.4f);
+        Assert.False(done);
+        Engine.Seconds(0.2f);
+        Assert.True(done);
+        Assert.Equal(new Vector3(10, 20, 0), node.transform.localPosition);
+    }
+
+    [Fact]
+    public void SequenceRunsItsPartsInOrder()
+    {
+        Engine.Reset();
+        Node node = Make<Node>("node");
+        float scaleSeen = 0f;
+        node.Sequence(node.Scale(0.2, 2), node.Finish(() => scaleSeen = node.transform.localScale.x), node.Delay(0.3), node.MoveBy(0.2, 5, 0));
+        Engine.Seconds(0.6f);
+        Assert.Equal(2f, scaleSeen);
+        Assert.InRange(node.transform.localPosition.x, 0.01f, 4.99f);
+        Engine.Seconds(0.2f);
+        Assert.Equal(5f, node.transform.localPosition.x, 3);
+    }
+
+    [Fact]
+    public void StopTweensKillsTheNodesTweens()
+    {
+        Engine.Reset();
+        Node node = Make<Node>("node");
+        node.Sequence(node.Scale(1, 3), node.Name("grow"));
+        Engine.Seconds(0.1f);
+        Assert.NotNull(node.GetTween("grow"));
+        node.StopTweens(false);
+        float scale = node.transform.localScale.x;
+        Engine.Seconds(1f);
+        Assert.Null(node.GetTween("grow"));
+        Assert.Equal(scale, node.transform.localScale.x);
+    }
+
+    [Fact]
+    public void CreateAndDestroyRunTheHooksOnlyOnAChangeUnlessForced()
+    {
+        Engine.Reset();
+        Hooked node = Make<Hooked>("node");
+        node.Destroy(false);
+        Assert.False(node.gameObject.activeSelf);
+        Assert.False(node.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+        node.Destroy(false);
+        node.Create(false);
+        node.Create(false);
+        Assert.True(node.gameObject.activeSelf);
+        Assert.True(node.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+        Assert.Equal(new[] { "destroy", "create" }, node.log);
+        node.Create(true);
+        Assert.Equal(new[] { "destroy", "create", "create" }, node.log);
+    }
+
+    [Fact]
+    public void PoolReusesDestroyedCopies()
+    {
+        Engine.Reset();
+        Node prefab = Make<Node>("prefab");
+        prefab.Destroy(true);
+        Pool pool = Make<Pool>("pool");
+        pool.prefab = prefab;
+        Node first = pool.Create();
+        Node second = pool.Create();
+        Assert.NotSame(first, second);
+        Assert.True(first.gameObject.activeSelf);
+        first.Destroy(true);
+        Assert.Same(first, pool.Create());
+        pool.Clear();
+        Assert.False(second.gameObject.activeSelf);
+        Assert.Same(first, pool.Create());
+    }
+
+    [Fact]
+    public void ButtonClickRaisesClickedWhileInteractive()
+    {
+        Engine.Reset();
+        var button = Make<Telretor.Entities.Button>("button");
+        int clicks = 0;
+        button.Clicked += () => clicks++;
+        Engine.Click(button.gameObject);
+        button.SetInteractions(false);
+        Engine.Click(button.gameObject);
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
+    public void TextFillsItsFormat()
+    {
+        Engine.Reset();
+        var label = Make<TextMeshProUGUI>("timer");
+        label.text = "{0}:{1}";
+        var text = label.gameObject.AddComponent<Telretor.Entities.Text>();
+        text.SetData(4, 5);
+        Assert.Equal("4:5", label.text);
+        text.SetData("10", "07");
+        Assert.Equal("10:07", label.text);
+    }
+}
+
+public class SettingsTests
+{
+    [Fact]
+    public void SettingsComeFromTheDataFile()
+    {
+        Assert.Equal(Settings.__n0312409a1692e871df63c822.TEST_3, Settings.GetInstance().testCase);
+        Assert.Equal(1080f, Settings.GetDesignResolutionWidth());
+    }
+}
