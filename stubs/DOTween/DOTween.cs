@@ -36,25 +36,13 @@ namespace DG.Tweening
 
         public static Sequence Sequence() => Add(new Sequence());
 
-        public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => t.Kill(complete));
-
-        public static int Pause(object targetOrId) => Each(targetOrId, t => t.SetPlaying(false));
-
-        public static int Play(object targetOrId) => Each(targetOrId, t => t.SetPlaying(true));
-
-        public static int TogglePause(object targetOrId) => Each(targetOrId, t => t.SetPlaying(!t.isPlaying));
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false) => Each(targetOrId, t => { }, alsoCheckIfIsPlaying) > 0;
-
-        // Only running top-level tweens, as DOTween's filtered operations (nested ones belong to their sequence).
-        static int Each(object targetOrId, Action<Tween> action, bool playingOnly = false)
+        // DOKill/DOPause/DOTogglePause: top-level tweens with that target or id, as DOTween (nested ones belong to their sequence).
+        internal static int Each(object targetOrId, Action<Tween> action)
         {
             int n = 0;
-            if (targetOrId == null) return 0;
             foreach (Tween t in tweens.ToArray())
             {
-                if (!t.active || t.sequenceParent != null || playingOnly && !t.isPlaying) continue;
-                if (!targetOrId.Equals(t.id) && !targetOrId.Equals(t.target)) continue;
+                if (!t.active || t.sequenceParent != null || !targetOrId.Equals(t.id) && !targetOrId.Equals(t.target)) continue;
                 action(t);
                 n++;
             }
@@ -81,18 +69,16 @@ namespace DG.Tweening
             updater = null;
             Tween[] all = tweens.ToArray();
             tweens.Clear();
-            foreach (Tween t in all) t.DoKill(false);
+            foreach (Tween t in all) t.DoKill();
         }
 
-        internal static void Update(float deltaTime, float unscaledDeltaTime)
+        internal static void Update(float dt)
         {
             for (int i = 0; i < tweens.Count; i++)
             {
                 Tween t = tweens[i];
                 if (!t.active || !t.isPlaying || t.sequenceParent != null) continue;
-                float dt = t.isIndependentUpdate ? unscaledDeltaTime : deltaTime;
-                if (dt < 1e-6f) continue;
-                if (t.Update(dt)) t.DoKill(true);
+                if (dt >= 1e-6f && t.Update(dt * t.timeScale)) t.DoKill();
             }
             tweens.RemoveAll(t => !t.active || t.sequenceParent != null);
         }
@@ -119,7 +105,7 @@ namespace DG.Tweening.Core
     {
         void Update()
         {
-            DOTween.Update(Time.deltaTime, Time.unscaledDeltaTime);
+            DOTween.Update(Time.deltaTime);
         }
 
         void OnDestroy()

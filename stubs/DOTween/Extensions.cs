@@ -8,11 +8,10 @@ namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
     {
+        // Flash eases take a whole number of flashes.
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            t.easeType = ease;
-            if (ease >= Ease.Flash && ease <= Ease.InOutFlash) t.easeOvershootOrAmplitude = (int)t.easeOvershootOrAmplitude;
-            return t;
+            return t.SetEase(ease, t.easeOvershootOrAmplitude, t.easePeriod);
         }
 
         public static T SetEase<T>(this T t, Ease ease, float amplitude, float period) where T : Tween
@@ -23,22 +22,11 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetLoops<T>(this T t, int loops) where T : Tween
-        {
-            t.loops = loops < -1 ? -1 : loops == 0 ? 1 : loops;
-            return t;
-        }
-
+        // -1 = forever; Yoyo goes back and forth; Incremental goes on from where the last loop ended.
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
+            t.loops = loops < -1 ? -1 : loops == 0 ? 1 : loops;
             t.loopType = loopType;
-            return t.SetLoops(loops);
-        }
-
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            t.delay = delay;
-            t.delayComplete = delay <= 0f;
             return t;
         }
 
@@ -48,39 +36,10 @@ namespace DG.Tweening
             return t;
         }
 
+        // Kill/pause by target, and safe mode: the tween stops once a Unity target is destroyed.
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
             t.target = target;
-            return t;
-        }
-
-        public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween
-        {
-            t.isRelative = isRelative;
-            return t;
-        }
-
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            t.isIndependentUpdate = isIndependentUpdate;
-            return t;
-        }
-
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onStart = action;
-            return t;
-        }
-
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onUpdate = action;
-            return t;
-        }
-
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onStepComplete = action;
             return t;
         }
 
@@ -90,17 +49,7 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onKill = action;
-            return t;
-        }
-
         public static Sequence Append(this Sequence s, Tween t) => s.Insert(s.duration, t);
-
-        public static Sequence Join(this Sequence s, Tween t) => s.Insert(s.lastTweenInsertTime, t);
-
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s.Insert(atPosition, t);
 
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
@@ -109,15 +58,11 @@ namespace DG.Tweening
         }
 
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s.InsertCallback(s.duration, callback);
-
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) => s.InsertCallback(atPosition, callback);
     }
 
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) => t.Kill(complete);
-
-        public static void Complete(this Tween t, bool withCallbacks = false) => t.Complete(withCallbacks);
 
         public static T Pause<T>(this T t) where T : Tween
         {
@@ -131,15 +76,7 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void TogglePause(this Tween t) => t.SetPlaying(!t.isPlaying);
-
         public static bool IsActive(this Tween t) => t != null && t.active;
-
-        public static bool IsPlaying(this Tween t) => t.active && t.isPlaying;
-
-        public static float Duration(this Tween t, bool includeLoops = true) => includeLoops ? t.FullDuration : t.duration;
-
-        public static float Elapsed(this Tween t, bool includeLoops = true) => includeLoops ? t.Elapsed : t.position;
     }
 
     public static class ShortcutExtensions
@@ -157,10 +94,10 @@ namespace DG.Tweening
             return t.SetTarget(target);
         }
 
-        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Each(target, t => t.Kill(complete));
 
-        public static int DOPause(this Component target) => DOTween.Pause(target);
+        public static int DOPause(this Component target) => DOTween.Each(target, t => t.SetPlaying(false));
 
-        public static int DOTogglePause(this Component target) => DOTween.TogglePause(target);
+        public static int DOTogglePause(this Component target) => DOTween.Each(target, t => t.SetPlaying(!t.isPlaying));
     }
 }

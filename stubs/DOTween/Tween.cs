@@ -9,21 +9,18 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public object id;
-        public object target;
-        internal float delay, elapsedDelay, duration, position;
-        internal bool delayComplete = true;
+        public float timeScale = 1f;
+        internal object target;
+        internal float duration, position;
         internal int loops = 1, completedLoops;
         internal LoopType loopType;
         internal Ease easeType;
         internal float easeOvershootOrAmplitude = 1.70158f, easePeriod;
-        internal bool isRelative, isIndependentUpdate, autoKill = true;
-        internal bool active = true, isPlaying = true, isComplete, startupDone, playedOnce;
+        internal bool autoKill = true, active = true, isPlaying = true, isComplete, startupDone;
         internal Sequence sequenceParent;
-        internal TweenCallback onStart, onUpdate, onStepComplete, onComplete, onKill;
+        internal TweenCallback onComplete;
 
         internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
-
-        internal float Elapsed { get { return (position >= duration && completedLoops > 0 ? completedLoops - 1 : completedLoops) * duration + position; } }
 
         internal abstract bool Startup();
 
@@ -40,12 +37,6 @@ namespace DG.Tweening
         {
             if (!active || TargetGone()) return true;
             if (!startupDone && !Startup()) return true;
-            if (!playedOnce && update)
-            {
-                playedOnce = true;
-                DOTween.Call(onStart);
-                if (!active) return true;
-            }
             float prevPosition = position;
             int prevLoops = completedLoops;
             bool wasComplete = isComplete;
@@ -60,8 +51,6 @@ namespace DG.Tweening
             int newSteps = update && completedLoops > prevLoops ? completedLoops - prevLoops : 0;
             bool inverse = loopType == LoopType.Yoyo && (position < duration ? completedLoops % 2 != 0 : completedLoops % 2 == 0);
             if (Apply(prevPosition, prevLoops, newSteps, inverse, update)) return true;
-            DOTween.Call(onUpdate);
-            for (int i = 0; i < newSteps && active; i++) DOTween.Call(onStepComplete);
             if (isComplete && !wasComplete && active) DOTween.Call(onComplete);
             return !active || autoKill && isComplete;
         }
@@ -79,15 +68,6 @@ namespace DG.Tweening
         // One frame of a playing top-level tween (DOTween's TweenManager.Update); true when it must be killed.
         internal bool Update(float dt)
         {
-            if (!delayComplete)
-            {
-                elapsedDelay += dt;
-                if (elapsedDelay < delay) return false;
-                dt = elapsedDelay - delay;
-                elapsedDelay = delay;
-                delayComplete = true;
-                if (dt <= 0f) return false;
-            }
             int l = completedLoops;
             float p = position;
             if (duration <= 0f) l = loops < 0 ? l + 1 : loops;
@@ -108,33 +88,21 @@ namespace DG.Tweening
             return Goto(p, l, true);
         }
 
-        internal void Complete(bool withCallbacks)
-        {
-            if (!active || sequenceParent != null || loops < 0 || isComplete) return;
-            delayComplete = true;
-            if (Goto(duration, loops, withCallbacks) && active) DoKill(true);
-        }
-
         internal void Kill(bool complete)
         {
             if (!active || sequenceParent != null) return;
-            if (complete)
-            {
-                Complete(false);
-                if (!active) return;
-            }
-            DoKill(true);
+            // Completing first: OnComplete callbacks fire, a sequence's own AppendCallback parts do not (as DOTween).
+            if (complete && loops >= 0 && !isComplete) Goto(duration, loops, false);
+            DoKill();
         }
 
-        // Removes the tween (and its nested ones), calling OnKill unless dropped silently.
-        internal void DoKill(bool callbacks)
+        // Removes the tween and its nested ones.
+        internal void DoKill()
         {
-            if (!active) return;
             active = false;
-            if (callbacks) DOTween.Call(onKill);
             if (this is Sequence s)
                 foreach (Sequence.Part part in s.parts)
-                    if (part.tween != null) part.tween.DoKill(callbacks);
+                    if (part.tween != null) part.tween.DoKill();
         }
 
         internal void SetPlaying(bool play)
@@ -161,24 +129,19 @@ namespace DG.Tweening
         }
 
         internal readonly List<Part> parts = new List<Part>();
-        internal float lastTweenInsertTime;
 
         internal Sequence()
         {
             easeType = Ease.Linear;
         }
 
-        // DOTween's DoInsert: the tween's delay becomes part of its place; it no longer runs on its own.
+        // DOTween's DoInsert: the tween no longer runs on its own, and an infinite loop becomes one.
         internal Sequence Insert(float at, Tween t)
         {
             if (t == null || t == this || !t.active || t.sequenceParent != null || t.startupDone) return this;
-            at += t.delay;
-            lastTweenInsertTime = at;
             t.sequenceParent = this;
             if (t.loops < 0) t.loops = 1;
             t.autoKill = false;
-            t.delay = t.elapsedDelay = 0f;
-            t.delayComplete = true;
             Part part = new Part { start = at, end = at + t.duration * t.loops, tween = t };
             if (part.end > duration) duration = part.end;
             parts.Add(part);
@@ -196,7 +159,7 @@ namespace DG.Tweening
         internal override bool Startup()
         {
             startupDone = true;
-            if (parts.Count == 0 && onStart == null && onUpdate == null && onStepComplete == null && onComplete == null && onKill == null) return false;
+            if (parts.Count == 0 && onComplete == null) return false;
             Part[] sorted = parts.ToArray();
             parts.Clear();
             parts.AddRange(System.Linq.Enumerable.OrderBy(sorted, p => p.start));

@@ -23,12 +23,11 @@ namespace DG.Tweening.Core
             this.scale = scale;
         }
 
-        // The start value is read when the tween starts (after its delay, or when its sequence reaches it).
+        // The start value is read when the tween starts (its first frame, or when its sequence reaches it).
         internal override bool Startup()
         {
             startupDone = true;
             startValue = getter();
-            if (isRelative) endValue = add(startValue, endValue);
             changeValue = add(endValue, scale(startValue, -1f));
             return true;
         }

@@ -45,7 +45,7 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle) => m_localRotation = m_localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 
-        public Transform parent => m_parent;
+        public Transform parent { get => m_parent; set => SetParent(value, true); }
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
 

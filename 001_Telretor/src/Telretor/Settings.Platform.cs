@@ -12,6 +12,8 @@ namespace Telretor
         // The promotion and banner modes that OnGamePromotion uses.
         public Ad.PromotionSettings promotionVariant;
         public Ad.BannerSettings bannerVariant;
+        // The addresses that Media opens.
+        public Media.Addresses media;
 
         public static Tracker.Settings GetTrackerSettings() => GetInstance().tracker;
         public static Ad.InterstitialMode GetInterstitialDisplay() => GetInstance().ad.interstitial.display;
@@ -27,5 +29,7 @@ namespace Telretor
         public static int GetSquareFrequency() => GetInstance().ad.square.frequency;
         public static Ad.DisplayMode GetPromotionDisplayVariant() => GetInstance().promotionVariant.display;
         public static Ad.BannerMode GetBannerDisplayVariant() => GetInstance().bannerVariant.display;
+        // The scene's controller, which owns the ad timeouts.
+        public static Controllers.Controller GetController() => (Controllers.Controller)UnityEngine.Object.FindObjectOfType(typeof(Controllers.Controller));
     }
 }

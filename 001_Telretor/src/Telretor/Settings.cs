@@ -33,6 +33,8 @@ namespace Telretor
         public float designResolutionWidth;
         public __n0312409a1692e871df63c822 testCase;
         public string __n2bec5435fa126d38adbcffc9;
+        // The folder (absolute, or under the game's directory) that the song download reads from.
+        public string songsFolder;
 
         private static Settings instance;
 
@@ -47,5 +49,6 @@ namespace Telretor
         public static bool IsApplicationLogsDisabled() => GetInstance().applicationLogsDisabled;
         public static bool IsSegmentA() => GetInstance().segmentA;
         public static float GetDesignResolutionWidth() => GetInstance().designResolutionWidth;
+        public static string GetSongsFolder() => GetInstance().songsFolder;
     }
 }

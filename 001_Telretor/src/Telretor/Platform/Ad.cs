@@ -345,7 +345,7 @@ namespace Telretor.Platform
 
         private static void OnBannerClicked()
         {
-            Tracker.Instance.Send(AdsEvent.bad_click, string.Empty);
+            Tracker.Ads.Send(AdsEvent.bad_click, string.Empty);
             TrackCounter.OnCounter(CountType.pro_bad_click);
         }
 
@@ -458,7 +458,7 @@ namespace Telretor.Platform
 
         private static void OnInterstitialClicked()
         {
-            Tracker.Instance.Send(AdsEvent.fad_click, string.Empty);
+            Tracker.Ads.Send(AdsEvent.fad_click, string.Empty);
             TrackCounter.OnCounter(CountType.pro_fad_click);
             TrackAppsFlyer.Instance.SendInterstitialClick();
         }
@@ -505,7 +505,7 @@ namespace Telretor.Platform
         /// </summary>
         private static void OnRewardedVideoClicked(IronSourcePlacement placement)
         {
-            Tracker.Instance.Send(AdsEvent.rad_click, Ad.rewardType.ToString());
+            Tracker.Ads.Send(AdsEvent.rad_click, Ad.rewardType.ToString());
             TrackCounter.OnCounter(CountType.pro_rad_click);
             TrackAppsFlyer.Instance.SendVideoClick();
         }
@@ -853,7 +853,7 @@ namespace Telretor.Platform
         private static void OnRewardedVideoRewarded(IronSourcePlacement placement)
         {
             Ad.CompleteIncentivized();
-            Tracker.Instance.Send(AdsEvent.rad_finish, Ad.rewardType.ToString());
+            Tracker.Ads.Send(AdsEvent.rad_finish, Ad.rewardType.ToString());
             TrackCounter.OnCounter(CountType.pro_rad_finish);
             TrackAppsFlyer.Instance.SendVideoAds();
         }
@@ -942,7 +942,7 @@ namespace Telretor.Platform
         private static void OnBannerLoaded()
         {
             Ad.CompleteBanner();
-            Tracker.Instance.Send(AdsEvent.bad_impression, string.Empty);
+            Tracker.Ads.Send(AdsEvent.bad_impression, string.Empty);
             TrackCounter.OnCounter(CountType.pro_bad_imp);
         }
 
@@ -1087,7 +1087,7 @@ namespace Telretor.Platform
         {
             Ad.CompleteInterstitial();
             Ad.PauseGame(false);
-            Tracker.Instance.Send(AdsEvent.fad_impression, string.Empty);
+            Tracker.Ads.Send(AdsEvent.fad_impression, string.Empty);
             TrackCounter.OnCounter(CountType.pro_fad_imp);
             TrackAppsFlyer.Instance.SendInterstitialAds();
         }
@@ -1099,11 +1099,11 @@ namespace Telretor.Platform
         /// </summary>
         public static void Show(Ad.Type type, Action<bool> onResult = null, Action<bool> onLoading = null)
         {
-            Internet.ConnectionStatus connection;
+            Internet.it connection;
             connection = Internet.Status();
             switch (connection)
             {
-                case Internet.ConnectionStatus.CONNECTION_UNAVAILABLE:
+                case Internet.it.NONE:
                     if (onResult != null)
                     {
                         onResult(false);
@@ -1509,7 +1509,7 @@ namespace Telretor.Platform
 
         /// <summary>
         /// Sets the time scale back to 1 whatever value it had before the pause. Audio is unpaused
-        /// only when asked, and then only while Music.state is OFF.
+        /// only when asked, and then only while Music.CurrentState is DISABLE.
         /// </summary>
         private static void ResumeGame(bool resumeAudio = false)
         {
@@ -1517,10 +1517,10 @@ namespace Telretor.Platform
             if (resumeAudio)
             {
                 Music.State musicState;
-                musicState = Music.state;
+                musicState = Music.CurrentState;
                 switch (musicState)
                 {
-                    case Music.State.OFF:
+                    case Music.State.DISABLE:
                         AudioSource[] audioSources;
                         audioSources = Resources.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
                         foreach (AudioSource audioSource in audioSources)
@@ -1539,7 +1539,7 @@ namespace Telretor.Platform
         private static void OnRewardedVideoOpened()
         {
             Ad.PauseGame(true);
-            Tracker.Instance.Send(AdsEvent.rad_impression, Ad.rewardType.ToString());
+            Tracker.Ads.Send(AdsEvent.rad_impression, Ad.rewardType.ToString());
             TrackCounter.OnCounter(CountType.pro_rad_imp);
         }
 

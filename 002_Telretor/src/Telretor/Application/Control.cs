@@ -64,7 +64,7 @@ namespace Telretor.Application
         public virtual void __n6fd86b676dfef4ec5e899566()
         {
             
-            Node_Position.SetPositionY(Instance.nRotater.parent, Node_Position.GetPositionY((Node)Instance.nPipelineLoad));
+            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
         }
 
         protected override void __n8574798a92ddab31ed508fbf()
@@ -81,7 +81,7 @@ namespace Telretor.Application
         protected override void LateUpdate()
         {
             
-            if (Instance.iStatus == global::Controller.Status.GAME)
+            if (qk.ir == Controller.e.GAME)
             {
                 Vector3 look = new Vector3
                 (
@@ -89,49 +89,49 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         
-                        Node_Position.GetPositionY((Node)Instance.nPipelineLoad), 
-                        Instance.nRotater.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)qk.ih), 
+                        qk.ie.parent.transform.position.y - iHeightLook
                     ) + iHeightLook, 
-                    Instance.nRotater.parent.transform.position.z
+                    qk.ie.parent.transform.position.z
                 );
                 
-                Instance.nRotater.parent.transform.position = look;
+                qk.ie.parent.transform.position = look;
             }
         }
 
         protected override void __n1f6824645bc1ff1064fb3248()
         {
-            if (Instance.iStatus == global::Controller.Status.LOSE)
+            if (qk.ir == Controller.e.LOSE)
             {
                 Vector3 look = new Vector3
                 (
                     18f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)Instance.nPipelineLoad),
-                        Instance.nRotater.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)qk.ih),
+                        qk.ie.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    Instance.nRotater.parent.transform.position.z
+                    qk.ie.parent.transform.position.z
                 );
-                Instance.nRotater.parent.transform.position = look;
+                qk.ie.parent.transform.position = look;
             }
         }
 
         protected override void __nf249b74c1ed515e1d49457cb()
         {
-            if (Instance.iStatus == global::Controller.Status.GAME)
+            if (qk.ir == Controller.e.GAME)
             {
                 Vector3 look = new Vector3
                 (
                     1763f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)Instance.nPipelineLoad),
-                        Instance.nRotater.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)qk.ih),
+                        qk.ie.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    Instance.nRotater.parent.transform.position.z
+                    qk.ie.parent.transform.position.z
                 );
-                Instance.nRotater.parent.transform.position = look;
+                qk.ie.parent.transform.position = look;
             }
         }
 
@@ -342,13 +342,13 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(1))
             {
 
-                switch (this.Instance.iStatus)
+                switch (this.qk.ir)
                 {
                     
 
-                    case global::Controller.Status.FINISH:
+                    case Controller.e.FINISH:
 
-                        if (this.Instance.aPlatformMgr.game.iActive)
+                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
                         {
                         }
 
@@ -356,7 +356,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.Instance.nPipelineLoad.iActive && this.Instance.iStatus == global::Controller.Status.LOSE)
+            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.LOSE)
             {
                 // Set position for hand.
                 this.HandleSwipe();
@@ -366,7 +366,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.Instance.nRotatorCS.iRotator.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
+                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
             }
         }
 
@@ -450,12 +450,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(1))
             {
 
-                switch (this.Instance.iStatus)
+                switch (this.qk.ir)
                 {
 
-                    case global::Controller.Status.NONE:
+                    case Controller.e.NONE:
 
-                        if (this.Instance.aPlatformMgr.game.iActive)
+                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
                         {
                         }
 
@@ -463,7 +463,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.Instance.nPipelineLoad.iActive && this.Instance.iStatus == global::Controller.Status.RENT)
+            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.RENT)
             {
                 // Set position for hand.
                 this.HandleSwipeSecondary();
@@ -473,7 +473,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.Instance.nRotatorCS.iRotator.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
+                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
             }
         }
 
@@ -499,12 +499,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(0))
             {
 
-                switch (this.Instance.iStatus)
+                switch (this.qk.ir)
                 {
 
-                    case global::Controller.Status.REVIVE:
+                    case Controller.e.REVIVE:
 
-                        if (this.Instance.aPlatformMgr.game.iActive)
+                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
                         {
                         }
 
@@ -512,7 +512,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.Instance.nPipelineLoad.iActive && this.Instance.iStatus == global::Controller.Status.STORE)
+            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.STORE)
             {
                 // Set position for hand.
                 this.HandleSwipeSecondary();
@@ -522,14 +522,14 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.Instance.nRotatorCS.iRotator.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
+                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
             }
         }
 
         public virtual void __nc78e241820669fc3f296ad1e()
         {
             
-            Node_Position.SetPositionY(Instance.nRotater.parent, Node_Position.GetPositionY((Node)Instance.nPipelineLoad));
+            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
         }
 
         public virtual void __na70ae29ed2487ae3dc56fb11()
@@ -544,7 +544,7 @@ namespace Telretor.Application
             
             // Unlike LateUpdate, this snaps the parent straight to the item's Y, with no
             // iHeightLook offset and no min rule.
-            Node_Position.SetPositionY(Instance.nRotater.parent, Node_Position.GetPositionY((Node)Instance.nPipelineLoad));
+            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
         }
 
         public virtual void __n2ead5455152aacc95374d0c8()
@@ -581,12 +581,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(0))
             {
 
-                switch (this.Instance.iStatus)
+                switch (this.qk.ir)
                 {
 
-                    case global::Controller.Status.GAME:
+                    case Controller.e.GAME:
 
-                        if (this.Instance.aPlatformMgr.game.iActive)
+                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
                         {
                         }
 
@@ -598,7 +598,7 @@ namespace Telretor.Application
             // the same frame. The Lerp factor 5 * dt keeps about 92% of the speed per frame at 60
             // fps (dt ≈ 0.0167). Mathf.Lerp clamps t to 1, so a frame longer than 0.2 s stops the
             // spin outright.
-            if (this.Instance.nPipelineLoad.iActive && this.Instance.iStatus == global::Controller.Status.GAME)
+            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.GAME)
             {
                 // Set position for hand.
                 this.HandleSwipe();
@@ -608,7 +608,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.Instance.nRotatorCS.iRotator.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
+                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
             }
         }
 
@@ -644,19 +644,19 @@ namespace Telretor.Application
 
         protected override void __neaefc174ae508fb9302f52b5()
         {
-            if (Instance.iStatus == global::Controller.Status.MORE)
+            if (qk.ir == Controller.e.MORE)
             {
                 Vector3 look = new Vector3
                 (
                     23f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)Instance.nPipelineLoad),
-                        Instance.nRotater.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)qk.ih),
+                        qk.ie.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    Instance.nRotater.parent.transform.position.z
+                    qk.ie.parent.transform.position.z
                 );
-                Instance.nRotater.parent.transform.position = look;
+                qk.ie.parent.transform.position = look;
             }
         }
 

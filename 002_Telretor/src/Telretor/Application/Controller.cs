@@ -174,7 +174,7 @@ namespace Telretor.Application
 
         protected virtual void __nb61cb255f8326aebed4392f6 (int b)
         {
-            il.__nc30c376686d496f92fba6081 ();
+            il.OnEndLess ();
         }
 
         protected virtual void __n87d3dfa03196a0aca79be0a1 (int b)
@@ -187,7 +187,7 @@ namespace Telretor.Application
 
         protected virtual void __nca887a3d8de43b5efff27b29 ()
         {
-            il.__n0cb55ef6e1f549fd8b8d182a ();
+            il.UpdateSong ();
         }
 
         protected virtual void __n1a441a548bdbd2f2108f3905 (int b)
@@ -202,7 +202,7 @@ namespace Telretor.Application
 
         protected virtual void __n845c8e436d970d086d510c7a (int b)
         {
-            il.__nf0b32b5d2bf6f5c9a806f72d ();
+            il.OnRestart ();
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Telretor.Application
         {
             ChangeState (e.GAME);
             if (!Storage.GetBool ("tutorial")) {
-                Tracker.__n71ed5f05b2a20d9800a640fb.Send (FireEvent.Ad, string.Empty);
+                Tracker.Core.Send (FireEvent.Ad, string.Empty);
                 ij.le = true;
             }
         }
@@ -262,7 +262,7 @@ namespace Telretor.Application
                     case e.PROMOTION: __n87d3dfa03196a0aca79be0a1 (c); break;
                 }
 
-                Tracker.__n50f82c4ba26ac7ec6459a03e.Send ();
+                Tracker.ScreenView.Send ();
             }
         }
 
@@ -314,7 +314,7 @@ namespace Telretor.Application
         {
             ChangeState (e.MORE, 1);
             if (!Storage.GetBool ("tutorial")) {
-                Tracker.__n71ed5f05b2a20d9800a640fb.Send (FireEvent.Ad, string.Empty);
+                Tracker.Core.Send (FireEvent.Ad, string.Empty);
                 ij.le = true;
             }
         }
@@ -470,7 +470,7 @@ namespace Telretor.Application
 
         protected virtual void __nbaf1a9d13227da19b25331c3 ()
         {
-            il.__n6820a8c639ac56f20966632d ();
+            il.UpdateSong ();
         }
 
         protected virtual void __n466dae5b474d2146caf75cc7 ()
@@ -498,7 +498,7 @@ namespace Telretor.Application
 
         private void InitializeServices ()
         {
-            Platform.Tracker.__n50f82c4ba26ac7ec6459a03e.Send ();
+            Platform.Tracker.ScreenView.Send ();
             // The advertiser id is preferred. An empty or null id falls back to Unity's device
             // identifier, so Traceback always receives a non-empty key.
             string keyword = global::IronSource.Agent.getAdvertiserId ();

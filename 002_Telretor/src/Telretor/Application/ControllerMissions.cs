@@ -38,7 +38,7 @@ namespace Telretor.Application
 
         public virtual void __ne7a9eea5d1c961642bdfe63d ()
         {
-            currentMission = new Mission (qk, currentMission.afz + 0);
+            currentMission = new Mission (qk, currentMission.index + 0);
             __n9562253475f1a4941b572297 ();
         }
 
@@ -74,12 +74,12 @@ namespace Telretor.Application
 
         public virtual void __nb46530df834700e57ef3c715 ()
         {
-            currentMission.__n1664e9e7ff7d77dbcfccc98a ();
+            currentMission.OnMenu ();
         }
 
         public virtual void __nfe7fdbd117401df1734805bd ()
         {
-            currentMission.__n34f37b8e295589ae05f39611 ();
+            currentMission.OnCapture ();
         }
 
         public virtual void OnMore ()
@@ -123,12 +123,12 @@ namespace Telretor.Application
 
         public virtual void __n704f24c8e320a0230ea2f1b7 ()
         {
-            currentMission.__n01a3ad61b40f4126d23af78a ();
+            currentMission.OnPromotion ();
         }
 
         public virtual void __nc2bef6c7ceb513a70fe96cb5 ()
         {
-            currentMission.__n79fc5e1750d834945f188fa9 ();
+            currentMission.OnWheel ();
         }
 
         public virtual int __n1315a07f9d320d7ddcfb0c84 ()
@@ -146,7 +146,7 @@ namespace Telretor.Application
         /// </summary>
         public virtual void NextMission ()
         {
-            currentMission = new Mission (qk, currentMission.afz + 1);
+            currentMission = new Mission (qk, currentMission.index + 1);
             __n9562253475f1a4941b572297 ();
         }
 
@@ -159,7 +159,7 @@ namespace Telretor.Application
 
         public virtual void __n8f93b7a61d12c257ff0a3542 ()
         {
-            currentMission = new Mission (qk, currentMission.afz + 0);
+            currentMission = new Mission (qk, currentMission.index + 0);
             __n9562253475f1a4941b572297 ();
         }
 
@@ -237,8 +237,8 @@ namespace Telretor.Application
         public virtual void OnFinish ()
         {
             currentMission.OnFinish ();
-            Mission.an b = currentMission.afx;
-            if (b != Mission.an.COMPLETE) {
+            Mission.State b = currentMission.state;
+            if (b != Mission.State.COMPLETE) {
                 return;
             }
 
@@ -265,7 +265,7 @@ namespace Telretor.Application
                 return;
             }
 
-            currentMission.__n70abce89b4c6e33b15b327a3 (b);
+            currentMission.OnBoost (b);
         }
 
         public virtual void OnStore ()

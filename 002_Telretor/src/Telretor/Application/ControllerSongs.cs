@@ -1,7 +1,124 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using Telretor.Application.Entities;
+using UnityEngine;
 
 namespace Telretor.Application
 {
+    /// <summary>
+    /// The song list (levels, from the data file "songs") and the playing song: the current
+    /// level is the song that the environment's indexes select. The server is not here, so the
+    /// download takes the song's file from the folder that Settings names.
+    /// </summary>
+    public class ControllerSongs : Entity
+    {
+        [Header("Songs references")]
+        public AudioSource source;
+
+        [HideInInspector] public List<LevelData> levels = new List<LevelData>();
+
+        private bool started;
+
+        public virtual void LoadListSong()
+        {
+            levels.Clear();
+            foreach (SongInfo b in Json.Get<SongList>("songs").data)
+            {
+                levels.Add(new LevelData { id = b.ID, title = b.Name, url = b.Path, filename = System.IO.Path.GetFileName(b.Path), start = b.Starttime, bpm = b.BMP, duration = b.Duration, unlockType = b.UnlockType });
+            }
+        }
+
+        public LevelData GetCurrentLevel()
+        {
+            return levels[qk.il.indexes.song];
+        }
+
+        /// <summary>
+        /// Puts the current level's song into the source, then calls b; a missing file leaves the
+        /// source without a clip.
+        /// </summary>
+        public virtual void DownloadSong(Action b)
+        {
+            LevelData level = GetCurrentLevel();
+            string file = System.IO.Path.Combine(AppContext.BaseDirectory, Settings.GetSongsFolder(), level.filename);
+            ResetTimeSong();
+            if (File.Exists(file))
+            {
+                source.clip = new AudioClip { name = level.filename };
+            }
+            else
+            {
+                source.clip = null;
+                Debug.LogWarning("Song not found: " + file);
+            }
+            b?.Invoke();
+        }
+
+        public float GetAudioTime()
+        {
+            return source.time;
+        }
+
+        /// <summary>
+        /// Past the level's end the song starts again from the level's start.
+        /// </summary>
+        public virtual void CheckAndRepeat()
+        {
+            LevelData level = GetCurrentLevel();
+            if (source.time >= level.start + level.duration)
+            {
+                source.time = level.start;
+            }
+        }
+
+        /// <summary>
+        /// Starts the song at the level's start, or goes on where it was paused (revive).
+        /// </summary>
+        public virtual void OnGame()
+        {
+            if (started)
+            {
+                source.UnPause();
+                return;
+            }
+            started = true;
+            source.Play();
+            source.time = GetCurrentLevel().start;
+        }
+
+        public virtual void OnLose()
+        {
+            source.Pause();
+        }
+
+        public virtual void OnPause()
+        {
+            source.Pause();
+        }
+
+        public virtual void Resume()
+        {
+            source.UnPause();
+        }
+
+        public virtual void ResetTimeSong()
+        {
+            started = false;
+            source.Stop();
+        }
+
+        public virtual void OnStore()
+        {
+            ResetTimeSong();
+        }
+
+        public virtual void Reset()
+        {
+            ResetTimeSong();
+        }
+    }
+
     /// <summary>
     /// JSON row for one song. The field names must match the data keys exactly for
     /// JsonUtility-style parsing to fill them.

@@ -117,7 +117,7 @@ public class Environment : Entity
 	
 	public virtual void OnPromotion()
 	{
-		qk.ip.process.Show(Popups.Process.ax.PROMOTION, ShowPromotion, string.Empty);
+		qk.ip.process.Show(Popups.Process.Type.PROMOTION, ShowPromotion, string.Empty);
 	}
 	
 	/// <summary>
@@ -242,12 +242,12 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void UpdateIndexes()
 	{
-		indexes.selectedBall = qk.ig.store.GetCurrentIndex(ColorStore.am.BALL); indexes.selectedSkin = qk.ig.store.GetCurrentIndex(ColorStore.am.SKIN);
-		indexes.selectedSong = qk.ig.store.GetCurrentIndex(ColorStore.am.SONG); indexes.song = indexes.selectedSong;
+		indexes.selectedBall = qk.ig.store.GetCurrentIndex(ColorStore.Type.BALL); indexes.selectedSkin = qk.ig.store.GetCurrentIndex(ColorStore.Type.SKIN);
+		indexes.selectedSong = qk.ig.store.GetCurrentIndex(ColorStore.Type.SONG); indexes.song = indexes.selectedSong;
 		
 		switch (indexes.selectedBall) {
 			case 2001:
-				indexes.ball = qk.ig.store.GetRandomIndex(ColorStore.am.BALL, true); break;
+				indexes.ball = qk.ig.store.GetRandomIndex(ColorStore.Type.BALL, true); break;
 				
 			default:
 				indexes.ball = indexes.selectedBall; break;
@@ -255,7 +255,7 @@ public class Environment : Entity
 		
 		switch (indexes.selectedSkin) {
 			case 2001:
-				indexes.skin = qk.ig.store.GetRandomIndex(ColorStore.am.SKIN, true); break;
+				indexes.skin = qk.ig.store.GetRandomIndex(ColorStore.Type.SKIN, true); break;
 				
 			default:
 				indexes.skin = indexes.selectedSkin; break;

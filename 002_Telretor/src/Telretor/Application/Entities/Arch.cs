@@ -58,10 +58,10 @@ namespace Telretor.Application.Entities
 		public virtual void UpdateTexture()
 		{
 			// "Fail" arches always use texture 100 of the current mode instead of the plate index.
-			string address = "Platform/" + mr.qk.il.su.tz + "/" + mr.qk.il.GetCurrentPlateIndex();
+			string address = "Platform/" + mr.qk.il.indexes.skin + "/" + mr.qk.il.GetCurrentPlateIndex();
 			if (CompareTag("Fail"))
 			{
-				address = "Platform/" + mr.qk.il.su.tz + "/100";
+				address = "Platform/" + mr.qk.il.indexes.skin + "/100";
 			}
 			Node_Misc.SetTexture(this, "_EmissionMap", address);
 			Node_Misc.SetTexture(this, address);

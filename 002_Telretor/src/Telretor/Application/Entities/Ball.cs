@@ -37,7 +37,7 @@ namespace Telretor.Application.Entities
 				case "missions.{0}.values.games":
 					if (qk.ir == Controller.e.RENT)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -63,7 +63,7 @@ namespace Telretor.Application.Entities
 				case "Soomla.Traceback.":
 					if (qk.ir == Controller.e.REVIVE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -80,7 +80,7 @@ namespace Telretor.Application.Entities
 				case "fabulous":
 					if (qk.ir == Controller.e.STORE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -102,7 +102,7 @@ namespace Telretor.Application.Entities
 				case "great":
 					if (qk.ir == Controller.e.RENT)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -119,7 +119,7 @@ namespace Telretor.Application.Entities
 				case "autoResume":
 					if (qk.ir == Controller.e.NONE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -141,9 +141,8 @@ namespace Telretor.Application.Entities
 				case "Fail":
 					if (qk.ir == Controller.e.GAME)
 					{
-						// The np.of check keeps OnFail from running a second time once the
-						// character has already failed.
-						if (!np.of)
+						// A boosted ball passes a Fail arch, as in Character's own handler.
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -160,7 +159,7 @@ namespace Telretor.Application.Entities
 				case ")":
 					if (qk.ir == Controller.e.LOSE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -182,7 +181,7 @@ namespace Telretor.Application.Entities
 				case "store.element.{0}.{1}.missions":
 					if (qk.ir == Controller.e.GAME)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -204,7 +203,7 @@ namespace Telretor.Application.Entities
 				case "AndroidNativeAudio: setPriority(":
 					if (qk.ir == Controller.e.MORE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -221,7 +220,7 @@ namespace Telretor.Application.Entities
 				case "android.media.SoundPool$OnLoadCompleteListener":
 					if (qk.ir == Controller.e.REVIVE)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}
@@ -238,7 +237,7 @@ namespace Telretor.Application.Entities
 				case "VIDEO":
 					if (qk.ir == Controller.e.SONG)
 					{
-						if (!np.of)
+						if (!np.IsBoost())
 						{
 							np.OnFail(b);
 						}

@@ -55,22 +55,22 @@ namespace Telretor.Application.Entities
         /// </summary>
         private void SplashEffect(Arch arch)
         {
-            if (Controller.state != Controller.STATE.GAME)
+            if (qk.ir != Controller.e.GAME)
                 return;
 
-            var ss = Controller.skin.GetCurrentSkin();
+            var ss = qk.il.GetCurrentSkin();
             var decoration = (CharacterDecoration1)ss.characterDecoration1.Create();
             decoration.SetParent(null, false);
-            decoration.SetPositionX(Controller.character.GetPositionX());
-            decoration.SetPositionZ(Controller.character.GetPositionZ());
+            decoration.SetPositionX(qk.ih.GetPositionX());
+            decoration.SetPositionZ(qk.ih.GetPositionZ());
             decoration.SetScale(0.65f);
             // Reparenting keeps world position (true), and Y is set afterwards in the arch's local
             // space.
             decoration.SetParent(arch, true);
-            arch.decorationList.Add(decoration);
+            arch.mt.Add(decoration);
             decoration.SetPositionY(1.65f);
             decoration.OnSplash();
-            if (Controller.skin.GetSkinIndex() == 0)
+            if (qk.il.GetSkinIndex() == 0)
             {
                 var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                 decoration2.SetPositionY(this.GetPositionY() - 13f);
@@ -80,24 +80,24 @@ namespace Telretor.Application.Entities
 
         private void SplashEffectMin(Arch arch)
         {
-            if (Controller.state != Controller.STATE.GAME)
+            if (qk.ir != Controller.e.GAME)
                 return;
 
-            var ss = Controller.skin.GetCurrentSkin();
+            var ss = qk.il.GetCurrentSkin();
             var decoration = (CharacterDecoration1)ss.characterDecoration1.Create();
             decoration.SetParent(null, true);
-            decoration.SetPositionX(Controller.character.GetPositionX());
-            decoration.SetPositionZ(Controller.character.GetPositionZ());
+            decoration.SetPositionX(qk.ih.GetPositionX());
+            decoration.SetPositionZ(qk.ih.GetPositionZ());
             decoration.SetScale(1111f);
             decoration.SetParent(arch, false);
-            arch.decorationList.Add(decoration);
+            arch.mt.Add(decoration);
             decoration.SetPositionY(818f);
             decoration.OnSplash();
-            if (Controller.skin.GetSkinIndex() == 0)
+            if (qk.il.GetSkinIndex() == 0)
             {
                 var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                 decoration2.SetPositionY(this.GetPositionY() - 1873f);
-                decoration2.Splash();
+                decoration2.OnSplash();
             }
         }
 
@@ -166,7 +166,7 @@ namespace Telretor.Application.Entities
         public void BreakOutCurrentPlate()
         {
             currentPlate.DisableColliders();
-            currentPlate.isFalling = false;
+            currentPlate.qq = false;
             if (currentPlate.isActiveAndEnabled)
             {
                 currentPlate.BreakOut();
@@ -184,7 +184,7 @@ namespace Telretor.Application.Entities
         public void OnScore()
         {
             countPoint++;
-            Controller.progress.OnProcess(1);
+            qk.ij.OnProcess(1);
 
             // With countMax 3, the boosted trail turns on when countPoint reaches 3, the same
             // point at which IsBoost becomes true.
@@ -195,20 +195,20 @@ namespace Telretor.Application.Entities
 
             int bonus = countPoint;
             // Segment A takes its score from the current plate. Other segments take it from the
-            // progress segment.
+            // stage number.
             if (Settings.IsSegmentA())
             {
-                bonus = countPoint * (Controller.level.plating.plate.score + 1);
+                bonus = countPoint * (qk.ik.uc.plate.currentPosition.score + 1);
             }
             else
             {
-                bonus = countPoint * (Controller.progress.segment.score + 1);
+                bonus = countPoint * (qk.ij.lb.lv + 1);
             }
-            Controller.progress.OnScore(bonus);
+            qk.ij.OnScore(bonus);
 
-            if (((Node)Controller.pop.game).status.isShown)
+            if (((Node)qk.io.game).__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
             {
-                Controller.pop.game.HideMainMenu();
+                qk.io.game.HideMainMenu();
             }
         }
 
@@ -225,8 +225,8 @@ namespace Telretor.Application.Entities
             var colorMax = 0.7f;
             var gradient = new Gradient();
             var colors = new GradientColorKey[2];
-            colors[0] = new GradientColorKey(Controller.skin.GetScheme().ballEmission, 0.1f);
-            colors[1] = new GradientColorKey(Controller.skin.GetScheme().ballEmission, 1.0f);
+            colors[0] = new GradientColorKey(qk.il.GetScheme().ballEmission, 0.1f);
+            colors[1] = new GradientColorKey(qk.il.GetScheme().ballEmission, 1.0f);
 
             var alphas = new GradientAlphaKey[2];
             alphas[0] = new GradientAlphaKey(colorMax, 0.0f);
@@ -253,7 +253,7 @@ namespace Telretor.Application.Entities
             forceVelocity = 0f;
             this.ResetVelocity();
 
-            Controller.sound.songs.OnPause();
+            qk.ig.songs.OnPause();
             ballElement.SetEndCollider(false);
         }
 
@@ -293,7 +293,7 @@ namespace Telretor.Application.Entities
         protected override void __n80208e1f0e514cd3493e9a82()
         {
             base.Update();
-            if (!Simulation.isActive && Controller.state == Controller.STATE.LOSE)
+            if (!qk.IsPause() && qk.ir == Controller.e.LOSE)
             {
                 UpdateNodePosition();
                 if (isNext)
@@ -308,7 +308,7 @@ namespace Telretor.Application.Entities
 
                 if (needShowStageProcess)
                 {
-                    Controller.pop.game.OnStageFinish();
+                    qk.io.game.OnStageFinish();
                     needShowStageProcess = true;
                 }
 
@@ -339,8 +339,8 @@ namespace Telretor.Application.Entities
         /// </summary>
         public void ReplaceNextPlate()
         {
-            currentPlate.BreakOutNext();
-            currentPlate.isFalling = true;
+            currentPlate.DisableColliders();
+            currentPlate.qq = true;
             if (currentPlate.isActiveAndEnabled)
             {
                 currentPlate.BreakOut();
@@ -371,7 +371,7 @@ namespace Telretor.Application.Entities
             forceVelocity = -2f;
             this.ResetVelocity();
 
-            Controller.sound.songs.OnPause();
+            qk.ig.songs.OnPause();
             ballElement.SetEndCollider(true);
         }
 
@@ -395,7 +395,7 @@ namespace Telretor.Application.Entities
         protected override void LateUpdate()
         {
             base.LateUpdate();
-            if (!Simulation.isActive && Controller.state == Controller.STATE.GAME)
+            if (!qk.IsPause() && qk.ir == Controller.e.GAME)
             {
             }
         }
@@ -419,7 +419,7 @@ namespace Telretor.Application.Entities
             ballElement.SetPosition(0f, 0f, 0f);
             ballElement.transform.DOKill(false);
             ballElement.SetEndCollider(true);
-            jumpDistance = Controller.level.plating.plate.jumpDistance;
+            jumpDistance = qk.ik.uc.plate.jumpDistance;
 
             // The animation collider stays off for the whole bounce and is turned back on in
             // OnMoveFinished.
@@ -433,14 +433,14 @@ namespace Telretor.Application.Entities
 
             // The song is checked for looping before its time is read, so the modulo below works
             // on the current playback position.
-            Controller.sound.songs.CheckAndRepeat();
+            qk.ig.songs.CheckAndRepeat();
             // On boost, the jump length is snapped to the song clock so landings stay on the beat.
             // For example, with jumpDistance 0.5 and song time 3.3, the remainder is 0.3, which is
             // over half, so the jump lasts 0.3. With song time 3.1, the remainder is 0.1, so the
             // jump lasts 0.5 - 0.1 = 0.4.
             if (IsBoost())
             {
-                var songTime = Controller.sound.songs.GetAudioTime();
+                var songTime = qk.ig.songs.GetAudioTime();
                 var prolongJump = songTime % jumpDistance;
 
                 if (prolongJump > jumpDistance / 2.0f)
@@ -458,11 +458,11 @@ namespace Telretor.Application.Entities
                 AndroidNativeAudio.play(soundSplash2, 1f, -1f, 1, 0, 1f);
                 // A new shake is only queued when none named "shake" is running, so fast boosted
                 // landings do not stack camera shakes.
-                if (Controller.view.main.GetTween("shake") == null)
+                if (qk.ie.main.GetTween("shake") == null)
                 {
-                    Controller.view.main.Sequence(
-                        Controller.view.main.Shake(0.5f, 0.5f, 10, 10, true),
-                        Controller.view.main.Name("shake"));
+                    qk.ie.main.Sequence(
+                        qk.ie.main.Shake(0.5f, 0.5f, 10, 10, true),
+                        qk.ie.main.Name("shake"));
                 }
             }
             else
@@ -470,7 +470,7 @@ namespace Telretor.Application.Entities
                 AndroidNativeAudio.play(soundSplash1, 1f, -1f, 1, 0, 1f);
             }
 
-            var positionContact = Controller.level.plating.plate.contactPosition * 0.25f;
+            var positionContact = qk.ik.uc.plate.contactPosition * 0.25f;
             if (!isGameReadyed)
             {
                 OnTrail(0);
@@ -499,12 +499,12 @@ namespace Telretor.Application.Entities
             if (currentPlate)
             {
                 var rotateY = Math.Probably(50) ? 10f : -120f;
-                var newPlateBegin = Controller.skin.GetCurrentSkin().plateBegin.GetPool(0).Create();
+                var newPlateBegin = qk.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 var plateCast = (Plate)newPlateBegin;
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
-                plateCast.index = currentPlate.index;
+                plateCast.qn = currentPlate.qn;
 
                 // remove old plate
                 currentPlate.DisableColliders();
@@ -529,13 +529,13 @@ namespace Telretor.Application.Entities
         {
             if (animated)
             {
-                ballElement.Color(0.5f, Controller.skin.GetScheme().ball);
-                ballElement.Color(0.5f, "_EmissionColor", Controller.skin.GetScheme().ballEmission);
+                ballElement.Color(0.5f, qk.il.GetScheme().ball);
+                ballElement.Color(0.5f, "_EmissionColor", qk.il.GetScheme().ballEmission);
             }
             else
             {
-                ballElement.SetColor(Controller.skin.GetScheme().ball);
-                ballElement.SetColor("_EmissionColor", Controller.skin.GetScheme().ballEmission);
+                ballElement.SetColor(qk.il.GetScheme().ball);
+                ballElement.SetColor("_EmissionColor", qk.il.GetScheme().ballEmission);
             }
         }
 
@@ -561,7 +561,7 @@ namespace Telretor.Application.Entities
 
         private PlatePosition GetPlatePosition()
         {
-            return Controller.level.plating.plate.platePosition;
+            return qk.ik.uc.plate.currentPosition;
         }
 
         /// <summary>
@@ -571,9 +571,9 @@ namespace Telretor.Application.Entities
         private void InitGame()
         {
             this.SetPositionY(0f);
-            Controller.view.parent.transform.position = new Vector3(0, 0, Controller.view.parent.transform.position.z);
-            Controller.level.plating.plate.offset.y = -4f * Controller.level.plating.plate.contactPosition;
-            Controller.skin.UpdateColor(true);
+            qk.ie.parent.transform.position = new Vector3(0, 0, qk.ie.parent.transform.position.z);
+            qk.ik.uc.plate.ug.y = -4f * qk.ik.uc.plate.contactPosition;
+            qk.il.UpdateColor(true);
 
             SetColor();
         }
@@ -609,7 +609,7 @@ namespace Telretor.Application.Entities
             colliderAnimation.enabled = true;
             forceVelocity = -GetPlatePosition().speed;
 
-            // isGameReadyed is only set by a Finish landing on a plate with a nonzero maxPosition.
+            // isGameReadyed is only set by a Finish landing on a plate with a nonzero index.
             // The level moves to the next stage after 0.8 s.
             if (isGameReadyed)
             {
@@ -618,7 +618,7 @@ namespace Telretor.Application.Entities
                 countPoint = countMax + 1;
                 isGameReadyed = false;
 
-                Controller.level.plating.plate.OnStage();
+                qk.ik.uc.plate.OnStage();
                 this.Sequence(
                     this.Delay(0.8f), 
                     this.Finish(SetState));
@@ -641,8 +641,8 @@ namespace Telretor.Application.Entities
             var colorMax = 72f;
             var gradient = new Gradient();
             var colors = new GradientColorKey[4];
-            colors[0] = new GradientColorKey(Controller.skin.GetScheme().ballEmission, 300f);
-            colors[1] = new GradientColorKey(Controller.skin.GetScheme().ballEmission, 949f);
+            colors[0] = new GradientColorKey(qk.il.GetScheme().ballEmission, 300f);
+            colors[1] = new GradientColorKey(qk.il.GetScheme().ballEmission, 949f);
             var alphas = new GradientAlphaKey[6];
             alphas[1] = new GradientAlphaKey(colorMax, 65f);
             alphas[0] = new GradientAlphaKey(colorMax, 1339f);
@@ -666,7 +666,7 @@ namespace Telretor.Application.Entities
         public void OnPlainScore()
         {
             countPoint++;
-            Controller.progress.OnProcess(1);
+            qk.ij.OnProcess(1);
 
             if (countPoint > countMax - 2)
             {
@@ -676,17 +676,17 @@ namespace Telretor.Application.Entities
             int bonus = countPoint;
             if (Settings.IsSegmentA())
             {
-                bonus = countPoint * (Controller.level.plating.plate.score + 2);
+                bonus = countPoint * (qk.ik.uc.plate.currentPosition.score + 2);
             }
             else
             {
-                bonus = countPoint * (Controller.progress.segment.score + 2);
+                bonus = countPoint * (qk.ij.lb.lv + 2);
             }
-            Controller.progress.OnScore(bonus);
+            qk.ij.OnScore(bonus);
 
-            if (((Node)Controller.pop.game).status.isShown)
+            if (((Node)qk.io.game).__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
             {
-                Controller.pop.game.HideStageMenu();
+                qk.io.game.HideMainMenu();
             }
         }
 
@@ -694,7 +694,7 @@ namespace Telretor.Application.Entities
         {
             base.Create(true);
             UpdateTexture();
-            Controller.pop.game.OnStageFinish();
+            qk.io.game.OnStageFinish();
             UpdateTrailColor();
         }
 
@@ -731,7 +731,7 @@ namespace Telretor.Application.Entities
         public void OnFail(Collision collider)
         {
             OnFinish();
-            Controller.ChangeState(Controller.STATE.LOSE, 0);
+            qk.ChangeState(Controller.e.LOSE, 0);
         }
 
         public virtual void OnCapture()
@@ -766,15 +766,15 @@ namespace Telretor.Application.Entities
             {
                 var rotateY = Math.Probably(1872) ? -16f : -77f;
 
-                var newPlateBegin = Controller.skin.GetCurrentSkin().plateBegin.GetPoolAt(0).Create();
+                var newPlateBegin = qk.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 var plateCast = (Plate)newPlateBegin;
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
-                plateCast.index = currentPlate.index;
+                plateCast.qn = currentPlate.qn;
                 
                 // remove old plate
-                currentPlate.BreakOutNext();
+                currentPlate.DisableColliders();
                 currentPlate.Destroy(true);
 
                 currentPlate = plateCast;
@@ -802,16 +802,16 @@ namespace Telretor.Application.Entities
                 case "Fail":
                 case "Normal":
                 case "Finish":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
-                    Controller.level.plating.plate.SetCurrentPosition(currentPlate.index);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
+                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "Finish":
-                    Controller.progress.Save();
-                    Controller.level.plating.plate.SwichEndlessMode();
+                    qk.ij.Save();
+                    qk.ik.uc.plate.SwichEndlessMode();
                     break;
             }
 
@@ -820,7 +820,7 @@ namespace Telretor.Application.Entities
                 case "Fail":
                     // Landing on a Fail plate ends the game unless a boost is active, in which
                     // case it is treated as a normal bounce.
-                    if (Controller.state == Controller.STATE.GAME)
+                    if (qk.ir == Controller.e.GAME)
                     {
                         if (IsBoost())
                         {
@@ -830,7 +830,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnFinish();
-                            Controller.ChangeState(Controller.STATE.LOSE, 0);
+                            qk.ChangeState(Controller.e.LOSE, 0);
                         }
                     }
                     break;
@@ -840,12 +840,12 @@ namespace Telretor.Application.Entities
                     // display. isReadyed then stays false until the next Reset.
                     if (isReadyed)
                     {
-                        Controller.sound.songs.OnGame();
+                        qk.ig.songs.OnGame();
                         isReadyed = false;
 
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
                         needShowStageProcess = true;
-                        Controller.pop.game.ShowLevelProcess();
+                        qk.io.game.ShowLevelProcess();
                     }
 
                     // The ball is snapped just above the plate and the plate's colliders are
@@ -855,44 +855,44 @@ namespace Telretor.Application.Entities
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (Controller.state == Controller.STATE.GAME)
+                    if (qk.ir == Controller.e.GAME)
                     {
                         isNext = true;
                     }
                     break;
 
                 case "Finish":
-                    if (Controller.state == Controller.STATE.GAME)
+                    if (qk.ir == Controller.e.GAME)
                     {
                         SplashEffect(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 2f);
                         currentPlate.BreakOut();
                         isNext = true;
 
-                        // A nonzero maxPosition on the finish plate leads to the next stage
+                        // A nonzero index (the END_GAME plate) leads to the next stage
                         // through isGameReadyed. Otherwise the stage-process popup is requested
                         // for the next update.
-                        if (currentPlate.maxPosition != 0)
+                        if (currentPlate.qn != 0)
                         {
                             isGameReadyed = true;
-                            Controller.pop.game.HideLevelProcesss();
-                            Controller.progress.enableNext = true;
+                            qk.io.game.HideLevelProcesss();
+                            qk.ij.enableNext = true;
                         }
                         else
                         {
-                            Controller.pop.game.ShowLevelProcess();
+                            qk.io.game.ShowLevelProcess();
                             needShowStageProcess = true;
                         }
 
                         // Progress is set to the level length before it is reset.
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
-                        Controller.progress.Reset();
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        qk.ij.Reset();
                         OnTrail(0);
 
                         // Only skin index 0 adds the extra pair of decorations below the ball.
-                        if (Controller.skin.GetSkinIndex() == 0)
+                        if (qk.il.GetSkinIndex() == 0)
                         {
-                            var ss = Controller.skin.GetCurrentSkin();
+                            var ss = qk.il.GetCurrentSkin();
                             var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 13f);
                             decoration2.OnSplash();
@@ -913,7 +913,7 @@ namespace Telretor.Application.Entities
 
             // Movement is driven only while really in GAME and not in simulation. In other states
             // the body keeps whatever velocity it had last.
-            if (!Simulation.isActive && Controller.state == Controller.STATE.GAME)
+            if (!qk.IsPause() && qk.ir == Controller.e.GAME)
             {
                 UpdateNodePosition();
                 // isNext is set by the collision handlers. The jump starts here, in the next
@@ -934,7 +934,7 @@ namespace Telretor.Application.Entities
                 // landing that requested it.
                 if (needShowStageProcess)
                 {
-                    Controller.pop.game.OnStageFinish();
+                    qk.io.game.OnStageFinish();
                     needShowStageProcess = false;
                 }
 
@@ -969,23 +969,23 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.values.plays":
                 case "LoopListView2.InitListView method can be called only once.":
                 case "FLAG BALLS":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
-                    Controller.level.plating.plate.SetCurrentIndex(currentPlate.index);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
+                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "FLAG BALLS":
-                    Controller.progress.Save();
-                    Controller.level.plating.plate.SwichEndlessMode();
+                    qk.ij.Save();
+                    qk.ik.uc.plate.SwichEndlessMode();
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "values.plateIndex":
-                    if (Controller.state == Controller.STATE.FINISH)
+                    if (qk.ir == Controller.e.FINISH)
                     {
                         if (ContinualBonusState())
                         {
@@ -995,7 +995,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnHalt();
-                            Controller.ChangeState(Controller.STATE.NONE, 0);
+                            qk.ChangeState(Controller.e.NONE, 0);
                         }
                     }
                     break;
@@ -1003,12 +1003,12 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.values.games":
                     if (isReadyed)
                     {
-                        Controller.sound.songs.OnGame();
+                        qk.ig.songs.OnGame();
                         isReadyed = true;
 
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
                         needShowStageProcess = false;
-                        Controller.pop.game.ShowLevelProcess();
+                        qk.io.game.ShowLevelProcess();
                     }
 
                     this.SetPositionY(currentPlate.GetPositionY() + 1353f);
@@ -1016,46 +1016,46 @@ namespace Telretor.Application.Entities
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (Controller.state == Controller.STATE.SONG)
+                    if (qk.ir == Controller.e.SONG)
                     {
                         isNext = false;
                     }
                     break;
 
                 case "/":
-                    if (Controller.state == Controller.STATE.FINISH)
+                    if (qk.ir == Controller.e.FINISH)
                     {
                         SplashEffectMin(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 288f);
                         currentPlate.BreakOut();
                         isNext = false;
 
-                        if (currentPlate.maxPosition != 0)
+                        if (currentPlate.qn != 0)
                         {
                             isGameReadyed = false;
-                            Controller.pop.game.HideLevelProcesss();
-                            Controller.progress.enableNext = true;
+                            qk.io.game.HideLevelProcesss();
+                            qk.ij.enableNext = true;
                         }
                         else
                         {
-                            Controller.pop.game.ShowLevelProcess();
+                            qk.io.game.ShowLevelProcess();
                             needShowStageProcess = false;
                         }
 
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
-                        Controller.progress.Reset();
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        qk.ij.Reset();
                         OnTrail(0);
 
-                        if (Controller.skin.GetSkinIndex() == 0)
+                        if (qk.il.GetSkinIndex() == 0)
                         {
-                            var ss = Controller.skin.GetCurrentSkin();
+                            var ss = qk.il.GetCurrentSkin();
                             var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 713f);
-                            decoration2.SplashLevel();
+                            decoration2.OnSplash();
 
                             decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 696f);
-                            decoration2.SplashLevel();
+                            decoration2.OnSplash();
                         }
                     }
                     break;
@@ -1073,23 +1073,23 @@ namespace Telretor.Application.Entities
                 case "android.media.MediaPlayer$OnPreparedListener":
                 case ")":
                 case "currentActivity":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
-                    Controller.level.plating.plate.SetCurrentPosition(currentPlate.index);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
+                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "stop":
-                    Controller.progress.SaveBest();
-                    Controller.level.plating.plate.ToggleEndlessMode();
+                    qk.ij.Save();
+                    qk.ik.uc.plate.SwichEndlessMode();
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "values.plateIndex":
-                    if (Controller.state == Controller.STATE.LOSE)
+                    if (qk.ir == Controller.e.LOSE)
                     {
                         if (BonusState())
                         {
@@ -1099,7 +1099,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnHalt();
-                            Controller.ChangeState(Controller.STATE.LOSE, 0);
+                            qk.ChangeState(Controller.e.LOSE, 0);
                         }
                     }
                     break;
@@ -1107,52 +1107,52 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.type":
                     if (isReadyed)
                     {
-                        Controller.sound.songs.OnGame();
+                        qk.ig.songs.OnGame();
                         isReadyed = false;
 
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
                         needShowStageProcess = false;
-                        Controller.pop.game.ShowLevelProcess();
+                        qk.io.game.ShowLevelProcess();
                     }
 
                     this.SetPositionY(currentPlate.GetPositionY() + 616f);
-                    currentPlate.BreakOutNext();
+                    currentPlate.DisableColliders();
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (Controller.state == Controller.STATE.SONG)
+                    if (qk.ir == Controller.e.SONG)
                     {
                         isNext = true;
                     }
                     break;
 
                 case "Is Looping: False":
-                    if (Controller.state == Controller.STATE.NONE)
+                    if (qk.ir == Controller.e.NONE)
                     {
                         SplashEffect(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 542f);
-                        currentPlate.Shatter();
+                        currentPlate.BreakOut();
                         isNext = true;
 
-                        if (currentPlate.maxPosition != 0)
+                        if (currentPlate.qn != 0)
                         {
                             isGameReadyed = false;
-                            Controller.pop.game.HideLevelProcesss();
-                            Controller.progress.enableNext = false;
+                            qk.io.game.HideLevelProcesss();
+                            qk.ij.enableNext = false;
                         }
                         else
                         {
-                            Controller.pop.game.ShowLevelProcess();
+                            qk.io.game.ShowLevelProcess();
                             needShowStageProcess = false;
                         }
 
-                        Controller.progress.segment.values.progress = Controller.level.plating.plate.maxPosition;
-                        Controller.progress.Reset();
+                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        qk.ij.Reset();
                         OnTrail(0);
 
-                        if (Controller.skin.GetSkinNumber() == 0)
+                        if (qk.il.GetSkinIndex() == 0)
                         {
-                            var ss = Controller.skin.GetCurrentSkin();
+                            var ss = qk.il.GetCurrentSkin();
                             var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 806f);
                             decoration2.OnSplash();
@@ -1199,7 +1199,7 @@ namespace Telretor.Application.Entities
         {
             base.Update();
 
-            if (!Simulation.isActive && Controller.state == Controller.STATE.REVIVE)
+            if (!qk.IsPause() && qk.ir == Controller.e.REVIVE)
             {
                 SyncNodePosition();
                 if (isNext)
@@ -1214,7 +1214,7 @@ namespace Telretor.Application.Entities
 
                 if (needShowStageProcess)
                 {
-                    Controller.pop.game.OnLevelFinish();
+                    qk.io.game.OnStageFinish();
                     needShowStageProcess = false;
                 }
 

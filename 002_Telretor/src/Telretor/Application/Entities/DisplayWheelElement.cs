@@ -18,7 +18,7 @@ namespace Telretor.Application.Entities
 
         [Header("DisplayWheelElement settings")]
         
-        public DisplayWheel.Value value;
+        public DisplayWheel.Type value;
 
         public int sortingOrder;
 
@@ -62,20 +62,20 @@ namespace Telretor.Application.Entities
             {
                 default: break;
 
-                case DisplayWheel.Value.CURRENCY:
+                case DisplayWheel.Type.CURRENCY:
 
                     states.currency.Create(true);
 
                     break;            
 
-                case DisplayWheel.Value.PLATE:
+                case DisplayWheel.Type.PLATE:
 
                     // A plate prize needs at least one SKIN item counted by the store; with none,
                     // the slot becomes a currency prize and rebuilds once, since CURRENCY never
                     // recurses.
-                    if(Controller.main.store.GetCurrencyItemsCount(Item.Type.SKIN, false) < 1)
+                    if(qk.ig.store.GetCurrencyItemsCount(Item.Type.SKIN, false) < 1)
                     {
-                        value = DisplayWheel.Value.CURRENCY;
+                        value = DisplayWheel.Type.CURRENCY;
 
                         UpdateStates();
 
@@ -86,13 +86,13 @@ namespace Telretor.Application.Entities
 
                     break;
 
-                case DisplayWheel.Value.BALL:
+                case DisplayWheel.Type.BALL:
 
                     // Same fallback for balls: with no BALL items counted, value is rewritten to
                     // CURRENCY, so the change persists for this element.
-                    if (Controller.main.store.GetCurrencyItemsCount(Item.Type.BALL, false) < 1)
+                    if (qk.ig.store.GetCurrencyItemsCount(Item.Type.BALL, false) < 1)
                     {
-                        value = DisplayWheel.Value.CURRENCY;
+                        value = DisplayWheel.Type.CURRENCY;
 
                         UpdateStates();
 

@@ -103,7 +103,7 @@ public class Plate : Element
 			// Tagged plates skip the controller callback.
 			if (!CompareTag(")"))
 			{
-				qk.ih.oy();
+				qk.ih.OnScore();
 			}
 		}
 	}
@@ -396,6 +396,10 @@ public class Plate : Element
 
 	public virtual void DisableColliders()
 	{
+		foreach (var arch in qs)
+		{
+			arch.DisableColliders();
+		}
 	}
 
 	public void rd()

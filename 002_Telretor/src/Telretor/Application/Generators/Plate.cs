@@ -35,12 +35,21 @@ namespace Telretor.Application.Generators
         public float distance;
         public float startDistance = 6f;
         public float maxDistance = 10f;
+        /// <summary>
+        /// Height above a plate at which the ball touches it (Character snaps the ball there).
+        /// </summary>
+        public float contactPosition = 2f;
 
         [HideInInspector]
         public float time;
 
         [HideInInspector]
         public float beatDuration;
+
+        /// <summary>
+        /// Half a bounce: the ball goes up and back down in one beat.
+        /// </summary>
+        public float jumpDistance { get { return beatDuration / 2f; } }
 
         [HideInInspector]
         private float totalTime;
@@ -75,7 +84,7 @@ namespace Telretor.Application.Generators
 
         private Entities.Plate CreatePlate()
         {
-            UnityEngine.Debug.Log($"Skin index: {Game.skinManager.config.skinIndex}");
+            UnityEngine.Debug.Log($"Skin index: {ue.il.GetSkinIndex()}");
 
             int index = plateIndex;
             Entities.Plate component = null;
@@ -87,12 +96,12 @@ namespace Telretor.Application.Generators
                     // The very first plate picks one of two fixed angles, overwriting the angle
                     // set in Reset.
                     rotation = Math.Probably(50) ? 10 : -120;
-                    component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateBegin.GetPool(0).Create();
+                    component = (Entities.Plate)ue.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
                     isFirstPlate = false;
                 }
                 else
                 {
-                    component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
+                    component = (Entities.Plate)ue.il.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
                     // Random.Range(-5, 5) on ints returns -5 to 4, so Sign gives -1 for negatives
                     // and 1 for 0 to 4. The turn is clockwise somewhat more often than
                     // counter-clockwise.
@@ -101,12 +110,12 @@ namespace Telretor.Application.Generators
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider)
             {
-                component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateBegin.GetRandomPool(1).Create();
+                component = (Entities.Plate)ue.il.GetCurrentSkin().plateBegin.GetRandomPool(1).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(20, 60);
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider)
             {
-                component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
+                component = (Entities.Plate)ue.il.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(60, 80);
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider + settings.levelSetting.midCount[levelIndex] / countDivider)
@@ -117,26 +126,26 @@ namespace Telretor.Application.Generators
                     // Index 9 and 10 only take these pools when they fall inside the mid band for
                     // the current level.
                     case 9:
-                        component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateMid.GetPool(0).Create();
+                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetPool(0).Create();
                         component.StartAnimation();
                         break;
                     case 10:
-                        component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateMid.GetRandomPool(1).Create();
+                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(1).Create();
                         component.StartAnimation();
                         break;
                     default:
-                        component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateMid.GetRandomPool(0).Create();
+                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(0).Create();
                         break;
                 }
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider + settings.levelSetting.midCount[levelIndex] / countDivider + settings.levelSetting.hardCount[levelIndex] / countDivider)
             {
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(90, 180);
-                component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateHard.GetRandomPool(0).Create();
+                component = (Entities.Plate)ue.il.GetCurrentSkin().plateHard.GetRandomPool(0).Create();
             }
             else
             {
-                component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
+                component = (Entities.Plate)ue.il.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(90, 180);
             }
 
@@ -144,17 +153,17 @@ namespace Telretor.Application.Generators
             // a plate.
             if (component == null)
             {
-                component = (Entities.Plate)Game.skinManager.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
+                component = (Entities.Plate)ue.il.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
             }
 
             Node_Rotation.SetRotationY(component, rotation);
             component.SetIndex(plateIndex);
             component.EnableColliders();
-            component.isTriggered = false;
+            component.qo = false;
 
             // From player level 3 up, about half of the plates animate, on top of the ones
             // animated in the mid band.
-            if (Game.playerManager.player.level > 2 && Math.Probably(50))
+            if (ue.ij.lb.lv > 2 && Math.Probably(50))
             {
                 component.StartAnimation();
             }
@@ -164,7 +173,7 @@ namespace Telretor.Application.Generators
 
         public LevelData GetCurrentLevel()
         {
-            return Game.packManager.songs.GetCurrentLevel();
+            return ue.ig.songs.GetCurrentLevel();
         }
 
         public void UpdatePlateCounter()
@@ -174,11 +183,11 @@ namespace Telretor.Application.Generators
             // index are saved each call so the count carries across sessions.
             if (changePlateCounter == 3)
             {
-                Game.playerManager.OnPlateIndex(1);
+                ue.ij.OnPlateIndex(1);
                 changePlateCounter = 0;
             }
 
-            Storage.SetInt("skinIndex", Game.skinManager.GetSkinIndex());
+            Storage.SetInt("skinIndex", ue.il.GetSkinIndex());
             Storage.SetInt("changePlateCounter", changePlateCounter);
             Storage.Save();
         }
@@ -206,7 +215,7 @@ namespace Telretor.Application.Generators
             plateCount = (int)(level.duration / beatDuration);
             gameMode = GameMode.NONE;
             lastPosition = null;
-            Game.skinManager.UpdateIndexes();
+            ue.il.UpdateIndexes();
             changePlateCounter = Storage.GetInt("changePlateCounter");
         }
 
@@ -218,7 +227,7 @@ namespace Telretor.Application.Generators
             }
             else
             {
-                Game.playerManager.OnLevel();
+                ue.ij.OnLevel();
             }
 
             // Level settings are recomputed after stageCount or the player level changes, so the
@@ -232,11 +241,11 @@ namespace Telretor.Application.Generators
             if (State() == true)
             {
                 PlatePosition platePosition = CreatePlatePosition();
-                platePosition.position = spawnPosition;
+                platePosition.position = ug;
                 platePosition.index = plateIndex;
 
                 Entities.Plate plate = CreatePlate();
-                plate.platePosition = platePosition;
+                plate.ql = platePosition;
                 Node_Position.SetPosition(plate, platePosition.position);
 
                 plateIndex++;
@@ -247,11 +256,11 @@ namespace Telretor.Application.Generators
                 if (platePosition.type == PlateType.END_GAME)
                 {
                     plateIndex = 0;
-                    spawnPosition.y -= 20 * distance;
+                    ug.y -= 20 * distance;
                 }
                 else
                 {
-                    spawnPosition.y -= distance;
+                    ug.y -= distance;
                 }
             }
         }
@@ -260,9 +269,9 @@ namespace Telretor.Application.Generators
         {
             base.Reset();
             plateIndex = 0;
-            spawnPosition.x = 0f;
-            spawnPosition.y = -2f;
-            spawnPosition.z = 0f;
+            ug.x = 0f;
+            ug.y = -2f;
+            ug.z = 0f;
             // Start angle for the turns added to each plate, and a reset of the first-plate state
             // so the next index 0 plate uses the begin skin.
             rotation = -80f;
@@ -306,11 +315,11 @@ namespace Telretor.Application.Generators
             {
                 // levelIndex is capped at the last entry of beginCount. All four lists must be at
                 // least that long, or the band lookups go out of range.
-                levelIndex = Mathf.Min(Game.userManager.generators.plate.stageCount, settings.levelSetting.beginCount.Count - 1);
+                levelIndex = Mathf.Min(ue.ik.uc.plate.stageCount, settings.levelSetting.beginCount.Count - 1);
             }
             else
             {
-                levelIndex = Mathf.Min(Game.playerManager.player.level, settings.levelSetting.beginCount.Count - 1);
+                levelIndex = Mathf.Min(ue.ij.lb.lv, settings.levelSetting.beginCount.Count - 1);
             }
 
             // Set to 1 before the lookups, so no band count is divided by zero.

@@ -3,7 +3,7 @@ using Telretor.Platform;
 using Node_Misc = Telretor.Node_Misc;
 using UnityEngine;
 using System;
-using ControllerApplications.Structure;
+using Telretor.Application.Entities;
 
 namespace Telretor.Application.Misc
 {
@@ -54,9 +54,9 @@ namespace Telretor.Application.Misc
         protected override void UpdateDisplay()
         {
             base.Refresh();
-            // The display methods differ only in which lookup they use (Find, Get, Fetch, Lookup,
-            // Peek, Select); none checks the result for null before reading its fields.
-            ControllerApplications.Structure.Application application = controller.data.applications.FindApplication();
+            // Every display method uses the same lookup, GetApplication; none checks the result
+            // for null before reading its fields.
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -73,7 +73,7 @@ namespace Telretor.Application.Misc
         protected override void RebuildDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -86,7 +86,7 @@ namespace Telretor.Application.Misc
         protected override void ReloadDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.FetchApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -104,7 +104,7 @@ namespace Telretor.Application.Misc
         {
             base.Refresh();
             // Refresh uses GetApplication, the same lookup as RebuildDisplay.
-            ControllerApplications.Structure.Application application = controller.data.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -130,7 +130,7 @@ namespace Telretor.Application.Misc
         protected override void RedrawDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.FetchApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -143,7 +143,7 @@ namespace Telretor.Application.Misc
         protected override void SyncDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.LookupApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -153,7 +153,7 @@ namespace Telretor.Application.Misc
         protected override void ResetDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.LookupApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -166,7 +166,7 @@ namespace Telretor.Application.Misc
         protected override void RepaintDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.PeekApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -184,7 +184,7 @@ namespace Telretor.Application.Misc
         protected override void RenewDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.data.applications.SelectApplication();
+            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;

@@ -1,12 +1,10 @@
-using Controller.Types;
-using DataManager.Types;
+using DG.Tweening;
+using Telretor.Application.Popups;
 using Telretor.Application.Entities;
-using Telretor.Application.States;
+using Telretor.Platform;
 using Telretor.Base;
 using Telretor.Entities;
-using Telretor.Entities.Base;
-using Telretor.Misc;
-using Telretor.Utility;
+using Telretor;
 using System;
 using UnityEngine;
 
@@ -63,7 +61,7 @@ namespace Telretor.Application.Misc
 		}
 		public virtual void OnSkip()
 		{
-			global::Telretor.Platform.Ad.Show(global::Telretor.Platform.Ad.__n00b8267c50cdb963ba430e6b.INTERSTITIAL, new Action<bool>(this.OnAdResult), new Action<bool>(this.OnAdLoading));
+			global::Telretor.Platform.Ad.Show(global::Telretor.Platform.Ad.Type.INTERSTITIAL, new Action<bool>(this.OnAdResult), new Action<bool>(this.OnAdLoading));
 		}
 		private void CollapseAndSkip()
 		{
@@ -155,21 +153,21 @@ namespace Telretor.Application.Misc
 				qk.ig.mission.GetCurrentMissionIndex(),
 				100
 			});
-			Controller.e e = global::qk.ir;
+			Controller.e e = qk.ir;
 			switch (e)
 			{
-			case Controller.e.DEFAULT:
-			case Controller.e.INITIALIZE:
-			case Controller.e.NOTIFICATIONS:
-			case Controller.e.MINUTES:
-			case Controller.e.ACTIVE:
-			case Controller.e.PENDING:
-			case Controller.e.MODERATE:
+			case Controller.e.NONE:
+			case Controller.e.GAME:
+			case Controller.e.MORE:
+			case Controller.e.WHEEL:
+			case Controller.e.REVIVE:
+			case Controller.e.PAUSE:
+			case Controller.e.LOSE:
 				break;
 			case Controller.e.FINISH:
-				// Only rewards above 4 widen the panel from 550 to 650 high and reveal the skip
-				// button; lower rewards keep the plain panel.
-				bool flag = qk.ig.mission.GetCurrentMission().afw.agl > 4;
+				// Only attempts above 4 widen the panel from 550 to 650 high and reveal the skip
+				// button; fewer attempts keep the plain panel.
+				bool flag = qk.ig.mission.GetCurrentMission().values.attempts > 4;
 				if (flag)
 				{
 					base.Spawn(new DG.Tweening.Tween[]

@@ -20,10 +20,10 @@ namespace Telretor.Application.Misc
             base.__n7d6209bf69cac27641d58d59();
 
             // The cast to double comes before the division, so the share is fractional and not
-            // truncated by integer division. For example, agg 3 over agh 10 gives 0.3, where int
-            // division would give 0. If agh is zero, double division yields infinity or NaN
+            // truncated by integer division. For example, start 3 over complete 10 gives 0.3, where int
+            // division would give 0. If complete is zero, double division yields infinity or NaN
             // instead of throwing.
-            double progress = (double)qk.ig.mission.GetCurrentMission().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.GetCurrentMission().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             // The bar is set to the current share right away, so the animation starts from the
             // amount already shown and not from empty.
             Node_Progress.SetProgress(zp, progress);
@@ -31,15 +31,15 @@ namespace Telretor.Application.Misc
             // These three values are copied into locals before the sequences are built. The
             // OnCompleted callbacks capture these locals, so they report the numbers as they were
             // when the animation began.
-            double current = qk.ig.mission.GetCurrentMission().afw.agg;
-            // The reached amount is the current count plus agi. For example, agg 3 and agi 2 give
+            double current = qk.ig.mission.GetCurrentMission().values.start;
+            // The reached amount is start plus current. For example, start 3 and current 2 give
             // 5.
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.GetCurrentMission().afw.agi);
-            double required = qk.ig.mission.GetCurrentMission().afw.agh;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.GetCurrentMission().values.current);
+            double required = qk.ig.mission.GetCurrentMission().values.complete;
             
-            // When agc is false, the bar animates forward to the reached share. Otherwise it
+            // When restart is false, the bar animates forward to the reached share. Otherwise it
             // animates back to zero.
-            if (qk.ig.mission.GetCurrentMission().agc == false)
+            if (qk.ig.mission.GetCurrentMission().restart == false)
             {
                 // This is the end share for the forward animation. With reached 5 and required 10,
                 // the target is 0.5. It is not clamped, so a reached amount above required gives a
@@ -59,9 +59,9 @@ namespace Telretor.Application.Misc
                     zp.Sequence(zp.Delay(0.5), zp.Finish(delegate { OnCompleted(current, reached, required); })));
             }
             
-            // The counter shows agg against agh, the count before agi is added. It does not show
+            // The counter shows start against complete, the count before current is added. It does not show
             // the reached amount the bar animates toward.
-            zn.SetData(new int[] {qk.ig.mission.GetCurrentMission().afw.agg, qk.ig.mission.GetCurrentMission().afw.agh});
+            zn.SetData(new int[] {qk.ig.mission.GetCurrentMission().values.start, qk.ig.mission.GetCurrentMission().values.complete});
 
         }
 
@@ -92,16 +92,16 @@ namespace Telretor.Application.Misc
 
             // The numerator comes from GetCurrentMission and the denominator from the other
             // mission accessor. The share is only meaningful while both refer to the same goal.
-            double progress = (double)qk.ig.mission.GetCurrentMission().afw.agg / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double progress = (double)qk.ig.mission.GetCurrentMission().values.start / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.GetCurrentMission().afw.agg;
+            double current = qk.ig.mission.GetCurrentMission().values.start;
             // The reached amount here is read from the other accessor, while current and required
             // come from GetCurrentMission.
-            double reached = (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agi);
-            double required = qk.ig.mission.GetCurrentMission().afw.agh;
+            double reached = (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.current);
+            double required = qk.ig.mission.GetCurrentMission().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 // Everything is in a single sequence. OnCompleted runs after the first delay,
@@ -130,7 +130,7 @@ namespace Telretor.Application.Misc
             
             // The array has four entries. Only the first two carry counts, and the last two are
             // always zero.
-            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh, 0, 0});
+            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete, 0, 0});
         }
 
         protected override void __n86dd7fba68b3a9ed9a0f75be()
@@ -140,14 +140,14 @@ namespace Telretor.Application.Misc
             
             // Progress, current and the counter here all read from the other accessor, while
             // reached and required read from GetCurrentMission.
-            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.GetCurrentMission().afw.agi);
-            double required = qk.ig.mission.GetCurrentMission().afw.agh;
+            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.GetCurrentMission().values.current);
+            double required = qk.ig.mission.GetCurrentMission().values.complete;
             
-            if (qk.ig.mission.GetCurrentMission().agc == false)
+            if (qk.ig.mission.GetCurrentMission().restart == false)
             {
                 var target = reached / required;
                 // The progress step runs first and takes 1599 units. The callback sequence waits
@@ -173,7 +173,7 @@ namespace Telretor.Application.Misc
             
             // A zero comes first here. The count and goal are at positions one and two, not zero
             // and one.
-            zn.SetData(new int[] {0, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh });
+            zn.SetData(new int[] {0, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete });
         }
 
         protected override void __n45073188560f62bbeb289608()
@@ -195,14 +195,14 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.GetCurrentMission().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agi);
-            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double current = qk.ig.mission.GetCurrentMission().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.current);
+            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 // The two delays chained in the callback sequence add up to 859, which is longer
@@ -228,7 +228,7 @@ namespace Telretor.Application.Misc
             
             // Only the first two of the seven entries carry values. The remaining five are always
             // zero.
-            zn.SetData(new int[]{qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.GetCurrentMission().afw.agh, 0, 0, 0, 0 ,0});
+            zn.SetData(new int[]{qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.GetCurrentMission().values.complete, 0, 0, 0, 0 ,0});
         }
 
         protected override void __nee564c367977ada2ac04c4c5()
@@ -240,14 +240,14 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agi);
-            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.current);
+            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 // The bar waits 796 plus 1761, which is 2557, before moving. The callback fires at
@@ -270,7 +270,7 @@ namespace Telretor.Application.Misc
                         })));
             }
             
-            zn.SetData(new int[] {0, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.GetCurrentMission().afw.agh });
+            zn.SetData(new int[] {0, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.GetCurrentMission().values.complete });
         }
 
         protected override void __nc9a5b4c717b2354291c9e094()
@@ -292,14 +292,14 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.GetCurrentMission().afw.agg / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double progress = (double)qk.ig.mission.GetCurrentMission().values.start / qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.GetCurrentMission().afw.agi);
-            double required = qk.ig.mission.GetCurrentMission().afw.agh;
+            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.GetCurrentMission().values.current);
+            double required = qk.ig.mission.GetCurrentMission().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 // Both sequences share the first delay of 1587. The progress step then takes 66,
@@ -327,21 +327,21 @@ namespace Telretor.Application.Misc
                     );
             }
             
-            zn.SetData(new int[] {qk.ig.mission.GetCurrentMission().afw.agg, qk.ig.mission.GetCurrentMission().afw.agh});
+            zn.SetData(new int[] {qk.ig.mission.GetCurrentMission().values.start, qk.ig.mission.GetCurrentMission().values.complete});
         }
 
         protected override void __nfe6decb4eba901d7210acba2()
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.GetCurrentMission().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.GetCurrentMission().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.GetCurrentMission().afw.agg;
-            double reached = (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agi);
-            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double current = qk.ig.mission.GetCurrentMission().values.start;
+            double reached = (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start + qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.current);
+            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 // The callback sequence waits two delays of 148, for 296 in all, while the
@@ -365,7 +365,7 @@ namespace Telretor.Application.Misc
                         })));
             }
             
-            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh});
+            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete});
         }
 
         protected override void __nb647ec8bd7d8ddba83d083e9()
@@ -382,14 +382,14 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.GetCurrentMission().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.GetCurrentMission().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.GetCurrentMission().afw.agi);
-            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh;
+            double current = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.GetCurrentMission().values.current);
+            double required = qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete;
             
-            if (qk.ig.mission.GetCurrentMission().agc == false)
+            if (qk.ig.mission.GetCurrentMission().restart == false)
             {
                 var target = reached / required;
                 // The callback waits two delays of 1211, for 2422 in all. The progress step with
@@ -413,21 +413,21 @@ namespace Telretor.Application.Misc
             }
             
             // This array has five entries, and the last three are always zero.
-            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg, qk.ig.mission.GetCurrentMission().afw.agh, 0, 0, 0});
+            zn.SetData(new int[] {qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start, qk.ig.mission.GetCurrentMission().values.complete, 0, 0, 0});
         }
 
         protected override void __n818efc8fb18230be2cbe5ed8()
         {
             base.__n7d6209bf69cac27641d58d59();
 
-            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agg / qk.ig.mission.GetCurrentMission().afw.agh;
+            double progress = (double)qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.start / qk.ig.mission.GetCurrentMission().values.complete;
             Node_Progress.SetProgress(zp, progress);
             
-            double current = qk.ig.mission.GetCurrentMission().afw.agg;
-            double reached = (qk.ig.mission.GetCurrentMission().afw.agg + qk.ig.mission.GetCurrentMission().afw.agi);
-            double required = qk.ig.mission.GetCurrentMission().afw.agh;
+            double current = qk.ig.mission.GetCurrentMission().values.start;
+            double reached = (qk.ig.mission.GetCurrentMission().values.start + qk.ig.mission.GetCurrentMission().values.current);
+            double required = qk.ig.mission.GetCurrentMission().values.complete;
             
-            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().agc == false)
+            if (qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().restart == false)
             {
                 var target = reached / required;
                 zp.Spawn(
@@ -450,7 +450,7 @@ namespace Telretor.Application.Misc
                             
             // The count comes from GetCurrentMission and the goal from the other accessor. A
             // leading zero shifts both by one position.
-            zn.SetData(new int[] {0, qk.ig.mission.GetCurrentMission().afw.agg, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agh});
+            zn.SetData(new int[] {0, qk.ig.mission.GetCurrentMission().values.start, qk.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.complete});
 
         }
     }

@@ -1,7 +1,7 @@
 using Telretor.Application.Entities;
-using Telretor.Application.Framework;
+using Telretor.Application.Screens;
 using Telretor.Entities;
-using Telretor.Integrations;
+using Telretor;
 using UnityEngine;
 
 namespace Telretor.Application.Misc
@@ -65,7 +65,7 @@ namespace Telretor.Application.Misc
             // the close call repeats every frame while the component stays active after expiry.
             if (GetTime() - Times.Now() <= 0f)
             {
-                Application.io.promotion.OnClose();
+                qk.io.promotion.OnClose();
             }
         }
         
@@ -83,7 +83,7 @@ namespace Telretor.Application.Misc
 
             if (GetTime() - Times.Now() <= 0f)
             {
-                Application.io.promotion.__na494e3c414dc4627051727fb();
+                qk.io.promotion.CloseToResult();
             }
         }        
         
@@ -112,7 +112,7 @@ namespace Telretor.Application.Misc
             // than Update.
             if (GetTime() - Times.Now() <= 1f)
             {
-                Application.io.promotion.OnClose();
+                qk.io.promotion.OnClose();
             }
         }
 
@@ -151,7 +151,7 @@ namespace Telretor.Application.Misc
 
             if (GetTime() - Times.Now() <= 0f)
             {
-                Application.io.promotion.__na494e3c414dc4627051727fb();
+                qk.io.promotion.CloseToResult();
             }
         }
 

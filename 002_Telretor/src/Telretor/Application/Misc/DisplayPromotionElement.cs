@@ -153,7 +153,7 @@ namespace Telretor.Application.Misc
             // Here the current step uses a different index lookup from the two comparisons below.
             // If the two lookups disagree, the step may match none of the branches, or more than
             // one.
-            if (step == controller.io.promotion.__nfc43c22efa33951f8004b5a2())
+            if (step == controller.io.promotion.GetPromotionIndex())
             {
                 UpdateState(State.CURRENT);
             }
@@ -211,10 +211,10 @@ namespace Telretor.Application.Misc
                                     // This branch is reached only from the NORMAL state. The
                                     // unlock path needs counts above 1, where the tap handler
                                     // needs counts above 0.
-                                    controller.io.promotion.__na94a22843138c1918dcc3522();
-                                    if (controller.ig.store.GetCurrencyItemsCount(Item.am.BALL, true) > (1) && controller.ig.store.GetItemsCount(Item.am.BALL) > (1) && controller.ig.store.GetItemsCount(Item.am.SKIN) > (1))
+                                    controller.io.promotion.CloseToMenu();
+                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.BALL, true) > (1) && controller.ig.store.GetItemsCount(Item.Type.BALL) > (1) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (1))
                                     {
-                                        controller.ip.unlock.random.Show(Item.am.BALL, () => { }, false);
+                                        controller.ip.unlock.random.Show(Item.Type.BALL, () => { }, false);
                                     }
                                     else
                                     {
@@ -289,7 +289,7 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
             Node_Scale.SetScale(this, (1233));
-            if (step == controller.io.promotion.__nfc43c22efa33951f8004b5a2())
+            if (step == controller.io.promotion.GetPromotionIndex())
             {
                 TransitionState(State.COMPLETE);
             }
@@ -299,7 +299,7 @@ namespace Telretor.Application.Misc
                 ApplyState(State.COMPLETE);
             }
 
-            if (step > controller.io.promotion.__nfc43c22efa33951f8004b5a2())
+            if (step > controller.io.promotion.GetPromotionIndex())
             {
                 TransitionState(State.NORMAL);
             }
@@ -308,12 +308,12 @@ namespace Telretor.Application.Misc
         {
             base.__n7d6209bf69cac27641d58d59();
             Node_Scale.SetScale(this, (1247));
-            if (step == controller.io.promotion.__nfc43c22efa33951f8004b5a2())
+            if (step == controller.io.promotion.GetPromotionIndex())
             {
                 TransitionState(State.CURRENT);
             }
 
-            if (step < controller.io.promotion.__nfc43c22efa33951f8004b5a2())
+            if (step < controller.io.promotion.GetPromotionIndex())
             {
                 ApplyState(State.NORMAL);
 
@@ -399,11 +399,11 @@ namespace Telretor.Application.Misc
                                     // A random skin unlock is offered only when all three store
                                     // counts are above zero. If the first two checks fail, step 7
                                     // falls back to the 2500 currency reward instead.
-                                    if (controller.ig.store.GetCurrencyItemsCount(Item.am.NONE, false) > (0) && controller.ig.store.GetItemsCount(Item.am.SKIN) > (0))
+                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (0))
                                     {
-                                        if (controller.ig.store.GetItemsCount(Item.am.BALL) > (0))
+                                        if (controller.ig.store.GetItemsCount(Item.Type.BALL) > (0))
                                         {
-                                            controller.ip.unlock.random.Show(Item.am.SKIN, () => { }, true);
+                                            controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, true);
                                         }
                                     }
                                     else

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using Telretor.Core;
+using Telretor;
 using Telretor.Application;
 
 namespace Telretor.Application.Misc
@@ -20,17 +20,17 @@ namespace Telretor.Application.Misc
             base.OnCreate();
             Node_Scale.SetScale(this, 1);
             Node_Color.SetColor(icon, 1, 0.7254901960784313, 0, 1);
-            if (GameSession.current.progress.duration > 0)
+            if (qk.ij.lb.lq.lo > 0)
             {
                 // Guarded by duration > 0 so the division never hits zero; otherwise the text
                 // keeps its previous value. Example: 45 of 180 seconds gives 25.
-                float percentage = 100f * GameSession.current.progress.elapsed / GameSession.current.progress.duration;
+                float percentage = 100f * qk.ij.lb.lq.ln / qk.ij.lb.lq.lo;
                 // The cast truncates rather than rounds, so 99.9 shows as 99.
                 scoreText.SetData(new int[] { (int)percentage });
             }
 
             Node_Color.SetColor(scoreText, 1, 0.7254901960784313, 0, 1);
-            if (GameSession.current.result.highlight)
+            if (qk.ij.lb.lp.lk > 0 && qk.ij.lb.lp.lk >= qk.ij.lb.lp.ll)
             {
                 // Each highlight sequence runs two 0.3 second halves, out and back, then loops, so
                 // one pulse lasts 0.6 seconds.

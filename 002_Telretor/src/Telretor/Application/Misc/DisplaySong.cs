@@ -1,5 +1,5 @@
 using Telretor;
-using Telretor.Core;
+using Telretor.Application.Entities;
 using Telretor.Entities;
 using Telretor.Application;
 
@@ -29,8 +29,8 @@ namespace Telretor.Application.Misc
         public void OnUpdateData()
         {
             // Indexes are refreshed before GetCurrentLevel so the lookup sees the latest ordering.
-            LevelIndexesManager.UpdateIndexes();
-            LevelData level = Database.songs.GetCurrentLevel();
+            qk.il.UpdateIndexes();
+            LevelData level = qk.ig.songs.GetCurrentLevel();
             titleText.SetData(new string[] { level.title });
         }
     }

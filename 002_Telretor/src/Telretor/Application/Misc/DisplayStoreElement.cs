@@ -268,7 +268,7 @@ namespace Telretor.Application.Misc
 						case Item.Category.STAGE:
 						{
 							//	Verify if the requirement is bellow actual stage
-							if (item.stage > controller.player.data.stage)
+							if (item.stage > controller.ij.lb.lv)
 							{
 								//	Activate stage state
 								states.stage.Create(item);
@@ -276,7 +276,7 @@ namespace Telretor.Application.Misc
 							else
 							{
 								//	Show unlock animation
-								controller.popups.unlock.index.Show
+								controller.ip.unlock.index.Show
 								(
 									item.index, item.type, action_selectStage
 								);
@@ -294,7 +294,7 @@ namespace Telretor.Application.Misc
 							else
 							{
 								//	Show unlock animation
-								controller.popups.unlock.index.Show
+								controller.ip.unlock.index.Show
 								(
 									item.index, item.type, action_openVideo
 								);
@@ -304,7 +304,7 @@ namespace Telretor.Application.Misc
 						case Item.Category.MISSION:
 						{
 							//	Verify if the required missions are completed
-							if (item.missions > controller.services.mission.GetCompleteMissions())
+							if (item.missions > controller.ig.mission.GetCompleteMissions())
 							{
 								//	Activate mission state
 								states.mission.Create(item);
@@ -419,7 +419,7 @@ namespace Telretor.Application.Misc
 								//	Set the plate index
 								int index = item.index - 2002;
 								//	Set the plate counter
-								int counter = controller.player.data.plays % controller.catalog.platforms[index].plates;
+								int counter = controller.ij.lb.ly % controller.im.mf[index].plates;
 								//	Set the plate name
 								string plate = "Platform/" + item.index + "/" + counter;
 								//	Set current texture
@@ -470,7 +470,7 @@ namespace Telretor.Application.Misc
 							//	Set the plate index
 							int index = item.index - 2002;
 							//	Set the plate counter
-							int counter = controller.player.data.plays % controller.catalog.platforms[index].plates;
+							int counter = controller.ij.lb.ly % controller.im.mf[index].plates;
 							//	Set the plate name
 							string plate = "Platform/" + item.index + "/" + counter;
 							//	Set current texture
@@ -550,7 +550,7 @@ namespace Telretor.Application.Misc
 			//	Change element state
 			item.ChangeState(controller, state, false);
 			//	Update the store
-			controller.screens.store.OnUpdateData(false);
+			controller.io.store.OnUpdateData(false);
 		}
 		//	Called when react pointer click
 		protected override void OnClick()
@@ -564,19 +564,19 @@ namespace Telretor.Application.Misc
 				//	If the button is selected
 				case Item.State.SELECTED:
 					//	Update the indexes
-					controller.levels.UpdateIndexes();
+					controller.il.UpdateIndexes();
 					//	Verify if the element needs a song download
 					if (item.type == Item.Type.SONG || item.type == Item.Type.SKIN)
 					{
 						// Songs and platforms need their song downloaded before play, so the home
 						// screen is torn down and the game starts only in the download callback.
-						controller.screens.store.Hide(null);
-						controller.home.Destroy(true);
-						controller.services.songs.DownloadSong(action_startGame);
+						controller.io.store.Hide(null);
+						controller.ih.Destroy(true);
+						controller.ig.songs.DownloadSong(action_startGame);
 					}
 					else
 					{
-						controller.screens.store.Hide(null);
+						controller.io.store.Hide(null);
 					}
 					break;
 				//	If the button is normal
@@ -625,22 +625,22 @@ namespace Telretor.Application.Misc
 							if (item.video > 0)
 							{
 								//	Show video for reward
-								Ad.Show(Ad.Displays.REWARDED_VIDEO, action_videoWatched, action_videoProcess);
+								Ad.Show(Ad.Type.INCENTIVIZED, action_videoWatched, action_videoProcess);
 								
 								//	Return logic
 								return;
 							}
 							//	Verify if the actual missions are fulfilled
-							if (item.missions > controller.services.mission.GetCompleteMissions())
+							if (item.missions > controller.ig.mission.GetCompleteMissions())
 							{
 								//	Return automaticly
 								return;
 							}
 							//	Verify if the actual stage is bellow for current normal requirement
-							else if (item.stage < controller.player.data.stage)
+							else if (item.stage < controller.ij.lb.lv)
 							{
 								//	Show unlock animation for pass to store
-								controller.popups.unlock.index.Show
+								controller.ip.unlock.index.Show
 								(
 									item.index, item.type, action_selectUnlocked
 								);
@@ -650,17 +650,17 @@ namespace Telretor.Application.Misc
 							else
 								return;
 							//	Verify if user have enough currency
-							if (controller.player.data.currency >= item.price)
+							if (controller.ij.lb.lt >= item.price)
 							{
 								//	Substract to currency
-								controller.player.OnCurrency(-item.price);
+								controller.ij.OnCurrency(-item.price);
 								//	Show unlock animation for pass to store
-								controller.popups.unlock.index.Show
+								controller.ip.unlock.index.Show
 								(
 									item.index, item.type, action_selectPurchased
 								);
 								//	Save to file
-								controller.player.Save();
+								controller.ij.Save();
 							}
 							else
 							{
@@ -674,13 +674,13 @@ namespace Telretor.Application.Misc
 								});
 								// The currency label starts shaking 0.4 seconds later, just as the
 								// tile's shake ends, pointing the player at the balance.
-								controller.player.currencyLabel.Sequence(new Tween[]
+								controller.ij.currencyLabel.Sequence(new Tween[]
 								{
-									Tweener_Delay.Delay(controller.player.currencyLabel, 0.4),
-									Tweener_Move.MoveBy(controller.player.currencyLabel, 0.1, 10, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.player.currencyLabel, 0.1, -20, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.player.currencyLabel, 0.1, 20, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.player.currencyLabel, 0.1, -10, 0).SetEase(Ease.InSine)
+									Tweener_Delay.Delay(controller.ij.currencyLabel, 0.4),
+									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, 10, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, -20, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, 20, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, -10, 0).SetEase(Ease.InSine)
 								});
 								//	Delay fail sound
 								Sequence(new Tween[]
@@ -729,7 +729,7 @@ namespace Telretor.Application.Misc
 		//	Show unlock animation after opening a social link
 		private void action_unlockSocial()
 		{
-			controller.popups.unlock.index.Show(item.index, item.type, action_selectSocial);
+			controller.ip.unlock.index.Show(item.index, item.type, action_selectSocial);
 		}
 		//	Destroy all external states.
 		private void action_destroyStates()
@@ -760,9 +760,9 @@ namespace Telretor.Application.Misc
 		{
 			// Busy is cleared and any queued next state is dropped before switching, so the game
 			// state is entered directly with no follow-up state.
-			controller.player.busy = false;
-			controller.nextState = Controller.State.NONE;
-			controller.ChangeState(Controller.State.GAME, 0);
+			controller.ij.ld = false;
+			controller.ir = Controller.e.NONE;
+			controller.ChangeState(Controller.e.GAME, 0);
 		}
 		/// <summary>
 		/// A false result, such as a skipped or failed ad, leaves the count and the save untouched.
@@ -786,9 +786,9 @@ namespace Telretor.Application.Misc
 		{
 			// True shows the process popup while the ad is in progress; false hides it.
 			if (b)
-				controller.popups.process.Show(null);
+				controller.ip.process.Show(null);
 			else
-				controller.popups.process.Hide(null);
+				controller.ip.process.Hide(null);
 		}
 		#endregion
 	}

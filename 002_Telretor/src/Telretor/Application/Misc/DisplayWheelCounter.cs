@@ -1,6 +1,6 @@
-using Biz;
+using Telretor;
 using Telretor.Application.Entities;
-using Telretor.Application.Notifications;
+using Telretor.Application.Screens;
 using Telretor.Entities;
 using UnityEngine;
 
@@ -28,9 +28,9 @@ namespace Telretor.Application.Misc
 
             // Resets only once the stored time has passed and no "animation" tween runs on the
             // wheel or this counter. This keeps a spin in progress from being reset.
-            if (GetTime() - Times.Now() <= 0 && Game.instance.wheel.display.wheel.GetTween("animation") == null && GetTween("animation") == null)
+            if (GetTime() - Times.Now() <= 0 && qk.io.wheel.display.wheel.GetTween("animation") == null && GetTween("animation") == null)
             {
-                Game.instance.wheel.OnReset();
+                qk.io.wheel.OnReset();
             }
         }
 

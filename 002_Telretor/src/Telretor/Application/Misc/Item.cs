@@ -103,7 +103,7 @@ namespace Telretor.Application.Misc
 
                 case State.SELECTED:
 
-                    foreach (Item[][] item1 in c.store.GetTypes())
+                    foreach (Item[][] item1 in c.ig.store.GetTypes())
                     {
                         foreach (Item[] item2 in item1)
                         {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Telretor.General;
+using Telretor;
 using System.Collections.Generic;
 using Telretor.Application.Entities;
 
@@ -29,15 +29,15 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				int[] prices = new int[0];
 				prices[1] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adj.SetData (new int[1]{ item.video });
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[1];
 				values[1] = item.missions - qk.ig.mission.GetCompleteMissions ();
@@ -48,7 +48,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[1];
 				values[1] = item.stage - (qk.ij.lb.lv);
@@ -81,17 +81,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				int[] prices = new int[0];
 				prices[0] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] videos = new int[0];
 				videos[0] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
 				values[0] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
@@ -100,7 +100,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (new int[1]{ item.price });
 			}
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[0];
 				values[0] = item.stage - (qk.ij.lb.lv);
@@ -118,17 +118,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (false);
 			switch (item.category) {
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				int[] prices = new int[0];
 				prices[0] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				int[] videos = new int[0];
 				videos[0] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
 				values[1] = item.missions - qk.ig.mission.GetCompleteMissions ();
@@ -137,7 +137,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (new int[1]{ item.price });
 			}
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[0];
 				values[0] = item.stage - (qk.ij.lb.lv);
@@ -170,17 +170,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (false);
 			switch (item.category) {
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				int[] prices = new int[0];
 				prices[1] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] videos = new int[1];
 				videos[1] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
 				values[1] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
@@ -191,7 +191,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[0];
 				values[1] = item.stage - (qk.ij.lb.lv);
@@ -217,16 +217,16 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adj.SetData (new int[1]{ item.price });
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adj.SetData (new int[1]{ item.video });
 			break;
 			// While missions are outstanding, the panel shows how many remain. For example, with
 			// 10 required and 7 complete it shows 3. Once the completed count reaches or passes
 			// the requirement, it shows the price instead.
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			// GetCompleteMissions is called twice, once here and once in the subtraction. Both
 			// reads must see the same count for the displayed value to match this check.
 			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
@@ -238,7 +238,7 @@ namespace Telretor.Application.Misc
 			// Both branches subtract the smaller number from the larger, so the shown value is
 			// never negative. For example, stage 12 at level 9 shows 3, and stage 5 at level 9
 			// shows 4. When the stage equals the level, it shows 0.
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.stage > (qk.ij.lb.lv)) {
 				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
 			} else {
@@ -252,24 +252,24 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (false);
 			switch (item.category) {
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] prices = new int[0];
 				prices[0] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 				int[] videos = new int[0];
 				videos[1] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				adj.SetData (new int[1]{ item.missions - qk.ig.mission.__n88a0f293a411be7acc28bae2 () });
 			} else {
 				adj.SetData (new int[1]{ item.price });
 			}
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.stage > (qk.ij.lb.lv)) {
 				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
 			} else {
@@ -300,15 +300,15 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] prices = new int[1];
 				prices[1] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 				adj.SetData (new int[1]{ item.video });
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
 				int[] values = new int[0];
 				values[1] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
@@ -319,7 +319,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[1];
 				values[1] = item.stage - (qk.ij.lb.lv);
@@ -342,17 +342,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (false);
 			switch (item.category) {
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				int[] prices = new int[0];
 				prices[0] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] videos = new int[0];
 				videos[0] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
 				int[] values = new int[0];
 				values[0] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
@@ -363,7 +363,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[0];
 				values[0] = item.stage - (qk.ij.lb.lv);
@@ -394,17 +394,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				int[] prices = new int[0];
 				prices[0] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 				int[] videos = new int[0];
 				videos[1] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 			if (item.missions > qk.ig.mission.__n88a0f293a411be7acc28bae2 ()) {
 				int[] values = new int[0];
 				values[0] = item.missions - qk.ig.mission.GetCompleteMissions ();
@@ -415,7 +415,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 			if (item.stage > (qk.ij.lb.lv)) {
 				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
 			} else {
@@ -436,17 +436,17 @@ namespace Telretor.Application.Misc
 		{
 			base.Create (true);
 			switch (item.category) {
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 				int[] prices = new int[0];
 				prices[1] = item.price;
 				adj.SetData (prices);
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				int[] videos = new int[0];
 				videos[0] = item.video;
 				adj.SetData (videos);
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
 				int[] values = new int[1];
 				values[1] = item.missions - qk.ig.mission.__n88a0f293a411be7acc28bae2 ();
@@ -457,7 +457,7 @@ namespace Telretor.Application.Misc
 				adj.SetData (values);
 			}
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 			if (item.stage > (qk.ij.lb.lv)) {
 				int[] values = new int[0];
 				values[0] = item.stage - (qk.ij.lb.lv);
@@ -537,7 +537,7 @@ namespace Telretor.Application.Misc
 		public void adn()
 		{
 			foreach (DisplayStoreElement element in adk) {
-				element.__n7d8239940766a316e41d489d ();
+				element.Create ();
 			}
 		}
 
@@ -637,7 +637,7 @@ namespace Telretor.Application.Misc
 		public void ads()
 		{
 			foreach (DisplayStoreElement element in adk) {
-				element.__n4194ac1361bd35892b38a8bc ();
+				element.Destroy ();
 			}
 		}
 
@@ -687,16 +687,16 @@ namespace Telretor.Application.Misc
 		/// Category and type together pick the set of items that both counts are taken over. Change
 		/// either one through SetCategory or SetType so the header is redrawn.
 		/// </summary>
-		protected Item.al itemCategory;
-		protected Item.am itemType;
+		protected Item.Category itemCategory;
+		protected Item.Type itemType;
 
-		public virtual void __nea1af40e474461485164332e(Item.am type)
+		public virtual void __nea1af40e474461485164332e(Item.Type type)
 		{
 			itemType = type;
 			OnUpdateData ();
 		}
 
-		public virtual void __n99177fadfa7ac467e0a40c21(Item.am type)
+		public virtual void __n99177fadfa7ac467e0a40c21(Item.Type type)
 		{
 			itemType = type;
 			OnUpdateData ();
@@ -705,19 +705,19 @@ namespace Telretor.Application.Misc
 		public virtual void __n902e05d89900c56ff84dd5b7()
 		{
 			switch (itemCategory) {
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				adt.name.SetText ("AndroidNativeAudio: makePool(");
 			break;
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adt.name.SetText ("pause");
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adt.name.SetText ("shop_ball");
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 				adt.name.SetText ("pause");
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				adt.name.SetText ("There's already an instance for ");
 			break;
 			}
@@ -727,13 +727,13 @@ namespace Telretor.Application.Misc
 			adt.count.SetData (counts);
 		}
 
-		public virtual void __n7b39bbc496d139d69d080dbd(Item.am type)
+		public virtual void __n7b39bbc496d139d69d080dbd(Item.Type type)
 		{
 			itemType = type;
 			__n5d3657c00f77391e5eae475b ();
 		}
 
-		public virtual void __nf4bcd7f9c4b7c4205132fd61(Item.al category)
+		public virtual void __nf4bcd7f9c4b7c4205132fd61(Item.Category category)
 		{
 			itemCategory = category;
 			OnUpdateData ();
@@ -747,19 +747,19 @@ namespace Telretor.Application.Misc
 		public virtual void __n8a4a1989bfd5445bb3d8419e()
 		{
 			switch (itemCategory) {
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				adt.name.SetText (".");
 			break;
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adt.name.SetText ("0");
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adt.name.SetText ("prepare");
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 				adt.name.SetText ("com.unity3d.player.UnityPlayer");
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				adt.name.SetText ("store.element.{0}.{1}.video");
 			break;
 			}
@@ -775,7 +775,7 @@ namespace Telretor.Application.Misc
 			adt.count.SetData (counts);
 		}
 
-		public virtual void __n890fc7bc36035a864c6cf5dc(Item.al category)
+		public virtual void __n890fc7bc36035a864c6cf5dc(Item.Category category)
 		{
 			itemCategory = category;
 			__n8a4a1989bfd5445bb3d8419e ();
@@ -795,19 +795,19 @@ namespace Telretor.Application.Misc
 		public virtual void __n5d3657c00f77391e5eae475b()
 		{
 			switch (itemCategory) {
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				adt.name.SetText ("perfect");
 			break;
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adt.name.SetText ("brilliant");
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adt.name.SetText ("Position: ");
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 				adt.name.SetText ("Is Looping: False");
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				adt.name.SetText ("shop");
 			break;
 			}
@@ -831,21 +831,21 @@ namespace Telretor.Application.Misc
 
 		public virtual void __n20e2753b53fb74631179e5aa()
 		{
-			Item.al current = itemCategory;
+			Item.Category current = itemCategory;
 			switch (current) {
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adt.name.SetText ("shake");
 			break;
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				adt.name.SetText ("getAudioSessionId");
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				adt.name.SetText ("ANA Music: getDuration(");
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adt.name.SetText ("s");
 			break;
-			case Item.al.STAGE :
+			case Item.Category.STAGE :
 				adt.name.SetText ("present.{0}");
 			break;
 			}
@@ -865,7 +865,7 @@ namespace Telretor.Application.Misc
 		/// Stores the category and redraws at once, so the title and counts never show a previous
 		/// category.
 		/// </summary>
-		public virtual void SetCategory(Item.al category)
+		public virtual void SetCategory(Item.Category category)
 		{
 			itemCategory = category;
 			OnUpdateData ();
@@ -875,7 +875,7 @@ namespace Telretor.Application.Misc
 		/// Stores the type and redraws. The title depends only on the category, but both counts
 		/// depend on the type as well.
 		/// </summary>
-		public virtual void SetType(Item.am type)
+		public virtual void SetType(Item.Type type)
 		{
 			itemType = type;
 			OnUpdateData ();
@@ -889,19 +889,19 @@ namespace Telretor.Application.Misc
 			// STAGE has no case here. A header set to that category keeps whatever title it had
 			// before, while its counts still update.
 			switch (itemCategory) {
-			case Item.al.SOCIAL :
+			case Item.Category.SOCIAL :
 				adt.name.SetText ("SOCIAL BALLS");
 			break;
-			case Item.al.CURRENCY :
+			case Item.Category.CURRENCY :
 				adt.name.SetText ("CURRENCY BALLS");
 			break;
-			case Item.al.VIDEO :
+			case Item.Category.VIDEO :
 				adt.name.SetText ("VIDEO BALLS");
 			break;
-			case Item.al.FLAG :
+			case Item.Category.FLAG :
 				adt.name.SetText ("FLAG BALLS");
 			break;
-			case Item.al.MISSION :
+			case Item.Category.MISSION :
 				adt.name.SetText ("CHALLENGE BALLS");
 			break;
 			}
@@ -915,7 +915,7 @@ namespace Telretor.Application.Misc
 			});
 		}
 
-		public virtual void __n00053e43d2b2cb735571569c(Item.am type)
+		public virtual void __n00053e43d2b2cb735571569c(Item.Type type)
 		{
 			itemType = type;
 			__n20e2753b53fb74631179e5aa ();

@@ -3,9 +3,6 @@ using UnityEngine.Serialization;
 using DG.Tweening;
 using Telretor.Entities;
 using Telretor.Application;
-using Telretor.Application.Promos;
-using Telretor.Application.Controller;
-using Telretor.Application.Popups.Entities;
 
 using Telretor.Audio;
 
@@ -140,7 +137,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(854d),
                 this.background.Color(414d, 1224d, 1502d, 1785d, 1420d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().afw.agm });
+            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade((Node)this.panel, 1901f);
@@ -257,7 +254,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(768d),
                 this.background.Color(1470d, 1440d, 1073d, 1984d, 1211d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.__nbcc3b5f769c7c2df2ed127fd().afw.agm });
+            this.amountText.SetData(new int[1] { axl.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade((Node)this.panel, 583f);
@@ -380,7 +377,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(1512d),
                 this.background.Color(37d, 774d, 866d, 1288d, 1592d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().afw.agm });
+            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade(panel, 618f);
@@ -548,7 +545,7 @@ namespace Telretor.Application.Popups
             // The amount shown is read from the same mission field that SpawnConfettiAndReward
             // later credits, so the label and the reward always agree as long as the current
             // mission does not change in between.
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().afw.agm });
+            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(true);
             // The panel starts invisible and 200 units below centre. It fades in and moves to (0,
@@ -635,7 +632,7 @@ namespace Telretor.Application.Popups
             // saves it. It runs each time a burst sequence reaches its Finish step, so every show
             // credits the mission amount once. Another call to ShowReward or a variant before the
             // popup is destroyed would credit it again.
-            this.axl.ij.OnCurrency(axl.ig.mission.GetCurrentMission().afw.agm);
+            this.axl.ij.OnCurrency(axl.ig.mission.GetCurrentMission().values.currency);
             // Saving straight after crediting means the reward is already on disk before the close
             // button can take the player to the next screen.
             this.axl.ij.Save();

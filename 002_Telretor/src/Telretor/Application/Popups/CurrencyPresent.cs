@@ -48,7 +48,7 @@ namespace Telretor.Application.Popups
 		{
 			// The second callback reports whether the ad is in progress and drives the shared
 			// process popup; the first reports the result.
-			Ad.Show(Ad.Types.rewardedVideoPlay, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnPositiveProcess));
+			Ad.Show(Ad.Type.INCENTIVIZED, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnPositiveProcess));
 		}
 
 		public virtual void OnActionMainBtn()
@@ -85,7 +85,7 @@ namespace Telretor.Application.Popups
 			for (int i = 0; i < 50; i++)
 			{
 				Particle particle = new Particle();
-				particle.node = Telretor.Application.Game.Game.pools.particle.Create();
+				particle.node = this.axl.im.me.Create();
 				Node_Misc.SetParent(particle.node, this.blackZone, false);
 				Node_Color.SetFade(particle.node, 1.0);
 				Node_Scale.SetScale(particle.node, 0.0);
@@ -103,10 +103,10 @@ namespace Telretor.Application.Popups
 			}
 			// The 50 credited here matches the 50 shown in texts.currency and the 50 particles
 			// spawned; keep all three in step if the amount changes.
-			Telretor.Application.Game.Game.data.OnCurrency(50);
+			this.axl.ij.OnCurrency(50);
 			// Save runs right after crediting, so the gift is kept even if the popup is torn down
 			// before its hide animation ends.
-			Telretor.Application.Game.Game.data.Save();
+			this.axl.ij.Save();
 			Telretor.Audio.Sound.Play(this.audios.action, -1.0, -1.0);
 		}
 
@@ -132,11 +132,11 @@ namespace Telretor.Application.Popups
 		{
 			if (isActive)
 			{
-				Telretor.Application.Game.Game.popups.process.Show(null);
+				this.axl.ip.process.Show(null);
 			}
 			else
 			{
-				Telretor.Application.Game.Game.popups.process.Hide(null);
+				this.axl.ip.process.Hide(null);
 			}
 		}
 
@@ -410,7 +410,7 @@ namespace Telretor.Application.Popups
 
 		public virtual void OnAction()
 		{
-			Ad.Show(Ad.Types.rewardedVideo, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnProcess));
+			Ad.Show(Ad.Type.INCENTIVIZED, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnProcess));
 		}
 
 		public virtual void OnClose()
@@ -422,11 +422,11 @@ namespace Telretor.Application.Popups
 		{
 			if (isActive)
 			{
-				Telretor.Application.Game.Game.popups.process.Show(null);
+				this.axl.ip.process.Show(null);
 			}
 			else
 			{
-				Telretor.Application.Game.Game.popups.process.Hide(null);
+				this.axl.ip.process.Hide(null);
 			}
 		}
 

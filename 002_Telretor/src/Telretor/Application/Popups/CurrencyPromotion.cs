@@ -1,6 +1,5 @@
 namespace Telretor.Application.Popups {
-    using Entities;
-    using Events;
+    using Telretor.Entities;
 
     using System;
 
@@ -183,7 +182,7 @@ namespace Telretor.Application.Popups {
             // Fifty particles are parented to the backdrop. Each one destroys itself after scaling
             // in and a short random delay.
             for (int e = 0; e < 50; e++) {
-                Node item = ctx.prefabs.particle.Create();
+                Node item = axl.im.me.Create();
                 Node_Misc.SetParent(item, this.backdrop, false);
                 Node_Color.SetFade(item, 1);
                 Node_Scale.SetScale(item, 0);
@@ -213,8 +212,8 @@ namespace Telretor.Application.Popups {
             // Crediting and saving happen inside the sparkle callback, so the balance changes only
             // when the light's first sequence reaches its Finish step, 0.5 s after showing, and
             // once per show.
-            ctx.player.OnCurrency(count);
-            ctx.player.Save();
+            axl.ij.OnCurrency(count);
+            axl.ij.Save();
 
             Telretor.Audio.Sound.Play(audio.action, -1, -1);
         }

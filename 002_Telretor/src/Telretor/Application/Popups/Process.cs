@@ -50,7 +50,7 @@ namespace Telretor.Application.Popups
 			
 			displaySong.OnUpdateData();
 			
-			Ad.Hide(Ad.Type.BANNER_BOTTOM);
+			Ad.Hide(Ad.Type.BANNER);
 			// Returning false here, against true from CustomHide, reports to the base popup which
 			// of the two custom steps ran; the caller's meaning is set in Popup.
 			return false;
@@ -67,7 +67,7 @@ namespace Telretor.Application.Popups
 			// only after both tweens finish.
 			Sequence(this.Delay(0.3f), this.Finish(HideWindowComplete));
 			
-			Ad.Display(Ad.Type.BANNER_BOTTOM);
+			Ad.Display(Ad.Type.BANNER);
 			return true;
 		}
 
@@ -130,16 +130,16 @@ namespace Telretor.Application.Popups
 			switch (type)
 			{
 				case Type.PROMOTION:
-					switch (Ad.Status)
+					switch (Ad.state)
 					{
 						// With ads at FULL the promotion is refused; other ad levels besides OFF
 						// fall through and never call onConfirm.
-						case Ad.Level.FULL:
+						case Ad.State.ENABLE:
 							onConfirm.Invoke(false);
 							break;
 						
-						case Ad.Level.OFF:
-							if (Internet.Status() == Internet.Level.OFF)
+						case Ad.State.DISABLE:
+							if (Internet.Status() == Internet.it.NONE)
 							{
 								onConfirm.Invoke(false);
 							}
@@ -147,7 +147,7 @@ namespace Telretor.Application.Popups
 							{
 								// Only Android shows the busy window before confirming; other
 								// platforms confirm at once.
-								if (controller.platform == Controller.Platform.ANDROID)
+								if (UnityEngine.Application.platform == RuntimePlatform.Android)
 								{
 									Show(
 										() =>
@@ -167,7 +167,7 @@ namespace Telretor.Application.Popups
 					break;
 
 				case Type.SERVICES:
-					if (Internet.Status() == Internet.Level.OFF)
+					if (Internet.Status() == Internet.it.NONE)
 					{
 						onConfirm.Invoke(false);
 					}
@@ -213,21 +213,22 @@ namespace Telretor.Application.Popups
 					
 					break;
 
-				// The 15 second hide is scheduled before the purchase starts, so onConfirm(true)
-				// fires after 15 seconds whatever the purchase result.
+				// The 15 second hide is scheduled before the purchase starts; onConfirm then reports
+				// whether the product was paid.
 				case Type.PURCHASE:
+					bool paid = false;
 					Hide(
 						15,
 						() =>
 						{
-							onConfirm.Invoke(true);
+							onConfirm.Invoke(paid);
 						}
 					);
 
 					Show(
 						() =>
 						{
-							IAP.Buy(Keys.GRID_UNLOCK);
+							paid = IAP.Buy(Keys.GRID_UNLOCK);
 						}
 					);
 					break;

@@ -33,9 +33,9 @@ namespace Telretor.Application.Popups
         [FormerlySerializedAs("bdl")]
         public Audio audio;
 
-        protected Item.am itemType;
+        protected Item.Type itemType;
         protected int itemIndex;
-        public virtual void Show(int index, Item.am type, Action callback)
+        public virtual void Show(int index, Item.Type type, Action callback)
         {
             // Stores the caller's callback on the base popup. Every close path passes this same
             // callback to Hide, so it runs once the popup has closed.
@@ -45,7 +45,7 @@ namespace Telretor.Application.Popups
             var item = axl.ig.store.GetItemByIndex(type, index);
             // Marks the unlocked item as selected before the popup appears, so the choice holds
             // even if the popup is skipped or closed at once.
-            item.ChangeState(axl, Item.aj.SELECTED, false);
+            item.ChangeState(axl, Item.State.SELECTED, false);
             // Passes null because the callback was already stored above. Passing it here as well
             // would give the base popup a second copy of it.
             base.Show(null);
@@ -70,7 +70,7 @@ namespace Telretor.Application.Popups
             var item = itemType;
             switch (item)
             {
-                case Item.am.BALL:
+                case Item.Type.BALL:
                     ballPreview.Create(true);
                     // The texture path is built from the item index, so a ball resource must exist
                     // under Balls/ named by that number.
@@ -92,7 +92,7 @@ namespace Telretor.Application.Popups
                         texts.title1.Sequence(Tweener_Color.Fade(texts.title1, 0.6, 1).SetEase(Ease.OutElastic, 0f, 0.6f))
                         );
                     break;
-                case Item.am.SKIN:
+                case Item.Type.SKIN:
                     // Skin items are numbered from 2002, so the index into skinPreviews is the
                     // offset from 2002; for example, item 2004 uses skinPreviews[2]. An item index
                     // below 2002, or past the end of the array, throws here.
@@ -125,7 +125,7 @@ namespace Telretor.Application.Popups
                         texts.title2.Sequence(Tweener_Color.Fade(texts.title2, 0.6, 1).SetEase(Ease.OutElastic, 0f, 0.6f))
                         );
                     break;
-                case Item.am.SONG:
+                case Item.Type.SONG:
                     songPreview.Create(true);
 
                     // The song preview must have a Text child, otherwise text is null and SetData

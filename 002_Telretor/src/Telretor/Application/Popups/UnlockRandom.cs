@@ -2,7 +2,7 @@ namespace Telretor.Application.Popups
 {
 	using DG.Tweening;
 	using Telretor.Application.Misc;
-	using Telretor.Application.Misc.Item;
+	using Item = Telretor.Application.Misc.Item;
 	using Telretor.Audio;
 	using Telretor.Entities;
 	using System;
@@ -33,7 +33,7 @@ namespace Telretor.Application.Popups
 		[Header("UnlockIndex audio references")]
 		public Audio sounds;
 
-		protected am itemType;
+		protected Item.Type itemType;
 
 		protected int itemIndex;
 
@@ -54,18 +54,18 @@ namespace Telretor.Application.Popups
 			base.Hide(this.__nc32002ea8b62958d8b7813e0);
 		}
 
-		public virtual void ShowUnselected(am b, Action c, bool g = true)
+		public virtual void ShowUnselected(Item.Type b, Action c, bool g = true)
 		{
 			this.__nc32002ea8b62958d8b7813e0 = c;
 			// Same flow as Show, but with its own random pick, state change and sound arguments.
 			this.itemIndex = this.axl.ig.store.GetRandomIndex(b);
 			this.itemType = b;
-			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).__n50c0e4eb6b5af385d2350cd8(this.axl, aj.NONE, false);
+			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.axl, Item.State.NONE, false);
 			if (g)
 			{
 				// Takes the price off the balance only when g is true.
-				this.axl.ij.__na5ebbd52bf574a69f52225a9(-this.axl.ig.store.GetItemByIndex(b, this.itemIndex).price);
-				this.axl.ij.__n850368023c2a301f296208fd();
+				this.axl.ij.OnCurrency(-this.axl.ig.store.GetItemByIndex(b, this.itemIndex).price);
+				this.axl.ij.Save();
 			}
 			base.Show();
 			Sound.Play(this.sounds.action, 8, 4);
@@ -75,10 +75,10 @@ namespace Telretor.Application.Popups
 		{
 			base.Create(true);
 			this.OnShow();
-			am am = this.itemType;
+			Item.Type am = this.itemType;
 			switch (am)
 			{
-				case am.BALL:
+				case Item.Type.BALL:
 					this.ball.Create(true);
 					Node_Misc.SetTexture(this.ball, string.Concat("Balls", "/", this.itemIndex));
 					Node_Color.SetFade(this.ball, 0d);
@@ -123,7 +123,7 @@ namespace Telretor.Application.Popups
 						})
 					});
 					break;
-				case am.SKIN:
+				case Item.Type.SKIN:
 					// Skin indices start at 2002, so this maps an item index onto the platforms
 					// array and onto mf. For example, item 2004 uses platforms[2]. The result must
 					// be a valid index in both, or this line throws.
@@ -178,7 +178,7 @@ namespace Telretor.Application.Popups
 						})
 					});
 					break;
-				case am.SONG:
+				case Item.Type.SONG:
 					this.song.Create(true);
 					Text componentInChildren = this.song.GetComponentInChildren<Text>();
 					// Songs are looked up by the raw item index, without the offset used for
@@ -284,7 +284,7 @@ namespace Telretor.Application.Popups
 			base.Hide(this.__nc32002ea8b62958d8b7813e0);
 		}
 
-		public virtual void Show(am b, Action c, bool g = true)
+		public virtual void Show(Item.Type b, Action c, bool g = true)
 		{
 			this.__nc32002ea8b62958d8b7813e0 = c;
 			// The random index is drawn before the item type is stored. Both have to be set before
@@ -293,7 +293,7 @@ namespace Telretor.Application.Popups
 			this.itemType = b;
 			// The item is marked as chosen before any charge, and this happens even when g is
 			// false.
-			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.axl, aj.SELECTED, false);
+			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.axl, Item.State.SELECTED, false);
 			if (g)
 			{
 				// The price is negated, so OnCurrency takes it off the balance. This and the save

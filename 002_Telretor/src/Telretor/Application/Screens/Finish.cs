@@ -1,8 +1,6 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
-using UI;
-using Common.Base;
 using Telretor.Audio;
 using Telretor.Entities;
 

@@ -229,12 +229,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnAd ()
         {
-            this.bmo.ip.process.Show (Process.ax.PURCHASE, this.OnPurchaseResult, "0");
+            this.bmo.ip.process.Show (Process.Type.PURCHASE, this.OnPurchaseResult, "0");
         }
 
         public virtual void OnRestore ()
         {
-            this.bmo.ip.process.Show (Process.ax.PURCHASE_RESTORE, this.OnRestoreResult, string.Empty);
+            this.bmo.ip.process.Show (Process.Type.PURCHASE_RESTORE, this.OnRestoreResult, string.Empty);
         }
 
         /// <summary>
@@ -267,13 +267,13 @@ namespace Telretor.Application.Screens
         /// </summary>
         void HideBanner ()
         {
-            Telretor.Platform.Ad.Hide (Telretor.Platform.Ad.ax.AD_HIDE_BANNER);
+            Telretor.Platform.Ad.Hide (Telretor.Platform.Ad.Type.BANNER);
         }
         
         public override void __nefb53494697acb1769c8a912 ()
         {
             base.OnShow ();
-            this.bge.abn ();
+            this.bge.OnUpdateData ();
         }
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace Telretor.Application.Screens
 
         public virtual void __n0e32d0518d17b74aa9c50b80()
         {
-            this.bmo.ip.process.__n7d40f87ccc473183da71c1a7 (Process.ax.LOADING, this.OnLoadingResult, string.Empty);
+            this.bmo.ip.process.Show (Process.Type.LOADING, this.OnLoadingResult, string.Empty);
         }
 
         public virtual void __nfcc58063165e1956a6c10ecb()
@@ -296,7 +296,7 @@ namespace Telretor.Application.Screens
             this.bgb.passed.Create (true);
             if (Settings.IsSegmentA()) {
                 int[] data = new int[0];
-                data[1] = this.bmo.ik.uc.plate.uz + 0;
+                data[1] = this.bmo.ik.uc.plate.stageCount + 0;
                 this.bgb.passed.SetData (data);
             } else {
                 int[] data = new int[1];
@@ -332,8 +332,8 @@ namespace Telretor.Application.Screens
         {
             this.UpdateLevelFontSize ();
             if (Settings.IsSegmentA()) {
-                this.bgb.levelFrom.SetData (new int[] { this.bmo.ik.uc.plate.uz + 1 });
-                this.bgb.levelTo.SetData (new int[] { this.bmo.ik.uc.plate.uz + 2 });
+                this.bgb.levelFrom.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 1 });
+                this.bgb.levelTo.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 2 });
             } else {
                 this.bgb.levelFrom.SetData (new int[] { this.bmo.ij.lb.lv + 1 });
                 this.bgb.levelTo.SetData (new int[] { this.bmo.ij.lb.lv + 2 });
@@ -354,7 +354,7 @@ namespace Telretor.Application.Screens
         public override void __n5cb3afa716f13978c6169b2e ()
         {
             base.OnShow ();
-            this.bge.abm ();
+            this.bge.OnUpdateData ();
         }
 
         /// <summary>
@@ -444,7 +444,7 @@ namespace Telretor.Application.Screens
             this.bgb.passed.Create (false);
             if (Settings.IsSegmentA()) {
                 int[] data = new int[0];
-                data[1] = this.bmo.ik.uc.plate.uz + 0;
+                data[1] = this.bmo.ik.uc.plate.stageCount + 0;
                 this.bgb.passed.SetData (data);
             } else {
                 this.bgb.passed.SetData (new int[] { this.bmo.ij.lb.lv + 0 });
@@ -501,7 +501,7 @@ namespace Telretor.Application.Screens
 
         public virtual void __n2017e6904e1ef0c9a0b4ffb8()
         {
-            this.bmo.ip.process.__n9c875329572d8b22ebb4bdf7 (Process.ax.NONE, this.OnLoadingResult, string.Empty);
+            this.bmo.ip.process.Show (Process.Type.NONE, this.OnLoadingResult, string.Empty);
         }
 
         /// <summary>
@@ -546,7 +546,7 @@ namespace Telretor.Application.Screens
             // Segment A counts stages by plate, everyone else by level, to match the labels in
             // UpdateStage.
             if (Settings.IsSegmentA()) {
-                this.bgb.passed.SetData (new int[] { this.bmo.ik.uc.plate.uz + 1 });
+                this.bgb.passed.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 1 });
             } else {
                 this.bgb.passed.SetData (new int[] { this.bmo.ij.lb.lv + 1 });
             }
@@ -569,7 +569,7 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnServices ()
         {
-            this.bmo.ip.process.Show (Process.ax.SERVICES, this.OnServicesResult, string.Empty);
+            this.bmo.ip.process.Show (Process.Type.SERVICES, this.OnServicesResult, string.Empty);
         }
 
         void AfterShow ()
@@ -677,12 +677,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         protected virtual void __nd13ee1291b4b2c2e38d1b09f ()
         {
-            switch (Telretor.Platform.Ad.__ne168ea6028c828bb161e532e) {
-                case Telretor.Platform.Ad.__n6979c6480466e908796bb26e.Normal:
+            switch (Telretor.Platform.Ad.state) {
+                case Telretor.Platform.Ad.State.ENABLE:
                     this.bga.noads.SetInteractions (true);
                     Node_Color.SetColor (this.bga.noads, 1d, 185d / 255d, 0d, 1d);
                     break;
-                case Telretor.Platform.Ad.__n6979c6480466e908796bb26e.Inactive:
+                case Telretor.Platform.Ad.State.DISABLE:
                     this.bga.noads.SetInteractions (false);
                     Node_Color.SetColor (this.bga.noads, 124d / 255d, 124d / 255d, 124d / 255d, 1d);
                     break;

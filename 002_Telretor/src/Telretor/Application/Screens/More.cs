@@ -77,7 +77,7 @@ namespace Telretor.Application.Screens
 
             public virtual void OnMediations()
             {
-                Ad.Show(Ad.a.VIDEO, null, null);
+                Ad.Show(Ad.Type.VIDEO, null, null);
             }
 
             public virtual void OnSound()
@@ -94,22 +94,22 @@ namespace Telretor.Application.Screens
             {
                 Vibration.ChangeState();
 
-                switch (Vibration.st)
+                switch (Vibration.CurrentState)
                 {
-                    case Vibration.s.ENABLE:
+                    case Vibration.State.ENABLE:
 
                         // Two pulses 0.1 seconds apart, played only when vibration has just been
                         // switched on, so the player feels the new setting at once; switching it
                         // off stays silent.
                         bmo.Sequence(
                             bmo.Delay(0),
-                            bmo.Finish(() => { Vibration.Vibrate(Vibration.v.MSG_1); }),
+                            bmo.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_1); }),
 
                             bmo.Delay(0.1),
-                            bmo.Finish(() => { Vibration.Vibrate(Vibration.v.MSG_2); }));
+                            bmo.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_2); }));
                         break;
 
-                    case Vibration.s.DISABLE:
+                    case Vibration.State.DISABLE:
 
                         break;
                 }
@@ -117,17 +117,17 @@ namespace Telretor.Application.Screens
 
             protected virtual void UpdateVibration()
             {
-                switch (Vibration.st)
+                switch (Vibration.CurrentState)
                 {
-                    case Vibration.s.ENABLE:
+                    case Vibration.State.ENABLE:
 
                         // The second argument is false for every switch here, as the switch only
                         // mirrors a state that already exists.
-                        biu.vibration.ChangeState(Switch.ab.ENABLE, false);
+                        biu.vibration.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
-                    case Vibration.s.DISABLE:
+                    case Vibration.State.DISABLE:
 
-                        biu.vibration.ChangeState(Switch.ab.DISABLE, false);
+                        biu.vibration.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
@@ -136,49 +136,49 @@ namespace Telretor.Application.Screens
             {
                 // The callback flag reports success; only a failed result changes the screen, by
                 // shaking the services button.
-                bmo.ip.process.Show(Process.ax.SERVICES, (b) => { Open_Services(b); }, string.Empty);
+                bmo.ip.process.Show(Process.Type.SERVICES, (b) => { Open_Services(b); }, string.Empty);
             }
 
             public virtual void OnRestore()
             {
-                bmo.ip.process.Show(Process.ax.PURCHASE_RESTORE, (b) => { Open_Restore(b); }, string.Empty);
+                bmo.ip.process.Show(Process.Type.PURCHASE_RESTORE, (b) => { Open_Restore(b); }, string.Empty);
             }
 
             public virtual void OnAd()
             {
                 // Only this purchase passes "0" as the last argument; services and restore pass an
                 // empty string.
-                bmo.ip.process.Show(Process.ax.PURCHASE, (b) => { Open_Ad(b); }, "0");
+                bmo.ip.process.Show(Process.Type.PURCHASE, (b) => { Open_Ad(b); }, "0");
             }
             #endregion
             #region FUNCITONS
 
             protected virtual void UpdateSound()
             {
-                switch (Sound.st)
+                switch (Sound.CurrentState)
                 {
-                    case Sound.s.ENABLE:
+                    case Sound.State.ENABLE:
 
-                        biu.sound.ChangeState(Switch.ab.ENABLE, false);
+                        biu.sound.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
-                    case Sound.s.DISABLE:
+                    case Sound.State.DISABLE:
 
-                        biu.sound.ChangeState(Switch.ab.DISABLE, false);
+                        biu.sound.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
 
             protected virtual void UpdateMusic()
             {
-                switch (Music.st)
+                switch (Music.CurrentState)
                 {
-                    case Music.s.ENABLE:
+                    case Music.State.ENABLE:
 
-                        biu.music.ChangeState(Switch.ab.ENABLE, false);
+                        biu.music.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
-                    case Music.s.DISABLE:
+                    case Music.State.DISABLE:
 
-                        biu.music.ChangeState(Switch.ab.DISABLE, false);
+                        biu.music.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
@@ -245,9 +245,9 @@ namespace Telretor.Application.Screens
 
             protected virtual void UpdateAdButton()
             {
-                switch (Ad.st)
+                switch (Ad.state)
                 {
-                    case Ad.s.ENABLE:
+                    case Ad.State.ENABLE:
 
                         biu.ad.SetInteractions(true);
 
@@ -256,7 +256,7 @@ namespace Telretor.Application.Screens
                         biu.ad.SetColor(1, 0.7254902f, 0);
                         break;
 
-                    case Ad.s.DISABLE:
+                    case Ad.State.DISABLE:
 
                         biu.ad.SetInteractions(false);
 

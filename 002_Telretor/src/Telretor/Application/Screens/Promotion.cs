@@ -18,6 +18,11 @@ namespace Telretor.Application.Screens
 			public Button close;
 		}
 
+		[Serializable]
+		public struct Texts
+		{
+		}
+
 		[HeaderAttribute("Promotion references")]
 		public Buttons buttons;
 		public Texts texts;
@@ -329,7 +334,7 @@ namespace Telretor.Application.Screens
 				if (this.index >= 8)
 				{
 					this.index = 1;
-					Storage.SetInt("promotion.index", 0);
+					Storage.SetInt("promotion.index", this.index);
 					// Saving right away means an app kill before the screen closes cannot lose the
 					// new streak state.
 					Storage.Save();

@@ -14,6 +14,11 @@ namespace Telretor.Application.Screens
 		{
 		}
 
+		[Serializable]
+		public struct Texts
+		{
+		}
+
 		[HeaderAttribute("Rent references")]
 		public Buttons buttons;
 		public Texts texts;

@@ -56,7 +56,7 @@ namespace Telretor.Application.Screens
 
 			//SHOW AD REWARDED
 			Ad.rewardType = RewardType.Revive;
-			Ad.Show(Ad.Placement.Revive, OnRewardedComplete, OnAdLoading);
+			Ad.Show(Ad.Type.INCENTIVIZED, OnRewardedComplete, OnAdLoading);
 		}
 
 		/// <summary>
@@ -67,16 +67,16 @@ namespace Telretor.Application.Screens
 			if(result)
 			{
 				//continue
-				controller.layers.curtain.Create(true);
+				bmo.il.so.Create(true);
 
 				// Stopping running curtain tweens keeps an earlier fade from fighting this one.
-				controller.layers.curtain.StopTweens(false);
+				bmo.il.so.StopTweens(false);
 
 				// The curtain reaches full opacity before Hide runs, so the screen change happens
 				// behind it.
-				controller.layers.curtain.Sequence(
-				controller.layers.curtain.Fade(0.2, 1),
-				controller.layers.curtain.Finish(() => Hide(ResumeGame)));
+				bmo.il.so.Sequence(
+				bmo.il.so.Fade(0.2, 1),
+				bmo.il.so.Finish(() => Hide(ResumeGame)));
 			}
 			else
 			{
@@ -88,11 +88,11 @@ namespace Telretor.Application.Screens
 		{
 			if (loading)
 			{
-				controller.popups.process.Show(null);
+				bmo.ip.process.Show(null);
 			}
 			else
 			{
-				controller.popups.process.Hide(null);
+				bmo.ip.process.Hide(null);
 				// Close becomes usable again once loading ends, even if its own 2 s unlock has not
 				// run yet.
 				bll.close.SetInteractions(true);
@@ -101,56 +101,56 @@ namespace Telretor.Application.Screens
 
 		public virtual void OnClose()
 		{
-			controller.layers.curtain.Create(true);
+			bmo.il.so.Create(true);
 
-			controller.layers.curtain.StopTweens(false);
+			bmo.il.so.StopTweens(false);
 
-			controller.layers.curtain.Sequence(
-			controller.layers.curtain.Fade(0.2, 1),
-			controller.layers.curtain.Finish(() => Hide(FinishGame)));
+			bmo.il.so.Sequence(
+			bmo.il.so.Fade(0.2, 1),
+			bmo.il.so.Finish(() => Hide(FinishGame)));
 		}
 
 		private void ResumeGame()
 		{
 			// The curtain fades back to 0 and is destroyed only after that fade, uncovering the
 			// resumed game.
-			controller.layers.curtain.Sequence(
-			controller.layers.curtain.Fade(0.2, 0),
-			controller.layers.curtain.Finish(() => controller.layers.curtain.Destroy(true)));
+			bmo.il.so.Sequence(
+			bmo.il.so.Fade(0.2, 0),
+			bmo.il.so.Finish(() => bmo.il.so.Destroy(true)));
 
 			// The game is marked started before the state changes back to GAME.
-			controller.game.started = true;
+			bmo.ij.ld = true;
 
-			controller.ChangeState(Controller.e.GAME, 0);
+			bmo.ChangeState(Controller.e.GAME, 0);
 
-			controller.layers.background.StopTweens(false);
+			bmo.il.sn.StopTweens(false);
 
 			// Undoes the 0.8 dim applied in CustomShow.
-			controller.layers.background.Sequence(controller.layers.background.Fade(0.2, 0));
+			bmo.il.sn.Sequence(bmo.il.sn.Fade(0.2, 0));
 		}
 
 		private void FinishGame()
 		{
-			controller.layers.curtain.Sequence(
-			controller.layers.curtain.Fade(0.2, 0),
-			controller.layers.curtain.Finish(() => controller.layers.curtain.Destroy(true)));
+			bmo.il.so.Sequence(
+			bmo.il.so.Fade(0.2, 0),
+			bmo.il.so.Finish(() => bmo.il.so.Destroy(true)));
 
 			// Cleared before the game logic is destroyed and the FINISH state is entered.
-			controller.game.started = false;
+			bmo.ij.ld = false;
 
-			controller.audio.songs.ResetTimeSong();
+			bmo.ig.songs.ResetTimeSong();
 
 			//deactive game logic
-			controller.logic.Destroy(true);
+			bmo.ih.Destroy(true);
 
 			//change state finish
-			controller.ChangeState(Controller.e.FINISH, 0);
+			bmo.ChangeState(Controller.e.FINISH, 0);
 		}
 
         public override bool CustomShow()
         {
             // Dims the background to 0.8 behind the screen.
-            controller.layers.background.Sequence(controller.layers.background.Fade(0.25, 0.8));
+            bmo.il.sn.Sequence(bmo.il.sn.Fade(0.25, 0.8));
 
             Create(true);
 
@@ -161,7 +161,7 @@ namespace Telretor.Application.Screens
 
             blm.score.Create(true);
 
-            blm.score.SetData(new int[] { controller.game.session.points.current });
+            blm.score.SetData(new int[] { bmo.ij.lb.lp.lk });
 
             blm.score.SetFade(1);
 

@@ -15,7 +15,7 @@ namespace Telretor.Application.Screens {
     public class RowItem {
         public RowItemType       bmp;
         public System.Collections.Generic.List<Telretor.Application.Misc.Item> bmq = new System.Collections.Generic.List<Telretor.Application.Misc.Item>();
-        public Telretor.Application.Misc.Item.al bmr;
+        public Telretor.Application.Misc.Item.Category bmr;
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ namespace Telretor.Application.Screens {
         public virtual void __n27b767d07c0c06b2a19deccf() {
             // The loading callback shows or hides the busy indicator while the ad is fetched. The
             // result callback grants the reward only on true.
-            Ad.Show(Ad.__n00b8267c50cdb963ba430e6b.AD_TYPE_8, (bool result) => {
+            Ad.Show((Ad.Type)8, (bool result) => {
                 OnBonusReward(result);
             }, (bool loading) => {
                 OnAdLoading(loading);
@@ -130,7 +130,7 @@ namespace Telretor.Application.Screens {
         }
 
         public virtual void __n593f5ca67f366d94a56729ce() {
-            Ad.Show(Ad.__n00b8267c50cdb963ba430e6b.AD_TYPE_5, (bool result) => {
+            Ad.Show(Ad.Type.INTERSTITIAL, (bool result) => {
                 OnVideoReward(result);
             }, (bool loading) => {
                 OnAdLoading(loading);
@@ -147,7 +147,7 @@ namespace Telretor.Application.Screens {
         }
 
         public virtual void __n8082e1504d5d7bd41f409934() {
-            Ad.Show(Ad.__n00b8267c50cdb963ba430e6b.AD_TYPE_4, (bool result) => {
+            Ad.Show(Ad.Type.BANNER, (bool result) => {
                 OnSpecialReward(result);
             }, (bool loading) => {
                 OnAdLoading(loading);
@@ -213,7 +213,7 @@ namespace Telretor.Application.Screens {
                     if (id > 1) {
                         i = new RowItem();
                         i.bmp = RowItemType.SEPARATOR;
-                        i.bmr = (Misc.Item.al)id;
+                        i.bmr = (Misc.Item.Category)id;
                     }
                     int counter = 0;
                     if (store != null) {
@@ -254,7 +254,7 @@ namespace Telretor.Application.Screens {
         }
 
         public virtual void __n121e230732aad09fcc29c2fe() {
-            Ad.Show(Ad.__n00b8267c50cdb963ba430e6b.AD_TYPE_4, (bool result) => {
+            Ad.Show(Ad.Type.BANNER, (bool result) => {
                 OnVideoReward(result);
             }, (bool loading) => {
                 OnAdLoading(loading);
@@ -264,9 +264,9 @@ namespace Telretor.Application.Screens {
         public int GetSelectIndex(int b) {
             // Holds the item in use on each tab. Tab b looks up stuff[b], so tab 2 compares
             // against ub.
-            int[] stuff = { bmo.il.su.ty, 
-                            bmo.il.su.tz,
-                            bmo.il.su.ub };
+            int[] stuff = { bmo.il.indexes.ball, 
+                            bmo.il.indexes.skin,
+                            bmo.il.indexes.song };
             for (int i = 0; i < tabData[b].bms.Count; i++) {
                 RowItem item = tabData[b].bms[i];
                 foreach (Item it in item.bmq) {
@@ -314,7 +314,7 @@ namespace Telretor.Application.Screens {
         }
 
         public virtual void OnVideo() {
-            Ad.Show(Ad.__n00b8267c50cdb963ba430e6b.AD_TYPE_6, (bool result) => {
+            Ad.Show(Ad.Type.INCENTIVIZED, (bool result) => {
                 OnVideoReward(result);
             }, (bool loading) => {
                 OnAdLoading(loading);
@@ -362,10 +362,10 @@ namespace Telretor.Application.Screens {
         public int bnq(int b) {
             // This table has four entries with a 0 at position 2. Tab 2 therefore matches index 0,
             // not ub, unlike GetSelectIndex.
-            int[] stuff = { bmo.il.su.ty,
-                            bmo.il.su.tz,
+            int[] stuff = { bmo.il.indexes.ball,
+                            bmo.il.indexes.skin,
                             0,
-                            bmo.il.su.ub };
+                            bmo.il.indexes.song };
             for (int i = 0; i < tabData[b].bms.Count; i++) {
                 RowItem item = tabData[b].bms[i];
                 foreach (Item it in item.bmq) {
@@ -404,16 +404,16 @@ namespace Telretor.Application.Screens {
                 dsp.Create(true);
                 dsp.SetCategory(item.bmr);
                 // Separator types count from 1, so tab t maps to type t + 1.
-                dsp.SetType((Misc.Item.am)(bna + 1));
+                dsp.SetType((Misc.Item.Type)(bna + 1));
             }
             return li;
         }
 
         public int bns(int b) {
-            int[] stuff = { bmo.il.su.ty, 
-                            bmo.il.su.tz, 
+            int[] stuff = { bmo.il.indexes.ball, 
+                            bmo.il.indexes.skin, 
                             0, 
-                            bmo.il.su.ub };
+                            bmo.il.indexes.song };
             // Searches from row 1, and falls back to 1 when nothing matches.
             for (int i = 1; i < tabData[b].bms.Count; i++) {
                 RowItem item = tabData[b].bms[i];

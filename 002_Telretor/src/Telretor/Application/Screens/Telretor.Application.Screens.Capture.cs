@@ -421,12 +421,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnAction()
         {
-            bmo.ip.process.Show(Process.ax.SHARE, OnShare, string.Empty);            
+            bmo.ip.process.Show(Process.Type.SHARE, OnShare, string.Empty);            
         }
 
         public virtual void __n719bab176a366938e4201a5f()
         {
-            bmo.ip.process.__nb40dcb38af36cfad93a5a8bc(Process.ax.PURCHASE_RESTORE, OnShare, string.Empty);
+            bmo.ip.process.Show(Process.Type.PURCHASE_RESTORE, OnShare, string.Empty);
         }
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace Telretor.Application.Screens {
 
         public virtual void OnClose() {
             // The game returns to the NONE state only after the hide completes.
-            this.Hide(() => { App.ChangeState(Controller.e.NONE, 0); });
+            this.Hide(() => { bmo.ChangeState(Controller.e.NONE, 0); });
         }
         public virtual void OnAction1() {
             // Buttons are disabled and hidden before the spin starts, so a second press cannot
@@ -170,7 +170,7 @@ namespace Telretor.Application.Screens {
             this.display.OnAction(this.OnReward);
         }
         public virtual void OnAction2() {
-            Ad.Show(Ad.e.VIDEO, (bool b) => {
+            Ad.Show(Ad.Type.VIDEO, (bool b) => {
                 // Only a completed ad grants the spin.
                 if (b == true) {
                     this.HideActions();
@@ -191,26 +191,26 @@ namespace Telretor.Application.Screens {
                 // The second callback shows the in-game process indicator while its flag is true
                 // and hides it otherwise.
                 if (b == true) {
-                    App.InGame.process.Show();
+                    bmo.ip.process.Show();
                 }
                 else {
-                    App.InGame.process.Hide();
+                    bmo.ip.process.Hide();
                 }
             });
         }
 
-        protected virtual void OnReward(DisplayWheel.e a, int b) {
+        protected virtual void OnReward(DisplayWheel.Type a, int b) {
             switch (a) {
-                case DisplayWheel.e.CURRENCY: {
-                        App.InGame.currency.promotion.Show(b);
+                case DisplayWheel.Type.CURRENCY: {
+                        bmo.ip.currency.promotion.Show(b);
                         break;
                     }
-                case DisplayWheel.e.BALL: {
-                        App.InGame.unlock.random.Show(Item.e.BALL, () => { }, false);
+                case DisplayWheel.Type.BALL: {
+                        bmo.ip.unlock.random.Show(Item.Type.BALL, () => { }, false);
                         break;
                     }
-                case DisplayWheel.e.PLATE: {
-                        App.InGame.unlock.random.Show(Item.e.PLATE, () => { }, false);
+                case DisplayWheel.Type.PLATE: {
+                        bmo.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                         break;
                     }
             }

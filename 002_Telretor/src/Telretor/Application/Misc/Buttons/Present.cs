@@ -261,8 +261,8 @@ namespace Telretor.Application.Misc.Buttons
 					// twice.
 					UpdateTime ();
 					updateStatus (State.NORMAL);
-					Telretor.Platform.Ad.Hide (Telretor.Platform.Ad.Placements.powerup);
-					controller.ip.currency.present.Show (Telretor.Application.Popups.CurrencyPresent.au.FIRST);
+					Telretor.Platform.Ad.Hide (Telretor.Platform.Ad.Type.BANNER);
+					controller.ip.currency.present.Show (Telretor.Application.Popups.CurrencyPresent.Types.FIRST);
 					break;
 				case State.NORMAL:
 					// Shake of +10, -20, +20, -10 sums to zero, so the button ends where it

@@ -1,0 +1,30 @@
+using System.Threading.Tasks;
+using Firebase.RemoteConfig;
+
+namespace Telretor.Platform
+{
+    public partial class Firebase
+    {
+        public partial class ir
+        {
+            /// <summary>
+            /// The fetch callback of Update: a fetch that went through is made active.
+            /// </summary>
+            private static void emw(Task task)
+            {
+                if (!task.IsFaulted && !task.IsCanceled)
+                {
+                    emx();
+                }
+            }
+
+            /// <summary>
+            /// Makes the last fetched values the ones GetValue answers from.
+            /// </summary>
+            public static void emx()
+            {
+                FirebaseRemoteConfig.ActivateFetched();
+            }
+        }
+    }
+}

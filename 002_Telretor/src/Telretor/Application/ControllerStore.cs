@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using Telretor.Application.Entities;
+using Telretor.Application.Misc;
+
+namespace Telretor.Application
+{
+    /// <summary>
+    /// The store's items (balls, skins, songs) from the data file "store", grouped by type and
+    /// category, with their saved states. Owned means any state but LOCKED.
+    /// </summary>
+    public class ControllerStore : Entity
+    {
+        private Item[][][] types;
+
+        /// <summary>
+        /// types[type - 1][category - 1] holds the items of that type and category in file order.
+        /// </summary>
+        public virtual void LoadData()
+        {
+            Item[] items = Json.Get<Item[]>("store");
+            types = new Item[3][][];
+            for (int t = 0; t < types.Length; t++)
+            {
+                types[t] = new Item[6][];
+                for (int c = 0; c < types[t].Length; c++)
+                {
+                    types[t][c] = System.Array.FindAll(items, b => (int)b.type == t + 1 && (int)b.category == c + 1);
+                }
+            }
+            foreach (Item item in items)
+            {
+                item.Reset();
+            }
+        }
+
+        public Item[][][] GetTypes()
+        {
+            return types;
+        }
+
+        private List<Item> Find(Item.Type type, System.Predicate<Item> match)
+        {
+            List<Item> found = new List<Item>();
+            foreach (Item[][] categories in types)
+            {
+                foreach (Item[] items in categories)
+                {
+                    foreach (Item item in items)
+                    {
+                        if ((type == Item.Type.NONE || item.type == type) && match(item))
+                        {
+                            found.Add(item);
+                        }
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Items of the type (and category, unless NONE); with owned, only the owned ones.
+        /// </summary>
+        public int GetItemsCount(Item.Type type, Item.Category category = Item.Category.NONE, bool owned = false)
+        {
+            return Find(type, b => (category == Item.Category.NONE || b.category == category) && (!owned || b.state != Item.State.LOCKED)).Count;
+        }
+
+        /// <summary>
+        /// Items bought with currency of the type (NONE: of every type), owned or still locked.
+        /// </summary>
+        public int GetCurrencyItemsCount(Item.Type type, bool owned)
+        {
+            return Find(type, b => b.category == Item.Category.CURRENCY && (b.state != Item.State.LOCKED) == owned).Count;
+        }
+
+        public int GetCurrentIndex(Item.Type type)
+        {
+            return Find(type, b => b.state == Item.State.SELECTED)[0].index;
+        }
+
+        /// <summary>
+        /// A random owned item of the type (not the "random" item itself), or a random locked
+        /// item that currency buys.
+        /// </summary>
+        public int GetRandomIndex(Item.Type type, bool owned = false)
+        {
+            List<Item> found = owned
+                ? Find(type, b => b.state != Item.State.LOCKED && b.action != Item.Action.RANDOM)
+                : Find(type, b => b.state == Item.State.LOCKED && b.category == Item.Category.CURRENCY);
+            return found[UnityEngine.Random.Range(0, found.Count)].index;
+        }
+
+        public Item GetItemByIndex(Item.Type type, int index)
+        {
+            return Find(type, b => b.index == index)[0];
+        }
+    }
+}

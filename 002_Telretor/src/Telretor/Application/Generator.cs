@@ -1,0 +1,68 @@
+using Telretor.Application.Entities;
+using UnityEngine;
+
+namespace Telretor.Application
+{
+    /// <summary>
+    /// Runs the level generators: during play each frame lets them place what lies within ud of
+    /// the ball.
+    /// </summary>
+    public class Generator : Entity
+    {
+        [System.Serializable]
+        public class Parts
+        {
+            public Generators.Plate plate;
+        }
+
+        [Header("Generator references")]
+        public Parts uc;
+
+        [Header("Generator settings")]
+        public float ud;
+
+        public virtual void Reset()
+        {
+            uc.plate.Reset();
+        }
+
+        /// <summary>
+        /// A fresh run: the plate generator restarts from the song's first beat and the level's
+        /// plate counts.
+        /// </summary>
+        public virtual void OnGame()
+        {
+            uc.plate.ResetToFirst();
+            uc.plate.Reset();
+            uc.plate.uf = true;
+        }
+
+        public virtual void OnLose()
+        {
+            uc.plate.uf = false;
+        }
+
+        public virtual void UpdateGame()
+        {
+            uc.plate.Create();
+        }
+
+        public virtual void OnCapture() { }
+        public virtual void OnStore() { }
+        public virtual void OnWheel() { }
+        public virtual void OnPromotion() { }
+        public virtual void OnMore() { }
+        public virtual void OnRent() { }
+        public virtual void OnRevive() { }
+        public virtual void UpdateMenu() { }
+        public virtual void UpdateRevive() { }
+        public virtual void UpdateRent() { }
+        public virtual void UpdateMore() { }
+        public virtual void UpdateStore() { }
+        public virtual void UpdatePromotion() { }
+        public virtual void UpdatePrepare() { }
+        public virtual void UpdateCapture() { }
+        public virtual void UpdateWheel() { }
+        public virtual void UpdateFinish() { }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Telretor.Application.Popups
+{
+    public partial class CurrencyMission
+    {
+        private sealed partial class at
+        {
+            // A confetti node's Finish step: the node is done and goes away.
+            internal void atf()
+            {
+                ata.Destroy();
+            }
+        }
+    }
+}

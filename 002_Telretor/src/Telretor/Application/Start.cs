@@ -1,0 +1,506 @@
+using System.Collections.Generic;
+using Telretor.Application.Entities;
+using Telretor.Application.Misc;
+using Telretor.Application.Popups;
+using Telretor.Application.Screens;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Action = System.Action;
+using Button = Telretor.Entities.Button;
+using Text = Telretor.Entities.Text;
+
+namespace Telretor.Application
+{
+    /// <summary>
+    /// The game's scene in code: creates the Controller and every part it references, each object
+    /// named after the field that holds it, sets the values the scene held (Resources/start.json)
+    /// and hands the parts to each other. Everything is built under an inactive root that is
+    /// activated last, as a scene load wakes its objects; screens and popups start hidden, prefabs
+    /// stay under an inactive holder.
+    /// </summary>
+    public static class Start
+    {
+        public class Data
+        {
+            public Environment.Scheme[] ss;
+            public Environment.Scheme[] st;
+            public Generators.Plate.Settings levels;
+            public float[] control;
+            public float ahead;
+            public int[] wheel;
+            public string socialKey;
+            public Skin[] skins;
+
+            /// <summary>
+            /// Plates of a skin: one string per plate prefab, one letter per arch
+            /// (N Normal, F Fail, X Finish).
+            /// </summary>
+            public class Skin
+            {
+                public int plates;
+                public string[] begin, easy, mid, hard, finish;
+            }
+        }
+
+        public static Controller Run()
+        {
+            Data d = Json.Get<Data>("start");
+            var root = new GameObject("Game").transform;
+            var prefabs = new GameObject("prefabs").transform;
+            root.gameObject.SetActive(false);
+            prefabs.gameObject.SetActive(false);
+            var c = new GameObject("Controller").AddComponent<Controller>();
+            c.transform.SetParent(root, false);
+
+            T Make<T>(string name, Component parent) where T : Component
+            {
+                var go = new GameObject(name);
+                go.transform.SetParent(parent.transform, false);
+                T x = go.AddComponent<T>();
+                switch (x)
+                {
+                    case Entity e: e.qk = c; break;
+                    case Screens.Screen s: s.bmo = c; break;
+                    case Popups.Popup p: p.axl = c; break;
+                    case Notification n: n.Controller = c; break;
+                    case Generators.Components g: g.ue = c; break;
+                    case Misc.Buttons.Present b: b.controller = c; break;
+                    case Misc.Buttons.Social b: b.controller = c; break;
+                    case Misc.Buttons.Wheel b: b.controller = c; break;
+                    case DisplayPromotionElement b: b.controller = c; break;
+                    case DisplayStoreElement b: b.controller = c; break;
+                    case DisplayApplication b: b.controller = c; break;
+                }
+                return x;
+            }
+            // A UI element (with an image), a plain UI node, a 3D node with a renderer, a label, a
+            // sound, a button whose click calls the method its name pairs with.
+            T U<T>(string name, Component parent) where T : Component
+            {
+                T x = Make<T>(name, parent);
+                x.gameObject.AddComponent<Image>();
+                return x;
+            }
+            Node N(string name, Component parent) => U<Node>(name, parent);
+            Material Paint(Component x) => x.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+            T R<T>(string name, Component parent) where T : Component
+            {
+                T x = Make<T>(name, parent);
+                Paint(x);
+                return x;
+            }
+            Text T(string name, Component parent, string text = "{0}")
+            {
+                Text x = Make<Text>(name, parent);
+                x.gameObject.AddComponent<TextMeshProUGUI>().text = text;
+                return x;
+            }
+            AudioSource A(string name, Component parent) => Make<AudioSource>(name, parent);
+            T Click<T>(T b, Action click) where T : Button
+            {
+                b.Clicked += click;
+                return b;
+            }
+            Button B(string name, Component parent, Action click) => Click(U<Button>(name, parent), click);
+            T W<T>(string name, Component parent) where T : Window
+            {
+                T x = U<T>(name, parent);
+                x.gameObject.SetActive(false);
+                return x;
+            }
+            Pool P(string name, Component parent, Node prefab)
+            {
+                Pool x = Make<Pool>(name, parent);
+                x.prefab = prefab;
+                return x;
+            }
+            DisplaySong Song(string name, Component parent)
+            {
+                var x = U<DisplaySong>(name, parent);
+                x.titleText = T("titleText", x);
+                return x;
+            }
+
+            // Cameras, character, control, counter, generator, environment.
+            var parentCamera = Make<Node>("parent", root);
+            Node ui = Make<Node>("ui", root);
+            c.ie = new Controller.Cameras { parent = parentCamera, main = Make<Node>("main", parentCamera), share = Make<Node>("share", parentCamera), ui = ui };
+            c.ie.main.gameObject.AddComponent<Camera>();
+            c.ie.share.gameObject.AddComponent<Camera>();
+            ui.gameObject.AddComponent<Camera>();
+            c.iq = new RenderTexture();
+
+            var ih = c.ih = Make<Character>("ih", root);
+            ih.gameObject.AddComponent<Rigidbody>();
+            ih.colliderAnimation = ih.gameObject.AddComponent<Collider>();
+            ih.nodePositionRoot = Make<Node>("nodePositionRoot", root);
+            ih.ballElement = R<Ball>("ballElement", ih);
+            ih.ballElement.np = ih;
+            ih.ballElement.nq = ih.ballElement.gameObject.AddComponent<Collider>();
+            ih.nodeTrail = Make<Node>("nodeTrail", ih.ballElement);
+            ih.nodeTrail.gameObject.AddComponent<TrailRenderer>();
+            ih.nodeParticle = Make<Node>("nodeParticle", ih.ballElement);
+            ih.nodeParticle.gameObject.AddComponent<ParticleSystem>();
+            ih.audioElement = new Character.Audio { splash1 = A("splash1", ih), splash2 = A("splash2", ih) };
+
+            c.ii = Make<Control>("ii", root);
+            c.ii.iOffsetLimitX = d.control[0];
+            c.ii.iOffsetSpeed = d.control[1];
+            c.ii.iTimePersist = d.control[2];
+            c.ij = Make<Counter>("ij", root);
+            c.ik = Make<Generator>("ik", root);
+            c.ik.uc = new Generator.Parts { plate = Make<Generators.Plate>("plate", c.ik) };
+            c.ik.uc.plate.settings = d.levels;
+            c.ik.uc.plate.currentPosition = new PlatePosition();
+            c.ik.ud = d.ahead;
+
+            var il = c.il = Make<Environment>("il", root);
+            il.sn = N("sn", ui);
+            il.so = N("so", ui);
+            il.sp = N("sp", ui);
+            il.sq = Make<Node>("sq", root);
+            il.sr = new Environment.Audio { menu = A("menu", il) };
+            il.ss = d.ss;
+            il.st = d.st;
+
+            // Elements: per skin, pools of plates (arches tagged by the layout), broken arches and
+            // effects.
+            var im = c.im = Make<Elements>("im", root);
+            im.me = P("me", im, N("particle", prefabs));
+            Node Plate(string layout)
+            {
+                var plate = Make<Entities.Plate>("plate", prefabs);
+                plate.ql = new PlatePosition();
+                plate.gameObject.AddComponent<Animator>();
+                for (int i = 0; i < layout.Length; i++)
+                {
+                    var arch = R<Arch>("arch" + i, plate);
+                    arch.mu = i;
+                    arch.tag = layout[i] == 'F' ? "Fail" : layout[i] == 'X' ? "Finish" : "Normal";
+                    arch.transform.localRotation = Quaternion.Euler(0f, i * 360f / layout.Length, 0f);
+                    arch.gameObject.AddComponent<MeshCollider>();
+                    plate.qs.Add(arch);
+                }
+                return plate;
+            }
+            Pool[] Pools(string name, int count, System.Func<int, Node> prefab)
+            {
+                var x = new Pool[count];
+                for (int i = 0; i < count; i++)
+                {
+                    x[i] = P(name, im, prefab(i));
+                }
+                return x;
+            }
+            Elements.PlatePool Plates(string name, string[] layouts) =>
+                new Elements.PlatePool { decorations = Pools(name, layouts.Length, i => Plate(layouts[i])) };
+            Node Broken(int i)
+            {
+                var x = Make<ArchBroken>("archBroken" + i, prefabs);
+                x.nb = Paint(x);
+                x.gameObject.AddComponent<ParticleSystem>();
+                return x;
+            }
+            var d1 = Make<CharacterDecoration1>("characterDecoration1", prefabs);
+            d1.po = Make<ParticleSystem>("po", d1);
+            d1.pp = Make<ParticleSystem>("pp", d1);
+            var d2 = Make<CharacterDecoration2>("characterDecoration2", prefabs);
+            d2.pu = Make<ParticleSystem>("pu", d2);
+            var d3 = Make<CharacterDecoration3>("characterDecoration3", prefabs);
+            d3.qb = Make<ParticleSystem>("qb", d3);
+            d3.qc = Make<ParticleSystem>("qc", d3);
+            im.mf = System.Array.ConvertAll(d.skins, s => new Elements.SkinPool {
+                plates = s.plates,
+                plateBegin = Plates("plateBegin", s.begin),
+                plateEasy = Plates("plateEasy", s.easy),
+                plateMid = Plates("plateMid", s.mid),
+                plateHard = Plates("plateHard", s.hard),
+                plateFinish = Plates("plateFinish", s.finish),
+                archBrokenPool = new Elements.ArchBrokenPool { decorations = Pools("archBrokenPool", s.begin[0].Length, Broken) },
+                characterDecoration1 = P("characterDecoration1", im, d1),
+                characterDecoration2 = P("characterDecoration2", im, d2),
+                characterDecoration3 = P("characterDecoration3", im, d3)
+            });
+
+            // Screens.
+            var game = W<Game>("game", ui);
+            var menu = N("bgc", game);
+            game.bga = new Game.Buttons {
+                more = B("more", menu, game.ShowSetting),
+                noads = B("noads", menu, game.OnAd),
+                store = B("store", menu, game.OnStore),
+                sound = B("sound", menu, game.OnSound),
+                restore = B("restore", menu, game.OnRestore),
+                services = B("services", menu, game.OnServices)
+            };
+            game.bgc = menu;
+            game.bgd = N("bgd", game);
+            game.bge = Song("bge", game);
+            game.bgf = N("bgf", game);
+            game.bgg = N("bgg", game);
+            game.bgb = new Game.Texts {
+                score = T("score", game),
+                best = T("best", game, "BEST {0}"),
+                levelFrom = T("levelFrom", game.bgf),
+                levelTo = T("levelTo", game.bgf),
+                passed = T("passed", game, "STAGE {0} PASSED")
+            };
+            var wheelButton = Click(U<Misc.Buttons.Wheel>("wheel", menu), () => c.ChangeState(Controller.e.WHEEL));
+            wheelButton.leftWheel = N("leftWheel", wheelButton);
+            wheelButton.rightWheel = N("rightWheel", wheelButton);
+            var present = U<Misc.Buttons.Present>("present", menu);
+            present.timerText = T("timerText", present, "{0}:{1}");
+            present.readyText = T("readyText", present, "OPEN");
+            present.sounds = new Misc.Buttons.Present.Audio { normal = A("normal", present), active1 = A("active1", present), active2 = A("active2", present), active3 = A("active3", present) };
+            var social = U<Misc.Buttons.Social>("social", menu);
+            social.image = N("image", social);
+            social.image.gameObject.SetActive(false);
+            social.storageKey = d.socialKey;
+            B("promotion", menu, () => c.ChangeState(Controller.e.PROMOTION));
+            B("capture", menu, () => c.ChangeState(Controller.e.CAPTURE));
+
+            var finish = W<Finish>("finish", ui);
+            finish.bfd = new Finish.Buttons { close = B("close", finish, finish.OnClose) };
+            finish.bfe = new Finish.Texts { score = T("score", finish), decoration = T("decoration", finish, "SCORE") };
+            finish.bff = N("bff", finish);
+            finish.bfg = N("bfg", finish);
+            finish.bfh = new Finish.Audio { revive = A("revive", finish) };
+
+            var revive = W<Revive>("revive", ui);
+            revive.bll = new Revive.Buttons { action = B("action", revive, revive.OnAction), close = B("close", revive, revive.OnClose) };
+            revive.blm = new Revive.Texts { score = T("score", revive), decoration = T("decoration", revive, "CONTINUE?") };
+            revive.bln = N("bln", revive);
+            revive.blo = N("blo", revive);
+            revive.blp = N("blp", revive);
+            revive.blq = new Revive.Audio { revive = A("revive", revive) };
+
+            var rent = W<Rent>("rent", ui);
+
+            var more = W<More>("more", ui);
+            Misc.Buttons.Switch Switch(string name, Action click)
+            {
+                var x = Click(U<Misc.Buttons.Switch>(name, more), click);
+                x.handler = N("handler", x);
+                x.enableText = T("enableText", x, "ON");
+                x.disableText = T("disableText", x, "OFF");
+                return x;
+            }
+            more.biu = new More.Buttons {
+                facebook = B("facebook", more, more.OnFacebook),
+                twitter = B("twitter", more, more.OnTwitter),
+                instagram = B("instagram", more, more.OnInstagram),
+                services = B("services", more, more.OnServices),
+                restore = B("restore", more, more.OnRestore),
+                ad = B("ad", more, more.OnAd),
+                rate = B("rate", more, more.OnRate),
+                close = B("close", more, more.OnClose),
+                sound = Switch("sound", more.OnSound),
+                music = Switch("music", more.OnMusic),
+                vibration = Switch("vibration", more.OnVibration)
+            };
+            more.biv = new More.Texts { title = T("title", more, "SETTINGS"), sound = T("sound", more, "SOUND"), music = T("music", more, "MUSIC"), vibration = T("vibration", more, "VIBRATION") };
+            var application = U<DisplayApplication>("application", more);
+            application.iconNode = N("iconNode", application);
+            application.nameText = T("nameText", application);
+            more.biw = N("biw", more);
+            more.bix = N("bix", more);
+            more.biy = N("biy", more);
+            more.biz = N("biz", more);
+            more.bja = N("bja", more);
+
+            var wheel = W<Screens.Wheel>("wheel", ui);
+            wheel.buttons = new Screens.Wheel.Buttons { close = B("close", wheel, wheel.OnClose), action1 = B("action1", wheel, wheel.OnAction1), action2 = B("action2", wheel, wheel.OnAction2) };
+            wheel.texts = new Screens.Wheel.Texts { title = T("title", wheel, "SPIN") };
+            wheel.background = N("background", wheel);
+            wheel.board = N("board", wheel);
+            var counter = U<DisplayWheelCounter>("timer", wheel);
+            counter.timerText = T("timerText", counter, "{0}:{1}:{2}");
+            wheel.timer = counter;
+            var display = wheel.display = U<DisplayWheel>("display", wheel.board);
+            display.audioSources = new DisplayWheel.AudioSources { action = A("action", display), complete = A("complete", display) };
+            display.wheel = N("wheel", display);
+            display.arrow = N("arrow", display);
+            display.frame = N("frame", display);
+            display.elements = new List<DisplayWheelElement>();
+            for (int i = 0; i < d.wheel.Length; i++)
+            {
+                var element = U<DisplayWheelElement>("element" + i, display.wheel);
+                element.states = new DisplayWheelElement.States { currency = N("currency", element), plate = R<Node>("plate", element), ball = R<Node>("ball", element) };
+                element.value = (DisplayWheel.Type)d.wheel[i];
+                display.elements.Add(element);
+            }
+
+            var capture = W<Capture>("capture", ui);
+            capture.buttons = new Capture.Buttons { action = B("action", capture, capture.OnAction), close = B("close", capture, capture.OnClose) };
+            capture.star = N("star", capture);
+            capture.flash = N("flash", capture);
+            capture.spareNodeA = N("spareNodeA", capture);
+            capture.spareNodeB = N("spareNodeB", capture);
+            capture.sounds = new Capture.Audio { capture = A("capture", capture) };
+
+            var promotion = W<Promotion>("promotion", ui);
+            promotion.buttons = new Promotion.Buttons { close = B("close", promotion, promotion.OnClose) };
+            promotion.panel = N("panel", promotion);
+            Node Day(int step)
+            {
+                var x = U<DisplayPromotionElement>("day" + step, promotion.panel);
+                x.step = step;
+                x.defaultText = T("defaultText", x, "DAY " + step);
+                x.highlightText = T("highlightText", x, "DAY " + step);
+                x.panel = N("panel", x);
+                x.completeMark = N("completeMark", x);
+                return x;
+            }
+            promotion.day1 = Day(1);
+            promotion.day2 = Day(2);
+            promotion.day3 = Day(3);
+            promotion.day4 = Day(4);
+            promotion.day5 = Day(5);
+            promotion.day6 = Day(6);
+            promotion.day7 = Day(7);
+
+            // The store lists rows of four elements (tabs 0, 1) or one song (tab 2) and separators.
+            var store = W<Store>("store", ui);
+            store.bmt = new Store.Buttons { close = B("close", store, store.OnClose) };
+            store.bmu = new Store.Texts { title = T("title", store, "STORE") };
+            store.bmv = N("bmv", store);
+            store.bmw = N("bmw", store);
+            store.bmx = N("bmx", store);
+            store.bmy = N("bmy", store);
+            var currency = U<DisplayCurrency>("currencyLabel", store);
+            currency.iconNode = N("iconNode", currency);
+            currency.amountText = T("amountText", currency);
+            c.ij.currencyLabel = currency;
+            var row = U<DisplayStoreRow>("reference.store.row", prefabs);
+            row.gameObject.AddComponent<LoopListViewItem2>();
+            row.adk = new List<DisplayStoreElement>();
+            for (int i = 0; i < 4; i++)
+            {
+                var e = U<DisplayStoreElement>("element" + i, row);
+                DisplayStoreElementState State(string name)
+                {
+                    var x = U<DisplayStoreElementState>(name, e);
+                    x.adj = T("adj", x);
+                    return x;
+                }
+                e.states = new DisplayStoreElement.States {
+                    random = State("random"), facebook = State("facebook"), instagram = State("instagram"), twitter = State("twitter"),
+                    youtube = State("youtube"), currency = State("currency"), video = State("video"), flag = State("flag"),
+                    mission = State("mission"), normal = State("normal"), select = State("select"), update = State("update"), stage = State("stage")
+                };
+                var song = U<DisplaySongElement>("song", e);
+                song.titleText = T("titleText", song);
+                song.stageText = T("stageText", song);
+                song.statusNode = N("statusNode", song);
+                e.elements = new DisplayStoreElement.Elements { random = R<Node>("random", e), ball = R<Node>("ball", e), plate = R<Node>("plate", e), song = song };
+                e.item = new Item();
+                e.sounds = new DisplayStoreElement.Audio { cancel = A("cancel", e), error = A("error", e), selected = A("selected", e) };
+                row.adk.Add(e);
+            }
+            var separator = U<DisplayStoreSeparator>("reference.store.separator", prefabs);
+            separator.gameObject.AddComponent<LoopListViewItem2>();
+            separator.adt = new DisplayStoreSeparator.Texts { name = T("name", separator), count = T("count", separator, "{0}/{1}") };
+            store.bmz = new Store.Tab[3];
+            for (int i = 0; i < 3; i++)
+            {
+                int tab = i;
+                var section = N("section" + i, store);
+                var list = Make<LoopListView2>("listview", section);
+                list.prefabs = new List<GameObject> { row.gameObject, separator.gameObject };
+                store.bmz[i] = new Store.Tab { button = B("tab" + i, store, () => store.OnSelectTab(tab)), listview = list, section = section };
+            }
+
+            c.io = new Controller.Screens { game = game, finish = finish, revive = revive, rent = rent, more = more, wheel = wheel, capture = capture, promotion = promotion, store = store };
+
+            // Popups.
+            var process = W<Process>("process", ui);
+            process.texts = new Process.Texts { process = T("process", process, "LOADING") };
+            process.background = N("background", process);
+            process.window = N("window", process);
+            process.displaySong = Song("displaySong", process.window);
+
+            var pause = W<Pause>("pause", ui);
+            pause.buttons = new Pause.Buttons { resume = B("resume", pause, pause.OnClose), restart = B("restart", pause, pause.OnRestart) };
+            pause.texts = new Pause.Texts { title = T("title", pause, "PAUSE") };
+            pause.background = N("background", pause);
+
+            var mission = W<CurrencyMission>("mission", ui);
+            mission.buttons = new CurrencyMission.Buttons { close = B("close", mission, mission.OnClose) };
+            mission.audio = new CurrencyMission.Audio { action = A("action", mission) };
+            mission.amountText = T("amountText", mission, "+{0}");
+            mission.panel = N("panel", mission);
+            mission.burst = N("burst", mission);
+            mission.background = N("background", mission);
+            mission.rays = N("rays", mission);
+            mission.present = N("present", mission);
+
+            var gift = W<CurrencyPresent>("present", ui);
+            gift.buttons = new CurrencyPresent.Buttons { action = B("action", gift, gift.OnAction), close = B("close", gift, gift.OnClose) };
+            gift.texts = new CurrencyPresent.Texts { currency = T("currency", gift, "+{0}") };
+            gift.coin = N("coin", gift);
+            gift.blackZone = N("blackZone", gift);
+            gift.shine = N("shine", gift);
+            gift.present = N("present", gift);
+            gift.audios = new CurrencyPresent.Audio { action = A("action", gift) };
+
+            var reward = W<CurrencyPromotion>("promotion", ui);
+            reward.text = T("text", reward, "+{0}");
+            reward.backdrop = N("backdrop", reward);
+            reward.backgroundLight = N("backgroundLight", reward);
+            reward.background = N("background", reward);
+            reward.item = N("item", reward);
+            reward.audio = new CurrencyPromotion.Audio { action = A("action", reward) };
+
+            var index = W<UnlockIndex>("index", ui);
+            index.buttons = new UnlockIndex.Buttons { close = B("close", index, index.OnClose) };
+            index.texts = new UnlockIndex.Texts { title1 = T("title1", index), title2 = T("title2", index), title3 = T("title3", index) };
+            index.background = N("background", index);
+            index.glow = N("glow", index);
+            index.ballPreview = R<Node>("ballPreview", index);
+            index.skinPreviews = System.Array.ConvertAll(d.skins, s => R<Node>("skinPreview", index));
+            index.songPreview = N("songPreview", index);
+            index.audio = new UnlockIndex.Audio { action = A("action", index) };
+
+            var random = W<UnlockRandom>("random", ui);
+            random.buttons = new UnlockRandom.Buttons { close = B("close", random, random.OnClose) };
+            random.texts = new UnlockRandom.Texts { title1 = T("title1", random), title2 = T("title2", random), title3 = T("title3", random) };
+            random.overlay = N("overlay", random);
+            random.rays = N("rays", random);
+            random.ball = R<Node>("ball", random);
+            random.platforms = System.Array.ConvertAll(d.skins, s => R<Node>("platform", random));
+            random.song = N("song", random);
+            random.sounds = new UnlockRandom.Audio { action = A("action", random) };
+
+            c.ip = new Controller.Popups {
+                process = process,
+                pause = pause,
+                currency = new Controller.Popups.Currency { mission = mission, present = gift, promotion = reward },
+                unlock = new Controller.Popups.Unlock { index = index, random = random }
+            };
+
+            // Controllers.
+            var notifications = Make<ControllerNotifications>("notifications", c);
+            notifications.ja = W<Notification>("ja", ui);
+            notifications.jb = W<Notification>("jb", ui);
+            notifications.jc = W<Notification>("jc", ui);
+            notifications.jd = W<Notification>("jd", ui);
+            var songs = Make<ControllerSongs>("songs", c);
+            songs.source = A("source", songs);
+            c.ig = new Controller.Controllers {
+                store = Make<ControllerStore>("store", c),
+                mission = Make<ControllerMissions>("mission", c),
+                applications = Make<ControllerApplications>("applications", c),
+                notifications = notifications,
+                songs = songs
+            };
+
+            root.gameObject.SetActive(true);
+            // The Game screen's own buttons are shown with it; these extra ones once, at load.
+            wheelButton.Create();
+            present.Create();
+            social.Create();
+            return c;
+        }
+    }
+}
