@@ -23,14 +23,14 @@ while ((line = input.ReadLine()) != null)
         case "frames": Frames(int.Parse(arg)); break;
         case "seconds": Frames((int)System.Math.Ceiling(float.Parse(arg, CultureInfo.InvariantCulture) * 60f - 1e-3f)); break;
         case "click": Click(arg); break;
-        case "drag":
+        case "drag": // released one step further on, as a fling
             float dx = float.Parse(arg, CultureInfo.InvariantCulture);
             for (int i = 0; i <= 10; i++)
             {
                 Engine.SetMouse(center + new Vector3(dx * i / 10f, 0f, 0f), true);
                 Frames(1);
             }
-            Engine.SetMouse(center + new Vector3(dx, 0f, 0f), false);
+            Engine.SetMouse(center + new Vector3(dx * 1.1f, 0f, 0f), false);
             Frames(1);
             break;
         case "tap":

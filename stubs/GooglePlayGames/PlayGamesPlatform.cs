@@ -20,5 +20,8 @@ namespace GooglePlayGames
         }
 
         public void ShowLeaderboardUI() => LeaderboardUIShown++;
+
+        // Only a test calls this (the plugin's own name), to leave the next test signed out.
+        public void SignOut() => authenticated = false;
     }
 }

@@ -31,9 +31,14 @@ public class IronSource
     public string getAdvertiserId() =>
         new Guid(MD5.HashData(Encoding.UTF8.GetBytes("advertiser " + SystemInfo.deviceUniqueIdentifier))).ToString();
 
-    // The SDK loads rewarded videos by itself once its unit is initialised.
+    // The SDK loads rewarded videos by itself once its unit is initialised. An init starts the
+    // SDK afresh (a new game in this process, as tests and the host start it): earlier
+    // subscribers and loads are dropped.
     public void init(string appKey, params string[] adUnits)
     {
+        IronSourceEvents.Clear();
+        interstitialReady = bannerLoaded = bannerShown = false;
+        units.Clear();
         units.UnionWith(adUnits);
     }
 

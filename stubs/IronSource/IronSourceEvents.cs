@@ -27,6 +27,16 @@ public class IronSourceEvents : MonoBehaviour
     public static event Action<IronSourcePlacement> onRewardedVideoAdRewardedEvent;
     public static event Action<IronSourceError> onRewardedVideoAdShowFailedEvent;
 
+    internal static void Clear()
+    {
+        onBannerAdClickedEvent = onBannerAdLoadedEvent = null;
+        onBannerAdLoadFailedEvent = onInterstitialAdLoadFailedEvent = onInterstitialAdShowFailedEvent = onRewardedVideoAdShowFailedEvent = null;
+        onInterstitialAdReadyEvent = onInterstitialAdShowSucceededEvent = onInterstitialAdClickedEvent = onInterstitialAdOpenedEvent = onInterstitialAdClosedEvent = null;
+        onRewardedVideoAdOpenedEvent = onRewardedVideoAdClosedEvent = onRewardedVideoAdStartedEvent = onRewardedVideoAdEndedEvent = null;
+        onRewardedVideoAdClickedEvent = onRewardedVideoAdRewardedEvent = null;
+        pending.Clear();
+    }
+
     internal static void InterstitialReady() => Post(() => onInterstitialAdReadyEvent?.Invoke());
     internal static void InterstitialLoadFailed(IronSourceError e) => Post(() => onInterstitialAdLoadFailedEvent?.Invoke(e));
     internal static void InterstitialShowFailed(IronSourceError e) => Post(() => onInterstitialAdShowFailedEvent?.Invoke(e));

@@ -16,6 +16,8 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         internal readonly string className;
+        // An intent's action, type and extras, as the game set them.
+        internal string intent = "";
 
         public AndroidJavaObject(string className, params object[] args) : this(className, true)
         {
@@ -69,7 +71,10 @@ namespace UnityEngine
 
     static class AndroidDevice
     {
-        internal static readonly string[] Instances = { "com.gmg.internet.Internet" };
+        internal static readonly string[] Instances = { "com.gmg.internet.Internet", "android.media.MediaPlayer", "android.content.Intent" };
+        // Each MediaPlayer gets its own audio session id, as Android gives a new player one.
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AndroidJavaObject, object> sessions = new System.Runtime.CompilerServices.ConditionalWeakTable<AndroidJavaObject, object>();
+        static int lastSession;
         internal static readonly string[] Classes = { "com.unity3d.player.UnityPlayer" };
 
         // name: a method, ".field" to read a static field, "=field" to set one.
@@ -90,6 +95,15 @@ namespace UnityEngine
                     return null;
                 case ("android.os.Vibrator", "cancel", false):
                     return null;
+                case ("android.content.Intent", "setAction" or "setType" or "putExtra", false):
+                    self.intent = (self.intent + " " + string.Join(" ", args)).Trim();
+                    return self;
+                case ("android.app.Activity", "startActivity", false) when args.Length == 1 && args[0] is AndroidJavaObject started && started.className == "android.content.Intent":
+                    Engine.Activities.Add(started.intent);
+                    Console.WriteLine("startActivity: " + started.intent);
+                    return null;
+                case ("android.media.MediaPlayer", "getAudioSessionId", false):
+                    lock (sessions) return sessions.GetValue(self, _ => ++lastSession);
             }
             throw new AndroidJavaException(name[0] == '.' || name[0] == '='
                 ? "java.lang.NoSuchFieldError: no static field with name='" + name.Substring(1) + "' in class L" + self.className.Replace('.', '/') + ";"

@@ -75,6 +75,8 @@ namespace Telretor
                     break;
                 }
                 item.ItemIndex = i;
+                // Named after its place too, so that a host can tell the rows apart.
+                item.name = item.ItemPrefabName + "." + i;
                 mItemList.Add(item);
             }
             mCurItemIndex = 0;
@@ -96,7 +98,6 @@ namespace Telretor
             {
                 GameObject prefab = prefabs.Find(p => p.name == itemPrefabName);
                 GameObject copy = Instantiate(prefab, transform);
-                copy.name = itemPrefabName;
                 item = copy.GetComponent<LoopListViewItem2>();
                 if (item == null)
                 {

@@ -21,6 +21,8 @@ namespace UnityEngine
         public static bool? NetworkAvailable;
         /// <summary>Durations (ms) of the vibrations the game asked the phone for.</summary>
         public static readonly List<long> Vibrations = new List<long>();
+        /// <summary>The intents the game started on the phone (action, type and extras), e.g. a share.</summary>
+        public static readonly List<string> Activities = new List<string>();
 
         public static void Frame(float dt = 1f / 60f)
         {
@@ -143,6 +145,7 @@ namespace UnityEngine
             SetScreen(1080, 1920);
             NetworkAvailable = null;
             Vibrations.Clear();
+            Activities.Clear();
         }
     }
 }

@@ -409,13 +409,13 @@ namespace Telretor.Platform
         }
 
         /// <summary>
-        /// Time resumes but audio stays paused. CompleteIncentivized clears the callbacks when a
+        /// Time and audio resume. CompleteIncentivized clears the callbacks when a
         /// reward arrives, so the failure report below reaches callers only if the video closed
         /// without a reward.
         /// </summary>
         private static void OnRewardedVideoClosed()
         {
-            Ad.ResumeGame(false);
+            Ad.ResumeGame(true);
             Ad.FailIncentivized();
         }
 
@@ -543,17 +543,17 @@ namespace Telretor.Platform
             {
                 case Ad.Type.NONE:
                     return false;
-                case Ad.Type.MEDIATIONS:
-                    return Ad.IsPromotionAvailable();
                 case Ad.Type.PROMOTION:
-                    return Ad.IsSquareLoaded();
+                    return Ad.IsPromotionAvailable();
                 case Ad.Type.SQUARE:
-                    return Ad.IsBannerAvailable();
+                    return Ad.IsSquareLoaded();
                 case Ad.Type.BANNER:
-                    return Ad.IsInterstitialAvailable();
+                    return Ad.IsBannerAvailable();
                 case Ad.Type.INTERSTITIAL:
-                    return Ad.IsIncentivizedAvailable();
+                    return Ad.IsInterstitialAvailable();
                 case Ad.Type.INCENTIVIZED:
+                    return Ad.IsIncentivizedAvailable();
+                case Ad.Type.VIDEO:
                     return Ad.IsVideoAvailable();
             }
             return false;
@@ -839,11 +839,11 @@ namespace Telretor.Platform
         }
 
         /// <summary>
-        /// Restores the time scale only; audio paused on open is not resumed here.
+        /// Restores the time scale and the audio paused on open.
         /// </summary>
         private static void OnInterstitialClosed()
         {
-            Ad.ResumeGame(false);
+            Ad.ResumeGame(true);
         }
 
         /// <summary>
@@ -1282,8 +1282,12 @@ namespace Telretor.Platform
                                                 break;
                                         }
                                         break;
-                                    // With fetch mode NONE, onResult is not invoked on this path.
+                                    // With fetch mode NONE nothing is shown, so the caller is told false.
                                     case Ad.FetchMode.NONE:
+                                        if (onResult != null)
+                                        {
+                                            onResult(false);
+                                        }
                                         break;
                                 }
                             }
@@ -1509,7 +1513,7 @@ namespace Telretor.Platform
 
         /// <summary>
         /// Sets the time scale back to 1 whatever value it had before the pause. Audio is unpaused
-        /// only when asked, and then only while Music.CurrentState is DISABLE.
+        /// only when asked, and then only while Music.CurrentState is ENABLE.
         /// </summary>
         private static void ResumeGame(bool resumeAudio = false)
         {
@@ -1520,7 +1524,7 @@ namespace Telretor.Platform
                 musicState = Music.CurrentState;
                 switch (musicState)
                 {
-                    case Music.State.DISABLE:
+                    case Music.State.ENABLE:
                         AudioSource[] audioSources;
                         audioSources = Resources.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
                         foreach (AudioSource audioSource in audioSources)

@@ -109,7 +109,7 @@ namespace PelviNia.AndroidNativeAudio
 
         void onPrepared(AndroidJavaObject mediaPlayer)
         {
-            action(mediaPlayer.Call<int>("versionCode"));
+            action(mediaPlayer.Call<int>("getAudioSessionId"));
         }
 
         void onpreoaredlistenerstartRecord(AndroidJavaObject mediaPlayer)

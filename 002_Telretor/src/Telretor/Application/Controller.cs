@@ -310,7 +310,7 @@ namespace Telretor.Application
         /// <summary>
         /// Opens settings with argument 1 and shares StartGame's tutorial-gated Ad event.
         /// </summary>
-        private void OpenSettings ()
+        public void OpenSettings ()
         {
             ChangeState (e.MORE, 1);
             if (!Storage.GetBool ("tutorial")) {
@@ -499,6 +499,7 @@ namespace Telretor.Application
         private void InitializeServices ()
         {
             Platform.Tracker.ScreenView.Send ();
+            Platform.Ad.Connect ();
             // The advertiser id is preferred. An empty or null id falls back to Unity's device
             // identifier, so Traceback always receives a non-empty key.
             string keyword = global::IronSource.Agent.getAdvertiserId ();

@@ -108,16 +108,16 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// SKIN and SCORE both call activeNotification.Show() without reassigning
-        /// activeNotification, so the call shows whichever notification is currently active.
-        /// MISSION and NONE only hide.
+        /// Hides the shown notification, then shows the one held for the kind (ja..jd in the order
+        /// of f). NONE only hides.
         /// </summary>
         public virtual void Show (f b)
         {
             Hide (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => (activeNotification = jc).Show ()); break;
+                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => (activeNotification = jb).Show ()); break;
+                    case f.MISSION: __n495c8fe31e5593d4fe875074 (() => (activeNotification = jd).Show ()); break;
                 }
             });
         }

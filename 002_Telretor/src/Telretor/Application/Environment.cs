@@ -363,9 +363,11 @@ public class Environment : Entity
 
 	/// <summary>
 	/// Status 0 clears ld and goes straight to FINISH; any other status offers the revive screen.
+	/// A completed mission instead shows its reward popup, whose close goes to FINISH.
 	/// </summary>
 	private void CheckConnection()
 	{
+		if (qk.ig.mission.GetCurrentMission().state == Misc.Mission.State.COMPLETE) {qk.ij.ld = false; qk.ip.currency.mission.Show(); return;}
 		var status = Internet.Status(); switch (status) {case 0: qk.ij.ld = false; qk.ChangeState(Controller.e.FINISH); break; default: qk.ChangeState(Controller.e.REVIVE); break;}
 	}
 	

@@ -103,12 +103,12 @@ namespace Telretor.Application
                 return b;
             }
             Button B(string name, Component parent, Action click) => Click(U<Button>(name, parent), click);
-            T W<T>(string name, Component parent) where T : Window
+            T Hidden<T>(T x) where T : Component
             {
-                T x = U<T>(name, parent);
                 x.gameObject.SetActive(false);
                 return x;
             }
+            T W<T>(string name, Component parent) where T : Window => Hidden(U<T>(name, parent));
             Pool P(string name, Component parent, Node prefab)
             {
                 Pool x = Make<Pool>(name, parent);
@@ -254,11 +254,11 @@ namespace Telretor.Application
             present.readyText = T("readyText", present, "OPEN");
             present.sounds = new Misc.Buttons.Present.Audio { normal = A("normal", present), active1 = A("active1", present), active2 = A("active2", present), active3 = A("active3", present) };
             var social = U<Misc.Buttons.Social>("social", menu);
-            social.image = N("image", social);
-            social.image.gameObject.SetActive(false);
+            social.image = Hidden(N("image", social));
             social.storageKey = d.socialKey;
-            B("promotion", menu, () => c.ChangeState(Controller.e.PROMOTION));
+            B("promotion", menu, () => { if (c.io.promotion.State()) c.ChangeState(Controller.e.PROMOTION); });
             B("capture", menu, () => c.ChangeState(Controller.e.CAPTURE));
+            B("settings", menu, c.OpenSettings);
 
             var finish = W<Finish>("finish", ui);
             finish.bfd = new Finish.Buttons { close = B("close", finish, finish.OnClose) };
@@ -266,6 +266,16 @@ namespace Telretor.Application
             finish.bff = N("bff", finish);
             finish.bfg = N("bfg", finish);
             finish.bfh = new Finish.Audio { revive = A("revive", finish) };
+            var missions = finish.missions = U<DisplayMissions>("missions", finish);
+            missions.yk = new DisplayMissions.Buttons { skip = B("skip", missions, missions.OnSkip) };
+            missions.yk.skip.gameObject.SetActive(false);
+            missions.yl = new DisplayMissions.Texts { title = T("title", missions, "MISSION {0}"), description = T("description", missions) };
+            var progress = U<DisplayMissionsProgress>("ym", missions);
+            progress.zn = T("zn", progress, "{0}/{1}");
+            progress.zo = N("zo", progress);
+            progress.zo.gameObject.SetActive(false);
+            progress.zp = N("zp", progress);
+            missions.ym = progress;
 
             var revive = W<Revive>("revive", ui);
             revive.bll = new Revive.Buttons { action = B("action", revive, revive.OnAction), close = B("close", revive, revive.OnClose) };
@@ -307,14 +317,14 @@ namespace Telretor.Application
             more.bix = N("bix", more);
             more.biy = N("biy", more);
             more.biz = N("biz", more);
-            more.bja = N("bja", more);
+            more.bja = application;
 
             var wheel = W<Screens.Wheel>("wheel", ui);
-            wheel.buttons = new Screens.Wheel.Buttons { close = B("close", wheel, wheel.OnClose), action1 = B("action1", wheel, wheel.OnAction1), action2 = B("action2", wheel, wheel.OnAction2) };
+            wheel.buttons = new Screens.Wheel.Buttons { close = B("close", wheel, wheel.OnClose), action1 = Hidden(B("action1", wheel, wheel.OnAction1)), action2 = Hidden(B("action2", wheel, wheel.OnAction2)) };
             wheel.texts = new Screens.Wheel.Texts { title = T("title", wheel, "SPIN") };
             wheel.background = N("background", wheel);
             wheel.board = N("board", wheel);
-            var counter = U<DisplayWheelCounter>("timer", wheel);
+            var counter = Hidden(U<DisplayWheelCounter>("timer", wheel));
             counter.timerText = T("timerText", counter, "{0}:{1}:{2}");
             wheel.timer = counter;
             var display = wheel.display = U<DisplayWheel>("display", wheel.board);
@@ -342,6 +352,8 @@ namespace Telretor.Application
             var promotion = W<Promotion>("promotion", ui);
             promotion.buttons = new Promotion.Buttons { close = B("close", promotion, promotion.OnClose) };
             promotion.panel = N("panel", promotion);
+            var promotionCounter = U<DisplayPromotionCounter>("counter", promotion);
+            promotionCounter.promotionCounter = T("promotionCounter", promotionCounter, "{0}:{1}:{2}");
             Node Day(int step)
             {
                 var x = U<DisplayPromotionElement>("day" + step, promotion.panel);
@@ -363,6 +375,7 @@ namespace Telretor.Application
             // The store lists rows of four elements (tabs 0, 1) or one song (tab 2) and separators.
             var store = W<Store>("store", ui);
             store.bmt = new Store.Buttons { close = B("close", store, store.OnClose) };
+            B("video", store, store.OnVideo);
             store.bmu = new Store.Texts { title = T("title", store, "STORE") };
             store.bmv = N("bmv", store);
             store.bmw = N("bmw", store);
@@ -382,6 +395,7 @@ namespace Telretor.Application
                 {
                     var x = U<DisplayStoreElementState>(name, e);
                     x.adj = T("adj", x);
+                    x.gameObject.SetActive(false);
                     return x;
                 }
                 e.states = new DisplayStoreElement.States {
@@ -454,22 +468,24 @@ namespace Telretor.Application
 
             var index = W<UnlockIndex>("index", ui);
             index.buttons = new UnlockIndex.Buttons { close = B("close", index, index.OnClose) };
-            index.texts = new UnlockIndex.Texts { title1 = T("title1", index), title2 = T("title2", index), title3 = T("title3", index) };
+            index.texts = new UnlockIndex.Texts { title1 = Hidden(T("title1", index)), title2 = Hidden(T("title2", index)), title3 = Hidden(T("title3", index)) };
             index.background = N("background", index);
             index.glow = N("glow", index);
             index.ballPreview = R<Node>("ballPreview", index);
             index.skinPreviews = System.Array.ConvertAll(d.skins, s => R<Node>("skinPreview", index));
             index.songPreview = N("songPreview", index);
+            T("title", index.songPreview);
             index.audio = new UnlockIndex.Audio { action = A("action", index) };
 
             var random = W<UnlockRandom>("random", ui);
             random.buttons = new UnlockRandom.Buttons { close = B("close", random, random.OnClose) };
-            random.texts = new UnlockRandom.Texts { title1 = T("title1", random), title2 = T("title2", random), title3 = T("title3", random) };
+            random.texts = new UnlockRandom.Texts { title1 = Hidden(T("title1", random)), title2 = Hidden(T("title2", random)), title3 = Hidden(T("title3", random)) };
             random.overlay = N("overlay", random);
             random.rays = N("rays", random);
             random.ball = R<Node>("ball", random);
             random.platforms = System.Array.ConvertAll(d.skins, s => R<Node>("platform", random));
             random.song = N("song", random);
+            T("title", random.song);
             random.sounds = new UnlockRandom.Audio { action = A("action", random) };
 
             c.ip = new Controller.Popups {

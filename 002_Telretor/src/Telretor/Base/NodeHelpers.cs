@@ -262,13 +262,18 @@ namespace Telretor
     }
 
     /// <summary>
-    /// Pauses and resumes the node's running tweens.
+    /// Pauses and resumes the node's running tweens; a paused body also stops (the node that
+    /// moves it sets its velocity again once it runs on).
     /// </summary>
     public static class Node_Pause
     {
         public static void Pause(this Node node)
         {
             node.PauseTweens(true);
+            if (node.GetComponents().body)
+            {
+                node.ResetVelocity();
+            }
         }
 
         public static void Resume(this Node node)

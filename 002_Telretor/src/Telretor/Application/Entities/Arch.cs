@@ -26,6 +26,12 @@ namespace Telretor.Application.Entities
 			mt.Clear();
 		}
 
+		protected override void Awake()
+		{
+			base.Awake();
+			meshCollider = GetComponent<MeshCollider>();
+		}
+
 		protected override void OnStart()
 		{
 			base.OnStart();

@@ -77,6 +77,10 @@ public class Plate : Element
 
 	public virtual void EnableColliders()
 	{
+		foreach (var arch in qs)
+		{
+			arch.EnableColliders();
+		}
 	}
 
 	public virtual void __nb265cc5686c563a3a00eb4d6(double speed)

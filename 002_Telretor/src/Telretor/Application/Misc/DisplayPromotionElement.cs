@@ -403,7 +403,7 @@ namespace Telretor.Application.Misc
                                     {
                                         if (controller.ig.store.GetItemsCount(Item.Type.BALL) > (0))
                                         {
-                                            controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, true);
+                                            controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                                         }
                                     }
                                     else

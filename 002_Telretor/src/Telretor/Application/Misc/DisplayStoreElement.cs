@@ -637,7 +637,7 @@ namespace Telretor.Application.Misc
 								return;
 							}
 							//	Verify if the actual stage is bellow for current normal requirement
-							else if (item.stage < controller.ij.lb.lv)
+							else if (item.category == Item.Category.STAGE && item.stage < controller.ij.lb.lv)
 							{
 								//	Show unlock animation for pass to store
 								controller.ip.unlock.index.Show
@@ -646,8 +646,9 @@ namespace Telretor.Application.Misc
 								);
 								//	Update widget
 								OnUpdateData();
+								return;
 							}
-							else
+							else if (item.category == Item.Category.STAGE)
 								return;
 							//	Verify if user have enough currency
 							if (controller.ij.lb.lt >= item.price)

@@ -125,6 +125,24 @@ namespace Telretor.Application.Popups
 			}));
 		}
 
+		// A SEND intent with the text, started by the current activity (the system's share sheet).
+		private static bool Share(string text)
+		{
+			var intent = new AndroidJavaObject("android.content.Intent");
+			intent.Call<AndroidJavaObject>("setAction", "android.intent.action.SEND");
+			intent.Call<AndroidJavaObject>("setType", "text/plain");
+			intent.Call<AndroidJavaObject>("putExtra", "android.intent.extra.TEXT", text);
+			try
+			{
+				new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call("startActivity", intent);
+				return true;
+			}
+			catch (AndroidJavaException)
+			{
+				return false;
+			}
+		}
+
 		public virtual void Show(Type type, Action<bool> onConfirm, string url = "")
 		{
 			switch (type)
@@ -153,6 +171,7 @@ namespace Telretor.Application.Popups
 										() =>
 										{
 											onConfirm.Invoke(true);
+											Hide();
 										}
 									);
 								}
@@ -203,11 +222,13 @@ namespace Telretor.Application.Popups
 
 					break;
 
+				// The share goes to the phone; onConfirm reports whether it started.
 				case Type.SHARE:
 					Show(
 						() =>
 						{
-							onConfirm.Invoke(false);
+							onConfirm.Invoke(Share(url));
+							Hide();
 						}
 					);
 					

@@ -15,6 +15,7 @@ namespace Telretor.Application.Screens
 	    public Texts bfe;
 	    public Node bff;
 	    public Node bfg;
+	    public Misc.DisplayMissions missions;
 
 	    [Header("Revive audio references")] 
 	    public Audio bfh;
@@ -27,6 +28,7 @@ namespace Telretor.Application.Screens
 	        base.OnHide();
 	        
 	        bfd.close.Destroy(true);
+	        missions.Destroy(true);
 	    }
 
 	    public override void OnShow()
@@ -131,6 +133,8 @@ namespace Telretor.Application.Screens
 	                    Tweener_Scale.Scale(bfe.decoration, 0.6f, 1).SetEase(Ease.OutElastic, 0, 0.6f)));
 	        }
 	        
+	        missions.Create(true);
+
 	        //buttons
 	        {
 	            bfd.close.Create(true);

@@ -420,6 +420,9 @@ namespace Telretor.Application.Screens
                         biu.instagram.Finish(() => { biu.instagram.SetInteractions(true); })
                     ));
                 #endregion
+
+                // OnHide destroys bja with the social buttons; it is created again on every show.
+                bja.Create(true);
                 
                 // Buttons are refreshed at the end of the show so every switch matches the current
                 // stored state.
@@ -454,8 +457,8 @@ namespace Telretor.Application.Screens
             {
                 base.OnHide();
 
-                // The social buttons are destroyed on hide; CustomShow creates them again and sets
-                // their position and fade anew.
+                // The social buttons and bja are destroyed on hide; CustomShow creates them again and
+                // sets the buttons' position and fade anew.
                 biu.facebook.Destroy(true);
                 biu.twitter.Destroy(true);
                 biu.instagram.Destroy(true);

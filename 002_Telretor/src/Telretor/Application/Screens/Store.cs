@@ -208,12 +208,12 @@ namespace Telretor.Application.Screens {
                 int id = 1;
                 foreach (Item[] store in stuff) {
                     RowItem i = null;
-                    // Categories after the first get a separator object, but it is never added to
-                    // bms. Only item rows are stored.
+                    // Categories after the first get a separator row before their items.
                     if (id > 1) {
                         i = new RowItem();
                         i.bmp = RowItemType.SEPARATOR;
                         i.bmr = (Misc.Item.Category)id;
+                        tabData[t].bms.Add(i);
                     }
                     int counter = 0;
                     if (store != null) {
@@ -221,8 +221,7 @@ namespace Telretor.Application.Screens {
                             // Tabs 0 and 1 pack four items per row. For example, 10 items give
                             // rows of 4, 4 and 2. Tab 2 puts one item on each row.
                             if (t != 2) {
-                                // When counter is 0 this replaces the separator object, so every
-                                // item is added to a fresh row.
+                                // A fresh row every four items (the separator row stays as it is).
                                 if (counter % 4 == 0) {
                                     i = new RowItem();
                                     tabData[t].bms.Add(i);
@@ -378,8 +377,7 @@ namespace Telretor.Application.Screens {
         }
 
         private LoopListViewItem2 CreateListItem(LoopListView2 b, int c) {
-            // A value of c equal to Count passes this check, and the indexing below then throws.
-            if (c < 0 || c > tabData[bna].bms.Count) {
+            if (c < 0 || c >= tabData[bna].bms.Count) {
                 return null;
             }
             RowItem item = tabData[bna].bms[c];

@@ -170,7 +170,7 @@ namespace Telretor.Application.Screens {
             this.display.OnAction(this.OnReward);
         }
         public virtual void OnAction2() {
-            Ad.Show(Ad.Type.VIDEO, (bool b) => {
+            Ad.Show(Ad.Type.INCENTIVIZED, (bool b) => {
                 // Only a completed ad grants the spin.
                 if (b == true) {
                     this.HideActions();

@@ -21,7 +21,7 @@ namespace Telretor.Application.Misc.Buttons
 		#region /*** Objects ***/
 		/// <summary>
 		/// These hide the Unity messages of the same names, which the engine calls on enable and
-		/// disable of the component, so those create wheels too.
+		/// disable of the component; each creates its wheel only in its own state.
 		/// </summary>
 		[Header("Entity references")]
 
@@ -54,7 +54,7 @@ namespace Telretor.Application.Misc.Buttons
         protected virtual void OnDisable()
         {
             // Create the wheels.
-            rightWheel.Create(true);
+            if (wheelState == WHEEL_STATE.DISABLE) rightWheel.Create(true);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Telretor.Application.Misc.Buttons
         protected virtual void OnEnable()
         {
             // Create the wheels.
-            leftWheel.Create(true);
+            if (wheelState == WHEEL_STATE.ENABLE) leftWheel.Create(true);
         }
 
         /// <summary>

@@ -1,0 +1,166 @@
+using System.Linq;
+using Telretor;
+using Telretor.Application;
+using Telretor.Application.Misc;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Issue 12: missions, their rewards and the notifications, through the start.
+public class MissionTests
+{
+    // Saves mission slot i (already generated) as the current one; slot i + 1 is left to roll.
+    static void Seed(int i, Mission.Kind kind, int complete, int start = 0, int attempts = 0, int skipped = 0)
+    {
+        PlayerPrefs.DeleteAll();
+        Storage.SetInt("missions.index", i - 1);
+        Storage.SetInt("missions.skipped", skipped);
+        Storage.SetInt($"missions.{i}", 1);
+        Storage.SetInt($"missions.{i}.behaviour", (int)Mission.Behaviour.PROGRESSIVE);
+        Storage.SetInt($"missions.{i}.state", (int)Mission.State.NORMAL);
+        Storage.SetInt($"missions.{i}.type", (int)kind);
+        Storage.SetInt($"missions.{i}.values.complete", complete);
+        Storage.SetInt($"missions.{i}.values.start", start);
+        Storage.SetInt($"missions.{i}.values.attempts", attempts);
+        Storage.SetInt($"missions.{i}.values.currency", 40);
+    }
+
+    static bool Under(Transform t, Transform root) => t != null && (t == root || Under(t.parent, root));
+
+    static string[] Texts(Component node) => Engine.ActiveObjects().Where(g => Under(g.transform, node.transform)).SelectMany(Engine.Texts).ToArray();
+
+    // The run ends (as a fall does) and the game screen hides; offline there is no revive offer.
+    static void Lose(Controller c, bool online)
+    {
+        Engine.NetworkAvailable = online;
+        c.ChangeState(Controller.e.LOSE);
+        Engine.Seconds(1f);
+    }
+
+    [Fact]
+    public void AMissionIsRolledAtStartWithAKindUnlikeTheTwoBeforeAndLoadedAgainLater()
+    {
+        PlayerPrefs.DeleteAll();
+        Storage.SetInt("missions.1.type", (int)Mission.Kind.GAMES);
+        Storage.SetInt("missions.2.type", (int)Mission.Kind.CURRENCY);
+        Storage.SetInt("missions.index", 2);
+        Controller c = TestGame.Boot();
+
+        Mission m = c.ig.mission.GetCurrentMission();
+        Assert.Equal(3, m.index);
+        Assert.Equal(Mission.Kind.SCORE, m.kind);
+        Assert.Equal(3, Storage.GetInt("missions.3.type"));
+        Assert.True(m.values.currency >= 30 && m.values.currency <= 80 && m.values.currency % 10 == 0);
+        Assert.True(m.values.complete >= 1000 && m.values.complete % 1000 == 0);
+        string description = c.ig.mission.GetCurrentMissionDescription();
+        Assert.StartsWith("GET ", description);
+
+        c = TestGame.Boot();
+        Assert.Equal(description, c.ig.mission.GetCurrentMissionDescription());
+    }
+
+    [Fact]
+    public void PlayAdvancesTheMissionAndItsCompletionShowsTheMissionNotification()
+    {
+        Seed(1, Mission.Kind.SCORE, 10);
+        Storage.SetInt("counter.best", 100);
+        Controller c = TestGame.Boot();
+        c.ij.OnScore(4);
+        Assert.Equal(4, c.ig.mission.GetCurrentMission().values.current);
+
+        // Only play (GAME) counts.
+        c.ir = Controller.e.PAUSE;
+        c.ij.OnScore(6);
+        Assert.Equal(Mission.State.NORMAL, c.ig.mission.GetCurrentMission().state);
+        c.ir = Controller.e.GAME;
+        c.ij.OnScore(6);
+        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
+        Assert.Equal((int)Mission.State.COMPLETE, Storage.GetInt("missions.1.state"));
+        Assert.True(c.ig.notifications.jd.gameObject.activeSelf);
+        Engine.Seconds(3f);
+        Assert.False(c.ig.notifications.jd.gameObject.activeSelf);
+        PlayerPrefs.DeleteAll();
+    }
+
+    [Fact]
+    public void ANewBestShowsTheScoreNotificationAfterHidingTheShownOne()
+    {
+        PlayerPrefs.DeleteAll();
+        Controller c = TestGame.Boot();
+        c.ig.notifications.Show(ControllerNotifications.f.SKIN);
+        Assert.True(c.ig.notifications.jc.gameObject.activeSelf);
+        c.ij.OnScore(c.ij.lb.lp.ll + 1);
+        Assert.False(c.ig.notifications.jb.gameObject.activeSelf);
+        Engine.Seconds(0.5f);
+        Assert.False(c.ig.notifications.jc.gameObject.activeSelf);
+        Assert.True(c.ig.notifications.jb.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ACompletedMissionPaysItsRewardAtTheEndOfTheRunThenTheNextMissionFollows()
+    {
+        Seed(1, Mission.Kind.GAMES, 1);
+        Controller c = TestGame.Boot();
+        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
+        int currency = c.ij.lb.lt;
+
+        Lose(c, true);
+        Assert.Equal(Controller.e.LOSE, c.ir);
+        Assert.Contains("+40", Texts(c.ip.currency.mission));
+        Engine.Seconds(3f);
+        Assert.Equal(currency + 40, c.ij.lb.lt);
+        Assert.Equal(currency + 40, Storage.GetInt("counter.currency"));
+
+        Engine.Click(c.ip.currency.mission.buttons.close.gameObject);
+        Engine.Seconds(1f);
+        Assert.Equal(Controller.e.FINISH, c.ir);
+        Assert.Equal(2, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(1, Storage.GetInt("missions.index"));
+        Assert.Contains("MISSION 2", Texts(c.io.finish.missions));
+    }
+
+    [Fact]
+    public void TheFinishPanelShowsTheProgressAndAfterFiveAttemptsAnInterstitialSkipsTheMission()
+    {
+        Seed(1, Mission.Kind.SCORE, 1000, start: 300, attempts: 4);
+        Controller c = TestGame.Boot();
+        Lose(c, false);
+        Assert.Equal(Controller.e.FINISH, c.ir);
+        DisplayMissions panel = c.io.finish.missions;
+        Assert.Equal(new[] { "MISSION 1", "GET 1000 POINTS", "300/1000" }, Texts(panel));
+        Assert.Equal(0.3f, ((DisplayMissionsProgress)panel.ym).zp.GetComponent<Image>().fillAmount, 3);
+        Engine.Seconds(1.5f);
+        GameObject skip = panel.yk.skip.gameObject;
+        Assert.True(skip.activeInHierarchy);
+
+        // Offline the interstitial fails: the button only shakes.
+        Engine.Click(skip);
+        Engine.Seconds(0.5f);
+        Assert.Equal(1, c.ig.mission.GetCurrentMissionIndex());
+
+        // Online, with an interstitial loaded (as an earlier run's finish fetches one).
+        Engine.NetworkAvailable = true;
+        Telretor.Platform.Ad.Fetch(Telretor.Platform.Ad.Type.INTERSTITIAL);
+        Engine.Click(skip);
+        Engine.Seconds(2f);
+        Assert.Equal(2, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(1, Storage.GetInt("missions.skipped"));
+        Assert.Equal(0, c.ig.mission.GetCompleteMissions());
+        Assert.Contains("MISSION 2", Texts(panel));
+    }
+
+    [Fact]
+    public void TheStoresMissionBallCountsOnlyCompletedMissionsNotSkippedOnes()
+    {
+        Seed(4, Mission.Kind.SCORE, 1000, skipped: 1);
+        Controller c = TestGame.Boot();
+        Storage.SetInt("tab.index", 0);
+        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Seconds(1f);
+        Engine.Click(c.io.store.bmz[0].button.gameObject);
+        Engine.Seconds(0.5f);
+        DisplayStoreElement tile = Engine.ActiveObjects().Select(g => g.GetComponent<DisplayStoreElement>())
+            .First(e => e != null && e.item.type == Item.Type.BALL && e.item.index == 7);
+        Assert.Equal(new[] { "3" }, Texts(tile.states.mission));
+    }
+}

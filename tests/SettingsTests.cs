@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using System.Linq;
+using GooglePlayGames;
+using Telretor;
+using Telretor.Application;
+using Telretor.Application.Misc;
+using Telretor.Application.Misc.Buttons;
+using Telretor.Application.Screens;
+using Telretor.Audio;
+using Telretor.Platform;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SettingsMenuTests
+{
+    static void AllOn()
+    {
+        if (Sound.CurrentState != Sound.State.ENABLE) Sound.ChangeState();
+        if (Music.CurrentState != Music.State.ENABLE) Music.ChangeState();
+        if (Vibration.CurrentState != Vibration.State.ENABLE) Vibration.ChangeState();
+    }
+
+    // Opens the settings screen with every setting on (Controller.OpenSettings' state change).
+    static More Open(Controller c)
+    {
+        AllOn();
+        c.ChangeState(Controller.e.MORE, 1);
+        Engine.Seconds(1f);
+        return c.io.more;
+    }
+
+    // Long frames for the process popup's 15 s wait.
+    static void Wait(int seconds)
+    {
+        for (int i = 0; i < seconds * 2; i++)
+        {
+            Engine.Frame(0.5f);
+        }
+    }
+
+    // Whether the button moves away from where it stands within the given seconds.
+    static bool Shakes(Node button, float seconds)
+    {
+        float x = button.transform.localPosition.x;
+        bool moved = false;
+        for (float t = 0; t < seconds; t += 1f / 60f)
+        {
+            Engine.Frame();
+            moved |= button.transform.localPosition.x != x;
+        }
+        return moved;
+    }
+
+    static string Printed(Action action)
+    {
+        TextWriter old = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void SwitchesFlipAreSavedAndDriveMusicAndVibration()
+    {
+        Controller c = TestGame.Boot();
+        More m = Open(c);
+        AudioSource song = c.ig.songs.source;
+        Music.Play(song);
+
+        Engine.Click(m.biu.music.gameObject);
+        Assert.Equal(1, Storage.GetInt("states.music"));
+        Assert.Equal(Switch.SWITCH.DISABLE, m.biu.music.state);
+        Assert.False(song.isPlaying);
+        Engine.Click(m.biu.music.gameObject);
+        Assert.Equal(0, Storage.GetInt("states.music"));
+        Assert.True(song.isPlaying);
+
+        Engine.Click(m.biu.sound.gameObject);
+        Assert.Equal(1, Storage.GetInt("states.sound"));
+        Assert.Equal(Switch.SWITCH.DISABLE, m.biu.sound.state);
+        Engine.Click(m.biu.sound.gameObject);
+
+        Engine.Click(m.biu.vibration.gameObject);
+        Assert.Equal(1, Storage.GetInt("states.vibration"));
+        Engine.Click(m.biu.vibration.gameObject);
+        Engine.Seconds(0.3f);
+        Assert.Equal(0, Storage.GetInt("states.vibration"));
+        Assert.Equal(new long[] { 40, 60 }, Engine.Vibrations);
+    }
+
+    [Fact]
+    public void GameSoundButtonSwitchesSoundAndMusicTogether()
+    {
+        Controller c = TestGame.Boot();
+        AllOn();
+        Game game = c.io.game;
+        Assert.False(game.bga.sound.gameObject.activeSelf);
+        Engine.Click(game.bga.more.gameObject);
+        Assert.False(game.bga.store.gameObject.activeSelf);
+
+        Engine.Click(game.bga.sound.gameObject);
+        Assert.Equal(1, Storage.GetInt("states.sound"));
+        Assert.Equal(1, Storage.GetInt("states.music"));
+        Engine.Click(game.bga.sound.gameObject);
+        Assert.Equal(Sound.State.ENABLE, Sound.CurrentState);
+        Assert.Equal(Music.State.ENABLE, Music.CurrentState);
+    }
+
+    [Fact]
+    public void LinksOpenTheAddressesOfTheSettings()
+    {
+        Controller c = TestGame.Boot();
+        c.ij.lb.ls = 5;
+        More m = Open(c);
+        string printed = Printed(() =>
+        {
+            Engine.Click(m.biu.facebook.gameObject);
+            Engine.Click(m.biu.twitter.gameObject);
+            Engine.Click(m.biu.instagram.gameObject);
+            Engine.Click(m.biu.rate.gameObject);
+        });
+        Media.Addresses media = Settings.GetInstance().media;
+        Assert.Equal(string.Join("", new[] { media.facebook, media.twitter, media.instagram, media.review }
+            .Select(a => "OpenURL: " + a + System.Environment.NewLine)), printed);
+    }
+
+    [Fact]
+    public void RateIsHiddenForNewPlayers()
+    {
+        Controller c = TestGame.Boot();
+        c.ij.lb.ls = 4;
+        Assert.False(Open(c).biu.rate.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RemoveAdsOnlyAfterAPaidPurchase()
+    {
+        Controller c = TestGame.Boot();
+        More m = Open(c);
+        Engine.Click(m.biu.ad.gameObject);
+        Wait(16);
+        Assert.Equal(Ad.State.ENABLE, Ad.state);
+
+        Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, true);
+        try
+        {
+            Assert.True(Engine.Click(m.biu.ad.gameObject));
+            Wait(16);
+            Assert.Equal(Ad.State.DISABLE, Ad.state);
+            Assert.Equal(1, Storage.GetInt("states.ad"));
+            Assert.Equal(0.4862745f, m.biu.ad.GetComponent<Image>().color.g, 3);
+            Engine.Click(m.biu.ad.gameObject);
+            Assert.False(c.ip.process.gameObject.activeSelf);
+        }
+        finally
+        {
+            Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, false);
+            Ad.state = Ad.State.ENABLE;
+            Storage.SetInt("states.ad", 0);
+        }
+    }
+
+    [Fact]
+    public void RestoreShakesWhenNothingIsPaidAndARestoredNoadsTurnsAdsOff()
+    {
+        Controller c = TestGame.Boot();
+        More m = Open(c);
+        GameObject restore = m.biu.restore.gameObject;
+        Engine.Click(restore);
+        Wait(14);
+        Assert.True(Shakes(m.biu.restore, 1.2f));
+        Assert.Equal(Ad.State.ENABLE, Ad.state);
+
+        Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, true);
+        try
+        {
+            Engine.Click(restore);
+            Engine.Frame();
+            Assert.Equal(Ad.State.DISABLE, Ad.state);
+            Assert.Equal(0.4862745f, m.biu.ad.GetComponent<Image>().color.g, 3);
+        }
+        finally
+        {
+            Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, false);
+            Ad.state = Ad.State.ENABLE;
+            Storage.SetInt("states.ad", 0);
+        }
+    }
+
+    [Fact]
+    public void ServicesSignInThenShowTheLeaderboards()
+    {
+        Controller c = TestGame.Boot();
+        Engine.NetworkAvailable = true;
+        More m = Open(c);
+        int shown = PlayGamesPlatform.Instance.LeaderboardUIShown;
+        try
+        {
+            Engine.Click(m.biu.services.gameObject);
+            Assert.True(Services.State());
+            Wait(6);
+            Engine.Click(m.biu.services.gameObject);
+            Assert.Equal(shown + 1, PlayGamesPlatform.Instance.LeaderboardUIShown);
+        }
+        finally
+        {
+            PlayGamesPlatform.Instance.SignOut();
+        }
+    }
+
+    [Fact]
+    public void ServicesOfflineShakeTheButton()
+    {
+        Controller c = TestGame.Boot();
+        Engine.NetworkAvailable = false;
+        More m = Open(c);
+        Engine.Click(m.biu.services.gameObject);
+        Assert.True(Shakes(m.biu.services, 0.5f));
+        Assert.False(Services.State());
+    }
+
+    [Fact]
+    public void OtherAppShowsAnApplicationAndOpensIt()
+    {
+        Controller c = TestGame.Boot();
+        More m = Open(c);
+        DisplayApplication app = m.GetComponentInChildren<DisplayApplication>();
+        string name = Engine.Texts(app.nameText.gameObject).Single();
+        ControllerApplications.Structure.Application shown = Array.Find(
+            Json.Get<ControllerApplications.Structure>("structure.applications").applications, a => a.name == name);
+        Assert.NotNull(shown);
+        Assert.Equal("OpenURL: market://details?id=" + shown.bundle + System.Environment.NewLine, Printed(() => Engine.Click(app.gameObject)));
+    }
+
+    [Fact]
+    public void CloseGoesBackToTheStateBefore()
+    {
+        Controller c = TestGame.Boot();
+        More m = Open(c);
+        Engine.Click(m.biu.close.gameObject);
+        Engine.Seconds(0.5f);
+        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.False(m.gameObject.activeSelf);
+    }
+}

@@ -1,0 +1,262 @@
+using System.Collections.Generic;
+using System.Linq;
+using Telretor;
+using Telretor.Application;
+using Telretor.Application.Misc;
+using Telretor.Platform;
+using UnityEngine;
+using Xunit;
+
+// Issue 10: the store opened from the Game screen, its tabs, rows, selecting, buying and unlocking.
+public class StoreTests : System.IDisposable
+{
+    // Leaves no bought or selected item behind for the other tests.
+    public void Dispose() => PlayerPrefs.DeleteAll();
+
+    // A fresh install (no saved store, counter or tab) with these saved values, online.
+    static Controller Boot(params (string key, int value)[] saved)
+    {
+        PlayerPrefs.DeleteAll();
+        foreach (var (key, value) in saved)
+        {
+            Storage.SetInt(key, value);
+        }
+        Controller c = TestGame.Boot();
+        Engine.NetworkAvailable = true;
+        return c;
+    }
+
+    // Tenth-of-a-second frames keep the waits short.
+    static void Wait(float seconds)
+    {
+        for (int i = 0; i < (int)System.Math.Round(seconds * 10); i++)
+        {
+            Engine.Frame(0.1f);
+        }
+    }
+
+    static void Open(Controller c, int tab)
+    {
+        Storage.SetInt("tab.index", tab);
+        Engine.Click(c.io.game.bga.store.gameObject);
+        Wait(1f);
+    }
+
+    static void Tab(Controller c, int tab)
+    {
+        Engine.Click(c.io.store.bmz[tab].button.gameObject);
+        Wait(0.5f);
+    }
+
+    static IEnumerable<LoopListViewItem2> Rows(Controller c, int tab)
+    {
+        LoopListView2 list = c.io.store.bmz[tab].listview;
+        return Enumerable.Range(0, list.btg).Select(list.GetShownItemByIndex);
+    }
+
+    static DisplayStoreElement Tile(Controller c, int tab, int index) => Rows(c, tab)
+        .SelectMany(r => r.GetComponent<DisplayStoreRow>()?.adk ?? new List<DisplayStoreElement>())
+        .First(e => e.gameObject.activeSelf && e.item.index == index);
+
+    static Item.State Click(DisplayStoreElement tile)
+    {
+        Engine.Click(tile.gameObject);
+        Wait(1f);
+        return tile.item.state;
+    }
+
+    static bool Under(Transform t, Transform root) => t != null && (t == root || Under(t.parent, root));
+
+    static string[] Texts(Component node) => Engine.ActiveObjects().Where(g => Under(g.transform, node.transform)).SelectMany(Engine.Texts).ToArray();
+
+    [Fact]
+    public void StoreOpensOnTheLastTabAndTheTabsSwitchLists()
+    {
+        Controller c = Boot();
+        Open(c, 1);
+        Assert.Equal(Controller.e.STORE, c.ir);
+        Assert.Equal(1, c.io.store.bna);
+        Assert.True(c.io.store.bmz[1].section.gameObject.activeSelf);
+        Assert.False(c.io.store.bmz[2].section.gameObject.activeSelf);
+        // Skins: the currency separator, one row of three (selected, random, 1000 to buy), then a
+        // separator per further category.
+        Assert.Equal(new[] { "CURRENCY BALLS", "2/3" }, Texts(Rows(c, 1).First()));
+        Assert.NotNull(Rows(c, 1).ElementAt(1).GetComponent<DisplayStoreRow>());
+        Assert.Contains("1000", Texts(Tile(c, 1, 2003).states.currency));
+
+        Tab(c, 0);
+        Assert.Equal(0, c.io.store.bna);
+        Assert.True(c.io.store.bmz[0].section.gameObject.activeSelf);
+        Assert.False(c.io.store.bmz[1].section.gameObject.activeSelf);
+        Assert.True(Tile(c, 0, 8).states.facebook.gameObject.activeSelf);
+        Assert.Contains("3", Texts(Tile(c, 0, 6).states.video));
+        Assert.Contains("5", Texts(Tile(c, 0, 7).states.mission));
+        Assert.Equal(5, Rows(c, 0).Count(r => r.GetComponent<DisplayStoreSeparator>()));
+    }
+
+    [Fact]
+    public void SelectingAnOwnedBallDemotesTheOtherAndIsSaved()
+    {
+        Controller c = Boot(("store.element.1.1.state", (int)Item.State.NORMAL));
+        Open(c, 0);
+        Tab(c, 0);
+        Assert.Equal(Item.State.SELECTED, Click(Tile(c, 0, 1)));
+        Assert.Equal(Item.State.NORMAL, Tile(c, 0, 0).item.state);
+        Assert.Equal((int)Item.State.SELECTED, Storage.GetInt("store.element.1.1.state"));
+        Assert.Equal((int)Item.State.NORMAL, Storage.GetInt("store.element.1.0.state"));
+        Assert.True(Tile(c, 0, 1).states.select.gameObject.activeSelf);
+        c.il.UpdateIndexes();
+        Assert.Equal(1, c.il.indexes.ball);
+    }
+
+    [Fact]
+    public void BuyingTakesThePriceAndUnlocksOnce()
+    {
+        Controller c = Boot();
+        c.ij.lb.lt = 1200;
+        c.ij.lb.lv = 3;
+        Open(c, 1);
+        Assert.Equal(Item.State.SELECTED, Click(Tile(c, 1, 2003)));
+        Assert.Equal(200, c.ij.lb.lt);
+        Assert.Equal(200, Storage.GetInt("counter.currency"));
+        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.Equal((int)Item.State.SELECTED, Storage.GetInt("store.element.2.2003.state"));
+    }
+
+    [Fact]
+    public void TooLittleCurrencyShakesTheTileAndLabelAndChangesNothing()
+    {
+        Controller c = Boot();
+        c.ij.lb.lt = 999;
+        c.ij.lb.lv = 3;
+        Open(c, 1);
+        DisplayStoreElement tile = Tile(c, 1, 2003);
+        float x = tile.transform.localPosition.x, label = c.ij.currencyLabel.transform.localPosition.x;
+        Engine.Click(tile.gameObject);
+        Wait(0.2f);
+        Assert.NotEqual(x, tile.transform.localPosition.x);
+        Wait(0.4f);
+        Assert.NotEqual(label, c.ij.currencyLabel.transform.localPosition.x);
+        Wait(1f);
+        Assert.Equal(x, tile.transform.localPosition.x, 3);
+        Assert.Equal(999, c.ij.lb.lt);
+        Assert.Equal(Item.State.LOCKED, tile.item.state);
+        Assert.False(c.ip.unlock.index.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EachRewardedVideoCountsDownUntilTheBallUnlocks()
+    {
+        Controller c = Boot();
+        Open(c, 0);
+        Tab(c, 0);
+        DisplayStoreElement tile = Tile(c, 0, 6);
+        Click(tile);
+        Assert.Equal(2, tile.item.video);
+        Assert.Equal(2, Storage.GetInt("store.element.1.6.video"));
+        Click(tile);
+        Assert.Equal(Item.State.SELECTED, Click(tile));
+        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OfflineAVideoIsNotCounted()
+    {
+        Controller c = Boot();
+        Open(c, 0);
+        Tab(c, 0);
+        Engine.NetworkAvailable = false;
+        DisplayStoreElement tile = Tile(c, 0, 6);
+        Assert.Equal(Item.State.LOCKED, Click(tile));
+        Assert.Equal(3, tile.item.video);
+        Assert.False(c.ip.process.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AStageSongUnlocksOnceTheStageIsReachedAndIsNeverCharged()
+    {
+        Controller c = Boot();
+        c.ij.lb.lt = 1000;
+        Open(c, 2);
+        DisplayStoreElement tile = Tile(c, 2, 2);
+        Assert.Equal(Item.State.LOCKED, Click(tile));
+        Assert.Contains("5", Texts(tile.states.stage));
+        c.io.store.OnClose();
+        Wait(1f);
+
+        c.ij.lb.lv = 5;
+        Open(c, 2);
+        Assert.Equal(Item.State.SELECTED, Tile(c, 2, 2).item.state);
+        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.Equal(1000, c.ij.lb.lt);
+    }
+
+    [Fact]
+    public void AChallengeBallIsBoughtOnlyAfterItsMissions()
+    {
+        Controller c = Boot(("missions.index", 5));
+        Assert.Equal(5, c.ig.mission.GetCompleteMissions());
+        Open(c, 0);
+        Tab(c, 0);
+        DisplayStoreElement tile = Tile(c, 0, 7);
+        Assert.True(tile.states.currency.gameObject.activeSelf);
+        Assert.Equal(Item.State.SELECTED, Click(tile));
+    }
+
+    [Fact]
+    public void ASocialBallOpensThePublisherPageAndUnlocks()
+    {
+        Controller c = Boot();
+        Open(c, 0);
+        Tab(c, 0);
+        var output = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = System.Console.Out;
+        System.Console.SetOut(output);
+        try { Assert.Equal(Item.State.SELECTED, Click(Tile(c, 0, 8))); }
+        finally { System.Console.SetOut(stdout); }
+        Assert.Contains("OpenURL: https://www.facebook.com/", output.ToString());
+        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheVideoButtonGivesFiftyThroughThePromotionPopup()
+    {
+        Controller c = Boot();
+        Open(c, 2);
+        Engine.Click(Engine.ActiveObjects().First(g => g.name == "video" && g.transform.parent == c.io.store.transform));
+        Engine.Frame();
+        Assert.True(c.ip.currency.promotion.gameObject.activeSelf);
+        Wait(1f);
+        Assert.Equal(50, c.ij.lb.lt);
+        Assert.Equal(50, Storage.GetInt("counter.currency"));
+    }
+
+    [Fact]
+    public void ChoosingASongStartsARunWithIt()
+    {
+        Controller c = Boot(("store.element.3.1.state", (int)Item.State.NORMAL));
+        Open(c, 2);
+        DisplayStoreElement tile = Tile(c, 2, 1);
+        Assert.Equal(Item.State.SELECTED, Click(tile));
+        Click(tile);
+        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.False(c.io.store.gameObject.activeSelf);
+        Assert.Equal(1, c.il.indexes.song);
+        Assert.Same(c.ig.songs.levels[1], c.ig.songs.GetCurrentLevel());
+    }
+
+    [Fact]
+    public void CloseGoesThroughFinishToANewRunAndKeepsTheTab()
+    {
+        Controller c = Boot();
+        Open(c, 1);
+        int finishes = Ad.counters.interstitial;
+        Engine.Click(c.io.store.bmt.close.gameObject);
+        Wait(1f);
+        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(finishes + 1, Ad.counters.interstitial);
+        Assert.False(c.io.store.gameObject.activeSelf);
+        Assert.True(c.ih.gameObject.activeSelf);
+        Assert.Equal(1, Storage.GetInt("tab.index"));
+    }
+}
