@@ -113,4 +113,5 @@ void Show()
         }
     }
     Console.WriteLine($"currency: {c.ij.lb.lt}, score: {c.ij.lb.lp.lk}, best: {c.ij.lb.lp.ll}, stage: {c.ij.lb.lv}");
+    Console.WriteLine($"tower: {c.il.sq.transform.localEulerAngles.y:F1}, ball: {c.ih.transform.position.y:F1}");
 }

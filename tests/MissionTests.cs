@@ -5,6 +5,7 @@ using Telretor.Application.Misc;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestGame;
 
 // Issue 12: missions, their rewards and the notifications, through the start.
 public class MissionTests
@@ -24,10 +25,6 @@ public class MissionTests
         Storage.SetInt($"missions.{i}.values.attempts", attempts);
         Storage.SetInt($"missions.{i}.values.currency", 40);
     }
-
-    static bool Under(Transform t, Transform root) => t != null && (t == root || Under(t.parent, root));
-
-    static string[] Texts(Component node) => Engine.ActiveObjects().Where(g => Under(g.transform, node.transform)).SelectMany(Engine.Texts).ToArray();
 
     // The run ends (as a fall does) and the game screen hides; offline there is no revive offer.
     static void Lose(Controller c, bool online)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Telretor;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -119,28 +118,5 @@ public class NodeTests
         button.SetInteractions(false);
         Engine.Click(button.gameObject);
         Assert.Equal(1, clicks);
-    }
-
-    [Fact]
-    public void TextFillsItsFormat()
-    {
-        Engine.Reset();
-        var label = Make<TextMeshProUGUI>("timer");
-        label.text = "{0}:{1}";
-        var text = label.gameObject.AddComponent<Telretor.Entities.Text>();
-        text.SetData(4, 5);
-        Assert.Equal("4:5", label.text);
-        text.SetData("10", "07");
-        Assert.Equal("10:07", label.text);
-    }
-}
-
-public class SettingsTests
-{
-    [Fact]
-    public void SettingsComeFromTheDataFile()
-    {
-        Assert.Equal(Settings.__n0312409a1692e871df63c822.TEST_3, Settings.GetInstance().testCase);
-        Assert.Equal(1080f, Settings.GetDesignResolutionWidth());
     }
 }

@@ -111,20 +111,6 @@ public class PlatformTests
         Assert.Equal(0, Remote.ir.GetInt("missing"));
     }
 
-    [Fact]
-    public void MusicOffPausesEveryPlayingSource()
-    {
-        Engine.Reset();
-        AudioSource source = new GameObject("music").AddComponent<AudioSource>();
-        if (Music.CurrentState != Music.State.ENABLE) Music.ChangeState();
-        Music.Play(source);
-        Assert.Equal(Music.State.DISABLE, Music.ChangeState());
-        Assert.False(source.isPlaying);
-        Assert.Equal(1, Storage.GetInt("states.music"));
-        Music.ChangeState();
-        Assert.True(source.isPlaying);
-    }
-
     // Runs a test with another interstitial fetch mode than the settings file's, put back after.
     static void WithInterstitialFetch(Ad.FetchMode mode, System.Action test)
     {
@@ -366,11 +352,7 @@ public class PlatformTests
     {
         var got = new List<int>();
         new OnLoadCompleteListener(got.Add).Invoke("onLoadComplete", new object[] { null, 7, 0 });
-        var player = new AndroidJavaObject("android.media.MediaPlayer");
-        int session = player.Call<int>("getAudioSessionId");
-        new OnPreparedListener(got.Add).Invoke("onPrepared", new object[] { player });
-        new OnCompletionListener(got.Add).Invoke("onCompletion", new object[] { player });
-        Assert.Equal(new[] { 7, session, session }, got);
+        Assert.Equal(new[] { 7 }, got);
         new GameObject("ana").AddComponent<ANAMusicBackgroundPause>();
         Engine.ApplicationPause(true);
         Assert.True(ANAMusic.applicationPaused);

@@ -6,6 +6,7 @@ using Telretor.Application.Misc.Buttons;
 using Telretor.Platform;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Issue 11: the wheel, the present, the daily reward, capture and share, the social reward, each
 // reached from the Game screen's buttons. Saved times are set in the prefs before the boot.
@@ -22,14 +23,6 @@ public class RewardTests
     }
 
     // Long spins and popups: frames of 0.1 s keep the tests short.
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < seconds * 10; i++)
-        {
-            Engine.Frame(0.1f);
-        }
-    }
-
     static T Find<T>() where T : Object => (T)Object.FindObjectOfType(typeof(T));
 
     // A spin lasts 5 s; its prize is currency (the promotion popup credits it) or a random unlock.

@@ -172,6 +172,12 @@ public class RunTests
         Assert.Equal(score, c.ij.lb.lp.lk);
         Assert.True(c.ih.ballElement.transform.localPosition.y > 0f);
         Assert.False(c.io.revive.gameObject.activeSelf);
+
+        // The fresh plate keeps the lost one's place in the level: the ball bounces on and falls.
+        Until(c, () => c.ih.GetComponent<Rigidbody>().velocity.y < 0f, 60);
+        Contact(c, "Normal");
+        Engine.Frames(10);
+        Until(c, () => c.ih.GetComponent<Rigidbody>().velocity.y < 0f, 60);
     }
 
     [Fact]

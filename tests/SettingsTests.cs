@@ -31,15 +31,6 @@ public class SettingsMenuTests
         return c.io.more;
     }
 
-    // Long frames for the process popup's 15 s wait.
-    static void Wait(int seconds)
-    {
-        for (int i = 0; i < seconds * 2; i++)
-        {
-            Engine.Frame(0.5f);
-        }
-    }
-
     // Whether the button moves away from where it stands within the given seconds.
     static bool Shakes(Node button, float seconds)
     {
@@ -67,6 +58,14 @@ public class SettingsMenuTests
             Console.SetOut(old);
         }
         return output.ToString();
+    }
+
+    // Leaves the next test unpaid, with ads on.
+    static void Unpaid()
+    {
+        Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, false);
+        Ad.state = Ad.State.ENABLE;
+        Storage.SetInt("states.ad", 0);
     }
 
     [Fact]
@@ -148,14 +147,14 @@ public class SettingsMenuTests
         Controller c = TestGame.Boot();
         More m = Open(c);
         Engine.Click(m.biu.ad.gameObject);
-        Wait(16);
+        TestGame.Wait(16, 0.5f);
         Assert.Equal(Ad.State.ENABLE, Ad.state);
 
         Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, true);
         try
         {
             Assert.True(Engine.Click(m.biu.ad.gameObject));
-            Wait(16);
+            TestGame.Wait(16, 0.5f);
             Assert.Equal(Ad.State.DISABLE, Ad.state);
             Assert.Equal(1, Storage.GetInt("states.ad"));
             Assert.Equal(0.4862745f, m.biu.ad.GetComponent<Image>().color.g, 3);
@@ -164,9 +163,7 @@ public class SettingsMenuTests
         }
         finally
         {
-            Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, false);
-            Ad.state = Ad.State.ENABLE;
-            Storage.SetInt("states.ad", 0);
+            Unpaid();
         }
     }
 
@@ -177,7 +174,7 @@ public class SettingsMenuTests
         More m = Open(c);
         GameObject restore = m.biu.restore.gameObject;
         Engine.Click(restore);
-        Wait(14);
+        TestGame.Wait(14, 0.5f);
         Assert.True(Shakes(m.biu.restore, 1.2f));
         Assert.Equal(Ad.State.ENABLE, Ad.state);
 
@@ -191,9 +188,7 @@ public class SettingsMenuTests
         }
         finally
         {
-            Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, false);
-            Ad.state = Ad.State.ENABLE;
-            Storage.SetInt("states.ad", 0);
+            Unpaid();
         }
     }
 
@@ -204,18 +199,11 @@ public class SettingsMenuTests
         Engine.NetworkAvailable = true;
         More m = Open(c);
         int shown = PlayGamesPlatform.Instance.LeaderboardUIShown;
-        try
-        {
-            Engine.Click(m.biu.services.gameObject);
-            Assert.True(Services.State());
-            Wait(6);
-            Engine.Click(m.biu.services.gameObject);
-            Assert.Equal(shown + 1, PlayGamesPlatform.Instance.LeaderboardUIShown);
-        }
-        finally
-        {
-            PlayGamesPlatform.Instance.SignOut();
-        }
+        Engine.Click(m.biu.services.gameObject);
+        Assert.True(Services.State());
+        TestGame.Wait(6, 0.5f);
+        Engine.Click(m.biu.services.gameObject);
+        Assert.Equal(shown + 1, PlayGamesPlatform.Instance.LeaderboardUIShown);
     }
 
     [Fact]

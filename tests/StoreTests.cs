@@ -6,6 +6,7 @@ using Telretor.Application.Misc;
 using Telretor.Platform;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // Issue 10: the store opened from the Game screen, its tabs, rows, selecting, buying and unlocking.
 public class StoreTests : System.IDisposable
@@ -27,14 +28,6 @@ public class StoreTests : System.IDisposable
     }
 
     // Tenth-of-a-second frames keep the waits short.
-    static void Wait(float seconds)
-    {
-        for (int i = 0; i < (int)System.Math.Round(seconds * 10); i++)
-        {
-            Engine.Frame(0.1f);
-        }
-    }
-
     static void Open(Controller c, int tab)
     {
         Storage.SetInt("tab.index", tab);
@@ -64,10 +57,6 @@ public class StoreTests : System.IDisposable
         Wait(1f);
         return tile.item.state;
     }
-
-    static bool Under(Transform t, Transform root) => t != null && (t == root || Under(t.parent, root));
-
-    static string[] Texts(Component node) => Engine.ActiveObjects().Where(g => Under(g.transform, node.transform)).SelectMany(Engine.Texts).ToArray();
 
     [Fact]
     public void StoreOpensOnTheLastTabAndTheTabsSwitchLists()

@@ -5,14 +5,12 @@ using System.Collections.Generic;
 
 public static class AndroidNativeAudio
 {
-    public static int poolSize;
     public static readonly List<string> loaded = new List<string>();
     public static readonly List<int> played = new List<int>();
 
     // A new pool drops the sounds of the old one.
     public static void makePool(int maxStreams = 16)
     {
-        poolSize = maxStreams;
         loaded.Clear();
         played.Clear();
     }

@@ -84,14 +84,12 @@ namespace DG.Tweening
         // Tweens only the local Y (x and z stay as they are), as DOTween's Y axis constraint.
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            TweenerCore<float> t = (TweenerCore<float>)DOTween.To(() => target.localPosition.y, y =>
+            return DOTween.To(() => target.localPosition.y, y =>
             {
                 Vector3 p = target.localPosition;
                 p.y = y;
                 target.localPosition = p;
-            }, endValue, duration);
-            if (snapping) t.snap = v => (float)Math.Round(v);
-            return t.SetTarget(target);
+            }, endValue, duration).SetTarget(target);
         }
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Each(target, t => t.Kill(complete));

@@ -10,7 +10,6 @@ namespace DG.Tweening.Core
         readonly DOSetter<T> setter;
         readonly Func<T, T, T> add;
         readonly Func<T, float, T> scale;
-        internal Func<T, T> snap;
         T startValue, endValue, changeValue;
 
         internal TweenerCore(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, T> add, Func<T, float, T> scale)
@@ -43,7 +42,7 @@ namespace DG.Tweening.Core
                 ? EaseManager.Evaluate(easeType, inverse ? duration - position : position, duration, easeOvershootOrAmplitude, easePeriod)
                 : isComplete && !inverse ? 1f : 0f;
             T v = k == 0f && e == 1f ? endValue : add(startValue, scale(changeValue, k + e));
-            setter(snap != null ? snap(v) : v);
+            setter(v);
             return false;
         }
     }

@@ -7,15 +7,12 @@ namespace Google.Developers
 {
     public class JavaObjWrapper
     {
-        private IntPtr raw;
         private AndroidJavaObject obj;
 
         protected JavaObjWrapper() { }
 
-        public JavaObjWrapper(IntPtr rawObject)
-        {
-            raw = rawObject;
-        }
+        // The raw JNI reference is not kept: no Java object stands behind it here.
+        public JavaObjWrapper(IntPtr rawObject) { }
 
         // clazzName is a JNI name ("com/google/.../Games$BaseGamesApiMethodImpl").
         public void CreateInstance(string clazzName, params object[] args)

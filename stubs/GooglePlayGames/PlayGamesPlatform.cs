@@ -21,7 +21,7 @@ namespace GooglePlayGames
 
         public void ShowLeaderboardUI() => LeaderboardUIShown++;
 
-        // Only a test calls this (the plugin's own name), to leave the next test signed out.
+        // Only tests call this (the plugin's own name): a test game starts signed out.
         public void SignOut() => authenticated = false;
     }
 }

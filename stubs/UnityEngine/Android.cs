@@ -47,8 +47,7 @@ namespace UnityEngine
 
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+        public AndroidJavaProxy(string javaInterface) { }
 
         // Java calls into the proxy by method name, as Unity dispatches them.
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
@@ -71,10 +70,7 @@ namespace UnityEngine
 
     static class AndroidDevice
     {
-        internal static readonly string[] Instances = { "com.gmg.internet.Internet", "android.media.MediaPlayer", "android.content.Intent" };
-        // Each MediaPlayer gets its own audio session id, as Android gives a new player one.
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AndroidJavaObject, object> sessions = new System.Runtime.CompilerServices.ConditionalWeakTable<AndroidJavaObject, object>();
-        static int lastSession;
+        internal static readonly string[] Instances = { "com.gmg.internet.Internet", "android.content.Intent" };
         internal static readonly string[] Classes = { "com.unity3d.player.UnityPlayer" };
 
         // name: a method, ".field" to read a static field, "=field" to set one.
@@ -102,8 +98,6 @@ namespace UnityEngine
                     Engine.Activities.Add(started.intent);
                     Console.WriteLine("startActivity: " + started.intent);
                     return null;
-                case ("android.media.MediaPlayer", "getAudioSessionId", false):
-                    lock (sessions) return sessions.GetValue(self, _ => ++lastSession);
             }
             throw new AndroidJavaException(name[0] == '.' || name[0] == '='
                 ? "java.lang.NoSuchFieldError: no static field with name='" + name.Substring(1) + "' in class L" + self.className.Replace('.', '/') + ";"

@@ -10,19 +10,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static bool isEditor => false;
         public static RuntimePlatform platform => RuntimePlatform.Android;
-
-        // A folder beside the PlayerPrefs file.
-        public static string persistentDataPath
-        {
-            get
-            {
-                var dir = Path.Combine(Path.GetDirectoryName(PlayerPrefs.FilePath), "telretor-data");
-                Directory.CreateDirectory(dir);
-                return dir;
-            }
-        }
 
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
     }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         readonly byte[] m_bytes;
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
-        public byte[] bytes => (byte[])m_bytes.Clone();
         public string text => new StreamReader(new MemoryStream(m_bytes), Encoding.UTF8, true).ReadToEnd();
     }
 

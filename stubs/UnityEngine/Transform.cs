@@ -46,8 +46,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
-        public int childCount => m_children.Count;
-        public Transform GetChild(int index) => m_children[index];
 
         public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform parent, bool worldPositionStays)

@@ -64,12 +64,6 @@ namespace UnityEngine
 
         public static void SetMouse(Vector3 position, bool pressed) => Input.Set(position, pressed);
 
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
-
         /// <summary>OnCollisionEnter on both objects, each with a Collision describing the other.</summary>
         public static void Contact(GameObject a, GameObject b)
         {
@@ -87,7 +81,7 @@ namespace UnityEngine
         public static bool Click(GameObject go)
         {
             if (Object.IsNull(go) || !go.activeInHierarchy) return false;
-            var data = new PointerEventData(null) { position = Input.mousePosition, pointerPress = go };
+            var data = new PointerEventData(null);
             bool handled = Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             handled |= Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
             handled |= Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));
@@ -142,7 +136,8 @@ namespace UnityEngine
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
             Input.Reset();
-            SetScreen(1080, 1920);
+            Screen.width = 1080;
+            Screen.height = 1920;
             NetworkAvailable = null;
             Vibrations.Clear();
             Activities.Clear();

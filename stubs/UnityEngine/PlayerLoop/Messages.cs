@@ -74,8 +74,7 @@ namespace UnityEngine
             if (type == typeof(Transform)) return go.m_transform;
             if (type == typeof(RectTransform)) return ToRectTransform(go);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+                if (go.GetComponent(r.m_Type0) == null) AddComponent(go, r.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_go = go;
             go.components.Add(c);

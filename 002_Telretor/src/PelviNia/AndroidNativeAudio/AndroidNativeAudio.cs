@@ -109,7 +109,7 @@ namespace PelviNia.AndroidNativeAudio
 
         void onPrepared(AndroidJavaObject mediaPlayer)
         {
-            action(mediaPlayer.Call<int>("getAudioSessionId"));
+            action(mediaPlayer.Call<int>("versionCode"));
         }
 
         void onpreoaredlistenerstartRecord(AndroidJavaObject mediaPlayer)

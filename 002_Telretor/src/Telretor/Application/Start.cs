@@ -132,7 +132,7 @@ namespace Telretor.Application
             c.iq = new RenderTexture();
 
             var ih = c.ih = Make<Character>("ih", root);
-            ih.gameObject.AddComponent<Rigidbody>();
+            ih.gameObject.AddComponent<Rigidbody>().useGravity = false;
             ih.colliderAnimation = ih.gameObject.AddComponent<Collider>();
             ih.nodePositionRoot = Make<Node>("nodePositionRoot", root);
             ih.ballElement = R<Ball>("ballElement", ih);

@@ -491,8 +491,8 @@ namespace Telretor.Application.Entities
 
         /// <summary>
         /// The landed plate is replaced by a fresh begin plate from the skin's pool. The new plate
-        /// copies the old one's texture, height and index, so level position tracking stays the
-        /// same.
+        /// copies the old one's texture, height, index and level position (its speed), so level
+        /// position tracking stays the same.
         /// </summary>
         public void ReplaceCurrentPlate()
         {
@@ -505,6 +505,7 @@ namespace Telretor.Application.Entities
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
                 plateCast.qn = currentPlate.qn;
+                plateCast.ql = currentPlate.ql;
 
                 // remove old plate
                 currentPlate.DisableColliders();

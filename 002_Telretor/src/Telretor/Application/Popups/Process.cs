@@ -150,8 +150,7 @@ namespace Telretor.Application.Popups
 				case Type.PROMOTION:
 					switch (Ad.state)
 					{
-						// With ads at FULL the promotion is refused; other ad levels besides OFF
-						// fall through and never call onConfirm.
+						// With ads on the promotion is refused.
 						case Ad.State.ENABLE:
 							onConfirm.Invoke(false);
 							break;
