@@ -12,6 +12,9 @@ using static TestGame;
 // reached from the Game screen's buttons. Saved times are set in the prefs before the boot.
 public class RewardTests
 {
+    // Each test starts from a fresh install, so no prize of another leaves the store without a selected item.
+    public RewardTests() => PlayerPrefs.DeleteAll();
+
     static void Click(string name)
     {
         Assert.True(Engine.Click(Engine.ActiveObjects().Last(g => g.name == name && g.GetComponent<Telretor.Entities.Button>() != null)));
@@ -82,6 +85,27 @@ public class RewardTests
         Wait(7f);
         AssertPrize(c, before);
         Assert.True(Storage.GetInt("wheel.time") > wait);
+    }
+
+    [Fact]
+    public void APlatePrizeOnceNoSkinIsLockedShowsAnOwnedOneAndTheWheelStillCloses()
+    {
+        Storage.SetInt("wheel.time", Times.Now() - 10);
+        Controller c = TestGame.Boot();
+        Engine.NetworkAvailable = true;
+        Click(Find<Wheel>());
+        Wait(1f);
+        foreach (Telretor.Application.Entities.DisplayWheelElement e in c.io.wheel.display.elements) e.value = DisplayWheel.Type.PLATE;
+        Click(c.io.wheel.buttons.action1);
+        Wait(9f);
+        Assert.Equal(Item.State.SELECTED, c.ig.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
+
+        Click(c.io.wheel.buttons.action2);
+        Wait(9f);
+        Assert.True(c.ip.unlock.random.gameObject.activeSelf);
+        Click(c.io.wheel.buttons.close);
+        Wait(2f);
+        Assert.Equal(Controller.e.GAME, c.ir);
     }
 
     [Fact]
@@ -182,7 +206,6 @@ public class RewardTests
     {
         Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
         Storage.SetInt("promotion.index", 6);
-        Storage.SetInt("store.element.2.2003.state", (int)Item.State.LOCKED);
         Controller c = TestGame.Boot();
         int before = c.ij.lb.lt;
         Click("promotion");
@@ -193,6 +216,22 @@ public class RewardTests
         Assert.True(c.ip.unlock.random.gameObject.activeSelf);
         Assert.Equal(Item.State.SELECTED, c.ig.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
         Assert.Equal(before, c.ij.lb.lt);
+    }
+
+    [Fact]
+    public void DaySevenWithEverySkinOwnedShowsAnOwnedOneAndIsDone()
+    {
+        Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
+        Storage.SetInt("promotion.index", 6);
+        Storage.SetInt("store.element.2.2003.state", (int)Item.State.NORMAL);
+        Controller c = TestGame.Boot();
+        Click("promotion");
+        Wait(2f);
+
+        Click(c.io.promotion.day7);
+        Wait(1f);
+        Assert.True(c.ip.unlock.random.gameObject.activeSelf);
+        Assert.True(c.io.promotion.day7.GetComponent<DisplayPromotionElement>().completeMark.gameObject.activeSelf);
     }
 
     [Fact]

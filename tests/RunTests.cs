@@ -8,7 +8,7 @@ using Xunit;
 public class RunTests
 {
     // The ball touches the nearest enabled collider with the tag at or below it, as the host's `contact`.
-    static GameObject Contact(Controller c, string tag)
+    internal static GameObject Contact(Controller c, string tag)
     {
         float y = c.ih.ballElement.transform.position.y;
         GameObject target = Engine.ActiveObjects().Where(g => g.CompareTag(tag) && g.GetComponent<Collider>() is Collider b && b.enabled

@@ -116,6 +116,24 @@ public class SettingsMenuTests
     }
 
     [Fact]
+    public void WithMusicOffTheRunsSongStaysSilent()
+    {
+        Controller c = TestGame.Boot();
+        AllOn();
+        Music.ChangeState();
+        try
+        {
+            RunTests.Contact(c, "Normal");
+            Engine.Frames(10);
+            Assert.False(c.ig.songs.source.isPlaying);
+        }
+        finally
+        {
+            AllOn();
+        }
+    }
+
+    [Fact]
     public void LinksOpenTheAddressesOfTheSettings()
     {
         Controller c = TestGame.Boot();

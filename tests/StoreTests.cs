@@ -99,6 +99,17 @@ public class StoreTests : System.IDisposable
     }
 
     [Fact]
+    public void TappingTheSelectedBallLeavesTheStoreAsItsCloseDoes()
+    {
+        Controller c = Boot();
+        Open(c, 0);
+        Tab(c, 0);
+        Click(Tile(c, 0, 0));
+        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.False(c.io.store.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void BuyingTakesThePriceAndUnlocksOnce()
     {
         Controller c = Boot();
@@ -208,16 +219,17 @@ public class StoreTests : System.IDisposable
     }
 
     [Fact]
-    public void TheVideoButtonGivesFiftyThroughThePromotionPopup()
+    public void TheVideoButtonGivesFiftyThroughThePromotionPopupAndTheLabelShowsTheBalance()
     {
-        Controller c = Boot();
+        Controller c = Boot(("counter.currency", 300));
         Open(c, 2);
+        Assert.Equal(new[] { "300" }, Texts(c.ij.currencyLabel));
         Engine.Click(Engine.ActiveObjects().First(g => g.name == "video" && g.transform.parent == c.io.store.transform));
         Engine.Frame();
         Assert.True(c.ip.currency.promotion.gameObject.activeSelf);
         Wait(1f);
-        Assert.Equal(50, c.ij.lb.lt);
-        Assert.Equal(50, Storage.GetInt("counter.currency"));
+        Assert.Equal(350, Storage.GetInt("counter.currency"));
+        Assert.Equal(new[] { "350" }, Texts(c.ij.currencyLabel));
     }
 
     [Fact]

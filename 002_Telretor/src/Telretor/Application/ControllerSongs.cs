@@ -83,7 +83,7 @@ namespace Telretor.Application
                 return;
             }
             started = true;
-            source.Play();
+            Telretor.Audio.Music.Play(source);
             source.time = GetCurrentLevel().start;
         }
 

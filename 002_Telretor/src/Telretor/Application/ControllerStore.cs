@@ -80,13 +80,14 @@ namespace Telretor.Application
 
         /// <summary>
         /// A random owned item of the type (not the "random" item itself), or a random locked
-        /// item that currency buys.
+        /// item that currency buys; when none is locked, a random owned one.
         /// </summary>
         public int GetRandomIndex(Item.Type type, bool owned = false)
         {
             List<Item> found = owned
                 ? Find(type, b => b.state != Item.State.LOCKED && b.action != Item.Action.RANDOM)
                 : Find(type, b => b.state == Item.State.LOCKED && b.category == Item.Category.CURRENCY);
+            if (found.Count == 0) return GetRandomIndex(type, true);
             return found[UnityEngine.Random.Range(0, found.Count)].index;
         }
 

@@ -55,7 +55,8 @@ namespace Telretor.Application
         /// </summary>
         [HideInInspector] public bool enableNext;
         /// <summary>
-        /// The currency label on screen (a scene reference); the store shakes it when an item costs more.
+        /// The currency label on screen (a scene reference), showing the balance; the store shakes
+        /// it when an item costs more.
         /// </summary>
         public Node currencyLabel;
 
@@ -73,6 +74,16 @@ namespace Telretor.Application
             lb.ls = Storage.GetInt("counter.sessions") + 1;
             lb.lx = lb.lt;
             playTime = lb.lw;
+        }
+
+        protected override void OnStart()
+        {
+            ShowCurrency();
+        }
+
+        private void ShowCurrency()
+        {
+            ((Misc.DisplayCurrency)currencyLabel).amountText.SetData(lb.lt);
         }
 
         public virtual void Save()
@@ -93,6 +104,7 @@ namespace Telretor.Application
         public virtual void OnCurrency(int b)
         {
             lb.lt += b;
+            ShowCurrency();
             qk.ig.mission.OnCurrency(b);
         }
 

@@ -576,7 +576,7 @@ namespace Telretor.Application.Misc
 					}
 					else
 					{
-						controller.io.store.Hide(null);
+						controller.io.store.OnClose();
 					}
 					break;
 				//	If the button is normal
