@@ -42,6 +42,7 @@ while ((line = input.ReadLine()) != null)
         case "contact": Contact(arg); break;
         case "pause": Engine.ApplicationPause(true); Poll(); break;
         case "resume": Engine.ApplicationPause(false); Poll(); break;
+        case "network": Engine.NetworkAvailable = arg == "on"; break;
         case "show": Show(); break;
         case "quit": return;
         default: Console.WriteLine("unknown command: " + line); break;

@@ -98,7 +98,7 @@ public class MissionTests
     {
         Seed(1, Mission.Kind.GAMES, 1);
         Controller c = TestGame.Boot();
-        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
+        Assert.Equal(Mission.State.NORMAL, c.ig.mission.GetCurrentMission().state);
         int currency = c.ij.lb.lt;
 
         Lose(c, true);
@@ -114,6 +114,51 @@ public class MissionTests
         Assert.Equal(2, c.ig.mission.GetCurrentMissionIndex());
         Assert.Equal(1, Storage.GetInt("missions.index"));
         Assert.Contains("MISSION 2", Texts(c.io.finish.missions));
+    }
+
+    // Opens the store from the Game screen and closes it (through FINISH to a new run).
+    static void VisitStore(Controller c)
+    {
+        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Seconds(1f);
+        Engine.Click(c.io.store.bmt.close.gameObject);
+        Engine.Seconds(1f);
+        Assert.Equal(Controller.e.GAME, c.ir);
+    }
+
+    [Fact]
+    public void AMissionCompletedByThePresentKeepsItsRewardThroughAStoreVisitUntilTheNextLostRun()
+    {
+        Seed(1, Mission.Kind.CURRENCY, 50);
+        Storage.SetInt("present.time.current", Times.Now() - Times.Minutes(6));
+        Storage.SetInt("present.time.elapsed", Times.Minutes(5));
+        Controller c = TestGame.Boot();
+        Engine.Click(((Component)Object.FindObjectOfType(typeof(Telretor.Application.Misc.Buttons.Present))).gameObject);
+        Engine.Seconds(6f);
+        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
+        int currency = c.ij.lb.lt;
+
+        VisitStore(c);
+        Assert.Equal(1, c.ig.mission.GetCurrentMissionIndex());
+        Lose(c, false);
+        Assert.True(c.ip.currency.mission.gameObject.activeSelf);
+        Engine.Seconds(3f);
+        Assert.Equal(currency + 40, c.ij.lb.lt);
+        Engine.Click(c.ip.currency.mission.buttons.close.gameObject);
+        Engine.Seconds(1f);
+        Assert.Contains("MISSION 2", Texts(c.io.finish.missions));
+    }
+
+    [Fact]
+    public void PlayGamesCountsLostRunsNotTheBootOrAStoreVisit()
+    {
+        Seed(1, Mission.Kind.GAMES, 2);
+        Controller c = TestGame.Boot();
+        VisitStore(c);
+        Mission m = c.ig.mission.GetCurrentMission();
+        Assert.Equal(0, m.values.start + m.values.current);
+        Lose(c, false);
+        Assert.Contains("1/2", Texts(c.io.finish.missions));
     }
 
     [Fact]

@@ -361,15 +361,41 @@ public class PlatformTests
     }
 
     [Fact]
+    public void CompletionListenerRelaysThePlayersAudioSession()
+    {
+        var player = new AndroidJavaObject("android.media.MediaPlayer");
+        var got = new List<int>();
+        var listener = new OnCompletionListener(got.Add);
+        listener.Invoke("onCompletion", new object[] { player });
+        listener.Invoke("onCompletion", new object[] { new AndroidJavaObject("android.media.MediaPlayer") });
+        Assert.Equal(player.Call<int>("getAudioSessionId"), got[0]);
+        Assert.NotEqual(got[0], got[1]);
+    }
+
+    [Fact]
+    public void TracebackCallsReachTheDevice()
+    {
+        Engine.Reset();
+        SoomlaTraceback.Initialize("project", "user", true);
+        SoomlaTraceback.SetUserConsent(false);
+        SoomlaTraceback.AddTags(new List<string> { "a", "b" });
+        SoomlaTraceback.RemoveTags(new List<string> { "a" });
+        SoomlaTraceback.OnInAppPurchaseCompleted("noads", 0.99, "USD");
+        const string s = "com.soomla.traceback.unity.SoomlaTraceback ";
+        Assert.Equal(new[] { "com.soomla.traceback.LogUtils logDebug False", s + "initialize android.app.Activity project user True", s + "setUserConsent False",
+            s + "addTags [\"a\",\"b\"]", s + "removeTags [\"a\"]", s + "onInAppPurchaseCompleted noads 0.99 USD" }, Engine.JavaCalls);
+    }
+
+    [Fact]
     public void PlayGamesWrappersCallJavaThroughJavaObjWrapper()
     {
         var client = new Com.Google.Android.Gms.Common.Api.GoogleApiClient(System.IntPtr.Zero);
-        // No Play Games on this device: the class lookup fails there, as on a phone without it.
-        var e = Assert.Throws<AndroidJavaException>(() => new Com.Google.Android.Gms.Games.Games_BaseGamesApiMethodImpl<Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResult>(client));
-        Assert.Contains("com.google.android.gms.games.Games$BaseGamesApiMethodImpl", e.Message);
-        var result = new Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject(System.IntPtr.Zero);
-        e = Assert.Throws<AndroidJavaException>(() => result.getStatus());
-        Assert.Contains("getStatus()Lcom/google/android/gms/common/api/Status;", e.Message);
+        new Com.Google.Android.Gms.Games.Games_BaseGamesApiMethodImpl<Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResult>(client);
+        // Java hands the result to the plugin as a raw reference.
+        var raw = new AndroidJavaObject("com.google.android.gms.games.stats.Stats$LoadPlayerStatsResult").GetRawObject();
+        var result = new Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject(raw);
+        Assert.IsType<Com.Google.Android.Gms.Common.Api.Status>(result.getStatus());
+        Assert.IsType<Com.Google.Android.Gms.Games.Stats.PlayerStatsObject>(result.getPlayerStats());
     }
 
     [Fact]

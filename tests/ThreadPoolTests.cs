@@ -42,4 +42,20 @@ public class ThreadPoolTests
         }
         Assert.False(abortedRan);
     }
+
+    [Fact]
+    public void AQueuedItemIsCompleteOnceAWorkerHasTakenIt()
+    {
+        var pool = new U3D.Threading.ThreadPool();
+        using (var gate = new ManualResetEventSlim())
+        using (var ran = new ManualResetEventSlim())
+        {
+            pool.QueueAction(() => gate.Wait());
+            var item = pool.QueueAction(() => ran.Set());
+            Assert.False(item.isComplete);
+            gate.Set();
+            Assert.True(ran.Wait(10000));
+            Assert.True(item.isComplete);
+        }
+    }
 }

@@ -11,8 +11,8 @@ namespace Google.Developers
 
         protected JavaObjWrapper() { }
 
-        // The raw JNI reference is not kept: no Java object stands behind it here.
-        public JavaObjWrapper(IntPtr rawObject) { }
+        // The Java object behind the raw JNI reference that the device handed out.
+        public JavaObjWrapper(IntPtr rawObject) { obj = AndroidJavaObject.FromRaw(rawObject); }
 
         // clazzName is a JNI name ("com/google/.../Games$BaseGamesApiMethodImpl").
         public void CreateInstance(string clazzName, params object[] args)
@@ -26,7 +26,8 @@ namespace Google.Developers
             {
                 throw new AndroidJavaException("No Java object behind this wrapper: " + name + sig);
             }
-            return obj.Call<T>(name, args);
+            // An object returned to the JNI caller comes as its raw reference.
+            return typeof(T) == typeof(IntPtr) ? (T)(object)obj.Call<AndroidJavaObject>(name, args).GetRawObject() : obj.Call<T>(name, args);
         }
     }
 }

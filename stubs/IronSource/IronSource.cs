@@ -61,12 +61,17 @@ public class IronSource
             return;
         }
         interstitialReady = false;
+        Print("interstitial shown");
         IronSourceEvents.InterstitialShown();
     }
 
     public void showRewardedVideo()
     {
-        if (isRewardedVideoAvailable()) IronSourceEvents.RewardedVideoShown(new IronSourcePlacement());
+        if (isRewardedVideoAvailable())
+        {
+            Print("rewarded video shown");
+            IronSourceEvents.RewardedVideoShown(new IronSourcePlacement());
+        }
         else IronSourceEvents.RewardedVideoShowFailed(new IronSourceError(509, "No ads to show"));
     }
 
@@ -74,13 +79,28 @@ public class IronSource
     public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
     {
         bannerLoaded = bannerShown = units.Contains(IronSourceAdUnits.BANNER);
-        if (bannerLoaded) IronSourceEvents.BannerLoaded();
+        if (bannerLoaded)
+        {
+            Print("banner shown");
+            IronSourceEvents.BannerLoaded();
+        }
         else IronSourceEvents.BannerLoadFailed(new IronSourceError(508, "Banner not initialized"));
     }
 
-    public void hideBanner() => bannerShown = false;
+    public void hideBanner()
+    {
+        if (bannerShown) Print("banner hidden");
+        bannerShown = false;
+    }
 
-    public void displayBanner() => bannerShown = bannerLoaded;
+    public void displayBanner()
+    {
+        if (bannerLoaded && !bannerShown) Print("banner shown");
+        bannerShown = bannerLoaded;
+    }
+
+    // One line for each ad that appears or goes, as Application.OpenURL's stand-in prints its address.
+    static void Print(string ad) => Console.WriteLine("IronSource: " + ad);
 }
 
 public static class IronSourceAdUnits

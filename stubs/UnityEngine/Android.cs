@@ -2,9 +2,11 @@
 // The phone's Java side is not here: a small device table answers the calls the game makes from what this machine has;
 // any other class or method fails as on a phone where it does not exist.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace UnityEngine
 {
@@ -18,6 +20,9 @@ namespace UnityEngine
         internal readonly string className;
         // An intent's action, type and extras, as the game set them.
         internal string intent = "";
+        // A new id for each object the device makes, from one count (as a player's audio session id).
+        internal readonly int id = ++count;
+        static int count;
 
         public AndroidJavaObject(string className, params object[] args) : this(className, true)
         {
@@ -33,6 +38,10 @@ namespace UnityEngine
         public FieldType GetStatic<FieldType>(string fieldName) => As<FieldType>(AndroidDevice.Call(this, "." + fieldName, new object[0], true));
         public void SetStatic<FieldType>(string fieldName, FieldType val) => AndroidDevice.Call(this, "=" + fieldName, new object[] { val }, true);
         public void Dispose() { }
+        // A JNI reference to this object; FromRaw finds the object behind it.
+        public IntPtr GetRawObject() => GCHandle.ToIntPtr(GCHandle.Alloc(this));
+        internal static AndroidJavaObject FromRaw(IntPtr raw) => raw == IntPtr.Zero ? null : (AndroidJavaObject)GCHandle.FromIntPtr(raw).Target;
+        public override string ToString() => className;
 
         static T As<T>(object v) => v == null ? default : v is T t ? t : (T)Convert.ChangeType(v, typeof(T));
     }
@@ -70,8 +79,9 @@ namespace UnityEngine
 
     static class AndroidDevice
     {
-        internal static readonly string[] Instances = { "com.gmg.internet.Internet", "android.content.Intent" };
-        internal static readonly string[] Classes = { "com.unity3d.player.UnityPlayer" };
+        internal static readonly string[] Instances = { "com.gmg.internet.Internet", "android.content.Intent", "android.media.MediaPlayer",
+            "com.google.android.gms.games.Games$BaseGamesApiMethodImpl", "com.google.android.gms.games.stats.Stats$LoadPlayerStatsResult" };
+        internal static readonly string[] Classes = { "com.unity3d.player.UnityPlayer", "com.soomla.traceback.LogUtils", "com.soomla.traceback.unity.SoomlaTraceback" };
 
         // name: a method, ".field" to read a static field, "=field" to set one.
         internal static object Call(AndroidJavaObject self, string name, object[] args, bool isStatic)
@@ -98,6 +108,16 @@ namespace UnityEngine
                     Engine.Activities.Add(started.intent);
                     Console.WriteLine("startActivity: " + started.intent);
                     return null;
+                case ("com.soomla.traceback.LogUtils", "=logDebug", true):
+                case ("com.soomla.traceback.unity.SoomlaTraceback", "initialize" or "initializeWithAutoUserId" or "setUserConsent" or "addTags" or "removeTags" or "onInAppPurchaseCompleted", true):
+                    Engine.JavaCalls.Add(self.className + " " + name.TrimStart('=') + " " + string.Join(" ", args.Select(a => Convert.ToString(a, CultureInfo.InvariantCulture))));
+                    return null;
+                case ("android.media.MediaPlayer", "getAudioSessionId", false):
+                    return self.id;
+                case ("com.google.android.gms.games.stats.Stats$LoadPlayerStatsResult", "getStatus", false):
+                    return new AndroidJavaObject("com.google.android.gms.common.api.Status", true);
+                case ("com.google.android.gms.games.stats.Stats$LoadPlayerStatsResult", "getPlayerStats", false):
+                    return new AndroidJavaObject("com.google.android.gms.games.stats.PlayerStats", true);
             }
             throw new AndroidJavaException(name[0] == '.' || name[0] == '='
                 ? "java.lang.NoSuchFieldError: no static field with name='" + name.Substring(1) + "' in class L" + self.className.Replace('.', '/') + ";"

@@ -23,6 +23,8 @@ namespace UnityEngine
         public static readonly List<long> Vibrations = new List<long>();
         /// <summary>The intents the game started on the phone (action, type and extras), e.g. a share.</summary>
         public static readonly List<string> Activities = new List<string>();
+        /// <summary>The static calls the game made to Java services, with what it gave them ("class method args").</summary>
+        public static readonly List<string> JavaCalls = new List<string>();
 
         public static void Frame(float dt = 1f / 60f)
         {
@@ -141,6 +143,7 @@ namespace UnityEngine
             NetworkAvailable = null;
             Vibrations.Clear();
             Activities.Clear();
+            JavaCalls.Clear();
         }
     }
 }

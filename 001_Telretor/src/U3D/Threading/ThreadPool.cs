@@ -26,7 +26,7 @@ namespace U3D.Threading
             {
                 get
                 {
-                    return thread == null;
+                    return thread != null;
                 }
             }
 

@@ -62,6 +62,10 @@ namespace Telretor.Application
 
         private float playTime;
         private bool bestShown;
+        /// <summary>
+        /// The run was counted as a game for the mission, at its first loss (a revive goes on with it).
+        /// </summary>
+        private bool gameCounted;
 
         protected override void Awake()
         {
@@ -163,12 +167,19 @@ namespace Telretor.Application
             lb.lq.lo = 0;
             bestShown = false;
             ld = true;
-            qk.ig.mission.OnGame();
+            gameCounted = false;
         }
 
+        /// <summary>
+        /// A completed mission moves on only when FINISH follows its reward popup (shown after a
+        /// lost run); any other entry into FINISH leaves it for that popup.
+        /// </summary>
         public virtual void OnFinish()
         {
-            qk.ig.mission.OnFinish();
+            if (qk.it == Controller.e.LOSE || qk.ig.mission.GetCurrentMission().state != Misc.Mission.State.COMPLETE)
+            {
+                qk.ig.mission.OnFinish();
+            }
             Save();
         }
 
@@ -181,7 +192,20 @@ namespace Telretor.Application
         public virtual void OnCapture() { }
         public virtual void OnStore() { }
         public virtual void OnWheel() { }
-        public virtual void OnLose() { }
+
+        /// <summary>
+        /// A run that is played until it is lost counts as a game, before the lose decides on the
+        /// mission's reward.
+        /// </summary>
+        public virtual void OnLose()
+        {
+            if (!gameCounted)
+            {
+                gameCounted = true;
+                qk.ig.mission.OnGame();
+            }
+        }
+
         public virtual void OnPromotion() { }
         public virtual void OnMore() { }
         public virtual void OnRent() { }
