@@ -189,13 +189,16 @@ public class PlatformTests
     }
 
     [Fact]
-    public void AudioPlaysAgainAfterAnInterstitialUnlessMusicIsOff()
+    public void AudioPlaysAgainAfterAnAdUnlessMusicIsOff()
     {
         Start();
         AudioSource source = new GameObject("music").AddComponent<AudioSource>();
         if (Music.CurrentState != Music.State.ENABLE) Music.ChangeState();
         Music.Play(source);
         Ad.Show(Ad.Type.INTERSTITIAL);
+        Engine.Frame();
+        Assert.True(source.isPlaying);
+        Ad.Show(Ad.Type.INCENTIVIZED);
         Engine.Frame();
         Assert.True(source.isPlaying);
 
@@ -205,6 +208,38 @@ public class PlatformTests
         Engine.Frame();
         Assert.False(source.isPlaying);
         Music.ChangeState();
+    }
+
+    [Fact]
+    public void TheLostRunsSongWaitsThroughTheReviveVideoForTheRunToGoOn()
+    {
+        PlayerPrefs.DeleteAll();
+        var c = TestGame.Boot();
+        Engine.NetworkAvailable = true;
+        RunTests.Contact(c, "Normal");
+        Engine.Frames(30);
+        RunTests.Contact(c, "Fail");
+        for (int i = 0; i < 60 && c.ir != Telretor.Application.Controller.e.REVIVE; i++) Engine.Frame();
+        AudioSource song = c.ig.songs.source;
+        Assert.False(song.isPlaying);
+        Assert.True(Engine.Click(c.io.revive.bll.action.gameObject));
+        Engine.Frame();
+        Assert.Equal(Telretor.Application.Controller.e.REVIVE, c.ir);
+        Assert.False(song.isPlaying);
+        for (int i = 0; i < 60 && c.ir != Telretor.Application.Controller.e.GAME; i++) Engine.Frame();
+        Assert.Equal(Telretor.Application.Controller.e.GAME, c.ir);
+        Assert.True(song.isPlaying);
+    }
+
+    [Fact]
+    public void GameWithoutRewardedVideoAlsoAsksForTheBanner()
+    {
+        Start();
+        Ad.counters.banner = 0;
+        Ad.OnGameHideIncentivized();
+        Engine.Frame();
+        Assert.True(IronSource.Agent.bannerShown);
+        Assert.Equal(1, Ad.counters.banner);
     }
 
     [Fact]
@@ -408,6 +443,16 @@ public class PlatformTests
         var labels = Engine.ActiveObjects().Where(g => g.GetComponent<TMPro.Examples.TextMeshProFloatingText>() != null).ToList();
         Assert.Equal(3, labels.Count);
         Assert.All(labels, g => Assert.Equal(new[] { "!" }, Engine.Texts(g)));
+
+        // The canvas labels stand in the world, where each canvas is placed and scaled.
+        Engine.Reset();
+        bench = new GameObject("bench").AddComponent<TMPro.Examples.Benchmark02>();
+        bench.spawnType = 2;
+        bench.objectCount = 3;
+        Engine.Frame();
+        var canvases = Engine.ActiveObjects().Select(g => g.GetComponent<Canvas>()).Where(c => c != null).ToList();
+        Assert.Equal(3, canvases.Count);
+        Assert.All(canvases, c => Assert.Equal(RenderMode.WorldSpace, c.renderMode));
     }
 
     [Fact]

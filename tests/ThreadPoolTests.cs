@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 public class ThreadPoolTests
@@ -31,31 +35,65 @@ public class ThreadPoolTests
     {
         var pool = new U3D.Threading.ThreadPool();
         var gate = new ManualResetEventSlim();
+        var hold = new ManualResetEventSlim();
         bool abortedRan = false;
         using (var last = new ManualResetEventSlim())
         {
-            pool.QueueAction(() => gate.Wait());
-            pool.QueueAction(() => abortedRan = true).Abort();
-            pool.QueueAction(() => last.Set());
-            gate.Set();
-            Assert.True(last.Wait(10000));
+            try
+            {
+                pool.QueueAction(() => gate.Wait());
+                pool.QueueAction(() => abortedRan = true).Abort();
+                pool.QueueAction(() => { last.Set(); hold.Wait(); });
+                gate.Set();
+                Assert.True(last.Wait(10000));
+                // The action after the aborted one runs outside the pool's lock, so queueing goes on meanwhile.
+                Assert.True(Task.Run(() => pool.QueueAction(() => { })).Wait(2000));
+            }
+            finally { hold.Set(); }
         }
         Assert.False(abortedRan);
     }
 
     [Fact]
-    public void AQueuedItemIsCompleteOnceAWorkerHasTakenIt()
+    public void AnItemIsCompleteOnceItsActionHasRun()
     {
         var pool = new U3D.Threading.ThreadPool();
         using (var gate = new ManualResetEventSlim())
-        using (var ran = new ManualResetEventSlim())
+        using (var after = new ManualResetEventSlim())
         {
-            pool.QueueAction(() => gate.Wait());
-            var item = pool.QueueAction(() => ran.Set());
+            var running = pool.QueueAction(() => gate.Wait());
+            var item = pool.QueueAction(() => { });
+            Assert.False(running.isComplete);
             Assert.False(item.isComplete);
             gate.Set();
-            Assert.True(ran.Wait(10000));
+            pool.QueueAction(() => after.Set());
+            Assert.True(after.Wait(10000));
+            Assert.True(running.isComplete);
             Assert.True(item.isComplete);
         }
+    }
+
+    [Fact]
+    public void AThrowingActionIsLoggedAndTheQueueGoesOn()
+    {
+        var pool = new U3D.Threading.ThreadPool();
+        var logged = new List<string>();
+        Action<LogType, string> saved = Engine.OnLog;
+        Engine.OnLog = (t, m) => { lock (logged) { logged.Add(t + " " + m); } };
+        try
+        {
+            using (var gate = new ManualResetEventSlim())
+            using (var ran = new ManualResetEventSlim())
+            {
+                pool.QueueAction(() => { gate.Wait(); throw new InvalidOperationException("first"); });
+                pool.QueueAction(() => throw new InvalidOperationException("queued"));
+                pool.QueueAction(() => ran.Set());
+                gate.Set();
+                Assert.True(ran.Wait(10000));
+            }
+        }
+        finally { Engine.OnLog = saved; }
+        Assert.Contains(logged, m => m.StartsWith("Exception System.InvalidOperationException: first"));
+        Assert.Contains(logged, m => m.StartsWith("Exception System.InvalidOperationException: queued"));
     }
 }

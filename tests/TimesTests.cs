@@ -5,20 +5,34 @@ using Xunit;
 
 public class TimesTests
 {
+    // A unix timestamp 3725 s ahead, on a device east of UTC (the process reads its zone from TZ).
     [Fact]
     public void TimeLeftSplitsIntoHoursMinutesAndSeconds()
     {
-        int now, hours, minutes, seconds;
-        do
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+        TimeZoneInfo.ClearCachedData();
+        try
         {
-            now = Times.Now();
-            int end = now + 3725;
-            hours = Times.HoursLeft(end);
-            minutes = Times.MinutesLeft(end);
-            seconds = Times.SecondsLeft(end);
-        } while (Times.Now() != now);
-        Assert.Equal((1, 2, 5), (hours, minutes, seconds));
-        Assert.Equal("05", Times.Decorate(seconds));
+            Assert.Equal(TimeSpan.FromMinutes(330), TimeZoneInfo.Local.BaseUtcOffset);
+            long now;
+            int hours, minutes, seconds;
+            do
+            {
+                now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                int end = (int)now + 3725;
+                hours = Times.HoursLeft(end);
+                minutes = Times.MinutesLeft(end);
+                seconds = Times.SecondsLeft(end);
+            } while (DateTimeOffset.UtcNow.ToUnixTimeSeconds() != now);
+            Assert.Equal((1, 2, 5), (hours, minutes, seconds));
+            Assert.Equal("05", Times.Decorate(seconds));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]

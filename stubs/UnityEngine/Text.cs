@@ -1,7 +1,9 @@
-// Stand-in for Unity's TextMesh, Font, TextAnchor and Canvas (engine not available here). They hold their values; nothing is drawn.
+// Stand-in for Unity's TextMesh, Font, TextAnchor, Canvas and RenderMode (engine not available here). They hold their values; nothing is drawn.
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class Font : Object
     {
@@ -23,5 +25,7 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
+        // A new canvas is drawn over the screen, whatever its transform, until it is set to world space.
+        public RenderMode renderMode { get; set; }
     }
 }

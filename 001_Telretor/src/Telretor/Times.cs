@@ -69,7 +69,7 @@ namespace Telretor
         public static int Now()
         {
             System.DateTime delta = new System.DateTime(1970, 1, 1);
-            System.TimeSpan span = System.DateTime.Now.Subtract(delta);
+            System.TimeSpan span = System.DateTime.UtcNow.Subtract(delta);
             return (int)span.TotalSeconds;
         }
 

@@ -55,6 +55,7 @@ namespace TMPro.Examples
                 {
                     UnityEngine.GameObject canvasObject = new UnityEngine.GameObject();
                     UnityEngine.Canvas canvas = canvasObject.AddComponent<UnityEngine.Canvas>();
+                    canvas.renderMode = UnityEngine.RenderMode.WorldSpace;
                     canvas.worldCamera = UnityEngine.Camera.main;
                     // Scaling the canvas by 0.1 turns font size 96 canvas units into about 9.6
                     // world units.

@@ -75,6 +75,11 @@ namespace Telretor.Platform
         /// class is first used.
         /// </summary>
         public static Ad.State state = (Ad.State) Storage.GetInt("states.ad");
+        /// <summary>
+        /// The sources that were playing when an ad paused the audio: its close unpauses these
+        /// alone, so a source that the game had paused before (a lost run's song) stays paused.
+        /// </summary>
+        private static System.Collections.Generic.List<AudioSource> pausedAudio = new System.Collections.Generic.List<AudioSource>();
 
         [Serializable]
         public struct Settings
@@ -293,7 +298,7 @@ namespace Telretor.Platform
                     switch (Ad.counters.banner)
                     {
                         case 0:
-                            Ad.Show(Ad.Type.NONE);
+                            Ad.Show(Ad.Type.BANNER);
                             break;
                         default:
                             break;
@@ -1383,6 +1388,10 @@ namespace Telretor.Platform
                 audioSources = Resources.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
                 foreach (AudioSource audioSource in audioSources)
                 {
+                    if (audioSource.isPlaying)
+                    {
+                        Ad.pausedAudio.Add(audioSource);
+                    }
                     audioSource.Pause();
                 }
             }
@@ -1512,8 +1521,9 @@ namespace Telretor.Platform
         }
 
         /// <summary>
-        /// Sets the time scale back to 1 whatever value it had before the pause. Audio is unpaused
-        /// only when asked, and then only while Music.CurrentState is ENABLE.
+        /// Sets the time scale back to 1 whatever value it had before the pause. The audio that
+        /// PauseGame paused is unpaused only when asked, and then only while Music.CurrentState is
+        /// ENABLE.
         /// </summary>
         private static void ResumeGame(bool resumeAudio = false)
         {
@@ -1529,10 +1539,14 @@ namespace Telretor.Platform
                         audioSources = Resources.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
                         foreach (AudioSource audioSource in audioSources)
                         {
-                            audioSource.UnPause();
+                            if (Ad.pausedAudio.Contains(audioSource))
+                            {
+                                audioSource.UnPause();
+                            }
                         }
                         break;
                 }
+                Ad.pausedAudio.Clear();
             }
         }
 

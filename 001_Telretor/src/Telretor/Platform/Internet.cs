@@ -45,7 +45,10 @@ namespace Telretor.Platform{
         /// </summary>
         public static it Status()
         {
-            return (it) new AndroidJavaObject("com.gmg.internet.Internet").Call<int>("Status");
+            using (AndroidJavaObject internet = new AndroidJavaObject("com.gmg.internet.Internet"))
+            {
+                return (it) internet.Call<int>("Status");
+            }
         }
     }
 }

@@ -22,6 +22,9 @@ namespace U3D.Threading
                 abort = true;
             }
 
+            /// <summary>
+            /// True once a worker has run the action to its end; an aborted item never runs.
+            /// </summary>
             public bool isComplete
             {
                 get
@@ -60,10 +63,18 @@ namespace U3D.Threading
 
                     Thread thread = new System.Threading.Thread(obj =>
                     {
-                        action();
+                        try
+                        {
+                            action();
+                        }
+                        catch (Exception exception)
+                        {
+                            // Logged, as Unity logs a worker thread's exception; the worker goes on.
+                            UnityEngine.Debug.LogException(exception);
+                        }
+                        queueItem.thread = (Thread)obj;
                         EndThread((Thread)obj);
                     });
-                    queueItem.thread = thread;
                     threads.Add(thread);
                     // The wrapper is passed as the start argument so the worker can hand itself to
                     // EndThread.
@@ -87,6 +98,7 @@ namespace U3D.Threading
         {
 
             Action queueAction = null;
+            QueueItem queueItem = null;
 
             lock (instanceLock)
             {
@@ -97,13 +109,12 @@ namespace U3D.Threading
 
                     if (item.abort)
                     {
-                        // Monitor locks are reentrant, so recursing while holding instanceLock
-                        // does not deadlock.
-                        EndThread(thread);
+                        // Nothing runs; the worker takes the next item below, once the lock is
+                        // released.
                     }
                     else
                     {
-                        item.thread = thread;
+                        queueItem = item;
                         queueAction = item.action;
                     }
                 }
@@ -120,9 +131,17 @@ namespace U3D.Threading
             // Runs outside the lock so other callers can queue actions meanwhile.
             if (queueAction != null)
             {
-                queueAction();
-                EndThread(thread);
+                try
+                {
+                    queueAction();
+                }
+                catch (Exception exception)
+                {
+                    UnityEngine.Debug.LogException(exception);
+                }
+                queueItem.thread = thread;
             }
+            EndThread(thread);
 
         }
 
