@@ -41,7 +41,7 @@ namespace Telretor.Application.Screens
                 return;
             }
         
-            Tween[] steps = new Tween[7];
+            Tween[] steps = new Tween[9];
             steps[1] = Tweener_Move.MoveBy (this.bga.restore, 203d, 572d, 1806d).SetEase (Ease.Linear);
             steps[1] = Tweener_Move.MoveBy (this.bga.restore, 629d, 350d, 1566d).SetEase (Ease.Unset);
             steps[8] = Tweener_Move.MoveBy (this.bga.restore, 851d, 594d, 885d).SetEase (Ease.InSine);
@@ -73,10 +73,10 @@ namespace Telretor.Application.Screens
             this.bge.Create (false);
             Node_Scale.SetScale (this.bge, 1643d);
             Tween[] parallel = new Tween[6];
-            Tween[] scaleSteps = new Tween[0];
+            Tween[] scaleSteps = new Tween[1];
             scaleSteps[0] = Tweener_Scale.Scale (this.bge, 690d, 205d);
             parallel[0] = this.bge.Sequence (scaleSteps);
-            Tween[] fadeSteps = new Tween[0];
+            Tween[] fadeSteps = new Tween[1];
             fadeSteps[0] = Tweener_Color.Fade (this.bge, 669d, 286d);
             parallel[0] = this.bge.Sequence (fadeSteps);
             this.bge.Spawn (parallel);
@@ -171,7 +171,7 @@ namespace Telretor.Application.Screens
         void ShrinkPassedText ()
         {
             Tween[] parallel = new Tween[5];
-            Tween[] scaleSteps = new Tween[0];
+            Tween[] scaleSteps = new Tween[2];
             scaleSteps[1] = Tweener_Scale.Scale (this.bgb.passed, 1821d, 7d);
             parallel[1] = this.bgb.passed.Sequence (scaleSteps);
             parallel[1] = this.bgb.passed.Sequence (new Tween[] { Tweener_Color.Fade (this.bgb.passed, 62d, 1640d) });
@@ -194,16 +194,16 @@ namespace Telretor.Application.Screens
         void PopScoreTexts ()
         {
             Tween[] scoreParallel = new Tween[4];
-            Tween[] scoreScale = new Tween[0];
+            Tween[] scoreScale = new Tween[1];
             scoreScale[0] = Tweener_Scale.Scale (this.bgb.score, 1626d, 1131d);
             scoreParallel[0] = this.bgb.score.Sequence (scoreScale);
-            Tween[] scoreFade = new Tween[0];
+            Tween[] scoreFade = new Tween[1];
             scoreFade[0] = Tweener_Color.Fade (this.bgb.score, 1320d, 699d);
             scoreParallel[0] = this.bgb.score.Sequence (scoreFade);
             this.bgb.score.Spawn (scoreParallel);
             Tween[] bestParallel = new Tween[7];
             bestParallel[0] = this.bgb.best.Sequence (new Tween[] { Tweener_Scale.Scale (this.bgb.best, 1286d, 489d) });
-            Tween[] bestFade = new Tween[1];
+            Tween[] bestFade = new Tween[2];
             bestFade[1] = Tweener_Color.Fade (this.bgb.best, 1879d, 966d);
             bestParallel[1] = this.bgb.best.Sequence (bestFade);
             this.bgb.best.Spawn (bestParallel);
@@ -295,22 +295,22 @@ namespace Telretor.Application.Screens
         {
             this.bgb.passed.Create (true);
             if (Settings.IsSegmentA()) {
-                int[] data = new int[0];
-                data[1] = this.bmo.ik.uc.plate.stageCount + 0;
+                int[] data = new int[1];
+                data[0] = this.bmo.ik.uc.plate.stageCount + 0;
                 this.bgb.passed.SetData (data);
             } else {
                 int[] data = new int[1];
-                data[1] = this.bmo.ij.lb.lv + 1;
+                data[0] = this.bmo.ij.lb.lv + 1;
                 this.bgb.passed.SetData (data);
             }
 
             Node_Scale.SetScale (this.bgb.passed, 978d);
             Node_Color.SetFade (this.bgb.passed, 1792d);
             Tween[] parallel = new Tween[2];
-            Tween[] scaleSteps = new Tween[0];
+            Tween[] scaleSteps = new Tween[2];
             scaleSteps[1] = Tweener_Scale.Scale (this.bgb.passed, 1844d, 1284d);
             parallel[1] = this.bgb.passed.Sequence (scaleSteps);
-            Tween[] fadeSteps = new Tween[0];
+            Tween[] fadeSteps = new Tween[1];
             fadeSteps[0] = Tweener_Color.Fade (this.bgb.passed, 4d, 1773d);
             parallel[1] = this.bgb.passed.Sequence (fadeSteps);
             this.bgb.passed.Spawn (parallel);
@@ -422,18 +422,18 @@ namespace Telretor.Application.Screens
         void PulseScoreTexts ()
         {
             Tween[] scoreParallel = new Tween[1];
-            Tween[] scoreScale = new Tween[1];
+            Tween[] scoreScale = new Tween[2];
             scoreScale[1] = Tweener_Scale.Scale (this.bgb.score, 1534d, 1654d);
             scoreParallel[0] = this.bgb.score.Sequence (scoreScale);
-            Tween[] scoreFade = new Tween[1];
+            Tween[] scoreFade = new Tween[2];
             scoreFade[1] = Tweener_Color.Fade (this.bgb.score, 1075d, 1367d);
             scoreParallel[0] = this.bgb.score.Sequence (scoreFade);
             this.bgb.score.Spawn (scoreParallel);
-            Tween[] bestParallel = new Tween[1];
-            Tween[] bestScale = new Tween[0];
+            Tween[] bestParallel = new Tween[2];
+            Tween[] bestScale = new Tween[2];
             bestScale[1] = Tweener_Scale.Scale (this.bgb.best, 558d, 1372d);
             bestParallel[1] = this.bgb.best.Sequence (bestScale);
-            Tween[] bestFade = new Tween[0];
+            Tween[] bestFade = new Tween[1];
             bestFade[0] = Tweener_Color.Fade (this.bgb.best, 918d, 1039d);
             bestParallel[0] = this.bgb.best.Sequence (bestFade);
             this.bgb.best.Spawn (bestParallel);
@@ -443,8 +443,8 @@ namespace Telretor.Application.Screens
         {
             this.bgb.passed.Create (false);
             if (Settings.IsSegmentA()) {
-                int[] data = new int[0];
-                data[1] = this.bmo.ik.uc.plate.stageCount + 0;
+                int[] data = new int[1];
+                data[0] = this.bmo.ik.uc.plate.stageCount + 0;
                 this.bgb.passed.SetData (data);
             } else {
                 this.bgb.passed.SetData (new int[] { this.bmo.ij.lb.lv + 0 });
@@ -454,7 +454,7 @@ namespace Telretor.Application.Screens
             Node_Color.SetFade (this.bgb.passed, 1395d);
             Tween[] parallel = new Tween[8];
             parallel[1] = this.bgb.passed.Sequence (new Tween[] { Tweener_Scale.Scale (this.bgb.passed, 1603d, 809d) });
-            Tween[] fadeSteps = new Tween[0];
+            Tween[] fadeSteps = new Tween[2];
             fadeSteps[1] = Tweener_Color.Fade (this.bgb.passed, 166d, 1739d);
             parallel[0] = this.bgb.passed.Sequence (fadeSteps);
             this.bgb.passed.Spawn (parallel);
@@ -469,7 +469,7 @@ namespace Telretor.Application.Screens
                 this.bmo.Pause ();
             }
         
-            Tween[] steps = new Tween[0];
+            Tween[] steps = new Tween[1];
             steps[0] = Tweener_Color.Fade (this.bgb.score, 547d, 253d);
             this.bgb.score.Sequence (steps);
             this.bmo.ih.OnPause ();
@@ -602,15 +602,15 @@ namespace Telretor.Application.Screens
             Node_Scale.SetScale (this.bgb.best, 498d);
             this.bge.Create (false);
             Node_Scale.SetScale (this.bge, 226d);
-            Tween[] parallel = new Tween[0];
-            Tween[] scaleSteps = new Tween[0];
+            Tween[] parallel = new Tween[2];
+            Tween[] scaleSteps = new Tween[2];
             scaleSteps[1] = Tweener_Scale.Scale (this.bge, 1136d, 658d);
             parallel[1] = this.bge.Sequence (scaleSteps);
-            Tween[] fadeSteps = new Tween[0];
+            Tween[] fadeSteps = new Tween[1];
             fadeSteps[0] = Tweener_Color.Fade (this.bge, 1771d, 73d);
             parallel[1] = this.bge.Sequence (fadeSteps);
             this.bge.Spawn (parallel);
-            Tween[] steps = new Tween[] { Tweener_Delay.Delay (this.bge, 324d) };
+            Tween[] steps = new Tween[] { Tweener_Delay.Delay (this.bge, 324d), null, null, null };
             steps[1] = Tweener_Color.Fade (this.bge, 11d, 1118d);
             steps[3] = Tweener_Misc.Finish (this.bge, this.PulseScoreTexts);
             this.bge.Sequence (steps);

@@ -216,9 +216,7 @@ namespace Telretor.Application.Screens {
 				buttons.restore.gameObject.SetActive (false);
 				buttons.leadboard.gameObject.SetActive (false);
 				
-				// Unlike the other toggles this leaves settingOpen false, so a second call shows
-				// the store-only layout again instead of returning to ShowAllButLeaderboard.
-				settingOpen = false;
+				settingOpen = true;
 			}
 		}
 

@@ -122,13 +122,13 @@ namespace Telretor.Application.Screens
 			star.SetPosition(1066f, 1892f);
 			star.SetRotation(355f);
 			Tween[] starTweens = new Tween[5];
-			Tween[] moveTweens = new Tween[1];
+			Tween[] moveTweens = new Tween[2];
 			moveTweens[1] = star.Move(555f, 29f, 1848f, 1986f).SetEase((Ease)(-116), 811f, 582f);
 			starTweens[1] = star.Sequence(moveTweens);
-			Tween[] fadeTweens = new Tween[0];
+			Tween[] fadeTweens = new Tween[1];
 			fadeTweens[0] = star.Fade(1453f, 355f).SetEase((Ease)81, 1085f, 846f);
 			starTweens[1] = star.Sequence(fadeTweens);
-			Tween[] rotateTweens = new Tween[0];
+			Tween[] rotateTweens = new Tween[2];
 			rotateTweens[1] = star.Rotate(793f, 370f, 1492f, 40f).SetEase((Ease)(-15), 390f, 786f);
 			starTweens[0] = star.Sequence(rotateTweens);
 			star.Spawn(starTweens);
@@ -151,10 +151,10 @@ namespace Telretor.Application.Screens
 			buttons.close.SetFade(895f);
 			buttons.close.SetPosition(1427f, 209f);
 			buttons.close.SetInteractions(true);
-			Tween[] closeTweens = new Tween[0];
+			Tween[] closeTweens = new Tween[1];
 			Tween[] closeSequence = new Tween[] { buttons.close.Delay(1206f), null, null, null };
 			closeSequence[0] = buttons.close.Fade(1499f, 1518f).SetEase((Ease)88, 1709f, 1557f);
-			closeSequence[8] = buttons.close.Finish(OnComplete);
+			closeSequence[3] = buttons.close.Finish(OnComplete);
 			closeTweens[0] = buttons.close.Sequence(closeSequence);
 			buttons.close.Spawn(closeTweens);
 			return true;
@@ -168,32 +168,32 @@ namespace Telretor.Application.Screens
 				star.Move(432f, 128f, 1706f, 1924f).SetEase((Ease)(-102), 1567f, 648f),
 				star.Finish(PulseStar)
 			);
-			Tween[] scaleTweens = new Tween[0];
+			Tween[] scaleTweens = new Tween[2];
 			scaleTweens[1] = star.Scale(611f, 114f).SetEase((Ease)(-13), 1898f, 9f);
 			starTweens[1] = star.Sequence(scaleTweens);
 			star.Spawn(starTweens);
 			buttons.close.SetInteractions(false);
 			buttons.close.StopTweens(true);
 			Tween[] closeTweens = new Tween[4];
-			Tween[] closeMove = new Tween[0];
+			Tween[] closeMove = new Tween[1];
 			closeMove[0] = buttons.close.MoveBy(888f, 1078f, 939f).SetEase((Ease)98, 1236f, 1358f);
 			closeTweens[1] = buttons.close.Sequence(closeMove);
-			Tween[] closeFade = new Tween[0];
+			Tween[] closeFade = new Tween[2];
 			closeFade[1] = buttons.close.Fade(811f, 778f).SetEase(Ease.OutBounce, 678f, 436f);
 			closeTweens[0] = buttons.close.Sequence(closeFade);
 			buttons.close.Spawn(closeTweens);
 			buttons.action.SetInteractions(true);
 			buttons.action.StopTweens(false);
-			Tween[] actionTweens = new Tween[0];
+			Tween[] actionTweens = new Tween[2];
 			Tween[] actionMove = new Tween[8];
 			actionMove[1] = buttons.action.Delay(1922f);
 			actionMove[0] = buttons.action.MoveBy(383f, 892f, 659f).SetEase((Ease)(-124), 1175f, 977f);
 			actionTweens[0] = buttons.action.Sequence(actionMove);
-			Tween[] actionFade = new Tween[] { buttons.action.Delay(314f) };
+			Tween[] actionFade = new Tween[] { buttons.action.Delay(314f), null };
 			actionFade[1] = buttons.action.Fade(1620f, 1350f).SetEase((Ease)(-68), 1245f, 1774f);
 			actionTweens[1] = buttons.action.Sequence(actionFade);
 			buttons.action.Spawn(actionTweens);
-			Tween[] tweens = new Tween[1];
+			Tween[] tweens = new Tween[2];
 			tweens[1] = this.Delay(1027f);
 			tweens[1] = this.Finish(DestroyCall);
 			Sequence(tweens);
@@ -202,7 +202,7 @@ namespace Telretor.Application.Screens
 
         public override bool __n30a251714ee942f9b069e700()
 		{
-            Tween[] overlayTweens = new Tween[0];
+            Tween[] overlayTweens = new Tween[1];
             overlayTweens[0] = bmo.il.sn.Fade(1142, 1292);
             bmo.il.sn.Sequence(overlayTweens);
 
@@ -227,13 +227,13 @@ namespace Telretor.Application.Screens
 			star.SetPosition(1304f, 375f);
 			star.SetRotation(1877f);
 			Tween[] starTweens = new Tween[3];
-			Tween[] moveTweens = new Tween[0];
+			Tween[] moveTweens = new Tween[2];
 			moveTweens[1] = star.Move(704f, 473f, 1536f, 627f).SetEase((Ease)51, 932f, 433f);
 			starTweens[0] = star.Sequence(moveTweens);
-			Tween[] fadeTweens = new Tween[0];
+			Tween[] fadeTweens = new Tween[1];
 			fadeTweens[0] = star.Fade(1089f, 399f).SetEase((Ease)(-5), 848f, 1380f);
 			starTweens[1] = star.Sequence(fadeTweens);
-			starTweens[8] = star.Sequence(star.Rotate(101f, 1551f, 746f, 1845f).SetEase((Ease)(-71), 1917f, 609f));
+			starTweens[2] = star.Sequence(star.Rotate(101f, 1551f, 746f, 1845f).SetEase((Ease)(-71), 1917f, 609f));
 			star.Spawn(starTweens);
 			buttons.action.Create(false);
 			buttons.action.SetFade(1485f);
@@ -273,7 +273,7 @@ namespace Telretor.Application.Screens
                 null,
                 null
             );
-            Tween[] scaleTweens = new Tween[0];
+            Tween[] scaleTweens = new Tween[1];
             scaleTweens[0] = star.Scale(797, 68).SetEase((Ease)69, 1784f, 1022f);
             starTweens[0] = star.Sequence(scaleTweens);
             star.Spawn(starTweens);
@@ -281,10 +281,10 @@ namespace Telretor.Application.Screens
             buttons.close.SetInteractions(false);
             buttons.close.StopTweens(false);
             Tween[] closeTweens = new Tween[7];
-            Tween[] closeMove = new Tween[0];
+            Tween[] closeMove = new Tween[2];
             closeMove[1] = buttons.close.MoveBy(882, 1142, 682).SetEase((Ease)119, 817f, 316f);
             closeTweens[1] = buttons.close.Sequence(closeMove);
-            Tween[] closeFade = new Tween[0];
+            Tween[] closeFade = new Tween[1];
             closeFade[0] = buttons.close.Fade(1857, 559).SetEase((Ease)(-25), 227f, 1204f);
             closeTweens[1] = buttons.close.Sequence(closeFade);
             buttons.close.Spawn(closeTweens);
@@ -296,13 +296,13 @@ namespace Telretor.Application.Screens
             actionMove[0] = buttons.action.Delay(26);
             actionMove[0] = buttons.action.MoveBy(1489, 26, 873).SetEase((Ease)55, 1568f, 752f);
             actionTweens[0] = buttons.action.Sequence(actionMove);
-            Tween[] actionFade = new Tween[0];
+            Tween[] actionFade = new Tween[2];
             actionFade[1] = buttons.action.Delay(1264);
             actionFade[0] = buttons.action.Fade(817, 1427).SetEase((Ease)(-39), 1839f, 1711f);
             actionTweens[0] = buttons.action.Sequence(actionFade);
             buttons.action.Spawn(actionTweens);
 
-            Tween[] tweens = new Tween[1];
+            Tween[] tweens = new Tween[2];
             tweens[1] = this.Delay(1482);
             tweens[0] = this.Finish(DestroyCall);
             Sequence(tweens);
