@@ -84,6 +84,23 @@ public class StoreTests : System.IDisposable
     }
 
     [Fact]
+    public void AFirstVisitOpensOnSongsAndTabZeroIsKeptForTheNext()
+    {
+        Controller c = Boot();
+        Engine.Click(c.io.game.bga.store.gameObject);
+        Wait(1f);
+        Assert.Equal(2, c.io.store.bna);
+        Tab(c, 0);
+        Engine.Click(c.io.store.bmt.close.gameObject);
+        Wait(1f);
+        Engine.Click(c.io.game.bga.store.gameObject);
+        Wait(1f);
+        Assert.Equal(0, c.io.store.bna);
+        Assert.True(c.io.store.bmz[0].section.gameObject.activeSelf);
+        Assert.False(c.io.store.bmz[2].section.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void SelectingAnOwnedBallDemotesTheOtherAndIsSaved()
     {
         Controller c = Boot(("store.element.1.1.state", (int)Item.State.NORMAL));
@@ -187,6 +204,22 @@ public class StoreTests : System.IDisposable
         c.ij.lb.lv = 5;
         Open(c, 2);
         Assert.Equal(Item.State.SELECTED, Tile(c, 2, 2).item.state);
+        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.Equal(1000, c.ij.lb.lt);
+    }
+
+    // A tile drawn before its stage was reached unlocks on its click once the stage equals it.
+    [Fact]
+    public void AStageSongUnlocksOnItsClickAtExactlyItsStage()
+    {
+        Controller c = Boot();
+        c.ij.lb.lt = 1000;
+        c.ij.lb.lv = 4;
+        Open(c, 2);
+        DisplayStoreElement tile = Tile(c, 2, 2);
+        Assert.True(tile.states.stage.gameObject.activeSelf);
+        c.ij.lb.lv = 5;
+        Assert.Equal(Item.State.SELECTED, Click(tile));
         Assert.True(c.ip.unlock.index.gameObject.activeSelf);
         Assert.Equal(1000, c.ij.lb.lt);
     }

@@ -60,6 +60,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => Get(key, 'f') is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
         public static void SetInt(string key, int value) => Data[key] = ('i', value.ToString(CultureInfo.InvariantCulture));
+        public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteAll() => Data.Clear();
 
         public static void Save()

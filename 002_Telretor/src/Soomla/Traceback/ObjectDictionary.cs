@@ -24,7 +24,7 @@ namespace Soomla.Traceback
                 // Setting a key to null removes its entry, so a null value is never stored.
                 if (val == null) { values.RemoveAt(index); }
                 else { values[index] = new ObjectKvp(key, val);}
-            } else {
+            } else if (val != null) {
                 // A new key is appended, so entries keep their insertion order.
                 values.Add(new ObjectKvp(key, val));
             }

@@ -636,8 +636,8 @@ namespace Telretor.Application.Misc
 								//	Return automaticly
 								return;
 							}
-							//	Verify if the actual stage is bellow for current normal requirement
-							else if (item.category == Item.Category.STAGE && item.stage < controller.ij.lb.lv)
+							//	Verify if the actual stage reaches the requirement, as the tile's draw does
+							else if (item.category == Item.Category.STAGE && item.stage <= controller.ij.lb.lv)
 							{
 								//	Show unlock animation for pass to store
 								controller.ip.unlock.index.Show

@@ -660,9 +660,7 @@ namespace Telretor.Application.Misc
 		/// </summary>
 		protected override void __n7d6209bf69cac27641d58d59()
 		{
-			// A row holding a single element is not repositioned and keeps whatever x it already
-			// has.
-			if (adk.Count > 1) {
+			if (adk.Count > 0) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 4f;
 				int index = 0;

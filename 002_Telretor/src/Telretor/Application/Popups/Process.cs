@@ -51,8 +51,8 @@ namespace Telretor.Application.Popups
 			displaySong.OnUpdateData();
 			
 			Ad.Hide(Ad.Type.BANNER);
-			// Returning false here, against true from CustomHide, reports to the base popup which
-			// of the two custom steps ran; the caller's meaning is set in Popup.
+			// Returning false lets the base popup show the popup itself (Create, then OnShow); this
+			// method only animates its parts.
 			return false;
 		}
 		

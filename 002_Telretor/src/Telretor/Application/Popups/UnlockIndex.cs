@@ -136,6 +136,8 @@ namespace Telretor.Application.Popups
                     var level = axl.ig.songs.levels[itemIndex];
 
                     text.SetData(level.title);
+                    Node_Color.SetFade(songPreview, 0);
+                    Node_Scale.SetScale(songPreview, 0);
                     songPreview.Spawn(
                         songPreview.Sequence(Tweener_Delay.Delay(songPreview, 0.2), Tweener_Scale.Scale(songPreview, 0.6, 1, 1, 1).SetEase(Ease.OutElastic, 0f, 0.6f)),
                         songPreview.Sequence(Tweener_Delay.Delay(songPreview, 0.2).SetEase(Ease.OutElastic, 0f, 0.6f)),
@@ -171,12 +173,12 @@ namespace Telretor.Application.Popups
             buttons.close.Create(true);
             Node_Color.SetFade(buttons.close, 0);
             Node_Scale.SetScale(buttons.close, 1);
-            // Starts 300 units up, and the MoveBy of 200 ends it at 500. It appears only after a 1
-            // s delay, so it cannot be tapped before the reveal has mostly played.
+            // Starts 300 units up, and the MoveBy of 200 ends it at 500. It appears and takes input
+            // only after a 1 s delay, so it cannot be tapped before the reveal has mostly played.
             Node_Position.SetPosition(buttons.close, 0, 300);
-            buttons.close.SetInteractions(true);
+            buttons.close.SetInteractions(false);
             buttons.close.Spawn(
-                buttons.close.Sequence(Tweener_Delay.Delay(buttons.close, 1), Tweener_Color.Fade(buttons.close, 0.6, 1).SetEase(Ease.OutElastic, 0f, 0.6f)),
+                buttons.close.Sequence(Tweener_Delay.Delay(buttons.close, 1), Tweener_Misc.Finish(buttons.close, () => buttons.close.SetInteractions(true)), Tweener_Color.Fade(buttons.close, 0.6, 1).SetEase(Ease.OutElastic, 0f, 0.6f)),
                 buttons.close.Sequence(Tweener_Delay.Delay(buttons.close, 1), Tweener_Move.MoveBy(buttons.close, 0.6, 0, 200).SetEase(Ease.OutElastic, 0f, 0.6f))
             );
 

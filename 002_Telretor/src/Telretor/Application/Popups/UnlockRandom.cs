@@ -185,6 +185,7 @@ namespace Telretor.Application.Popups
 					// skins.
 					LevelData levelData = base.axl.ig.songs.levels[this.itemIndex];
 					componentInChildren.SetData(new string[] { levelData.title });
+					Node_Color.SetFade(this.song, 0d);
 					 
 					this.song.Spawn(new Tween[]
 					{
@@ -254,15 +255,16 @@ namespace Telretor.Application.Popups
 			this.buttons.close.Create(true);
 			Node_Color.SetFade(this.buttons.close, 0d);
 			Node_Scale.SetScale(this.buttons.close, 1d);
-			// The close button starts at y = 300 and moves to y = 500. Its fade and move wait 1 s,
-			// so it appears after the reward has arrived.
+			// The close button starts at y = 300 and moves to y = 500. Its input, fade and move wait
+			// 1 s, so it appears after the reward has arrived.
 			Node_Position.SetPosition(this.buttons.close, 0d, 300d);
-			this.buttons.close.SetInteractions(true);
+			this.buttons.close.SetInteractions(false);
 			this.buttons.close.Spawn(new Tween[]
 			{
 				this.buttons.close.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.buttons.close, 1d),
+					Tweener_Misc.Finish(this.buttons.close, () => this.buttons.close.SetInteractions(true)),
 					Tweener_Color.Fade(this.buttons.close, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
 				}),
 				this.buttons.close.Sequence(new Tween[]
@@ -394,6 +396,12 @@ namespace Telretor.Application.Popups
 					})
 				});
 			}
+			this.song.StopTweens(false);
+			this.song.Sequence(new Tween[]
+			{
+				this.song.Delay(0.2d),
+				this.song.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+			});
 			this.texts.title3.StopTweens(false);
 			this.texts.title3.Spawn(new Tween[]
 			{

@@ -70,24 +70,23 @@ namespace Telretor.Application.Screens {
         }
 
         /// <summary>
-        /// The loop starts at 1, so tab 0 is never touched here. Every tab is left interactive and
-        /// coloured as selected.
+        /// As OnSelectTab: only the chosen tab is coloured as selected and not clickable.
         /// </summary>
         public void bne(int b) {
             bna = b;
-            for (int i = 1; i < bmz.Length; i++) {
+            for (int i = 0; i < bmz.Length; i++) {
                 if (i != bna) {
                     bmz[i].button.SetInteractions(true);
-                    SetTabColor(bmz[i].button, true);
+                    SetTabColor(bmz[i].button, false);
                     bmz[i].section.Destroy(false);
                 }
                 else {
-                    bmz[i].button.SetInteractions(true);
+                    bmz[i].button.SetInteractions(false);
                     SetTabColor(bmz[i].button, true);
                     bmz[i].section.Create(false);
                 }
             }
-            // bns searches from row 1 and falls back to row 1.
+            // bns returns the row holding the item in use, or row 0.
             bmz[bna].listview.aog(bns(bna));
             __n8a4a1989bfd5445bb3d8419e();
         }
@@ -280,10 +279,9 @@ namespace Telretor.Application.Screens {
         }
 
         public override bool __n3f8dd9d9956cb56088e6d414() {
-            // The array holds five slots but only the first is set. The fade is then replaced by
-            // the finish callback, so only FinishClose is queued.
-            Tween[] tweens = { Tweener_Color.Fade(bmx, 620.0, 1949.0), null, null, null, null };
-            tweens[0] = Tweener_Misc.Finish(bmx, () => {
+            // The fade, then FinishClose.
+            Tween[] tweens = { Tweener_Color.Fade(bmx, 620.0, 1949.0), null };
+            tweens[1] = Tweener_Misc.Finish(bmx, () => {
                                                      FinishClose();
                                                  });
             bmx.Sequence(tweens);
@@ -296,8 +294,7 @@ namespace Telretor.Application.Screens {
 
         public virtual void __n8a4a1989bfd5445bb3d8419e(bool b = false) {
             int count = bmz[bna].listview.btg;
-            // Starts at shown index 1, so the first shown item is skipped.
-            for (int i = 1; i < count; i++) {
+            for (int i = 0; i < count; i++) {
                 LoopListViewItem2 li = bmz[bna].listview.GetShownItemByIndex(i);
                 if (li) {
                     DisplayStoreRow si = li.GetComponent<Misc.DisplayStoreRow>();
@@ -355,15 +352,13 @@ namespace Telretor.Application.Screens {
 
         private void OnSpecialReward(bool b) {
             if (b) 
-                bmo.ip.currency.promotion.Show(-117);
+                bmo.ip.currency.promotion.Show(117);
         }
 
         public int bnq(int b) {
-            // This table has four entries with a 0 at position 2. Tab 2 therefore matches index 0,
-            // not ub, unlike GetSelectIndex.
+            // The item in use on each tab, as in GetSelectIndex.
             int[] stuff = { bmo.il.indexes.ball,
                             bmo.il.indexes.skin,
-                            0,
                             bmo.il.indexes.song };
             for (int i = 0; i < tabData[b].bms.Count; i++) {
                 RowItem item = tabData[b].bms[i];
@@ -410,10 +405,9 @@ namespace Telretor.Application.Screens {
         public int bns(int b) {
             int[] stuff = { bmo.il.indexes.ball, 
                             bmo.il.indexes.skin, 
-                            0, 
                             bmo.il.indexes.song };
-            // Searches from row 1, and falls back to 1 when nothing matches.
-            for (int i = 1; i < tabData[b].bms.Count; i++) {
+            // Searches from row 0, and falls back to 0 when nothing matches.
+            for (int i = 0; i < tabData[b].bms.Count; i++) {
                 RowItem item = tabData[b].bms[i];
                 foreach (Item it in item.bmq) {
                     if (it.index == stuff[b]) {
@@ -421,7 +415,7 @@ namespace Telretor.Application.Screens {
                     }
                 }
             }
-            return 1;
+            return 0;
         }
 
         protected override void __n248d9907a41d4c9b6a1b82d6() {
@@ -449,7 +443,7 @@ namespace Telretor.Application.Screens {
 
         public override void __n88e50d1589fd65c41a18e865() {
             base.OnHide();
-            Storage.SetInt("0", bna);
+            Storage.SetInt("tab.index", bna);
         }
 
         /// <summary>
@@ -459,8 +453,8 @@ namespace Telretor.Application.Screens {
         public override bool CustomShow() {
             base.Create(true);
             bna = Storage.GetInt("tab.index");
-            // A stored index of 0, which also covers a missing key, opens tab 2 instead.
-            if (bna == 0) {
+            // With no tab saved yet (a first visit), tab 2 opens.
+            if (!PlayerPrefs.HasKey("tab.index")) {
                 bna = 2;
             }
             OnSelectTab(bna);
