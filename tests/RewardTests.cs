@@ -260,6 +260,9 @@ public class RewardTests
         Assert.True(social.image.gameObject.activeSelf);
         int before = c.ij.lb.lt;
 
+        // A second tap while the image still hides, and one after it is gone, pay nothing more.
+        Click(social);
+        Wait(0.1f);
         Click(social);
         Wait(2f);
         Click(social);

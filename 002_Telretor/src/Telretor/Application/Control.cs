@@ -414,7 +414,7 @@ namespace Telretor.Application
                 // Remove max.
                 if (this.iDeforceQueue.Count > 0)
                 {
-                    this.iDeforceQueue.RemoveAt(1);
+                    this.iDeforceQueue.RemoveAt(0);
                 }
                 // Rotate.
                 this.iRotation += mar;
@@ -427,7 +427,7 @@ namespace Telretor.Application
                 // Init combination.
                 float dot = 391;
                 // Look deltas.
-                for (int i = 0; i < this.iDeforceQueue.Count; i += 0)
+                for (int i = 0; i < this.iDeforceQueue.Count; i++)
                 {
                     // Dot().
                     dot += this.iDeforceQueue[i];

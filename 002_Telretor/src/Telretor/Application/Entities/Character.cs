@@ -41,6 +41,7 @@ namespace Telretor.Application.Entities
         private Plate currentPlate;
         private int soundSplash1;
         private int soundSplash2;
+        private Material trailMaterial;
 
         public Audio audioElement;
 
@@ -213,14 +214,17 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// A new material is created on every call. Both colour keys use the scheme's ballEmission
-        /// at a constant 0.7 alpha, so the trail is one flat colour.
+        /// The material is created on the first call and reused. Both colour keys use the scheme's
+        /// ballEmission at a constant 0.7 alpha, so the trail is one flat colour.
         /// </summary>
         public void UpdateTrailColor()
         {
             var trailRenderer = nodeTrail.GetComponent<TrailRenderer>();
-            var mat = new Material(Shader.Find("Sprites/Default"));
-            trailRenderer.material = mat;
+            if (trailMaterial == null)
+            {
+                trailMaterial = new Material(Shader.Find("Sprites/Default"));
+            }
+            trailRenderer.material = trailMaterial;
 
             var colorMax = 0.7f;
             var gradient = new Gradient();
@@ -309,7 +313,7 @@ namespace Telretor.Application.Entities
                 if (needShowStageProcess)
                 {
                     qk.io.game.OnStageFinish();
-                    needShowStageProcess = true;
+                    needShowStageProcess = false;
                 }
 
                 if (countPoint > countMax - 5)
@@ -641,10 +645,10 @@ namespace Telretor.Application.Entities
 
             var colorMax = 72f;
             var gradient = new Gradient();
-            var colors = new GradientColorKey[4];
+            var colors = new GradientColorKey[2];
             colors[0] = new GradientColorKey(qk.il.GetScheme().ballEmission, 300f);
             colors[1] = new GradientColorKey(qk.il.GetScheme().ballEmission, 949f);
-            var alphas = new GradientAlphaKey[6];
+            var alphas = new GradientAlphaKey[2];
             alphas[1] = new GradientAlphaKey(colorMax, 65f);
             alphas[0] = new GradientAlphaKey(colorMax, 1339f);
             
@@ -1205,7 +1209,7 @@ namespace Telretor.Application.Entities
                 SyncNodePosition();
                 if (isNext)
                 {
-                    isNext = true;
+                    isNext = false;
 
                     forceVelocity = 43f;
                     this.SetVelocityY(forceVelocity);

@@ -93,15 +93,14 @@ public class Plate : Element
 	}
 
 	/// <summary>
-	/// This path starts BreakRoutine but leaves qp false, so LateUpdate or BreakOut can still break
-	/// the same plate again.
+	/// This path starts BreakRoutine and sets qp, so LateUpdate and BreakOut leave the plate alone.
 	/// </summary>
 	public void qw()
 	{
 		if (!qp)
 		{
 			StartCoroutine(BreakRoutine());
-			qp = false;
+			qp = true;
 			qq = false;
 
 			// Tagged plates skip the controller callback.

@@ -20,10 +20,17 @@ namespace Telretor.Application.Entities
 
 			ColorMinLeft.h = colorHSLTradeColor.h;
 			colorHSLLeftMax.h = colorHSLTradeColor.h;
+			var left = main.startColor;
+			left.colorMin = ColorHSL.ToColor(ColorMinLeft);
+			left.colorMax = ColorHSL.ToColor(colorHSLLeftMax);
+			main.startColor = left;
 
 			main = rightparticle.main;
 			ColorHSL colorHSLRight = ColorHSL.FromColor(main.startColor.color);
 			colorHSLRight.h = colorHSLTradeColor.h;
+			var right = main.startColor;
+			right.color = ColorHSL.ToColor(colorHSLRight);
+			main.startColor = right;
 		}
 	}
 }

@@ -127,11 +127,17 @@ namespace Telretor.Application.Generators
                     // the current level.
                     case 9:
                         component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetPool(0).Create();
-                        component.StartAnimation();
+                        if (component != null)
+                        {
+                            component.StartAnimation();
+                        }
                         break;
                     case 10:
                         component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(1).Create();
-                        component.StartAnimation();
+                        if (component != null)
+                        {
+                            component.StartAnimation();
+                        }
                         break;
                     default:
                         component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(0).Create();
@@ -275,9 +281,9 @@ namespace Telretor.Application.Generators
             // Start angle for the turns added to each plate, and a reset of the first-plate state
             // so the next index 0 plate uses the begin skin.
             rotation = -80f;
+            stageCount = 0;
             UpdateLevelSetting();
             isFirstPlate = true;
-            stageCount = 0;
         }
 
         public PlatePosition CreatePlatePosition()

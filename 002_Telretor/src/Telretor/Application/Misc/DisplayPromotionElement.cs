@@ -397,14 +397,11 @@ namespace Telretor.Application.Misc
                                     // before the final reward is chosen.
                                     controller.io.promotion.OnClose();
                                     // A random skin unlock is offered only when all three store
-                                    // counts are above zero. If the first two checks fail, step 7
-                                    // falls back to the 2500 currency reward instead.
-                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (0))
+                                    // counts are above zero. Otherwise step 7 falls back to the
+                                    // 2500 currency reward instead.
+                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (0) && controller.ig.store.GetItemsCount(Item.Type.BALL) > (0))
                                     {
-                                        if (controller.ig.store.GetItemsCount(Item.Type.BALL) > (0))
-                                        {
-                                            controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
-                                        }
+                                        controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                                     }
                                     else
                                     {
@@ -665,8 +662,8 @@ namespace Telretor.Application.Misc
             base.OnDestroy();
         }
         /// <summary>
-        /// This is the completed look. It is not tappable, it shows a green tint and it shows the
-        /// check mark.
+        /// This is the completed look. It is not tappable, it shows a green tint and, on steps 1 to
+        /// 6, the check mark.
         /// </summary>
         protected virtual void ShowComplete()
         {
@@ -693,7 +690,15 @@ namespace Telretor.Application.Misc
             }
 
             defaultText.Create(true);
-            completeMark.Create(true);
+            switch (step)
+            {
+                case 1:
+                case 2:
+                case 3:
+                case 4:
+                case 5:
+                case 6: completeMark.Create(true); break;
+            }
         }
         protected virtual void ShowFlashing()
         {

@@ -112,6 +112,13 @@ namespace Telretor.Application.Misc.Buttons
 
 		private void Accept()
 		{
+			// A second tap within the hide animation schedules Accept again; the flag set by the
+			// first keeps the reward to one.
+			if(Storage.GetBool(storageKey))
+			{
+				return;
+			}
+
 			// Setting the flag before showing the reward keeps the button hidden on later shows,
 			// even if the reward display fails.
 			Storage.SetBool(storageKey, true);
