@@ -214,6 +214,7 @@ public class RewardTests
         Click(c.io.promotion.day7);
         Wait(1f);
         Assert.True(c.ip.unlock.random.gameObject.activeSelf);
+        Assert.False(c.ip.unlock.random.song.gameObject.activeSelf);
         Assert.Equal(Item.State.SELECTED, c.ig.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
         Assert.Equal(before, c.ij.lb.lt);
     }
@@ -228,10 +229,21 @@ public class RewardTests
         Click("promotion");
         Wait(2f);
 
-        Click(c.io.promotion.day7);
-        Wait(1f);
+        // Day 7 has no check mark: its complete look must not reach for one.
+        Engine.ThrowExceptions = true;
+        try
+        {
+            Click(c.io.promotion.day7);
+            Wait(1f);
+        }
+        finally
+        {
+            Engine.ThrowExceptions = false;
+        }
         Assert.True(c.ip.unlock.random.gameObject.activeSelf);
-        Assert.True(c.io.promotion.day7.GetComponent<DisplayPromotionElement>().completeMark.gameObject.activeSelf);
+        DisplayPromotionElement day7 = c.io.promotion.day7.GetComponent<DisplayPromotionElement>();
+        Assert.True(day7.defaultText.gameObject.activeSelf);
+        Assert.False(day7.highlightText.gameObject.activeSelf);
     }
 
     [Fact]

@@ -137,6 +137,7 @@ public class StoreTests : System.IDisposable
         Assert.Equal(200, c.ij.lb.lt);
         Assert.Equal(200, Storage.GetInt("counter.currency"));
         Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.False(c.ip.unlock.index.songPreview.gameObject.activeSelf);
         Assert.Equal((int)Item.State.SELECTED, Storage.GetInt("store.element.2.2003.state"));
     }
 

@@ -361,7 +361,8 @@ namespace Telretor.Application
                 x.defaultText = T("defaultText", x, "DAY " + step);
                 x.highlightText = T("highlightText", x, "DAY " + step);
                 x.panel = N("panel", x);
-                x.completeMark = N("completeMark", x);
+                // Step 7 has no check mark: its complete look is its own colour and text.
+                x.completeMark = step < 7 ? N("completeMark", x) : null;
                 return x;
             }
             promotion.day1 = Day(1);
@@ -471,9 +472,9 @@ namespace Telretor.Application
             index.texts = new UnlockIndex.Texts { title1 = Hidden(T("title1", index)), title2 = Hidden(T("title2", index)), title3 = Hidden(T("title3", index)) };
             index.background = N("background", index);
             index.glow = N("glow", index);
-            index.ballPreview = R<Node>("ballPreview", index);
-            index.skinPreviews = System.Array.ConvertAll(d.skins, s => R<Node>("skinPreview", index));
-            index.songPreview = N("songPreview", index);
+            index.ballPreview = Hidden(R<Node>("ballPreview", index));
+            index.skinPreviews = System.Array.ConvertAll(d.skins, s => Hidden(R<Node>("skinPreview", index)));
+            index.songPreview = Hidden(N("songPreview", index));
             T("title", index.songPreview);
             index.audio = new UnlockIndex.Audio { action = A("action", index) };
 
@@ -482,9 +483,9 @@ namespace Telretor.Application
             random.texts = new UnlockRandom.Texts { title1 = Hidden(T("title1", random)), title2 = Hidden(T("title2", random)), title3 = Hidden(T("title3", random)) };
             random.overlay = N("overlay", random);
             random.rays = N("rays", random);
-            random.ball = R<Node>("ball", random);
-            random.platforms = System.Array.ConvertAll(d.skins, s => R<Node>("platform", random));
-            random.song = N("song", random);
+            random.ball = Hidden(R<Node>("ball", random));
+            random.platforms = System.Array.ConvertAll(d.skins, s => Hidden(R<Node>("platform", random)));
+            random.song = Hidden(N("song", random));
             T("title", random.song);
             random.sounds = new UnlockRandom.Audio { action = A("action", random) };
 
