@@ -12,6 +12,6 @@ public class InternetTests
         Engine.Reset();
         bool up = NetworkInterface.GetAllNetworkInterfaces()
             .Any(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
-        Assert.Equal(up ? Internet.it.WIFI : Internet.it.NONE, Internet.Status());
+        Assert.Equal(up ? Internet.Connection.WIFI : Internet.Connection.NONE, Internet.Status());
     }
 }

@@ -99,16 +99,16 @@ public class PlatformTests
     [Fact]
     public void RemoteConfigAnswersFromTheDefaults()
     {
-        Remote.ir.Default();
-        Remote.ir.Default("speed", 2.5);
-        Remote.ir.Default("lives", 3);
-        Remote.ir.Default("title", "x");
+        Remote.RemoteConfig.Default();
+        Remote.RemoteConfig.Default("speed", 2.5);
+        Remote.RemoteConfig.Default("lives", 3);
+        Remote.RemoteConfig.Default("title", "x");
         Remote.Connect();
-        Assert.Equal(2.5, Remote.ir.GetDouble("speed"));
-        Assert.Equal(3, Remote.ir.GetInt("lives"));
-        Assert.Equal("x", Remote.ir.GetString("title"));
-        Assert.Equal(2.5f, Remote.ir.GetFloat("speed"));
-        Assert.Equal(0, Remote.ir.GetInt("missing"));
+        Assert.Equal(2.5, Remote.RemoteConfig.GetDouble("speed"));
+        Assert.Equal(3, Remote.RemoteConfig.GetInt("lives"));
+        Assert.Equal("x", Remote.RemoteConfig.GetString("title"));
+        Assert.Equal(2.5f, Remote.RemoteConfig.GetFloat("speed"));
+        Assert.Equal(0, Remote.RemoteConfig.GetInt("missing"));
     }
 
     // Runs a test with another interstitial fetch mode than the settings file's, put back after.

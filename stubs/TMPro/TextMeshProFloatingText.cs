@@ -4,6 +4,6 @@ namespace TMPro.Examples
     public class TextMeshProFloatingText : UnityEngine.MonoBehaviour
     {
         // Which text the object carries: 0 TextMeshPro, 1 TextMesh.
-        public int ann;
+        public int SpawnType;
     }
 }

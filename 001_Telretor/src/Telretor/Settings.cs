@@ -18,7 +18,7 @@ namespace Telretor
             KETCHAPP
         }
 
-        public enum __n0312409a1692e871df63c822
+        public enum TestCase
         {
             TEST_1,
             TEST_2,
@@ -31,8 +31,8 @@ namespace Telretor
         public bool applicationLogsDisabled;
         public bool segmentA;
         public float designResolutionWidth;
-        public __n0312409a1692e871df63c822 testCase;
-        public string __n2bec5435fa126d38adbcffc9;
+        public TestCase testCase;
+        public string soomlaID;
         // The folder (absolute, or under the game's directory) that the song download reads from.
         public string songsFolder;
 

@@ -15,7 +15,6 @@ namespace Telretor
                 // destroyed, so a lookup runs again then.
                 if (m_instance == null)
                 {
-                    //순서1
                     //하이러키에서 찾아서 넣음
                     m_instance = (T)FindObjectOfType(typeof(T));
                     // Nothing of type T is in the loaded scenes, so a new GameObject is made to

@@ -30,15 +30,15 @@ namespace Telretor
         /// <summary>
         /// Pads values below 10 to two characters, so 5 becomes "05" for clock-style display.
         /// </summary>
-        public static string Decorate(int @int)
+        public static string Decorate(int @value)
         {
-            if (@int < 10)
+            if (@value < 10)
             {
-                return "0" + @int;
+                return "0" + @value;
             }
             else
             {
-                return string.Empty + @int;
+                return string.Empty + @value;
             }
         }
 
@@ -68,8 +68,8 @@ namespace Telretor
 
         public static int Now()
         {
-            System.DateTime delta = new System.DateTime(1970, 1, 1);
-            System.TimeSpan span = System.DateTime.UtcNow.Subtract(delta);
+            System.DateTime epoch = new System.DateTime(1970, 1, 1);
+            System.TimeSpan span = System.DateTime.UtcNow.Subtract(epoch);
             return (int)span.TotalSeconds;
         }
 
@@ -78,9 +78,7 @@ namespace Telretor
         /// </summary>
         public static int Days(int amount = 1)
         {
-            int days = amount;
-            days *= 60 * 60 * 24;
-            return days;
+            return amount * 60 * 60 * 24;
         }
 
         public static int Hours(int amount = 1)

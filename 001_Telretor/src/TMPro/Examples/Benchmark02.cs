@@ -28,10 +28,10 @@ namespace TMPro.Examples
                     textMeshPro.rectTransform.pivot = new UnityEngine.Vector2(0.5f, 0f);
                     textMeshPro.alignment = TextAlignmentOptions.Bottom;
                     textMeshPro.fontSize = 96f;
-                    textMeshPro.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)0, (byte)255);
+                    textMeshPro.color = new UnityEngine.Color32(255, 255, 0, 255);
                     textMeshPro.text = "!";
                     floatingText = textObject.AddComponent<TextMeshProFloatingText>();
-                    floatingText.ann = 0;
+                    floatingText.SpawnType = 0;
                 }
                 else if (spawnType == 1)
                 {
@@ -44,12 +44,12 @@ namespace TMPro.Examples
                     textMesh.GetComponent<UnityEngine.Renderer>().sharedMaterial = textMesh.font.material;
                     textMesh.anchor = UnityEngine.TextAnchor.LowerCenter;
                     textMesh.fontSize = 96;
-                    textMesh.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)0, (byte)255);
+                    textMesh.color = new UnityEngine.Color32(255, 255, 0, 255);
                     textMesh.text = "!";
                     floatingText = textObject.AddComponent<TextMeshProFloatingText>();
-                    // ann is 1 only for the legacy TextMesh path; the other two spawn types set it
+                    // SpawnType is 1 only for the legacy TextMesh path; the other two spawn types set it
                     // to 0.
-                    floatingText.ann = 1;
+                    floatingText.SpawnType = 1;
                 }
                 else if (spawnType == 2)
                 {
@@ -65,14 +65,14 @@ namespace TMPro.Examples
                     // Passing false keeps the text's local values, so it takes on the canvas scale
                     // instead of keeping its world size.
                     textMeshProUGUI.rectTransform.SetParent(canvasObject.transform, false);
-                    textMeshProUGUI.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)0, (byte)255);
+                    textMeshProUGUI.color = new UnityEngine.Color32(255, 255, 0, 255);
                     textMeshProUGUI.alignment = TextAlignmentOptions.Bottom;
                     textMeshProUGUI.fontSize = 96f;
                     textMeshProUGUI.text = "!";
                     // The floating component goes on the canvas object, not the text child, so the
                     // canvas moves as a whole.
                     floatingText = canvasObject.AddComponent<TextMeshProFloatingText>();
-                    floatingText.ann = 0;
+                    floatingText.SpawnType = 0;
                 }
             }
         }

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Telretor.Audio;
 using System;
 using UnityEngine;
 
@@ -69,9 +68,8 @@ namespace Telretor.Audio
 
         public static void Play(AudioSource audio, double volume = 1.0, double pitch = 1.0)
         {
-            State state = Music.CurrentState;
-            // ENABLE is 0, so any other stored value, even one outside the enum, blocks playback.
-            if (state != 0)
+            // Any state other than ENABLE, even a stored value outside the enum, blocks playback.
+            if (Music.CurrentState != State.ENABLE)
             {
                 return;
             }
@@ -82,12 +80,11 @@ namespace Telretor.Audio
 
         public static void Play(Node node, AudioSource audio)
         {
-            State state = Music.CurrentState;
-            if (state != 0)
+            if (Music.CurrentState != State.ENABLE)
             {
                 return;
             }
-            audio.transform.position = new Vector3(node.transform.position.x, node.transform.position.y, node.transform.position.z);
+            audio.transform.position = node.transform.position;
             audio.Play();
         }
 
@@ -96,30 +93,29 @@ namespace Telretor.Audio
             audio.Stop();
         }
 
-        public static void Fade(AudioSource a, double t, double currenVal, double finalVal, Action<AudioSource> act)
+        public static void Fade(AudioSource audio, double duration, double currenVal, double finalVal, Action<AudioSource> act)
         {
-            State state = Music.CurrentState;
-            if (state != 0)
+            if (Music.CurrentState != State.ENABLE)
             {
                 return;
             }
-            if (!a.isPlaying)
+            if (!audio.isPlaying)
             {
                 // Play sets both pitch and volume to 1; volume is overwritten next, but pitch
                 // stays 1.
-                Play(a, 1.0, 1.0);
+                Play(audio, 1.0, 1.0);
             }
-            a.volume = (float)currenVal;
+            audio.volume = (float)currenVal;
             Sequence sequence = DOTween.Sequence();
             Tweener tweener = DOTween.To(delegate (float x)
             {
-                a.volume = x;
-            }, (float)currenVal, (float)finalVal, (float)t).SetEase(Ease.InOutSine);
+                audio.volume = x;
+            }, (float)currenVal, (float)finalVal, (float)duration).SetEase(Ease.InOutSine);
             sequence.Append(tweener);
             // Runs only after the tween finishes, handing back the same source.
             sequence.AppendCallback(delegate
             {
-                act(a);
+                act(audio);
             });
         }
     }

@@ -187,9 +187,7 @@ namespace Telretor.Platform
         {
             Ad.counters.interstitial = 0;
             Ad.counters.banner = 0;
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     // Application wide setup
@@ -359,9 +357,7 @@ namespace Telretor.Platform
         /// </summary>
         private static bool IsInterstitialAvailable()
         {
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     return IronSource.Agent.isInterstitialReady();
@@ -617,9 +613,7 @@ namespace Telretor.Platform
 
         private static void FetchBanner()
         {
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     break;
@@ -628,9 +622,7 @@ namespace Telretor.Platform
 
         private static void HidePromotion()
         {
-            Telretor.Settings.Publisher publisher;
-            publisher = Telretor.Settings.GetPublisher();
-            switch (publisher)
+            switch (Telretor.Settings.GetPublisher())
             {
                 case Telretor.Settings.Publisher.KETCHAPP:
                     break;
@@ -789,9 +781,7 @@ namespace Telretor.Platform
             switch (Telretor.Settings.GetIncentivizedDisplay())
             {
                 case Ad.DisplayMode.DISPLAY:
-                    Telretor.Settings.Vendor vendor;
-                    vendor = Telretor.Settings.GetVendor();
-                    switch (vendor)
+                    switch (Telretor.Settings.GetVendor())
                     {
                         case Telretor.Settings.Vendor.IRON:
                             return IronSource.Agent.isRewardedVideoAvailable();
@@ -882,9 +872,7 @@ namespace Telretor.Platform
         {
             Ad.callbacks.incentivized = onResult;
             Ad.loadingCallbacks.incentivized = onLoading;
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     switch (Telretor.Settings.GetIncentivizedFetch())
@@ -901,8 +889,7 @@ namespace Telretor.Platform
                     }
                     break;
             }
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     switch (Telretor.Settings.GetIncentivizedFetch())
@@ -1014,9 +1001,7 @@ namespace Telretor.Platform
         {
             Ad.counters.banner++;
             Ad.callbacks.banner = onResult;
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     IronSource.Agent.loadBanner(IronSourceBannerSize.BANNER, IronSourceBannerPosition.BOTTOM);
@@ -1058,9 +1043,7 @@ namespace Telretor.Platform
 
         private static void HideBanner()
         {
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     IronSource.Agent.hideBanner();
@@ -1074,9 +1057,7 @@ namespace Telretor.Platform
 
         private static void DisplayBanner()
         {
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     IronSource.Agent.displayBanner();
@@ -1104,11 +1085,9 @@ namespace Telretor.Platform
         /// </summary>
         public static void Show(Ad.Type type, Action<bool> onResult = null, Action<bool> onLoading = null)
         {
-            Internet.it connection;
-            connection = Internet.Status();
-            switch (connection)
+            switch (Internet.Status())
             {
-                case Internet.it.NONE:
+                case Internet.Connection.NONE:
                     if (onResult != null)
                     {
                         onResult(false);
@@ -1171,9 +1150,7 @@ namespace Telretor.Platform
 
         private static void FetchInterstitial()
         {
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     IronSource.Agent.loadInterstitial();
@@ -1337,9 +1314,7 @@ namespace Telretor.Platform
 
         private static void HideSquare()
         {
-            Telretor.Settings.Publisher publisher;
-            publisher = Telretor.Settings.GetPublisher();
-            switch (publisher)
+            switch (Telretor.Settings.GetPublisher())
             {
                 case Telretor.Settings.Publisher.KETCHAPP:
                     break;
@@ -1460,9 +1435,7 @@ namespace Telretor.Platform
         {
             Ad.callbacks.interstitial = onResult;
             Ad.loadingCallbacks.interstitial = onLoading;
-            Telretor.Settings.Vendor vendor;
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     switch (Telretor.Settings.GetInterstitialFetch())
@@ -1479,8 +1452,7 @@ namespace Telretor.Platform
                     }
                     break;
             }
-            vendor = Telretor.Settings.GetVendor();
-            switch (vendor)
+            switch (Telretor.Settings.GetVendor())
             {
                 case Telretor.Settings.Vendor.IRON:
                     switch (Telretor.Settings.GetInterstitialFetch())
@@ -1530,9 +1502,7 @@ namespace Telretor.Platform
             Time.timeScale = 1f;
             if (resumeAudio)
             {
-                Music.State musicState;
-                musicState = Music.CurrentState;
-                switch (musicState)
+                switch (Music.CurrentState)
                 {
                     case Music.State.ENABLE:
                         AudioSource[] audioSources;

@@ -7,11 +7,11 @@ namespace Telretor.Platform{
     public partial class Firebase {
         static public void elo()
         {
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
 
         public static void elp(){
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
         
         public class iq {
@@ -22,16 +22,16 @@ namespace Telretor.Platform{
         }
 
         public static void Connect() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void elq() {
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
 
 
         public static void elr() {
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
 
         /// <summary>
@@ -46,11 +46,11 @@ namespace Telretor.Platform{
 
 
         public static void els() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void elt() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         [Serializable]
@@ -58,7 +58,7 @@ namespace Telretor.Platform{
             public List<ParametersValue> defaultValues;
         }
         
-        public partial class ir {
+        public partial class RemoteConfig {
 
             /// <summary>
             /// Kept in memory and pushed to Remote Config on every Update, so a default added later
@@ -85,7 +85,7 @@ namespace Telretor.Platform{
                 // The handler is created once and reused, so repeated Updates do not build a new
                 // delegate each time.
                 if (fetchCompleted == null) {
-                    fetchCompleted = emw;
+                    fetchCompleted = OnFetchCompleted;
                 }
                 
                 task.ContinueWith(fetchCompleted);
@@ -108,7 +108,7 @@ namespace Telretor.Platform{
             public static float GetFloat(string key) {
                 
                 // Narrowing to float drops precision, so 0.1 comes back as about 0.100000001.
-                return (float) (double) FirebaseRemoteConfig.GetValue(key).DoubleValue;
+                return (float) FirebaseRemoteConfig.GetValue(key).DoubleValue;
             }
 
             public static string GetString(string key) {
@@ -126,32 +126,32 @@ namespace Telretor.Platform{
         }
 
         public static void elu() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
  
 
         public static void elv() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void elw() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void elx() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void ely() {
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
 
         public static void elz() {
-            Firebase.ir.Update();
+            Firebase.RemoteConfig.Update();
         }
 
         public static void ema() {
-            Firebase.ir.emx();
+            Firebase.RemoteConfig.ActivateFetched();
         }
     }
 }

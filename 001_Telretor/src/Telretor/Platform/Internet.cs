@@ -7,47 +7,47 @@ namespace Telretor.Platform{
         /// The numeric order matters: Status results are cast straight to this enum, so 0 maps to
         /// NONE, 1 to WIFI and 2 to CARRIER.
         /// </summary>
-        public enum it{
+        public enum Connection{
             NONE,
             WIFI,
             CARRIER
         }
         [DllImport("__Internal", EntryPoint = "Internet_Status")] private static extern int NativeStatus();
 
-        public static it emz()
+        public static Connection emz()
         {
-            return (it) new AndroidJavaObject("video_ads_").Call<int>("\"   Link Text: \"");
+            return (Connection) new AndroidJavaObject("video_ads_").Call<int>("\"   Link Text: \"");
         }
 
-        public static it ena()
+        public static Connection ena()
         {
-            return (it) new AndroidJavaObject("cryptotest_float", new object[1]).Call<int>("isInterstitialReady");
+            return (Connection) new AndroidJavaObject("cryptotest_float", new object[1]).Call<int>("isInterstitialReady");
         }
 
-        public static it enb()
+        public static Connection enb()
         {
-            return (it) new AndroidJavaObject("com.gmg.media.Media").Call<int>("gender");
+            return (Connection) new AndroidJavaObject("com.gmg.media.Media").Call<int>("gender");
         }
 
-        public static it enc()
+        public static Connection enc()
         {
-            return (it) new AndroidJavaObject("DEVELOPER_ERROR").Call<int>("()Z", new object[1]);
+            return (Connection) new AndroidJavaObject("DEVELOPER_ERROR").Call<int>("()Z", new object[1]);
         }
 
-        public static it end()
+        public static Connection end()
         {
-            return (it) new AndroidJavaObject("Come back to ").Call<int>("com/google/android/gms/games/Games");
+            return (Connection) new AndroidJavaObject("Come back to ").Call<int>("com/google/android/gms/games/Games");
         }
 
         /// <summary>
         /// Works only on Android, where the Java class must exist. An int outside 0 to 2 becomes an
         /// unnamed enum value.
         /// </summary>
-        public static it Status()
+        public static Connection Status()
         {
             using (AndroidJavaObject internet = new AndroidJavaObject("com.gmg.internet.Internet"))
             {
-                return (it) internet.Call<int>("Status");
+                return (Connection) internet.Call<int>("Status");
             }
         }
     }

@@ -47,7 +47,7 @@ namespace Telretor.Platform
             /// <summary>
             /// Hands one event with its properties to the analytics service named by track_type.
             /// </summary>
-            private static void fat(TrackType track_type, string track_name, Dictionary<string, string> properties)
+            private static void SendTo(TrackType track_type, string track_name, Dictionary<string, string> properties)
             {
                 switch (track_type)
                 {

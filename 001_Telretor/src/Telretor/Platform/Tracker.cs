@@ -175,7 +175,7 @@ namespace Telretor.Platform
                 // The event carries a single property whose key is the event name itself and whose
                 // value is the message.
                 properties.Add(track_name, message);
-                fat(track_type, track_name, properties);
+                SendTo(track_type, track_name, properties);
             }
             public static void Send(string name, Dictionary<string, String> properties)
             {
@@ -184,11 +184,11 @@ namespace Telretor.Platform
                 // silently.
                 if (Telretor.Settings.GetTrackerSettings().firebase)
                 {
-                    fat(TrackType.FIREBASE, name, properties);
+                    SendTo(TrackType.FIREBASE, name, properties);
                 }
                 if (Telretor.Settings.GetTrackerSettings().unity)
                 {
-                    fat(TrackType.UNITY, name, properties);
+                    SendTo(TrackType.UNITY, name, properties);
                 }
             }
             public static void Send(string track_name, string message)

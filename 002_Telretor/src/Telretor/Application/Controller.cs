@@ -507,7 +507,7 @@ namespace Telretor.Application
                 keyword = SystemInfo.deviceUniqueIdentifier;
             }
 
-            SoomlaTraceback.Initialize (Settings.GetInstance ().__n2bec5435fa126d38adbcffc9, keyword, false);
+            SoomlaTraceback.Initialize (Settings.GetInstance ().soomlaID, keyword, false);
             // Order matters: the song list and store data load before saving and before the
             // download. The download's callback is StartGame, which only enters GAME once that
             // step finishes.

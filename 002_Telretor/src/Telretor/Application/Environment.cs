@@ -201,7 +201,7 @@ public class Environment : Entity
 		
 		if (skinIndex < 0) skinIndex = 0; if (skinIndex > 1) skinIndex = 1;
 		
-		if (Settings.GetInstance().testCase != Settings.__n0312409a1692e871df63c822.TEST_3) skinIndex = 0;
+		if (Settings.GetInstance().testCase != Settings.TestCase.TEST_3) skinIndex = 0;
 		
 		Skin pool = qk.im.mf[skinIndex]; plate %= pool.plates;
 		
@@ -261,7 +261,7 @@ public class Environment : Entity
 				indexes.skin = indexes.selectedSkin; break;
 		}
 		
-		if (Settings.GetInstance().testCase != Settings.__n0312409a1692e871df63c822.TEST_3) indexes.skin = 2002;
+		if (Settings.GetInstance().testCase != Settings.TestCase.TEST_3) indexes.skin = 2002;
 	}
 	
 	public virtual void OnMore()

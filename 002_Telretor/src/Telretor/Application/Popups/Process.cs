@@ -156,7 +156,7 @@ namespace Telretor.Application.Popups
 							break;
 						
 						case Ad.State.DISABLE:
-							if (Internet.Status() == Internet.it.NONE)
+							if (Internet.Status() == Internet.Connection.NONE)
 							{
 								onConfirm.Invoke(false);
 							}
@@ -185,7 +185,7 @@ namespace Telretor.Application.Popups
 					break;
 
 				case Type.SERVICES:
-					if (Internet.Status() == Internet.it.NONE)
+					if (Internet.Status() == Internet.Connection.NONE)
 					{
 						onConfirm.Invoke(false);
 					}

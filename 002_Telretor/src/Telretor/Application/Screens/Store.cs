@@ -484,7 +484,7 @@ namespace Telretor.Application.Screens {
                                                             EnableClose();
                                                         }));
             // In every test case except 2, the restored tab is overridden and tab 2 is forced.
-            if (Settings.GetInstance().testCase != (Settings.__n0312409a1692e871df63c822)2) {
+            if (Settings.GetInstance().testCase != (Settings.TestCase)2) {
                 bmz[1].section.Destroy(true);
                 bmz[0].section.Create(true);
                 OnSelectTab(2);

@@ -8,7 +8,7 @@ namespace Com.Google.Android.Gms.Games.Stats
 		Stats_LoadPlayerStatsResult, Com.Google.Android.Gms.Common.Api.Result
 	{
 		
-		private const string cup = "com/google/android/gms/games/stats/Stats$LoadPlayerStatsResult";
+		private const string CLASS_NAME = "com/google/android/gms/games/stats/Stats$LoadPlayerStatsResult";
 		
 		public Com.Google.Android.Gms.Common.Api.Status getStatus(  )
 		{
@@ -17,7 +17,7 @@ namespace Com.Google.Android.Gms.Games.Stats
 		}
 		
 		
-		public Stats_LoadPlayerStatsResultObject( System.IntPtr a ) : base(a) {}
+		public Stats_LoadPlayerStatsResultObject( System.IntPtr ptr ) : base(ptr) {}
 		
 		public PlayerStats getPlayerStats(  )
 		{

@@ -5,23 +5,23 @@ namespace Telretor.Platform
 {
     public partial class Firebase
     {
-        public partial class ir
+        public partial class RemoteConfig
         {
             /// <summary>
             /// The fetch callback of Update: a fetch that went through is made active.
             /// </summary>
-            private static void emw(Task task)
+            private static void OnFetchCompleted(Task task)
             {
                 if (!task.IsFaulted && !task.IsCanceled)
                 {
-                    emx();
+                    ActivateFetched();
                 }
             }
 
             /// <summary>
             /// Makes the last fetched values the ones GetValue answers from.
             /// </summary>
-            public static void emx()
+            public static void ActivateFetched()
             {
                 FirebaseRemoteConfig.ActivateFetched();
             }
