@@ -9,7 +9,7 @@ using Telretor.Application;
 using UnityEngine;
 
 Controller c = Start.Run();
-Controller.e state = c.ir;
+Controller.State state = c.state;
 TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
 Vector3 center = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 string line;
@@ -51,9 +51,9 @@ while ((line = input.ReadLine()) != null)
 
 void Poll()
 {
-    if (c.ir != state)
+    if (c.state != state)
     {
-        state = c.ir;
+        state = c.state;
         Console.WriteLine("state " + state);
     }
 }
@@ -85,7 +85,7 @@ void Click(string path)
 // The ball (its collider and the character's body) touches the nearest collider below it with the tag.
 void Contact(string tag)
 {
-    float y = c.ih.ballElement.transform.position.y;
+    float y = c.character.ballElement.transform.position.y;
     GameObject target = Engine.ActiveObjects().Where(g => g.CompareTag(tag) && g.GetComponent<Collider>() is Collider b && b.enabled
         && g.transform.position.y <= y + 0.01f).OrderBy(g => y - g.transform.position.y).FirstOrDefault();
     if (target == null)
@@ -93,17 +93,17 @@ void Contact(string tag)
         Console.WriteLine("no collider tagged " + tag + " below the ball");
         return;
     }
-    Engine.Contact(c.ih.ballElement.gameObject, target);
-    Engine.Contact(c.ih.gameObject, target);
+    Engine.Contact(c.character.ballElement.gameObject, target);
+    Engine.Contact(c.character.gameObject, target);
     Poll();
 }
 
 void Show()
 {
-    Window[] screens = { c.io.game, c.io.finish, c.io.revive, c.io.rent, c.io.more, c.io.wheel, c.io.capture, c.io.promotion, c.io.store };
-    Window[] popups = { c.ip.process, c.ip.pause, c.ip.currency.mission, c.ip.currency.present, c.ip.currency.promotion, c.ip.unlock.index, c.ip.unlock.random,
-        c.ig.notifications.ja, c.ig.notifications.jb, c.ig.notifications.jc, c.ig.notifications.jd };
-    Console.WriteLine("state: " + c.ir);
+    Window[] screens = { c.screens.game, c.screens.finish, c.screens.revive, c.screens.rent, c.screens.more, c.screens.wheel, c.screens.capture, c.screens.promotion, c.screens.store };
+    Window[] popups = { c.popups.process, c.popups.pause, c.popups.currency.mission, c.popups.currency.present, c.popups.currency.promotion, c.popups.unlock.index, c.popups.unlock.random,
+        c.controllers.notifications.spareNotification, c.controllers.notifications.scoreNotification, c.controllers.notifications.skinNotification, c.controllers.notifications.missionNotification };
+    Console.WriteLine("state: " + c.state);
     Console.WriteLine("screens: " + string.Join(", ", screens.Where(w => w.gameObject.activeInHierarchy).Select(w => w.name)));
     Console.WriteLine("popups: " + string.Join(", ", popups.Where(w => w.gameObject.activeInHierarchy).Select(w => w.name)));
     foreach (GameObject g in Engine.ActiveObjects())
@@ -113,6 +113,6 @@ void Show()
             Console.WriteLine("text " + g.transform.parent?.name + "/" + g.name + ": " + text);
         }
     }
-    Console.WriteLine($"currency: {c.ij.lb.lt}, score: {c.ij.lb.lp.lk}, best: {c.ij.lb.lp.ll}, stage: {c.ij.lb.lv}");
-    Console.WriteLine($"tower: {c.il.sq.transform.localEulerAngles.y:F1}, ball: {c.ih.transform.position.y:F1}");
+    Console.WriteLine($"currency: {c.counter.data.currency}, score: {c.counter.data.score.current}, best: {c.counter.data.score.best}, stage: {c.counter.data.stage}");
+    Console.WriteLine($"tower: {c.environment.tower.transform.localEulerAngles.y:F1}, ball: {c.character.transform.position.y:F1}");
 }

@@ -30,7 +30,7 @@ public class MissionTests
     static void Lose(Controller c, bool online)
     {
         Engine.NetworkAvailable = online;
-        c.ChangeState(Controller.e.LOSE);
+        c.ChangeState(Controller.State.LOSE);
         Engine.Seconds(1f);
     }
 
@@ -43,17 +43,17 @@ public class MissionTests
         Storage.SetInt("missions.index", 2);
         Controller c = TestGame.Boot();
 
-        Mission m = c.ig.mission.GetCurrentMission();
+        Mission m = c.controllers.mission.GetCurrentMission();
         Assert.Equal(3, m.index);
         Assert.Equal(Mission.Kind.SCORE, m.kind);
         Assert.Equal(3, Storage.GetInt("missions.3.type"));
         Assert.True(m.values.currency >= 30 && m.values.currency <= 80 && m.values.currency % 10 == 0);
         Assert.True(m.values.complete >= 1000 && m.values.complete % 1000 == 0);
-        string description = c.ig.mission.GetCurrentMissionDescription();
+        string description = c.controllers.mission.GetCurrentMissionDescription();
         Assert.StartsWith("GET ", description);
 
         c = TestGame.Boot();
-        Assert.Equal(description, c.ig.mission.GetCurrentMissionDescription());
+        Assert.Equal(description, c.controllers.mission.GetCurrentMissionDescription());
     }
 
     [Fact]
@@ -62,20 +62,20 @@ public class MissionTests
         Seed(1, Mission.Kind.SCORE, 10);
         Storage.SetInt("counter.best", 100);
         Controller c = TestGame.Boot();
-        c.ij.OnScore(4);
-        Assert.Equal(4, c.ig.mission.GetCurrentMission().values.current);
+        c.counter.OnScore(4);
+        Assert.Equal(4, c.controllers.mission.GetCurrentMission().values.current);
 
         // Only play (GAME) counts.
-        c.ir = Controller.e.PAUSE;
-        c.ij.OnScore(6);
-        Assert.Equal(Mission.State.NORMAL, c.ig.mission.GetCurrentMission().state);
-        c.ir = Controller.e.GAME;
-        c.ij.OnScore(6);
-        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
+        c.state = Controller.State.PAUSE;
+        c.counter.OnScore(6);
+        Assert.Equal(Mission.State.NORMAL, c.controllers.mission.GetCurrentMission().state);
+        c.state = Controller.State.GAME;
+        c.counter.OnScore(6);
+        Assert.Equal(Mission.State.COMPLETE, c.controllers.mission.GetCurrentMission().state);
         Assert.Equal((int)Mission.State.COMPLETE, Storage.GetInt("missions.1.state"));
-        Assert.True(c.ig.notifications.jd.gameObject.activeSelf);
+        Assert.True(c.controllers.notifications.missionNotification.gameObject.activeSelf);
         Engine.Seconds(3f);
-        Assert.False(c.ig.notifications.jd.gameObject.activeSelf);
+        Assert.False(c.controllers.notifications.missionNotification.gameObject.activeSelf);
         PlayerPrefs.DeleteAll();
     }
 
@@ -84,13 +84,13 @@ public class MissionTests
     {
         PlayerPrefs.DeleteAll();
         Controller c = TestGame.Boot();
-        c.ig.notifications.Show(ControllerNotifications.f.SKIN);
-        Assert.True(c.ig.notifications.jc.gameObject.activeSelf);
-        c.ij.OnScore(c.ij.lb.lp.ll + 1);
-        Assert.False(c.ig.notifications.jb.gameObject.activeSelf);
+        c.controllers.notifications.Show(ControllerNotifications.Kind.SKIN);
+        Assert.True(c.controllers.notifications.skinNotification.gameObject.activeSelf);
+        c.counter.OnScore(c.counter.data.score.best + 1);
+        Assert.False(c.controllers.notifications.scoreNotification.gameObject.activeSelf);
         Engine.Seconds(0.5f);
-        Assert.False(c.ig.notifications.jc.gameObject.activeSelf);
-        Assert.True(c.ig.notifications.jb.gameObject.activeSelf);
+        Assert.False(c.controllers.notifications.skinNotification.gameObject.activeSelf);
+        Assert.True(c.controllers.notifications.scoreNotification.gameObject.activeSelf);
     }
 
     [Fact]
@@ -98,32 +98,32 @@ public class MissionTests
     {
         Seed(1, Mission.Kind.GAMES, 1);
         Controller c = TestGame.Boot();
-        Assert.Equal(Mission.State.NORMAL, c.ig.mission.GetCurrentMission().state);
-        int currency = c.ij.lb.lt;
+        Assert.Equal(Mission.State.NORMAL, c.controllers.mission.GetCurrentMission().state);
+        int currency = c.counter.data.currency;
 
         Lose(c, true);
-        Assert.Equal(Controller.e.LOSE, c.ir);
-        Assert.Contains("+40", Texts(c.ip.currency.mission));
+        Assert.Equal(Controller.State.LOSE, c.state);
+        Assert.Contains("+40", Texts(c.popups.currency.mission));
         Engine.Seconds(3f);
-        Assert.Equal(currency + 40, c.ij.lb.lt);
+        Assert.Equal(currency + 40, c.counter.data.currency);
         Assert.Equal(currency + 40, Storage.GetInt("counter.currency"));
 
-        Engine.Click(c.ip.currency.mission.buttons.close.gameObject);
+        Engine.Click(c.popups.currency.mission.buttons.close.gameObject);
         Engine.Seconds(1f);
-        Assert.Equal(Controller.e.FINISH, c.ir);
-        Assert.Equal(2, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(Controller.State.FINISH, c.state);
+        Assert.Equal(2, c.controllers.mission.GetCurrentMissionIndex());
         Assert.Equal(1, Storage.GetInt("missions.index"));
-        Assert.Contains("MISSION 2", Texts(c.io.finish.missions));
+        Assert.Contains("MISSION 2", Texts(c.screens.finish.missions));
     }
 
     // Opens the store from the Game screen and closes it (through FINISH to a new run).
     static void VisitStore(Controller c)
     {
-        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Click(c.screens.game.buttons.store.gameObject);
         Engine.Seconds(1f);
-        Engine.Click(c.io.store.bmt.close.gameObject);
+        Engine.Click(c.screens.store.buttons.close.gameObject);
         Engine.Seconds(1f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
     }
 
     [Fact]
@@ -135,18 +135,18 @@ public class MissionTests
         Controller c = TestGame.Boot();
         Engine.Click(((Component)Object.FindObjectOfType(typeof(Telretor.Application.Misc.Buttons.Present))).gameObject);
         Engine.Seconds(6f);
-        Assert.Equal(Mission.State.COMPLETE, c.ig.mission.GetCurrentMission().state);
-        int currency = c.ij.lb.lt;
+        Assert.Equal(Mission.State.COMPLETE, c.controllers.mission.GetCurrentMission().state);
+        int currency = c.counter.data.currency;
 
         VisitStore(c);
-        Assert.Equal(1, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(1, c.controllers.mission.GetCurrentMissionIndex());
         Lose(c, false);
-        Assert.True(c.ip.currency.mission.gameObject.activeSelf);
+        Assert.True(c.popups.currency.mission.gameObject.activeSelf);
         Engine.Seconds(3f);
-        Assert.Equal(currency + 40, c.ij.lb.lt);
-        Engine.Click(c.ip.currency.mission.buttons.close.gameObject);
+        Assert.Equal(currency + 40, c.counter.data.currency);
+        Engine.Click(c.popups.currency.mission.buttons.close.gameObject);
         Engine.Seconds(1f);
-        Assert.Contains("MISSION 2", Texts(c.io.finish.missions));
+        Assert.Contains("MISSION 2", Texts(c.screens.finish.missions));
     }
 
     [Fact]
@@ -155,10 +155,10 @@ public class MissionTests
         Seed(1, Mission.Kind.GAMES, 2);
         Controller c = TestGame.Boot();
         VisitStore(c);
-        Mission m = c.ig.mission.GetCurrentMission();
+        Mission m = c.controllers.mission.GetCurrentMission();
         Assert.Equal(0, m.values.start + m.values.current);
         Lose(c, false);
-        Assert.Contains("1/2", Texts(c.io.finish.missions));
+        Assert.Contains("1/2", Texts(c.screens.finish.missions));
     }
 
     [Fact]
@@ -167,27 +167,27 @@ public class MissionTests
         Seed(1, Mission.Kind.SCORE, 1000, start: 300, attempts: 4);
         Controller c = TestGame.Boot();
         Lose(c, false);
-        Assert.Equal(Controller.e.FINISH, c.ir);
-        DisplayMissions panel = c.io.finish.missions;
+        Assert.Equal(Controller.State.FINISH, c.state);
+        DisplayMissions panel = c.screens.finish.missions;
         Assert.Equal(new[] { "MISSION 1", "GET 1000 POINTS", "300/1000" }, Texts(panel));
-        Assert.Equal(0.3f, ((DisplayMissionsProgress)panel.ym).zp.GetComponent<Image>().fillAmount, 3);
+        Assert.Equal(0.3f, ((DisplayMissionsProgress)panel.progress).progressBar.GetComponent<Image>().fillAmount, 3);
         Engine.Seconds(1.5f);
-        GameObject skip = panel.yk.skip.gameObject;
+        GameObject skip = panel.buttons.skip.gameObject;
         Assert.True(skip.activeInHierarchy);
 
         // Offline the interstitial fails: the button only shakes.
         Engine.Click(skip);
         Engine.Seconds(0.5f);
-        Assert.Equal(1, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(1, c.controllers.mission.GetCurrentMissionIndex());
 
         // Online, with an interstitial loaded (as an earlier run's finish fetches one).
         Engine.NetworkAvailable = true;
         Telretor.Platform.Ad.Fetch(Telretor.Platform.Ad.Type.INTERSTITIAL);
         Engine.Click(skip);
         Engine.Seconds(2f);
-        Assert.Equal(2, c.ig.mission.GetCurrentMissionIndex());
+        Assert.Equal(2, c.controllers.mission.GetCurrentMissionIndex());
         Assert.Equal(1, Storage.GetInt("missions.skipped"));
-        Assert.Equal(0, c.ig.mission.GetCompleteMissions());
+        Assert.Equal(0, c.controllers.mission.GetCompleteMissions());
         Assert.Contains("MISSION 2", Texts(panel));
     }
 
@@ -197,9 +197,9 @@ public class MissionTests
         Seed(4, Mission.Kind.SCORE, 1000, skipped: 1);
         Controller c = TestGame.Boot();
         Storage.SetInt("tab.index", 0);
-        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Click(c.screens.game.buttons.store.gameObject);
         Engine.Seconds(1f);
-        Engine.Click(c.io.store.bmz[0].button.gameObject);
+        Engine.Click(c.screens.store.tabs[0].button.gameObject);
         Engine.Seconds(0.5f);
         DisplayStoreElement tile = Engine.ActiveObjects().Select(g => g.GetComponent<DisplayStoreElement>())
             .First(e => e != null && e.item.type == Item.Type.BALL && e.item.index == 7);

@@ -9,9 +9,9 @@ public class NodeTests
     {
         public readonly List<string> log = new List<string>();
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             log.Add("create");
         }
 
@@ -77,12 +77,12 @@ public class NodeTests
         Hooked node = Make<Hooked>("node");
         node.Destroy(false);
         Assert.False(node.gameObject.activeSelf);
-        Assert.False(node.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+        Assert.False(node.status.shown);
         node.Destroy(false);
         node.Create(false);
         node.Create(false);
         Assert.True(node.gameObject.activeSelf);
-        Assert.True(node.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+        Assert.True(node.status.shown);
         Assert.Equal(new[] { "destroy", "create" }, node.log);
         node.Create(true);
         Assert.Equal(new[] { "destroy", "create", "create" }, node.log);

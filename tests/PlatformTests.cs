@@ -219,15 +219,15 @@ public class PlatformTests
         RunTests.Contact(c, "Normal");
         Engine.Frames(30);
         RunTests.Contact(c, "Fail");
-        for (int i = 0; i < 60 && c.ir != Telretor.Application.Controller.e.REVIVE; i++) Engine.Frame();
-        AudioSource song = c.ig.songs.source;
+        for (int i = 0; i < 60 && c.state != Telretor.Application.Controller.State.REVIVE; i++) Engine.Frame();
+        AudioSource song = c.controllers.songs.source;
         Assert.False(song.isPlaying);
-        Assert.True(Engine.Click(c.io.revive.bll.action.gameObject));
+        Assert.True(Engine.Click(c.screens.revive.buttons.action.gameObject));
         Engine.Frame();
-        Assert.Equal(Telretor.Application.Controller.e.REVIVE, c.ir);
+        Assert.Equal(Telretor.Application.Controller.State.REVIVE, c.state);
         Assert.False(song.isPlaying);
-        for (int i = 0; i < 60 && c.ir != Telretor.Application.Controller.e.GAME; i++) Engine.Frame();
-        Assert.Equal(Telretor.Application.Controller.e.GAME, c.ir);
+        for (int i = 0; i < 60 && c.state != Telretor.Application.Controller.State.GAME; i++) Engine.Frame();
+        Assert.Equal(Telretor.Application.Controller.State.GAME, c.state);
         Assert.True(song.isPlaying);
     }
 

@@ -31,7 +31,7 @@ public class RewardTests
     // A spin lasts 5 s; its prize is currency (the promotion popup credits it) or a random unlock.
     static void AssertPrize(Controller c, int before)
     {
-        Assert.True(c.ij.lb.lt > before || c.ip.unlock.random.gameObject.activeSelf);
+        Assert.True(c.counter.data.currency > before || c.popups.unlock.random.gameObject.activeSelf);
     }
 
     [Fact]
@@ -41,23 +41,23 @@ public class RewardTests
         Controller c = TestGame.Boot();
         var button = Find<Wheel>();
         Assert.True(button.leftWheel.gameObject.activeSelf);
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
 
         Click(button);
         Wait(1f);
-        Assert.Equal(Controller.e.WHEEL, c.ir);
-        Click(c.io.wheel.buttons.action1);
+        Assert.Equal(Controller.State.WHEEL, c.state);
+        Click(c.screens.wheel.buttons.action1);
         Wait(9f);
 
         AssertPrize(c, before);
         Assert.InRange(Storage.GetInt("wheel.time") - Times.Now(), Times.Hours(1) - 10, Times.Hours(1));
-        Assert.Contains(Engine.Texts(c.io.wheel.timer.gameObject.GetComponent<DisplayWheelCounter>().timerText.gameObject), t => t.StartsWith("00:59:") || t == "01:00:00");
-        Click(c.io.wheel.buttons.close);
+        Assert.Contains(Engine.Texts(c.screens.wheel.timer.gameObject.GetComponent<DisplayWheelCounter>().timerText.gameObject), t => t.StartsWith("00:59:") || t == "01:00:00");
+        Click(c.screens.wheel.buttons.close);
         Wait(1f);
         // The menu hidden and shown again (as a run does) keeps the waiting wheel.
-        c.io.game.bgc.Destroy(true);
+        c.screens.game.menu.Destroy(true);
         Wait(0.1f);
-        c.io.game.bgc.Create(true);
+        c.screens.game.menu.Create(true);
         Wait(0.1f);
         Assert.True(button.rightWheel.gameObject.activeSelf);
         Assert.False(button.leftWheel.gameObject.activeSelf);
@@ -72,16 +72,16 @@ public class RewardTests
         Engine.NetworkAvailable = false;
         Click(Find<Wheel>());
         Wait(1f);
-        Click(c.io.wheel.buttons.action2);
+        Click(c.screens.wheel.buttons.action2);
         Wait(2f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
         Assert.Equal(wait, Storage.GetInt("wheel.time"));
 
         Engine.NetworkAvailable = true;
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
         Click(Find<Wheel>());
         Wait(1f);
-        Click(c.io.wheel.buttons.action2);
+        Click(c.screens.wheel.buttons.action2);
         Wait(7f);
         AssertPrize(c, before);
         Assert.True(Storage.GetInt("wheel.time") > wait);
@@ -95,17 +95,17 @@ public class RewardTests
         Engine.NetworkAvailable = true;
         Click(Find<Wheel>());
         Wait(1f);
-        foreach (Telretor.Application.Entities.DisplayWheelElement e in c.io.wheel.display.elements) e.value = DisplayWheel.Type.PLATE;
-        Click(c.io.wheel.buttons.action1);
+        foreach (Telretor.Application.Entities.DisplayWheelElement e in c.screens.wheel.display.elements) e.value = DisplayWheel.Type.PLATE;
+        Click(c.screens.wheel.buttons.action1);
         Wait(9f);
-        Assert.Equal(Item.State.SELECTED, c.ig.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
+        Assert.Equal(Item.State.SELECTED, c.controllers.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
 
-        Click(c.io.wheel.buttons.action2);
+        Click(c.screens.wheel.buttons.action2);
         Wait(9f);
-        Assert.True(c.ip.unlock.random.gameObject.activeSelf);
-        Click(c.io.wheel.buttons.close);
+        Assert.True(c.popups.unlock.random.gameObject.activeSelf);
+        Click(c.screens.wheel.buttons.close);
         Wait(2f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
     }
 
     [Fact]
@@ -115,12 +115,12 @@ public class RewardTests
         Controller c = TestGame.Boot();
         Click(Find<Wheel>());
         Wait(1f);
-        Assert.True(c.io.wheel.timer.gameObject.activeSelf);
+        Assert.True(c.screens.wheel.timer.gameObject.activeSelf);
 
         Storage.SetInt("wheel.time", Times.Now() - 1);
         Wait(2f);
-        Assert.True(c.io.wheel.buttons.action1.gameObject.activeSelf);
-        Assert.False(c.io.wheel.timer.gameObject.activeSelf);
+        Assert.True(c.screens.wheel.buttons.action1.gameObject.activeSelf);
+        Assert.False(c.screens.wheel.timer.gameObject.activeSelf);
     }
 
     [Fact]
@@ -133,20 +133,20 @@ public class RewardTests
         Engine.NetworkAvailable = true;
         var present = Find<Present>();
         Assert.Contains("OPEN", Engine.Texts(present.readyText.gameObject));
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
 
         Click(present);
         Wait(1f);
-        Assert.Equal(before + 50, c.ij.lb.lt);
+        Assert.Equal(before + 50, c.counter.data.currency);
         Assert.Equal(Times.Minutes(15), Storage.GetInt("present.time.elapsed"));
         Assert.Contains(Engine.Texts(present.timerText.gameObject), t => t.StartsWith("14:") || t == "15:00");
 
         Wait(2f);
-        Click(c.ip.currency.present.buttons.action);
+        Click(c.popups.currency.present.buttons.action);
         Wait(2f);
-        Assert.Equal(before + 100, c.ij.lb.lt);
+        Assert.Equal(before + 100, c.counter.data.currency);
         Wait(3f);
-        Assert.False(c.ip.currency.present.gameObject.activeSelf);
+        Assert.False(c.popups.currency.present.gameObject.activeSelf);
     }
 
     [Fact]
@@ -155,20 +155,20 @@ public class RewardTests
         Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
         Storage.SetInt("promotion.index", 2);
         Controller c = TestGame.Boot();
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
         Click("promotion");
         Wait(2f);
-        Assert.Equal(Controller.e.PROMOTION, c.ir);
+        Assert.Equal(Controller.State.PROMOTION, c.state);
         Assert.Equal(3, Storage.GetInt("promotion.index"));
 
-        Click(c.io.promotion.day3);
+        Click(c.screens.promotion.day3);
         Wait(3f);
-        Assert.Equal(before + 250, c.ij.lb.lt);
+        Assert.Equal(before + 250, c.counter.data.currency);
         Assert.Contains(Engine.Texts(Find<DisplayPromotionCounter>().promotionCounter.gameObject), t => t.StartsWith("23:59:") || t == "24:00:00");
-        Click(c.io.promotion.day3);
-        Click(c.io.promotion.day4);
+        Click(c.screens.promotion.day3);
+        Click(c.screens.promotion.day4);
         Wait(3f);
-        Assert.Equal(before + 250, c.ij.lb.lt);
+        Assert.Equal(before + 250, c.counter.data.currency);
     }
 
     [Fact]
@@ -178,7 +178,7 @@ public class RewardTests
         Controller c = TestGame.Boot();
         Click("promotion");
         Wait(1f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
     }
 
     [Fact]
@@ -192,8 +192,8 @@ public class RewardTests
         {
             Click("promotion");
             Wait(2f);
-            Assert.True(c.io.promotion.gameObject.activeSelf);
-            Assert.False(c.ip.process.gameObject.activeSelf);
+            Assert.True(c.screens.promotion.gameObject.activeSelf);
+            Assert.False(c.popups.process.gameObject.activeSelf);
         }
         finally
         {
@@ -207,16 +207,16 @@ public class RewardTests
         Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
         Storage.SetInt("promotion.index", 6);
         Controller c = TestGame.Boot();
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
         Click("promotion");
         Wait(2f);
 
-        Click(c.io.promotion.day7);
+        Click(c.screens.promotion.day7);
         Wait(1f);
-        Assert.True(c.ip.unlock.random.gameObject.activeSelf);
-        Assert.False(c.ip.unlock.random.song.gameObject.activeSelf);
-        Assert.Equal(Item.State.SELECTED, c.ig.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
-        Assert.Equal(before, c.ij.lb.lt);
+        Assert.True(c.popups.unlock.random.gameObject.activeSelf);
+        Assert.False(c.popups.unlock.random.song.gameObject.activeSelf);
+        Assert.Equal(Item.State.SELECTED, c.controllers.store.GetItemByIndex(Item.Type.SKIN, 2003).state);
+        Assert.Equal(before, c.counter.data.currency);
     }
 
     [Fact]
@@ -233,15 +233,15 @@ public class RewardTests
         Engine.ThrowExceptions = true;
         try
         {
-            Click(c.io.promotion.day7);
+            Click(c.screens.promotion.day7);
             Wait(1f);
         }
         finally
         {
             Engine.ThrowExceptions = false;
         }
-        Assert.True(c.ip.unlock.random.gameObject.activeSelf);
-        DisplayPromotionElement day7 = c.io.promotion.day7.GetComponent<DisplayPromotionElement>();
+        Assert.True(c.popups.unlock.random.gameObject.activeSelf);
+        DisplayPromotionElement day7 = c.screens.promotion.day7.GetComponent<DisplayPromotionElement>();
         Assert.True(day7.defaultText.gameObject.activeSelf);
         Assert.False(day7.highlightText.gameObject.activeSelf);
     }
@@ -250,17 +250,17 @@ public class RewardTests
     public void CaptureSharesThroughThePhoneThenPays150AndFinishes()
     {
         Controller c = TestGame.Boot();
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
         Click("capture");
         Wait(1f);
-        Assert.Equal(Controller.e.CAPTURE, c.ir);
+        Assert.Equal(Controller.State.CAPTURE, c.state);
 
-        Click(c.io.capture.buttons.action);
+        Click(c.screens.capture.buttons.action);
         Wait(2f);
         Assert.StartsWith("android.intent.action.SEND text/plain", Assert.Single(Engine.Activities));
-        Assert.Equal(Controller.e.FINISH, c.ir);
-        Assert.Equal(before + 150, c.ij.lb.lt);
-        Assert.False(c.ip.process.gameObject.activeSelf);
+        Assert.Equal(Controller.State.FINISH, c.state);
+        Assert.Equal(before + 150, c.counter.data.currency);
+        Assert.False(c.popups.process.gameObject.activeSelf);
     }
 
     [Fact]
@@ -270,7 +270,7 @@ public class RewardTests
         Controller c = TestGame.Boot();
         var social = Find<Social>();
         Assert.True(social.image.gameObject.activeSelf);
-        int before = c.ij.lb.lt;
+        int before = c.counter.data.currency;
 
         // A second tap while the image still hides, and one after it is gone, pay nothing more.
         Click(social);
@@ -279,7 +279,7 @@ public class RewardTests
         Wait(2f);
         Click(social);
         Wait(2f);
-        Assert.Equal(before + 50, c.ij.lb.lt);
+        Assert.Equal(before + 50, c.counter.data.currency);
         Assert.True(Storage.GetBool("social.instagram"));
 
         TestGame.Boot();

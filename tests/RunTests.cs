@@ -10,11 +10,11 @@ public class RunTests
     // The ball touches the nearest enabled collider with the tag at or below it, as the host's `contact`.
     internal static GameObject Contact(Controller c, string tag)
     {
-        float y = c.ih.ballElement.transform.position.y;
+        float y = c.character.ballElement.transform.position.y;
         GameObject target = Engine.ActiveObjects().Where(g => g.CompareTag(tag) && g.GetComponent<Collider>() is Collider b && b.enabled
             && g.transform.position.y <= y + 0.01f).OrderBy(g => y - g.transform.position.y).First();
-        Engine.Contact(c.ih.ballElement.gameObject, target);
-        Engine.Contact(c.ih.gameObject, target);
+        Engine.Contact(c.character.ballElement.gameObject, target);
+        Engine.Contact(c.character.gameObject, target);
         return target;
     }
 
@@ -39,15 +39,15 @@ public class RunTests
     }
 
     // Runs frames (bounded) until the condition holds; the states passed on the way are collected.
-    static System.Collections.Generic.List<Controller.e> Until(Controller c, System.Func<bool> done, int frames = 600, float dt = 1f / 60f)
+    static System.Collections.Generic.List<Controller.State> Until(Controller c, System.Func<bool> done, int frames = 600, float dt = 1f / 60f)
     {
-        var states = new System.Collections.Generic.List<Controller.e> { c.ir };
+        var states = new System.Collections.Generic.List<Controller.State> { c.state };
         for (int i = 0; i < frames && !done(); i++)
         {
             Engine.Frame(dt);
-            if (states[^1] != c.ir)
+            if (states[^1] != c.state)
             {
-                states.Add(c.ir);
+                states.Add(c.state);
             }
         }
         Assert.True(done());
@@ -62,26 +62,26 @@ public class RunTests
     {
         Controller c = Boot();
         Drag(-200f);
-        double released = c.ii.iRotation;
+        double released = c.control.iRotation;
         Assert.True(released > 0);
-        Assert.Equal((float)released, c.il.sq.transform.localEulerAngles.y, 2);
+        Assert.Equal((float)released, c.environment.tower.transform.localEulerAngles.y, 2);
         Engine.Frames(10);
-        double spun = c.ii.iRotation - released;
+        double spun = c.control.iRotation - released;
         Engine.Frames(10);
-        Assert.True(spun > 0 && c.ii.iRotation - released - spun < spun);
+        Assert.True(spun > 0 && c.control.iRotation - released - spun < spun);
     }
 
     [Fact]
     public void ALandingOnANormalPlateBouncesTheBallAndStartsTheSong()
     {
         Controller c = Boot();
-        Assert.False(c.ig.songs.source.isPlaying);
+        Assert.False(c.controllers.songs.source.isPlaying);
         Contact(c, "Normal");
         Engine.Frames(10);
-        Assert.True(c.ig.songs.source.isPlaying);
-        Assert.True(c.ih.ballElement.transform.localPosition.y > 0.2f);
-        Until(c, () => c.ih.GetComponent<Rigidbody>().velocity.y < 0f, 60);
-        Assert.Equal(0f, c.ih.ballElement.transform.localPosition.y, 2);
+        Assert.True(c.controllers.songs.source.isPlaying);
+        Assert.True(c.character.ballElement.transform.localPosition.y > 0.2f);
+        Until(c, () => c.character.GetComponent<Rigidbody>().velocity.y < 0f, 60);
+        Assert.Equal(0f, c.character.ballElement.transform.localPosition.y, 2);
     }
 
     [Fact]
@@ -89,17 +89,17 @@ public class RunTests
     {
         Controller c = Boot();
         Contact(c, "Normal");
-        Until(c, () => c.ih.IsBoost(), 300);
-        Assert.Equal(1 + 2 + 3, c.ij.lb.lp.lk);
-        Assert.Contains("6", Texts(c.io.game));
+        Until(c, () => c.character.IsBoost(), 300);
+        Assert.Equal(1 + 2 + 3, c.counter.data.score.current);
+        Assert.Contains("6", Texts(c.screens.game));
 
         // Boosted, even a Fail arch is a landing: its plate breaks.
         GameObject arch = Contact(c, "Fail");
         Engine.Frame();
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.True(arch.GetComponent<Arch>().mr.qp);
-        Assert.NotNull(c.ie.main.GetTween("shake"));
-        Assert.False(c.ih.IsBoost());
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.True(arch.GetComponent<Arch>().plate.isBroken);
+        Assert.NotNull(c.cameras.main.GetTween("shake"));
+        Assert.False(c.character.IsBoost());
     }
 
     [Fact]
@@ -107,16 +107,16 @@ public class RunTests
     {
         Controller c = Boot();
         Contact(c, "Normal");
-        Until(c, () => Engine.ActiveObjects().Any(g => g.CompareTag("Finish") && g.transform.position.y < c.ih.transform.position.y), 100, 0.25f);
-        int best = c.ij.lb.lp.ll;
+        Until(c, () => Engine.ActiveObjects().Any(g => g.CompareTag("Finish") && g.transform.position.y < c.character.transform.position.y), 100, 0.25f);
+        int best = c.counter.data.score.best;
         Contact(c, "Finish");
         Assert.Equal(best, PlayerPrefs.GetInt("counter.best"));
-        Until(c, () => c.ih.transform.position.y > -10f, 30, 0.1f);
-        Assert.Equal(1, c.ik.uc.plate.stageCount);
+        Until(c, () => c.character.transform.position.y > -10f, 30, 0.1f);
+        Assert.Equal(1, c.generator.parts.plate.stageCount);
         Engine.Frame();
         Contact(c, "Finish");
         Engine.Frame();
-        Assert.Contains("2", Texts(c.io.game.bgb.levelFrom));
+        Assert.Contains("2", Texts(c.screens.game.texts.levelFrom));
     }
 
     [Fact]
@@ -125,13 +125,13 @@ public class RunTests
         Controller c = Boot();
         Engine.NetworkAvailable = true;
         Contact(c, "Normal");
-        Until(c, () => c.ij.lb.lp.lk > 0, 120);
-        Assert.True(c.ig.notifications.jb.gameObject.activeSelf);
+        Until(c, () => c.counter.data.score.current > 0, 120);
+        Assert.True(c.controllers.notifications.scoreNotification.gameObject.activeSelf);
         Contact(c, "Fail");
-        Assert.Equal(Controller.e.LOSE, c.ir);
-        Until(c, () => c.ir == Controller.e.REVIVE, 60);
-        Assert.True(c.io.revive.gameObject.activeSelf);
-        Assert.Contains(c.ij.lb.lp.lk.ToString(), Texts(c.io.revive));
+        Assert.Equal(Controller.State.LOSE, c.state);
+        Until(c, () => c.state == Controller.State.REVIVE, 60);
+        Assert.True(c.screens.revive.gameObject.activeSelf);
+        Assert.Contains(c.counter.data.score.current.ToString(), Texts(c.screens.revive));
     }
 
     [Fact]
@@ -142,11 +142,11 @@ public class RunTests
         Contact(c, "Normal");
         Engine.Frames(30);
         Contact(c, "Fail");
-        Until(c, () => c.ir == Controller.e.FINISH, 20, 0.1f);
-        Assert.True(c.io.finish.gameObject.activeSelf);
-        var states = Until(c, () => c.ir == Controller.e.GAME, 60, 0.1f);
-        Assert.Equal(new[] { Controller.e.FINISH, Controller.e.GAME }, states);
-        Assert.Equal(0, c.ij.lb.lp.lk);
+        Until(c, () => c.state == Controller.State.FINISH, 20, 0.1f);
+        Assert.True(c.screens.finish.gameObject.activeSelf);
+        var states = Until(c, () => c.state == Controller.State.GAME, 60, 0.1f);
+        Assert.Equal(new[] { Controller.State.FINISH, Controller.State.GAME }, states);
+        Assert.Equal(0, c.counter.data.score.current);
     }
 
     // A run lost with the network up, on the Revive screen.
@@ -155,9 +155,9 @@ public class RunTests
         Controller c = Boot();
         Engine.NetworkAvailable = true;
         Contact(c, "Normal");
-        Until(c, () => c.ij.lb.lp.lk > 0, 120);
+        Until(c, () => c.counter.data.score.current > 0, 120);
         Contact(c, "Fail");
-        Until(c, () => c.ir == Controller.e.REVIVE, 60);
+        Until(c, () => c.state == Controller.State.REVIVE, 60);
         return c;
     }
 
@@ -165,19 +165,19 @@ public class RunTests
     public void TheReviveAdContinuesTheRunFromAFreshPlate()
     {
         Controller c = Lose();
-        int score = c.ij.lb.lp.lk;
-        Assert.True(Engine.Click(c.io.revive.bll.action.gameObject));
-        Until(c, () => c.ir == Controller.e.GAME, 60);
+        int score = c.counter.data.score.current;
+        Assert.True(Engine.Click(c.screens.revive.buttons.action.gameObject));
+        Until(c, () => c.state == Controller.State.GAME, 60);
         Engine.Frames(5);
-        Assert.Equal(score, c.ij.lb.lp.lk);
-        Assert.True(c.ih.ballElement.transform.localPosition.y > 0f);
-        Assert.False(c.io.revive.gameObject.activeSelf);
+        Assert.Equal(score, c.counter.data.score.current);
+        Assert.True(c.character.ballElement.transform.localPosition.y > 0f);
+        Assert.False(c.screens.revive.gameObject.activeSelf);
 
         // The fresh plate keeps the lost one's place in the level: the ball bounces on and falls.
-        Until(c, () => c.ih.GetComponent<Rigidbody>().velocity.y < 0f, 60);
+        Until(c, () => c.character.GetComponent<Rigidbody>().velocity.y < 0f, 60);
         Contact(c, "Normal");
         Engine.Frames(10);
-        Until(c, () => c.ih.GetComponent<Rigidbody>().velocity.y < 0f, 60);
+        Until(c, () => c.character.GetComponent<Rigidbody>().velocity.y < 0f, 60);
     }
 
     [Fact]
@@ -187,11 +187,11 @@ public class RunTests
         Telretor.Platform.Ad.counters.interstitial = Telretor.Settings.GetInterstitialFrequency() - 1;
         Telretor.Platform.Ad.Fetch(Telretor.Platform.Ad.Type.INTERSTITIAL);
         int shown = Firebase.Analytics.FirebaseAnalytics.Logged.Count(e => e.Name == "fad_impression");
-        Until(c, () => c.ir == Controller.e.GAME, 60, 0.1f);
+        Until(c, () => c.state == Controller.State.GAME, 60, 0.1f);
         Assert.Equal(0, Telretor.Platform.Ad.counters.interstitial);
         Assert.Equal(shown + 1, Firebase.Analytics.FirebaseAnalytics.Logged.Count(e => e.Name == "fad_impression"));
-        Assert.Equal(0, c.ij.lb.lp.lk);
-        Assert.True(c.io.game.gameObject.activeSelf);
+        Assert.Equal(0, c.counter.data.score.current);
+        Assert.True(c.screens.game.gameObject.activeSelf);
     }
 
     [Fact]
@@ -203,16 +203,16 @@ public class RunTests
         Engine.ApplicationPause(true);
         Engine.ApplicationPause(false);
         Assert.True(c.IsPause());
-        Assert.True(c.ip.pause.gameObject.activeSelf);
-        Assert.False(c.ig.songs.source.isPlaying);
-        float y = c.ih.transform.position.y;
+        Assert.True(c.popups.pause.gameObject.activeSelf);
+        Assert.False(c.controllers.songs.source.isPlaying);
+        float y = c.character.transform.position.y;
         Engine.Frames(10);
-        Assert.Equal(y, c.ih.transform.position.y);
+        Assert.Equal(y, c.character.transform.position.y);
 
-        Assert.True(Engine.Click(c.ip.pause.buttons.resume.gameObject));
+        Assert.True(Engine.Click(c.popups.pause.buttons.resume.gameObject));
         Until(c, () => !c.IsPause(), 60);
         Engine.Frames(10);
-        Assert.True(c.ih.transform.position.y < y);
-        Assert.True(c.ig.songs.source.isPlaying);
+        Assert.True(c.character.transform.position.y < y);
+        Assert.True(c.controllers.songs.source.isPlaying);
     }
 }

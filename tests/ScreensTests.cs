@@ -13,14 +13,14 @@ public class ScreensTests
     {
         Controller c = TestGame.Boot();
         c.Pause();
-        Assert.True(c.ip.pause.gameObject.activeSelf);
+        Assert.True(c.popups.pause.gameObject.activeSelf);
 
-        c.ip.pause.OnClose();
+        c.popups.pause.OnClose();
         Engine.Seconds(0.3f);
         Assert.True(c.IsPause());
         Engine.Seconds(0.3f);
         Assert.False(c.IsPause());
-        Assert.False(c.ip.pause.gameObject.activeSelf);
+        Assert.False(c.popups.pause.gameObject.activeSelf);
     }
 
     [Fact]
@@ -28,24 +28,24 @@ public class ScreensTests
     {
         Controller c = TestGame.Boot();
         c.Pause();
-        c.ip.pause.OnRestart();
+        c.popups.pause.OnRestart();
         Engine.Seconds(1.5f);
         Assert.False(c.IsPause());
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.False(c.ip.pause.gameObject.activeSelf);
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.False(c.popups.pause.gameObject.activeSelf);
     }
 
     [Fact]
     public void AHideCallbackCanShowTheSameNotificationAgain()
     {
         Controller c = TestGame.Boot();
-        Notification n = c.ig.notifications.ja;
+        Notification n = c.controllers.notifications.spareNotification;
         n.Show();
         Engine.Seconds(0.3f);
         n.Hide(() => n.Show());
         Engine.Seconds(0.6f);
         Assert.True(n.gameObject.activeSelf);
-        Assert.True(n.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+        Assert.True(n.status.shown);
     }
 
     [Fact]
@@ -54,11 +54,11 @@ public class ScreensTests
         Controller c = TestGame.Boot();
         Storage.SetInt("promotion.index", 7);
         Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
-        c.io.promotion.OnShow();
+        c.screens.promotion.OnShow();
         Assert.Equal(1, Storage.GetInt("promotion.index"));
 
         Storage.SetInt("promotion.time", Times.Now() - Times.Hours(30));
-        c.io.promotion.OnShow();
+        c.screens.promotion.OnShow();
         Assert.Equal(2, Storage.GetInt("promotion.index"));
     }
 

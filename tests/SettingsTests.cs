@@ -26,9 +26,9 @@ public class SettingsMenuTests
     static More Open(Controller c)
     {
         AllOn();
-        c.ChangeState(Controller.e.MORE, 1);
+        c.ChangeState(Controller.State.MORE, 1);
         Engine.Seconds(1f);
-        return c.io.more;
+        return c.screens.more;
     }
 
     // Whether the button moves away from where it stands within the given seconds.
@@ -73,25 +73,25 @@ public class SettingsMenuTests
     {
         Controller c = TestGame.Boot();
         More m = Open(c);
-        AudioSource song = c.ig.songs.source;
+        AudioSource song = c.controllers.songs.source;
         Music.Play(song);
 
-        Engine.Click(m.biu.music.gameObject);
+        Engine.Click(m.buttons.music.gameObject);
         Assert.Equal(1, Storage.GetInt("states.music"));
-        Assert.Equal(Switch.SWITCH.DISABLE, m.biu.music.state);
+        Assert.Equal(Switch.SWITCH.DISABLE, m.buttons.music.state);
         Assert.False(song.isPlaying);
-        Engine.Click(m.biu.music.gameObject);
+        Engine.Click(m.buttons.music.gameObject);
         Assert.Equal(0, Storage.GetInt("states.music"));
         Assert.True(song.isPlaying);
 
-        Engine.Click(m.biu.sound.gameObject);
+        Engine.Click(m.buttons.sound.gameObject);
         Assert.Equal(1, Storage.GetInt("states.sound"));
-        Assert.Equal(Switch.SWITCH.DISABLE, m.biu.sound.state);
-        Engine.Click(m.biu.sound.gameObject);
+        Assert.Equal(Switch.SWITCH.DISABLE, m.buttons.sound.state);
+        Engine.Click(m.buttons.sound.gameObject);
 
-        Engine.Click(m.biu.vibration.gameObject);
+        Engine.Click(m.buttons.vibration.gameObject);
         Assert.Equal(1, Storage.GetInt("states.vibration"));
-        Engine.Click(m.biu.vibration.gameObject);
+        Engine.Click(m.buttons.vibration.gameObject);
         Engine.Seconds(0.3f);
         Assert.Equal(0, Storage.GetInt("states.vibration"));
         Assert.Equal(new long[] { 40, 60 }, Engine.Vibrations);
@@ -102,15 +102,15 @@ public class SettingsMenuTests
     {
         Controller c = TestGame.Boot();
         AllOn();
-        Game game = c.io.game;
-        Assert.False(game.bga.sound.gameObject.activeSelf);
-        Engine.Click(game.bga.more.gameObject);
-        Assert.False(game.bga.store.gameObject.activeSelf);
+        Game game = c.screens.game;
+        Assert.False(game.buttons.sound.gameObject.activeSelf);
+        Engine.Click(game.buttons.more.gameObject);
+        Assert.False(game.buttons.store.gameObject.activeSelf);
 
-        Engine.Click(game.bga.sound.gameObject);
+        Engine.Click(game.buttons.sound.gameObject);
         Assert.Equal(1, Storage.GetInt("states.sound"));
         Assert.Equal(1, Storage.GetInt("states.music"));
-        Engine.Click(game.bga.sound.gameObject);
+        Engine.Click(game.buttons.sound.gameObject);
         Assert.Equal(Sound.State.ENABLE, Sound.CurrentState);
         Assert.Equal(Music.State.ENABLE, Music.CurrentState);
     }
@@ -125,7 +125,7 @@ public class SettingsMenuTests
         {
             RunTests.Contact(c, "Normal");
             Engine.Frames(10);
-            Assert.False(c.ig.songs.source.isPlaying);
+            Assert.False(c.controllers.songs.source.isPlaying);
         }
         finally
         {
@@ -137,14 +137,14 @@ public class SettingsMenuTests
     public void LinksOpenTheAddressesOfTheSettings()
     {
         Controller c = TestGame.Boot();
-        c.ij.lb.ls = 5;
+        c.counter.data.sessions = 5;
         More m = Open(c);
         string printed = Printed(() =>
         {
-            Engine.Click(m.biu.facebook.gameObject);
-            Engine.Click(m.biu.twitter.gameObject);
-            Engine.Click(m.biu.instagram.gameObject);
-            Engine.Click(m.biu.rate.gameObject);
+            Engine.Click(m.buttons.facebook.gameObject);
+            Engine.Click(m.buttons.twitter.gameObject);
+            Engine.Click(m.buttons.instagram.gameObject);
+            Engine.Click(m.buttons.rate.gameObject);
         });
         Media.Addresses media = Settings.GetInstance().media;
         Assert.Equal(string.Join("", new[] { media.facebook, media.twitter, media.instagram, media.review }
@@ -155,8 +155,8 @@ public class SettingsMenuTests
     public void RateIsHiddenForNewPlayers()
     {
         Controller c = TestGame.Boot();
-        c.ij.lb.ls = 4;
-        Assert.False(Open(c).biu.rate.gameObject.activeSelf);
+        c.counter.data.sessions = 4;
+        Assert.False(Open(c).buttons.rate.gameObject.activeSelf);
     }
 
     [Fact]
@@ -164,20 +164,20 @@ public class SettingsMenuTests
     {
         Controller c = TestGame.Boot();
         More m = Open(c);
-        Engine.Click(m.biu.ad.gameObject);
+        Engine.Click(m.buttons.ad.gameObject);
         TestGame.Wait(16, 0.5f);
         Assert.Equal(Ad.State.ENABLE, Ad.state);
 
         Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, true);
         try
         {
-            Assert.True(Engine.Click(m.biu.ad.gameObject));
+            Assert.True(Engine.Click(m.buttons.ad.gameObject));
             TestGame.Wait(16, 0.5f);
             Assert.Equal(Ad.State.DISABLE, Ad.state);
             Assert.Equal(1, Storage.GetInt("states.ad"));
-            Assert.Equal(0.4862745f, m.biu.ad.GetComponent<Image>().color.g, 3);
-            Engine.Click(m.biu.ad.gameObject);
-            Assert.False(c.ip.process.gameObject.activeSelf);
+            Assert.Equal(0.4862745f, m.buttons.ad.GetComponent<Image>().color.g, 3);
+            Engine.Click(m.buttons.ad.gameObject);
+            Assert.False(c.popups.process.gameObject.activeSelf);
         }
         finally
         {
@@ -190,10 +190,10 @@ public class SettingsMenuTests
     {
         Controller c = TestGame.Boot();
         More m = Open(c);
-        GameObject restore = m.biu.restore.gameObject;
+        GameObject restore = m.buttons.restore.gameObject;
         Engine.Click(restore);
         TestGame.Wait(14, 0.5f);
-        Assert.True(Shakes(m.biu.restore, 1.2f));
+        Assert.True(Shakes(m.buttons.restore, 1.2f));
         Assert.Equal(Ad.State.ENABLE, Ad.state);
 
         Billing.BillingClient.SetPaid(Keys.GRID_UNLOCK, true);
@@ -202,7 +202,7 @@ public class SettingsMenuTests
             Engine.Click(restore);
             Engine.Frame();
             Assert.Equal(Ad.State.DISABLE, Ad.state);
-            Assert.Equal(0.4862745f, m.biu.ad.GetComponent<Image>().color.g, 3);
+            Assert.Equal(0.4862745f, m.buttons.ad.GetComponent<Image>().color.g, 3);
         }
         finally
         {
@@ -217,10 +217,10 @@ public class SettingsMenuTests
         Engine.NetworkAvailable = true;
         More m = Open(c);
         int shown = PlayGamesPlatform.Instance.LeaderboardUIShown;
-        Engine.Click(m.biu.services.gameObject);
+        Engine.Click(m.buttons.services.gameObject);
         Assert.True(Services.State());
         TestGame.Wait(6, 0.5f);
-        Engine.Click(m.biu.services.gameObject);
+        Engine.Click(m.buttons.services.gameObject);
         Assert.Equal(shown + 1, PlayGamesPlatform.Instance.LeaderboardUIShown);
     }
 
@@ -230,8 +230,8 @@ public class SettingsMenuTests
         Controller c = TestGame.Boot();
         Engine.NetworkAvailable = false;
         More m = Open(c);
-        Engine.Click(m.biu.services.gameObject);
-        Assert.True(Shakes(m.biu.services, 0.5f));
+        Engine.Click(m.buttons.services.gameObject);
+        Assert.True(Shakes(m.buttons.services, 0.5f));
         Assert.False(Services.State());
     }
 
@@ -253,9 +253,9 @@ public class SettingsMenuTests
     {
         Controller c = TestGame.Boot();
         More m = Open(c);
-        Engine.Click(m.biu.close.gameObject);
+        Engine.Click(m.buttons.close.gameObject);
         Engine.Seconds(0.5f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
         Assert.False(m.gameObject.activeSelf);
     }
 }

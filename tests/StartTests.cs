@@ -9,15 +9,15 @@ public class StartTests
     {
         Controller c = TestGame.Boot();
 
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.True(c.io.game.gameObject.activeInHierarchy);
-        Assert.Contains(c.ig.songs.GetCurrentLevel().title, Engine.Texts(c.io.game.bge.titleText.gameObject));
-        Assert.Contains("BEST " + c.ij.lb.lp.ll, Engine.Texts(c.io.game.bgb.best.gameObject));
-        int sessions = c.ij.lb.ls;
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.True(c.screens.game.gameObject.activeInHierarchy);
+        Assert.Contains(c.controllers.songs.GetCurrentLevel().title, Engine.Texts(c.screens.game.displaySong.titleText.gameObject));
+        Assert.Contains("BEST " + c.counter.data.score.best, Engine.Texts(c.screens.game.texts.best.gameObject));
+        int sessions = c.counter.data.sessions;
 
         c = TestGame.Boot();
 
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.Equal(sessions + 1, c.ij.lb.ls);
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.Equal(sessions + 1, c.counter.data.sessions);
     }
 }

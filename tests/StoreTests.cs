@@ -31,24 +31,24 @@ public class StoreTests : System.IDisposable
     static void Open(Controller c, int tab)
     {
         Storage.SetInt("tab.index", tab);
-        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Click(c.screens.game.buttons.store.gameObject);
         Wait(1f);
     }
 
     static void Tab(Controller c, int tab)
     {
-        Engine.Click(c.io.store.bmz[tab].button.gameObject);
+        Engine.Click(c.screens.store.tabs[tab].button.gameObject);
         Wait(0.5f);
     }
 
     static IEnumerable<LoopListViewItem2> Rows(Controller c, int tab)
     {
-        LoopListView2 list = c.io.store.bmz[tab].listview;
-        return Enumerable.Range(0, list.btg).Select(list.GetShownItemByIndex);
+        LoopListView2 list = c.screens.store.tabs[tab].listview;
+        return Enumerable.Range(0, list.ShownItemCount).Select(list.GetShownItemByIndex);
     }
 
     static DisplayStoreElement Tile(Controller c, int tab, int index) => Rows(c, tab)
-        .SelectMany(r => r.GetComponent<DisplayStoreRow>()?.adk ?? new List<DisplayStoreElement>())
+        .SelectMany(r => r.GetComponent<DisplayStoreRow>()?.elements ?? new List<DisplayStoreElement>())
         .First(e => e.gameObject.activeSelf && e.item.index == index);
 
     static Item.State Click(DisplayStoreElement tile)
@@ -63,10 +63,10 @@ public class StoreTests : System.IDisposable
     {
         Controller c = Boot();
         Open(c, 1);
-        Assert.Equal(Controller.e.STORE, c.ir);
-        Assert.Equal(1, c.io.store.bna);
-        Assert.True(c.io.store.bmz[1].section.gameObject.activeSelf);
-        Assert.False(c.io.store.bmz[2].section.gameObject.activeSelf);
+        Assert.Equal(Controller.State.STORE, c.state);
+        Assert.Equal(1, c.screens.store.tabIndex);
+        Assert.True(c.screens.store.tabs[1].section.gameObject.activeSelf);
+        Assert.False(c.screens.store.tabs[2].section.gameObject.activeSelf);
         // Skins: the currency separator, one row of three (selected, random, 1000 to buy), then a
         // separator per further category.
         Assert.Equal(new[] { "CURRENCY BALLS", "2/3" }, Texts(Rows(c, 1).First()));
@@ -74,9 +74,9 @@ public class StoreTests : System.IDisposable
         Assert.Contains("1000", Texts(Tile(c, 1, 2003).states.currency));
 
         Tab(c, 0);
-        Assert.Equal(0, c.io.store.bna);
-        Assert.True(c.io.store.bmz[0].section.gameObject.activeSelf);
-        Assert.False(c.io.store.bmz[1].section.gameObject.activeSelf);
+        Assert.Equal(0, c.screens.store.tabIndex);
+        Assert.True(c.screens.store.tabs[0].section.gameObject.activeSelf);
+        Assert.False(c.screens.store.tabs[1].section.gameObject.activeSelf);
         Assert.True(Tile(c, 0, 8).states.facebook.gameObject.activeSelf);
         Assert.Contains("3", Texts(Tile(c, 0, 6).states.video));
         Assert.Contains("5", Texts(Tile(c, 0, 7).states.mission));
@@ -87,17 +87,17 @@ public class StoreTests : System.IDisposable
     public void AFirstVisitOpensOnSongsAndTabZeroIsKeptForTheNext()
     {
         Controller c = Boot();
-        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Click(c.screens.game.buttons.store.gameObject);
         Wait(1f);
-        Assert.Equal(2, c.io.store.bna);
+        Assert.Equal(2, c.screens.store.tabIndex);
         Tab(c, 0);
-        Engine.Click(c.io.store.bmt.close.gameObject);
+        Engine.Click(c.screens.store.buttons.close.gameObject);
         Wait(1f);
-        Engine.Click(c.io.game.bga.store.gameObject);
+        Engine.Click(c.screens.game.buttons.store.gameObject);
         Wait(1f);
-        Assert.Equal(0, c.io.store.bna);
-        Assert.True(c.io.store.bmz[0].section.gameObject.activeSelf);
-        Assert.False(c.io.store.bmz[2].section.gameObject.activeSelf);
+        Assert.Equal(0, c.screens.store.tabIndex);
+        Assert.True(c.screens.store.tabs[0].section.gameObject.activeSelf);
+        Assert.False(c.screens.store.tabs[2].section.gameObject.activeSelf);
     }
 
     [Fact]
@@ -111,8 +111,8 @@ public class StoreTests : System.IDisposable
         Assert.Equal((int)Item.State.SELECTED, Storage.GetInt("store.element.1.1.state"));
         Assert.Equal((int)Item.State.NORMAL, Storage.GetInt("store.element.1.0.state"));
         Assert.True(Tile(c, 0, 1).states.select.gameObject.activeSelf);
-        c.il.UpdateIndexes();
-        Assert.Equal(1, c.il.indexes.ball);
+        c.environment.UpdateIndexes();
+        Assert.Equal(1, c.environment.indexes.ball);
     }
 
     [Fact]
@@ -122,22 +122,22 @@ public class StoreTests : System.IDisposable
         Open(c, 0);
         Tab(c, 0);
         Click(Tile(c, 0, 0));
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.False(c.io.store.gameObject.activeSelf);
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.False(c.screens.store.gameObject.activeSelf);
     }
 
     [Fact]
     public void BuyingTakesThePriceAndUnlocksOnce()
     {
         Controller c = Boot();
-        c.ij.lb.lt = 1200;
-        c.ij.lb.lv = 3;
+        c.counter.data.currency = 1200;
+        c.counter.data.stage = 3;
         Open(c, 1);
         Assert.Equal(Item.State.SELECTED, Click(Tile(c, 1, 2003)));
-        Assert.Equal(200, c.ij.lb.lt);
+        Assert.Equal(200, c.counter.data.currency);
         Assert.Equal(200, Storage.GetInt("counter.currency"));
-        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
-        Assert.False(c.ip.unlock.index.songPreview.gameObject.activeSelf);
+        Assert.True(c.popups.unlock.index.gameObject.activeSelf);
+        Assert.False(c.popups.unlock.index.songPreview.gameObject.activeSelf);
         Assert.Equal((int)Item.State.SELECTED, Storage.GetInt("store.element.2.2003.state"));
     }
 
@@ -145,21 +145,21 @@ public class StoreTests : System.IDisposable
     public void TooLittleCurrencyShakesTheTileAndLabelAndChangesNothing()
     {
         Controller c = Boot();
-        c.ij.lb.lt = 999;
-        c.ij.lb.lv = 3;
+        c.counter.data.currency = 999;
+        c.counter.data.stage = 3;
         Open(c, 1);
         DisplayStoreElement tile = Tile(c, 1, 2003);
-        float x = tile.transform.localPosition.x, label = c.ij.currencyLabel.transform.localPosition.x;
+        float x = tile.transform.localPosition.x, label = c.counter.currencyLabel.transform.localPosition.x;
         Engine.Click(tile.gameObject);
         Wait(0.2f);
         Assert.NotEqual(x, tile.transform.localPosition.x);
         Wait(0.4f);
-        Assert.NotEqual(label, c.ij.currencyLabel.transform.localPosition.x);
+        Assert.NotEqual(label, c.counter.currencyLabel.transform.localPosition.x);
         Wait(1f);
         Assert.Equal(x, tile.transform.localPosition.x, 3);
-        Assert.Equal(999, c.ij.lb.lt);
+        Assert.Equal(999, c.counter.data.currency);
         Assert.Equal(Item.State.LOCKED, tile.item.state);
-        Assert.False(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.False(c.popups.unlock.index.gameObject.activeSelf);
     }
 
     [Fact]
@@ -174,7 +174,7 @@ public class StoreTests : System.IDisposable
         Assert.Equal(2, Storage.GetInt("store.element.1.6.video"));
         Click(tile);
         Assert.Equal(Item.State.SELECTED, Click(tile));
-        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.True(c.popups.unlock.index.gameObject.activeSelf);
     }
 
     [Fact]
@@ -187,26 +187,26 @@ public class StoreTests : System.IDisposable
         DisplayStoreElement tile = Tile(c, 0, 6);
         Assert.Equal(Item.State.LOCKED, Click(tile));
         Assert.Equal(3, tile.item.video);
-        Assert.False(c.ip.process.gameObject.activeSelf);
+        Assert.False(c.popups.process.gameObject.activeSelf);
     }
 
     [Fact]
     public void AStageSongUnlocksOnceTheStageIsReachedAndIsNeverCharged()
     {
         Controller c = Boot();
-        c.ij.lb.lt = 1000;
+        c.counter.data.currency = 1000;
         Open(c, 2);
         DisplayStoreElement tile = Tile(c, 2, 2);
         Assert.Equal(Item.State.LOCKED, Click(tile));
         Assert.Contains("5", Texts(tile.states.stage));
-        c.io.store.OnClose();
+        c.screens.store.OnClose();
         Wait(1f);
 
-        c.ij.lb.lv = 5;
+        c.counter.data.stage = 5;
         Open(c, 2);
         Assert.Equal(Item.State.SELECTED, Tile(c, 2, 2).item.state);
-        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
-        Assert.Equal(1000, c.ij.lb.lt);
+        Assert.True(c.popups.unlock.index.gameObject.activeSelf);
+        Assert.Equal(1000, c.counter.data.currency);
     }
 
     // A tile drawn before its stage was reached unlocks on its click once the stage equals it.
@@ -214,22 +214,22 @@ public class StoreTests : System.IDisposable
     public void AStageSongUnlocksOnItsClickAtExactlyItsStage()
     {
         Controller c = Boot();
-        c.ij.lb.lt = 1000;
-        c.ij.lb.lv = 4;
+        c.counter.data.currency = 1000;
+        c.counter.data.stage = 4;
         Open(c, 2);
         DisplayStoreElement tile = Tile(c, 2, 2);
         Assert.True(tile.states.stage.gameObject.activeSelf);
-        c.ij.lb.lv = 5;
+        c.counter.data.stage = 5;
         Assert.Equal(Item.State.SELECTED, Click(tile));
-        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
-        Assert.Equal(1000, c.ij.lb.lt);
+        Assert.True(c.popups.unlock.index.gameObject.activeSelf);
+        Assert.Equal(1000, c.counter.data.currency);
     }
 
     [Fact]
     public void AChallengeBallIsBoughtOnlyAfterItsMissions()
     {
         Controller c = Boot(("missions.index", 5));
-        Assert.Equal(5, c.ig.mission.GetCompleteMissions());
+        Assert.Equal(5, c.controllers.mission.GetCompleteMissions());
         Open(c, 0);
         Tab(c, 0);
         DisplayStoreElement tile = Tile(c, 0, 7);
@@ -249,7 +249,7 @@ public class StoreTests : System.IDisposable
         try { Assert.Equal(Item.State.SELECTED, Click(Tile(c, 0, 8))); }
         finally { System.Console.SetOut(stdout); }
         Assert.Contains("OpenURL: https://www.facebook.com/", output.ToString());
-        Assert.True(c.ip.unlock.index.gameObject.activeSelf);
+        Assert.True(c.popups.unlock.index.gameObject.activeSelf);
     }
 
     [Fact]
@@ -257,13 +257,13 @@ public class StoreTests : System.IDisposable
     {
         Controller c = Boot(("counter.currency", 300));
         Open(c, 2);
-        Assert.Equal(new[] { "300" }, Texts(c.ij.currencyLabel));
-        Engine.Click(Engine.ActiveObjects().First(g => g.name == "video" && g.transform.parent == c.io.store.transform));
+        Assert.Equal(new[] { "300" }, Texts(c.counter.currencyLabel));
+        Engine.Click(Engine.ActiveObjects().First(g => g.name == "video" && g.transform.parent == c.screens.store.transform));
         Engine.Frame();
-        Assert.True(c.ip.currency.promotion.gameObject.activeSelf);
+        Assert.True(c.popups.currency.promotion.gameObject.activeSelf);
         Wait(1f);
         Assert.Equal(350, Storage.GetInt("counter.currency"));
-        Assert.Equal(new[] { "350" }, Texts(c.ij.currencyLabel));
+        Assert.Equal(new[] { "350" }, Texts(c.counter.currencyLabel));
     }
 
     [Fact]
@@ -274,10 +274,10 @@ public class StoreTests : System.IDisposable
         DisplayStoreElement tile = Tile(c, 2, 1);
         Assert.Equal(Item.State.SELECTED, Click(tile));
         Click(tile);
-        Assert.Equal(Controller.e.GAME, c.ir);
-        Assert.False(c.io.store.gameObject.activeSelf);
-        Assert.Equal(1, c.il.indexes.song);
-        Assert.Same(c.ig.songs.levels[1], c.ig.songs.GetCurrentLevel());
+        Assert.Equal(Controller.State.GAME, c.state);
+        Assert.False(c.screens.store.gameObject.activeSelf);
+        Assert.Equal(1, c.environment.indexes.song);
+        Assert.Same(c.controllers.songs.levels[1], c.controllers.songs.GetCurrentLevel());
     }
 
     [Fact]
@@ -286,12 +286,12 @@ public class StoreTests : System.IDisposable
         Controller c = Boot();
         Open(c, 1);
         int finishes = Ad.counters.interstitial;
-        Engine.Click(c.io.store.bmt.close.gameObject);
+        Engine.Click(c.screens.store.buttons.close.gameObject);
         Wait(1f);
-        Assert.Equal(Controller.e.GAME, c.ir);
+        Assert.Equal(Controller.State.GAME, c.state);
         Assert.Equal(finishes + 1, Ad.counters.interstitial);
-        Assert.False(c.io.store.gameObject.activeSelf);
-        Assert.True(c.ih.gameObject.activeSelf);
+        Assert.False(c.screens.store.gameObject.activeSelf);
+        Assert.True(c.character.gameObject.activeSelf);
         Assert.Equal(1, Storage.GetInt("tab.index"));
     }
 }

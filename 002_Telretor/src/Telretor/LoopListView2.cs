@@ -45,7 +45,7 @@ namespace Telretor
         /// <summary>
         /// The number of items shown: the list has no viewport here, so every item is shown.
         /// </summary>
-        public int btg
+        public int ShownItemCount
         {
             get
             {
@@ -104,7 +104,7 @@ namespace Telretor
                     item = copy.AddComponent<LoopListViewItem2>();
                 }
                 item.ItemPrefabName = itemPrefabName;
-                item.Shell = this;
+                item.ParentListView = this;
             }
             item.gameObject.SetActive(true);
             return item;
@@ -135,7 +135,7 @@ namespace Telretor
         /// <summary>
         /// Moves the list so that the item of that index comes first (kept within the items).
         /// </summary>
-        public void aog(int itemIndex)
+        public void MovePanelToItemIndex(int itemIndex)
         {
             mCurItemIndex = itemIndex < mItemTotalCount ? itemIndex : mItemTotalCount - 1;
             if (mCurItemIndex < 0)
@@ -149,7 +149,7 @@ namespace Telretor
         /// </summary>
         public void SetSnapTargetItemIndex(int itemIndex)
         {
-            aog(itemIndex);
+            MovePanelToItemIndex(itemIndex);
         }
     }
 }

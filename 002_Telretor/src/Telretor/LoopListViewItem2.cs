@@ -86,7 +86,7 @@ namespace Telretor
                 mNeedSnap = value;
             }
         }
-        public LoopListView2 Shell
+        public LoopListView2 ParentListView
         {
             get
             {
@@ -169,7 +169,7 @@ namespace Telretor
         public float ItemSize
         {
             get {
-                if (this.Shell.isVertList)
+                if (this.ParentListView.isVertList)
                 {
                     return this.CachedRectTransform.rect.height;
                 }
@@ -209,7 +209,7 @@ namespace Telretor
         {
             get
             {
-                var arrangeType = this.Shell.ArrangeType;
+                var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.LeftToRight) 
                 {
                     Vector3 tVec3 = this.CachedRectTransform.localPosition;
@@ -231,7 +231,7 @@ namespace Telretor
         {
             get
             {
-                var arrangeType = this.Shell.ArrangeType;
+                var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.LeftToRight) 
                 {
                     Vector3 tVec3 = this.CachedRectTransform.localPosition;
@@ -254,7 +254,7 @@ namespace Telretor
         {
             get
             {
-                var arrangeType = this.Shell.ArrangeType;
+                var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.TopToBottom)  
                 {
                     Vector3 tVec3 = this.CachedRectTransform.localPosition;
@@ -276,7 +276,7 @@ namespace Telretor
         {
             get
             {
-                var arrangeType = this.Shell.ArrangeType;
+                var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.TopToBottom)  
                 {
                     Vector3 tVec3 = this.CachedRectTransform.localPosition;

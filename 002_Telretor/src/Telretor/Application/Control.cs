@@ -64,12 +64,12 @@ namespace Telretor.Application
         public virtual void __n6fd86b676dfef4ec5e899566()
         {
             
-            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
+            Node_Position.SetPositionY(controller.cameras.parent, Node_Position.GetPositionY((Node)controller.character));
         }
 
         protected override void __n8574798a92ddab31ed508fbf()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Telretor.Application
         protected override void LateUpdate()
         {
             
-            if (qk.ir == Controller.e.GAME)
+            if (controller.state == Controller.State.GAME)
             {
                 Vector3 look = new Vector3
                 (
@@ -89,55 +89,55 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         
-                        Node_Position.GetPositionY((Node)qk.ih), 
-                        qk.ie.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)controller.character), 
+                        controller.cameras.parent.transform.position.y - iHeightLook
                     ) + iHeightLook, 
-                    qk.ie.parent.transform.position.z
+                    controller.cameras.parent.transform.position.z
                 );
                 
-                qk.ie.parent.transform.position = look;
+                controller.cameras.parent.transform.position = look;
             }
         }
 
         protected override void __n1f6824645bc1ff1064fb3248()
         {
-            if (qk.ir == Controller.e.LOSE)
+            if (controller.state == Controller.State.LOSE)
             {
                 Vector3 look = new Vector3
                 (
                     18f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)qk.ih),
-                        qk.ie.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)controller.character),
+                        controller.cameras.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    qk.ie.parent.transform.position.z
+                    controller.cameras.parent.transform.position.z
                 );
-                qk.ie.parent.transform.position = look;
+                controller.cameras.parent.transform.position = look;
             }
         }
 
         protected override void __nf249b74c1ed515e1d49457cb()
         {
-            if (qk.ir == Controller.e.GAME)
+            if (controller.state == Controller.State.GAME)
             {
                 Vector3 look = new Vector3
                 (
                     1763f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)qk.ih),
-                        qk.ie.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)controller.character),
+                        controller.cameras.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    qk.ie.parent.transform.position.z
+                    controller.cameras.parent.transform.position.z
                 );
-                qk.ie.parent.transform.position = look;
+                controller.cameras.parent.transform.position = look;
             }
         }
 
         protected override void __n756dcfbce9a6c667631ec576()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         /// <summary>
@@ -342,13 +342,13 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(1))
             {
 
-                switch (this.qk.ir)
+                switch (this.controller.state)
                 {
                     
 
-                    case Controller.e.FINISH:
+                    case Controller.State.FINISH:
 
-                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+                        if (this.controller.screens.game.status.shown)
                         {
                         }
 
@@ -356,7 +356,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.LOSE)
+            if (this.controller.character.status.shown && this.controller.state == Controller.State.LOSE)
             {
                 // Set position for hand.
                 this.HandleSwipe();
@@ -366,7 +366,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
             }
         }
 
@@ -450,12 +450,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(1))
             {
 
-                switch (this.qk.ir)
+                switch (this.controller.state)
                 {
 
-                    case Controller.e.NONE:
+                    case Controller.State.NONE:
 
-                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+                        if (this.controller.screens.game.status.shown)
                         {
                         }
 
@@ -463,7 +463,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.RENT)
+            if (this.controller.character.status.shown && this.controller.state == Controller.State.RENT)
             {
                 // Set position for hand.
                 this.HandleSwipeSecondary();
@@ -473,7 +473,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
             }
         }
 
@@ -481,9 +481,9 @@ namespace Telretor.Application
         {
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         /// <summary>
@@ -499,12 +499,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(0))
             {
 
-                switch (this.qk.ir)
+                switch (this.controller.state)
                 {
 
-                    case Controller.e.REVIVE:
+                    case Controller.State.REVIVE:
 
-                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+                        if (this.controller.screens.game.status.shown)
                         {
                         }
 
@@ -512,7 +512,7 @@ namespace Telretor.Application
                 }
             }
 
-            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.STORE)
+            if (this.controller.character.status.shown && this.controller.state == Controller.State.STORE)
             {
                 // Set position for hand.
                 this.HandleSwipeSecondary();
@@ -522,14 +522,14 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
             }
         }
 
         public virtual void __nc78e241820669fc3f296ad1e()
         {
             
-            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
+            Node_Position.SetPositionY(controller.cameras.parent, Node_Position.GetPositionY((Node)controller.character));
         }
 
         public virtual void __na70ae29ed2487ae3dc56fb11()
@@ -544,7 +544,7 @@ namespace Telretor.Application
             
             // Unlike LateUpdate, this snaps the parent straight to the item's Y, with no
             // iHeightLook offset and no min rule.
-            Node_Position.SetPositionY(qk.ie.parent, Node_Position.GetPositionY((Node)qk.ih));
+            Node_Position.SetPositionY(controller.cameras.parent, Node_Position.GetPositionY((Node)controller.character));
         }
 
         public virtual void __n2ead5455152aacc95374d0c8()
@@ -581,12 +581,12 @@ namespace Telretor.Application
             if (Input.GetMouseButtonDown(0))
             {
 
-                switch (this.qk.ir)
+                switch (this.controller.state)
                 {
 
-                    case Controller.e.GAME:
+                    case Controller.State.GAME:
 
-                        if (this.qk.io.game.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+                        if (this.controller.screens.game.status.shown)
                         {
                         }
 
@@ -598,7 +598,7 @@ namespace Telretor.Application
             // the same frame. The Lerp factor 5 * dt keeps about 92% of the speed per frame at 60
             // fps (dt ≈ 0.0167). Mathf.Lerp clamps t to 1, so a frame longer than 0.2 s stops the
             // spin outright.
-            if (this.qk.ih.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f && this.qk.ir == Controller.e.GAME)
+            if (this.controller.character.status.shown && this.controller.state == Controller.State.GAME)
             {
                 // Set position for hand.
                 this.HandleSwipe();
@@ -608,7 +608,7 @@ namespace Telretor.Application
                 this.iRotation += this.iDeforce * Time.deltaTime;
 
                 // Move.
-                this.qk.il.sq.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
             }
         }
 
@@ -644,19 +644,19 @@ namespace Telretor.Application
 
         protected override void __neaefc174ae508fb9302f52b5()
         {
-            if (qk.ir == Controller.e.MORE)
+            if (controller.state == Controller.State.MORE)
             {
                 Vector3 look = new Vector3
                 (
                     23f,
                     Mathf.Min
                     (
-                        Node_Position.GetPositionY((Node)qk.ih),
-                        qk.ie.parent.transform.position.y - iHeightLook
+                        Node_Position.GetPositionY((Node)controller.character),
+                        controller.cameras.parent.transform.position.y - iHeightLook
                     ) + iHeightLook,
-                    qk.ie.parent.transform.position.z
+                    controller.cameras.parent.transform.position.z
                 );
-                qk.ie.parent.transform.position = look;
+                controller.cameras.parent.transform.position = look;
             }
         }
 
@@ -696,7 +696,7 @@ namespace Telretor.Application
             // The minus sign makes a rightward drag produce a negative angle. Example: width 1080,
             // dx +54, speed 360 gives factor 0.05 and a step of -18°. When dx is 0, Mathf.Sign
             // gives 1 but factor is 0, so the step is 0.
-            float mar = (0 - Mathf.Sign(delta.x - this.iPositionPre.x)) * factor * this.iOffsetSpeed;
+            float step = (0 - Mathf.Sign(delta.x - this.iPositionPre.x)) * factor * this.iOffsetSpeed;
 
             // A new touch stops any spin and drops the old samples. Setting iPositionPre here
             // makes the first held frame measure from the touch point.
@@ -719,7 +719,7 @@ namespace Telretor.Application
                 // spin.
                 if (factor > this.iTimePersist)
                 {
-                    this.iDeforceQueue.Add(mar);
+                    this.iDeforceQueue.Add(step);
                 }
 
                 else
@@ -732,7 +732,7 @@ namespace Telretor.Application
                     this.iDeforceQueue.RemoveAt(0);
                 }
                 // Rotate.
-                this.iRotation += mar;
+                this.iRotation += step;
                 // Update position.
                 this.iPositionPre = Input.mousePosition;
             }
@@ -740,15 +740,15 @@ namespace Telretor.Application
             else if (Input.GetMouseButtonUp(0) && distance > this.iTimePersist)
             {
                 // Init combination.
-                float dot = 0;
+                float sum = 0;
                 // Look deltas.
                 for (int i = 0; i < this.iDeforceQueue.Count; i++)
                 {
                     // Dot().
-                    dot += this.iDeforceQueue[i];
+                    sum += this.iDeforceQueue[i];
                 }
                 // Add deforce.
-                this.iDeforce = 6 * dot;
+                this.iDeforce = 6 * sum;
                 // Reset look position.
                 this.iPositionPre = Input.mousePosition;
             }

@@ -18,46 +18,46 @@ namespace Telretor.Application
     public class Controller : global::Telretor.Controllers.Controller
     {
         [DrawLabel("Controller references")]
-        public Cameras ie;
-        public new Controllers ig;
+        public Cameras cameras;
+        public new Controllers controllers;
 
-        public Character ih;
-        public Control ii;
-        public Counter ij;
-        public Generator ik;
-        public Environment il;
-        public Elements im;
+        public Character character;
+        public Control control;
+        public Counter counter;
+        public Generator generator;
+        public Environment environment;
+        public Elements elements;
 
-        public new Screens io;
-        public Popups ip;
+        public new Screens screens;
+        public Popups popups;
 
         [DrawLabel("Controller references")]
-        public RenderTexture iq;
+        public RenderTexture renderTexture;
 
         /// <summary>
         /// Current state; starts at NONE, so the first ChangeState to any other value always counts
         /// as a change.
         /// </summary>
-        [HideInInspector] public e ir;
+        [HideInInspector] public State state;
         /// <summary>
         /// Previous state, recorded by ChangeState. Passing NONE to ChangeState returns to this
         /// state.
         /// </summary>
-        [HideInInspector] public e it;
+        [HideInInspector] public State previousState;
 
-        protected virtual void __n7d5758514e988d68ae62b4a2 (int b)
+        protected virtual void OnCapture (int argument)
         {
-            il.OnCapture ();
+            environment.OnCapture ();
         }
 
         protected virtual void __n266d517bd3e5428e76a09f54 ()
         {
-            il.UpdateCapture ();
+            environment.UpdateCapture ();
         }
 
         protected override void Update ()
         {
-            __n479bb3c6dded7e17cdc00785 ();
+            UpdateState ();
         }
 
         /// <summary>
@@ -66,12 +66,12 @@ namespace Telretor.Application
         /// </summary>
         public override int GetBeginCurrency ()
         {
-            return ij.lb.lx;
+            return counter.data.beginCurrency;
         }
 
-        protected override void __ne5fd06fed88a3646416a8d85 ()
+        protected override void OnPause ()
         {
-            il.OnPause ();
+            environment.OnPause ();
         }
 
         /// <summary>
@@ -81,15 +81,15 @@ namespace Telretor.Application
         /// </summary>
         public override string __n8753ed684b12aa8b32933fe3 ()
         {
-            if (ip.currency.present.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (popups.currency.present.status.shown) {
                 return "Fail";
             }
 
-            e b = ir;
+            State b = state;
             switch (b) {
-                case e.NONE: return "com.soomla.traceback.unity.SoomlaTraceback";
-                case e.STORE:
-                    int c = io.store.bna;
+                case State.NONE: return "com.soomla.traceback.unity.SoomlaTraceback";
+                case State.STORE:
+                    int c = screens.store.tabIndex;
                     if (c != 0) {
                         if (c == 7) {
                             return "Unity Audio";
@@ -99,33 +99,33 @@ namespace Telretor.Application
                     }
 
                     return "_EmissionMap";
-                case e.MORE: return "getFileDescriptor";
-                case e.PROMOTION: return "versionCode";
-                case e.FINISH: return ")";
-                case e.WHEEL: return "Platform/";
-                case e.GAME: return "com.unity3d.player.UnityPlayer";
-                default: return ir.ToString ().ToLower ();
+                case State.MORE: return "getFileDescriptor";
+                case State.PROMOTION: return "versionCode";
+                case State.FINISH: return ")";
+                case State.WHEEL: return "Platform/";
+                case State.GAME: return "com.unity3d.player.UnityPlayer";
+                default: return state.ToString ().ToLower ();
             }
         }
 
         protected virtual void __n53134e1ade34be6d183f9bdd ()
         {
-            il.UpdateRent ();
+            environment.UpdateRent ();
         }
 
         protected virtual void __nd1b34ecee00ab9632558f2f6 (int b)
         {
-            il.OnWheel ();
+            environment.OnWheel ();
         }
 
         protected virtual void __n9958a8fec1c4e61bbd05a6b7 (int b)
         {
-            il.OnLose ();
+            environment.OnLose ();
         }
 
         protected virtual void __n4816a1613c2f394f1add47cf ()
         {
-            il.UpdateSong ();
+            environment.UpdateSong ();
         }
 
         /// <summary>
@@ -135,51 +135,51 @@ namespace Telretor.Application
         /// </summary>
         public override string GetScreenName ()
         {
-            if (ip.currency.present.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (popups.currency.present.status.shown) {
                 return "gift";
             }
 
-            switch (ir) {
-                case e.NONE: return "loading";
-                case e.STORE:
-                    switch (io.store.bna) {
+            switch (state) {
+                case State.NONE: return "loading";
+                case State.STORE:
+                    switch (screens.store.tabIndex) {
                         case 0: return "shop_ball";
                         case 1: return "shop_platform";
                         case 2: return "shop_song";
                         default: return "shop";
                     }
-                case e.MORE: return "settings";
-                case e.PROMOTION: return "daily_reward";
-                case e.FINISH: return "retry";
-                case e.WHEEL: return "spin";
-                case e.GAME: return "action_phase";
-                default: return ir.ToString ().ToLower ();
+                case State.MORE: return "settings";
+                case State.PROMOTION: return "daily_reward";
+                case State.FINISH: return "retry";
+                case State.WHEEL: return "spin";
+                case State.GAME: return "action_phase";
+                default: return state.ToString ().ToLower ();
             }
         }
 
         protected virtual void __n1386d885dc82cce908aa714f (int b)
         {
-            il.OnPrepare ();
+            environment.OnPrepare ();
         }
 
         protected virtual void __n3783f3886304c11e678aba37 ()
         {
-            il.UpdateMore ();
+            environment.UpdateMore ();
         }
 
-        protected override void __n9096e8a0b7656588105d69c8 ()
+        protected override void OnResume ()
         {
-            il.OnResume ();
+            environment.OnResume ();
         }
 
         protected virtual void __nb61cb255f8326aebed4392f6 (int b)
         {
-            il.OnEndLess ();
+            environment.OnEndLess ();
         }
 
-        protected virtual void __n87d3dfa03196a0aca79be0a1 (int b)
+        protected virtual void OnPromotion (int argument)
         {
-            il.OnPromotion ();
+            environment.OnPromotion ();
         }
 
         public override void __n68d7aa22da06477df9991c97 (string b)
@@ -187,22 +187,22 @@ namespace Telretor.Application
 
         protected virtual void __nca887a3d8de43b5efff27b29 ()
         {
-            il.UpdateSong ();
+            environment.UpdateSong ();
         }
 
-        protected virtual void __n1a441a548bdbd2f2108f3905 (int b)
+        protected virtual void OnMore (int argument)
         {
-            il.OnMore ();
+            environment.OnMore ();
         }
 
-        protected virtual void __nb91e5171be7e39def09e7b85 ()
+        protected virtual void UpdateRent ()
         {
-            il.UpdateRent ();
+            environment.UpdateRent ();
         }
 
         protected virtual void __n845c8e436d970d086d510c7a (int b)
         {
-            il.OnRestart ();
+            environment.OnRestart ();
         }
 
         /// <summary>
@@ -212,21 +212,21 @@ namespace Telretor.Application
         /// </summary>
         private void StartGame ()
         {
-            ChangeState (e.GAME);
+            ChangeState (State.GAME);
             if (!Storage.GetBool ("tutorial")) {
                 Tracker.Core.Send (FireEvent.Ad, string.Empty);
-                ij.le = true;
+                counter.tutorialTracked = true;
             }
         }
 
         protected virtual void __n8310fa26db7af29ef450d3f9 (int b)
         {
-            il.OnRevive ();
+            environment.OnRevive ();
         }
 
         protected virtual void __n6c3bc1b84d799157699c7cca ()
         {
-            il.UpdateMore ();
+            environment.UpdateMore ();
         }
 
         /// <summary>
@@ -234,32 +234,32 @@ namespace Telretor.Application
         /// the current state does nothing: no enter action and no tracker send. c is passed through
         /// to the enter action.
         /// </summary>
-        public virtual void ChangeState (e b = e.NONE, int c = 0)
+        public virtual void ChangeState (State newState = State.NONE, int argument = 0)
         {
-            if (b == e.NONE) {
-                b = it;
+            if (newState == State.NONE) {
+                newState = previousState;
             }
 
             // Assign it before ir so that it keeps the state being left. Swapping the order would
             // make "back" point at the new state.
-            if (ir != b) {
-                it = ir;
-                ir = b;
+            if (state != newState) {
+                previousState = state;
+                state = newState;
 
                 // GAME, FINISH and similar states have enter actions here. NONE and PAUSE have
                 // none, so entering them only records the change and sends the tracker event.
-                switch (ir) {
-                    case e.LOSE: __n8f6061cefae0e18c0ef0db0a (c); break;
-                    case e.GAME: __n4b2890e60432c10cbe21629d (c); break;
-                    case e.FINISH: __n2f892adee62628e7f76c9e33 (c); break;
-                    case e.REVIVE: __ncc0629e7ac3021cda5eb21c4 (c); break;
-                    case e.STORE: __n2514f58fcb4a5b7b34cd5141 (c); break;
-                    case e.SONG: __n771f2df3ed46f744f6d3d2fb (c); break;
-                    case e.RENT: __nb251b723bb72260c0cfcd7a5 (c); break;
-                    case e.MORE: __n1a441a548bdbd2f2108f3905 (c); break;
-                    case e.WHEEL: __n7b4d2f65161cce9ffb2aeaef (c); break;
-                    case e.CAPTURE: __n7d5758514e988d68ae62b4a2 (c); break;
-                    case e.PROMOTION: __n87d3dfa03196a0aca79be0a1 (c); break;
+                switch (state) {
+                    case State.LOSE: OnLose (argument); break;
+                    case State.GAME: OnGame (argument); break;
+                    case State.FINISH: OnFinish (argument); break;
+                    case State.REVIVE: OnRevive (argument); break;
+                    case State.STORE: OnStore (argument); break;
+                    case State.SONG: OnSong (argument); break;
+                    case State.RENT: OnRent (argument); break;
+                    case State.MORE: OnMore (argument); break;
+                    case State.WHEEL: OnWheel (argument); break;
+                    case State.CAPTURE: OnCapture (argument); break;
+                    case State.PROMOTION: OnPromotion (argument); break;
                 }
 
                 Tracker.ScreenView.Send ();
@@ -268,35 +268,35 @@ namespace Telretor.Application
 
         protected virtual void __n1aaa73ea514dd7045c58c54b ()
         {
-            il.UpdateRent ();
+            environment.UpdateRent ();
         }
 
-        protected virtual void __n0ee2437bddba7e56af07d858 ()
+        protected virtual void UpdateMore ()
         {
-            il.UpdateMore ();
+            environment.UpdateMore ();
         }
 
-        protected virtual void __nb251b723bb72260c0cfcd7a5 (int b)
+        protected virtual void OnRent (int argument)
         {
-            il.OnRent ();
+            environment.OnRent ();
         }
 
         protected virtual void __n01a3ad61b40f4126d23af78a (int b)
         {
-            il.OnPromotion ();
+            environment.OnPromotion ();
         }
 
         /// <summary>
         /// Only the "noads" id is handled. It turns ads off and refreshes the settings buttons so a
         /// hidden remove-ads option disappears. A null id or any other id is ignored.
         /// </summary>
-        public override void OnPurchaseRestore (string b)
+        public override void OnPurchaseRestore (string id)
         {
-            if (b != null) {
-                switch (b) {
+            if (id != null) {
+                switch (id) {
                     case "noads":
                         Ad.Disable ();
-                        io.more.UpdateButtons ();
+                        screens.more.UpdateButtons ();
                         break;
                 }
             }
@@ -304,7 +304,7 @@ namespace Telretor.Application
 
         public override int GetPlayTime ()
         {
-            return ij.lb.lw;
+            return counter.data.playTime;
         }
 
         /// <summary>
@@ -312,71 +312,71 @@ namespace Telretor.Application
         /// </summary>
         public void OpenSettings ()
         {
-            ChangeState (e.MORE, 1);
+            ChangeState (State.MORE, 1);
             if (!Storage.GetBool ("tutorial")) {
                 Tracker.Core.Send (FireEvent.Ad, string.Empty);
-                ij.le = true;
+                counter.tutorialTracked = true;
             }
         }
 
         protected virtual void __n8a7182dd45e0670f34645631 ()
         {
-            il.UpdateMore ();
+            environment.UpdateMore ();
         }
 
         public override int GetCurrency ()
         {
-            return ij.lb.lt;
+            return counter.data.currency;
         }
 
-        protected virtual void __nb59842278e0158c3f66ce7dc ()
+        protected virtual void UpdateStore ()
         {
-            il.UpdateStore ();
+            environment.UpdateStore ();
         }
 
         protected virtual void __n1fe088c85595a0718e55f6be ()
         {
-            il.UpdateStore ();
+            environment.UpdateStore ();
         }
 
-        protected virtual void __n8f6061cefae0e18c0ef0db0a (int b)
+        protected virtual void OnLose (int argument)
         {
-            il.OnLose ();
+            environment.OnLose ();
         }
 
-        protected virtual void __n9097ed88f9484d3ee7fbbd3f ()
+        protected virtual void UpdateCapture ()
         {
-            il.UpdateCapture ();
+            environment.UpdateCapture ();
         }
 
-        protected virtual void __n2514f58fcb4a5b7b34cd5141 (int b)
+        protected virtual void OnStore (int argument)
         {
-            il.OnStore ();
+            environment.OnStore ();
         }
 
         protected override void __nec5377058ddb9afa579ca112 ()
         {
-            __n479bb3c6dded7e17cdc00785 ();
+            UpdateState ();
         }
 
         protected virtual void __n71d63173858af576e748e64e (int b)
         {
-            il.OnMenu ();
+            environment.OnMenu ();
         }
 
-        protected virtual void __n183220dff84d6a7cdae191a8 ()
+        protected virtual void UpdateWheel ()
         {
-            il.UpdateWheel ();
+            environment.UpdateWheel ();
         }
 
         public virtual void Reset ()
         {
-            im.Clear ();
+            elements.Clear ();
         }
 
-        protected virtual void __neec87e8d257164106729d382 ()
+        protected virtual void UpdateSong ()
         {
-            il.UpdateSong ();
+            environment.UpdateSong ();
         }
 
         protected override void OnStart ()
@@ -390,29 +390,29 @@ namespace Telretor.Application
             });
         }
 
-        protected virtual void __n3e87a88ca2d954d2c880e62b ()
+        protected virtual void UpdateGame ()
         {
-            il.UpdateGame ();
+            environment.UpdateGame ();
         }
 
-        protected virtual void __n0ebb16e1e8fa3c1eb306726f ()
+        protected virtual void UpdateRevive ()
         {
-            il.UpdateRevive ();
+            environment.UpdateRevive ();
         }
 
         public override Camera GetCamera ()
         {
-            return ie.main.GetComponent<Camera> ();
+            return cameras.main.GetComponent<Camera> ();
         }
 
         /// <summary>
         /// Pauses only while in GAME. Other states ignore both backgrounding and returning to the
         /// app.
         /// </summary>
-        protected void OnApplicationPause (bool b)
+        protected void OnApplicationPause (bool pauseStatus)
         {
-            e c = ir;
-            if (c != e.GAME) {
+            State currentState = state;
+            if (currentState != State.GAME) {
             } else {
                 Pause ();
             }
@@ -423,31 +423,31 @@ namespace Telretor.Application
 
         protected virtual void __n9572f83f6bfe553dd184b8f3 ()
         {
-            il.UpdateMenu ();
+            environment.UpdateMenu ();
         }
 
-        protected virtual void __nc5e29e99c1843678ab0086bf ()
+        protected virtual void UpdatePromotion ()
         {
-            il.UpdatePromotion ();
+            environment.UpdatePromotion ();
         }
 
         /// <summary>
         /// Per-frame update for the current state. It is called from both Update and another
         /// override, and states without a case get no per-frame work.
         /// </summary>
-        protected virtual void __n479bb3c6dded7e17cdc00785 ()
+        protected virtual void UpdateState ()
         {
-            switch (ir) {
-                case e.GAME: __n3e87a88ca2d954d2c880e62b (); break;
-                case e.FINISH: __nd30fe7b89c41e6b568b7951d (); break;
-                case e.REVIVE: __n0ebb16e1e8fa3c1eb306726f (); break;
-                case e.STORE: __nb59842278e0158c3f66ce7dc (); break;
-                case e.SONG: __neec87e8d257164106729d382 (); break;
-                case e.RENT: __nb91e5171be7e39def09e7b85 (); break;
-                case e.MORE: __n0ee2437bddba7e56af07d858 (); break;
-                case e.WHEEL: __n183220dff84d6a7cdae191a8 (); break;
-                case e.CAPTURE: __n9097ed88f9484d3ee7fbbd3f (); break;
-                case e.PROMOTION: __nc5e29e99c1843678ab0086bf (); break;
+            switch (state) {
+                case State.GAME: UpdateGame (); break;
+                case State.FINISH: UpdateFinish (); break;
+                case State.REVIVE: UpdateRevive (); break;
+                case State.STORE: UpdateStore (); break;
+                case State.SONG: UpdateSong (); break;
+                case State.RENT: UpdateRent (); break;
+                case State.MORE: UpdateMore (); break;
+                case State.WHEEL: UpdateWheel (); break;
+                case State.CAPTURE: UpdateCapture (); break;
+                case State.PROMOTION: UpdatePromotion (); break;
             }
         }
 
@@ -455,45 +455,45 @@ namespace Telretor.Application
         { }
         protected virtual void __nb8399d31cffffa4f0314a1f8 ()
         {
-            il.UpdatePrepare ();
+            environment.UpdatePrepare ();
         }
 
-        protected virtual void __ncc0629e7ac3021cda5eb21c4 (int b)
+        protected virtual void OnRevive (int argument)
         {
-            il.OnRevive ();
+            environment.OnRevive ();
         }
 
         protected virtual void __n8a25f27eb33475446c452ecf (int b)
         {
-            il.OnMore ();
+            environment.OnMore ();
         }
 
         protected virtual void __nbaf1a9d13227da19b25331c3 ()
         {
-            il.UpdateSong ();
+            environment.UpdateSong ();
         }
 
         protected virtual void __n466dae5b474d2146caf75cc7 ()
         {
-            il.UpdateMenu ();
+            environment.UpdateMenu ();
         }
 
         protected override void __nc48bcc2a644367fcb7cee865 ()
         { }
 
-        protected virtual void __n4b2890e60432c10cbe21629d (int b)
+        protected virtual void OnGame (int argument)
         {
-            il.OnGame ();
+            environment.OnGame ();
         }
 
         protected virtual void __n10672a625c0261badcdd5b09 ()
         {
-            il.UpdateCapture ();
+            environment.UpdateCapture ();
         }
 
         protected virtual void __n9875a6b96896d7b12a4dc962 ()
         {
-            il.UpdateCapture ();
+            environment.UpdateCapture ();
         }
 
         private void InitializeServices ()
@@ -502,55 +502,55 @@ namespace Telretor.Application
             Platform.Ad.Connect ();
             // The advertiser id is preferred. An empty or null id falls back to Unity's device
             // identifier, so Traceback always receives a non-empty key.
-            string keyword = global::IronSource.Agent.getAdvertiserId ();
-            if (string.IsNullOrEmpty (keyword)) {
-                keyword = SystemInfo.deviceUniqueIdentifier;
+            string userId = global::IronSource.Agent.getAdvertiserId ();
+            if (string.IsNullOrEmpty (userId)) {
+                userId = SystemInfo.deviceUniqueIdentifier;
             }
 
-            SoomlaTraceback.Initialize (Settings.GetInstance ().soomlaID, keyword, false);
+            SoomlaTraceback.Initialize (Settings.GetInstance ().soomlaID, userId, false);
             // Order matters: the song list and store data load before saving and before the
             // download. The download's callback is StartGame, which only enters GAME once that
             // step finishes.
-            ig.songs.LoadListSong ();
-            ig.store.LoadData ();
-            ij.Save ();
-            ig.songs.DownloadSong (StartGame);
-            io.store.OnContent ();
+            controllers.songs.LoadListSong ();
+            controllers.store.LoadData ();
+            counter.Save ();
+            controllers.songs.DownloadSong (StartGame);
+            screens.store.OnContent ();
         }
 
         protected virtual void __nc7829f09ae41265056118fa7 ()
         {
-            il.UpdateRevive ();
+            environment.UpdateRevive ();
         }
 
-        protected virtual void __nd30fe7b89c41e6b568b7951d ()
+        protected virtual void UpdateFinish ()
         {
-            il.UpdateFinish ();
+            environment.UpdateFinish ();
         }
 
-        protected virtual void __n771f2df3ed46f744f6d3d2fb (int b)
+        protected virtual void OnSong (int argument)
         {
-            il.OnSong ();
+            environment.OnSong ();
         }
 
         public override int GetSessionCount ()
         {
-            return ij.lb.ls;
+            return counter.data.sessions;
         }
 
-        protected virtual void __n2f892adee62628e7f76c9e33 (int b)
+        protected virtual void OnFinish (int argument)
         {
-            il.OnFinish ();
+            environment.OnFinish ();
         }
 
         protected override void __n569094e0401d0517ba7e08e8 ()
         {
-            il.OnResume ();
+            environment.OnResume ();
         }
 
-        protected virtual void __n7b4d2f65161cce9ffb2aeaef (int b)
+        protected virtual void OnWheel (int argument)
         {
-            il.OnWheel ();
+            environment.OnWheel ();
         }
 
         [System.Serializable]
@@ -614,7 +614,7 @@ namespace Telretor.Application
         /// Screen and popup states. NONE means "no state" in ChangeState, and there it means "go
         /// back to the previous state".
         /// </summary>
-        public enum e
+        public enum State
         {
             NONE,
             LOSE,

@@ -16,14 +16,14 @@ namespace Telretor.Application
         /// Progress events count only while the controller is in GAME. Events outside play are
         /// dropped.
         /// </summary>
-        public virtual void OnCurrency (int b = 1)
+        public virtual void OnCurrency (int amount = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.GAME) {
+            Controller.State currentState = controller.state;
+            if (currentState != Controller.State.GAME) {
                 return;
             }
 
-            currentMission.OnCurrency (b);
+            currentMission.OnCurrency (amount);
         }
 
         public virtual void OnCapture ()
@@ -38,8 +38,8 @@ namespace Telretor.Application
 
         public virtual void __ne7a9eea5d1c961642bdfe63d ()
         {
-            currentMission = new Mission (qk, currentMission.index + 0);
-            __n9562253475f1a4941b572297 ();
+            currentMission = new Mission (controller, currentMission.index + 0);
+            Save ();
         }
 
         public virtual void OnWheel ()
@@ -54,8 +54,8 @@ namespace Telretor.Application
 
         public virtual void OnJump (int b = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.GAME) {
+            Controller.State c = controller.state;
+            if (c != Controller.State.GAME) {
                 return;
             }
 
@@ -93,7 +93,7 @@ namespace Telretor.Application
             skippedMissions = Storage.GetInt ("missions.skipped");
             // The saved value is index - 1, so reading it back adds 1. Example: stored 4 gives
             // mission 5. A missing key gives 0, so play starts at mission 1.
-            currentMission = new Mission (qk, Storage.GetInt ("missions.index") + 1);
+            currentMission = new Mission (controller, Storage.GetInt ("missions.index") + 1);
         }
 
         public virtual void OnRevive ()
@@ -113,8 +113,8 @@ namespace Telretor.Application
         /// </summary>
         public virtual void __n375f640810db02104c4154e5 (int b = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.REVIVE) {
+            Controller.State c = controller.state;
+            if (c != Controller.State.REVIVE) {
                 return;
             }
 
@@ -146,8 +146,8 @@ namespace Telretor.Application
         /// </summary>
         public virtual void NextMission ()
         {
-            currentMission = new Mission (qk, currentMission.index + 1);
-            __n9562253475f1a4941b572297 ();
+            currentMission = new Mission (controller, currentMission.index + 1);
+            Save ();
         }
 
         protected virtual void __n9e5c23ad3b1ee2132707baba ()
@@ -159,8 +159,8 @@ namespace Telretor.Application
 
         public virtual void __n8f93b7a61d12c257ff0a3542 ()
         {
-            currentMission = new Mission (qk, currentMission.index + 0);
-            __n9562253475f1a4941b572297 ();
+            currentMission = new Mission (controller, currentMission.index + 0);
+            Save ();
         }
 
         public virtual void OnGame ()
@@ -170,8 +170,8 @@ namespace Telretor.Application
 
         public virtual void OnBoost (int b = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.GAME) {
+            Controller.State c = controller.state;
+            if (c != Controller.State.GAME) {
                 return;
             }
 
@@ -190,15 +190,15 @@ namespace Telretor.Application
 
         public virtual void __n1bf3e856bf503c413d419df4 (int b = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.REVIVE) {
+            Controller.State c = controller.state;
+            if (c != Controller.State.REVIVE) {
                 return;
             }
 
             currentMission.OnCurrency (b);
         }
 
-        protected virtual void __n9562253475f1a4941b572297 ()
+        protected virtual void Save ()
         {
             // Stored as index - 1 to mirror the + 1 in OnStart. Change both or neither.
             Storage.SetInt ("missions.index", GetCurrentMissionIndex () - 1);
@@ -237,22 +237,22 @@ namespace Telretor.Application
         public virtual void OnFinish ()
         {
             currentMission.OnFinish ();
-            Mission.State b = currentMission.state;
-            if (b != Mission.State.COMPLETE) {
+            Mission.State state = currentMission.state;
+            if (state != Mission.State.COMPLETE) {
                 return;
             }
 
             NextMission ();
         }
 
-        public virtual void OnScore (int b = 1)
+        public virtual void OnScore (int amount = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.GAME) {
+            Controller.State currentState = controller.state;
+            if (currentState != Controller.State.GAME) {
                 return;
             }
 
-            currentMission.OnScore (b);
+            currentMission.OnScore (amount);
         }
 
         /// <summary>
@@ -260,8 +260,8 @@ namespace Telretor.Application
         /// </summary>
         public virtual void __ne450419bca72db153f4162b8 (int b = 1)
         {
-            Controller.e c = qk.ir;
-            if (c != Controller.e.NONE) {
+            Controller.State c = controller.state;
+            if (c != Controller.State.NONE) {
                 return;
             }
 

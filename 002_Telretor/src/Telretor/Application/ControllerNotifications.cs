@@ -12,10 +12,10 @@ namespace Telretor.Application
     public class ControllerNotifications : Entity
     {
         [DrawLabel ("Notifications Controller references")]
-        public Notification ja;
-        public Notification jb;
-        public Notification jc;
-        public Notification jd;
+        public Notification spareNotification;
+        public Notification scoreNotification;
+        public Notification skinNotification;
+        public Notification missionNotification;
 
         protected Notification activeNotification;
 
@@ -23,19 +23,19 @@ namespace Telretor.Application
         /// If the active notification is shown, b runs only after its hide finishes. Otherwise b
         /// runs immediately. b is never run twice.
         /// </summary>
-        public virtual void __nd3898fc32c93958fa8ec59e9 (System.Action b)
+        public virtual void HideThen (System.Action callback)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
-                activeNotification.Hide (() => b ());
+            if (activeNotification != null && activeNotification.status.shown) {
+                activeNotification.Hide (() => callback ());
                 return;
             }
 
-            b ();
+            callback ();
         }
 
         public virtual void __ne1db0e3f7833e167f092f90e (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -45,7 +45,7 @@ namespace Telretor.Application
 
         public virtual void __nfcb05416aa45af533407d487 (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -57,29 +57,29 @@ namespace Telretor.Application
         /// Hides first, then hides again before showing. activeNotification must be non-null by the
         /// time Show runs, or the call throws. MISSION and NONE show nothing.
         /// </summary>
-        public virtual void __neb2d043172d263aa308ba5d9 (f b)
+        public virtual void __neb2d043172d263aa308ba5d9 (Kind b)
         {
             __n057f524168b502e2662150c2 (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case Kind.SKIN: HideThen (() => activeNotification.Show ()); break;
+                    case Kind.SCORE: HideBefore (() => activeNotification.Show ()); break;
                 }
             });
         }
 
-        public virtual void __nc4aa26994905f0a077dab5f4 (f b)
+        public virtual void __nc4aa26994905f0a077dab5f4 (Kind b)
         {
-            __n495c8fe31e5593d4fe875074 (() => {
+            HideBefore (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case Kind.SKIN: HideThen (() => activeNotification.Show ()); break;
+                    case Kind.SCORE: HideBefore (() => activeNotification.Show ()); break;
                 }
             });
         }
 
         public virtual void __n933f33bf25c7cab6679ffd08 (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -87,22 +87,22 @@ namespace Telretor.Application
             b ();
         }
 
-        public virtual void __nff5305127fb690e8637a85b6 (f b)
+        public virtual void __nff5305127fb690e8637a85b6 (Kind b)
         {
             Hide (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case Kind.SKIN: HideThen (() => activeNotification.Show ()); break;
+                    case Kind.SCORE: HideBefore (() => activeNotification.Show ()); break;
                 }
             });
         }
 
-        public virtual void __n9d474036109a4bfa981438c5 (f b)
+        public virtual void __n9d474036109a4bfa981438c5 (Kind b)
         {
-            __nd3898fc32c93958fa8ec59e9 (() => {
+            HideThen (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case Kind.SKIN: HideThen (() => activeNotification.Show ()); break;
+                    case Kind.SCORE: HideBefore (() => activeNotification.Show ()); break;
                 }
             });
         }
@@ -111,20 +111,20 @@ namespace Telretor.Application
         /// Hides the shown notification, then shows the one held for the kind (ja..jd in the order
         /// of f). NONE only hides.
         /// </summary>
-        public virtual void Show (f b)
+        public virtual void Show (Kind kind)
         {
             Hide (() => {
-                switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => (activeNotification = jc).Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => (activeNotification = jb).Show ()); break;
-                    case f.MISSION: __n495c8fe31e5593d4fe875074 (() => (activeNotification = jd).Show ()); break;
+                switch (kind) {
+                    case Kind.SKIN: HideThen (() => (activeNotification = skinNotification).Show ()); break;
+                    case Kind.SCORE: HideBefore (() => (activeNotification = scoreNotification).Show ()); break;
+                    case Kind.MISSION: HideBefore (() => (activeNotification = missionNotification).Show ()); break;
                 }
             });
         }
 
         public virtual void __n44f3b972088df0e896fffc2d (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -134,7 +134,7 @@ namespace Telretor.Application
 
         public virtual void __ncd685ddd10a2e4b509ef014f (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -144,7 +144,7 @@ namespace Telretor.Application
 
         public virtual void __n0ad9206f2b7ce72683e09f8f (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -152,12 +152,12 @@ namespace Telretor.Application
             b ();
         }
 
-        public virtual void __n07f9bad3d5897aa04f50c81c (f b)
+        public virtual void __n07f9bad3d5897aa04f50c81c (Kind b)
         {
-            __nd3898fc32c93958fa8ec59e9 (() => {
+            HideThen (() => {
                 switch (b) {
-                    case f.SKIN: __nd3898fc32c93958fa8ec59e9 (() => activeNotification.Show ()); break;
-                    case f.SCORE: __n495c8fe31e5593d4fe875074 (() => activeNotification.Show ()); break;
+                    case Kind.SKIN: HideThen (() => activeNotification.Show ()); break;
+                    case Kind.SCORE: HideBefore (() => activeNotification.Show ()); break;
                 }
             });
         }
@@ -166,29 +166,29 @@ namespace Telretor.Application
         /// Hide runs b once: after the hide animation if a notification is shown, otherwise
         /// straight away.
         /// </summary>
-        public virtual void Hide (System.Action b)
+        public virtual void Hide (System.Action callback)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
-                activeNotification.Hide (() => b ());
+            if (activeNotification != null && activeNotification.status.shown) {
+                activeNotification.Hide (() => callback ());
                 return;
             }
 
-            b ();
+            callback ();
         }
 
-        public virtual void __n495c8fe31e5593d4fe875074 (System.Action b)
+        public virtual void HideBefore (System.Action callback)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
-                activeNotification.Hide (() => b ());
+            if (activeNotification != null && activeNotification.status.shown) {
+                activeNotification.Hide (() => callback ());
                 return;
             }
 
-            b ();
+            callback ();
         }
 
         public virtual void __n057f524168b502e2662150c2 (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -198,7 +198,7 @@ namespace Telretor.Application
 
         public virtual void __n16e57d9db6199e1bad2b1b67 (System.Action b)
         {
-            if (activeNotification != null && activeNotification.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (activeNotification != null && activeNotification.status.shown) {
                 activeNotification.Hide (() => b ());
                 return;
             }
@@ -206,7 +206,7 @@ namespace Telretor.Application
             b ();
         }
 
-        public enum f
+        public enum Kind
         {
             NONE,
             SCORE,

@@ -23,22 +23,22 @@ namespace Telretor.Application
         public virtual void LoadListSong()
         {
             levels.Clear();
-            foreach (SongInfo b in Json.Get<SongList>("songs").data)
+            foreach (SongInfo song in Json.Get<SongList>("songs").data)
             {
-                levels.Add(new LevelData { id = b.ID, title = b.Name, url = b.Path, filename = System.IO.Path.GetFileName(b.Path), start = b.Starttime, bpm = b.BMP, duration = b.Duration, unlockType = b.UnlockType });
+                levels.Add(new LevelData { id = song.ID, title = song.Name, url = song.Path, filename = System.IO.Path.GetFileName(song.Path), start = song.Starttime, bpm = song.BMP, duration = song.Duration, unlockType = song.UnlockType });
             }
         }
 
         public LevelData GetCurrentLevel()
         {
-            return levels[qk.il.indexes.song];
+            return levels[controller.environment.indexes.song];
         }
 
         /// <summary>
         /// Puts the current level's song into the source, then calls b; a missing file leaves the
         /// source without a clip.
         /// </summary>
-        public virtual void DownloadSong(Action b)
+        public virtual void DownloadSong(Action callback)
         {
             LevelData level = GetCurrentLevel();
             string file = System.IO.Path.Combine(AppContext.BaseDirectory, Settings.GetSongsFolder(), level.filename);
@@ -52,7 +52,7 @@ namespace Telretor.Application
                 source.clip = null;
                 Debug.LogWarning("Song not found: " + file);
             }
-            b?.Invoke();
+            callback?.Invoke();
         }
 
         public float GetAudioTime()

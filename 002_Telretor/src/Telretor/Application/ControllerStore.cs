@@ -19,12 +19,12 @@ namespace Telretor.Application
         {
             Item[] items = Json.Get<Item[]>("store");
             types = new Item[3][][];
-            for (int t = 0; t < types.Length; t++)
+            for (int typeIndex = 0; typeIndex < types.Length; typeIndex++)
             {
-                types[t] = new Item[6][];
-                for (int c = 0; c < types[t].Length; c++)
+                types[typeIndex] = new Item[6][];
+                for (int categoryIndex = 0; categoryIndex < types[typeIndex].Length; categoryIndex++)
                 {
-                    types[t][c] = System.Array.FindAll(items, b => (int)b.type == t + 1 && (int)b.category == c + 1);
+                    types[typeIndex][categoryIndex] = System.Array.FindAll(items, b => (int)b.type == typeIndex + 1 && (int)b.category == categoryIndex + 1);
                 }
             }
             foreach (Item item in items)

@@ -12,15 +12,15 @@ namespace Telretor.Application
         [System.Serializable]
         public class Score
         {
-            public int lk;
-            public int ll;
+            public int current;
+            public int best;
         }
 
         [System.Serializable]
         public class Progress
         {
-            public int ln;
-            public int lo;
+            public int passed;
+            public int total;
         }
 
         /// <summary>
@@ -31,25 +31,25 @@ namespace Telretor.Application
         [System.Serializable]
         public class Data
         {
-            public Score lp = new Score();
-            public Progress lq = new Progress();
-            public int ls;
-            public int lt;
-            public int lv;
-            public int lw;
-            public int lx;
-            public int ly;
+            public Score score = new Score();
+            public Progress progress = new Progress();
+            public int sessions;
+            public int currency;
+            public int stage;
+            public int playTime;
+            public int beginCurrency;
+            public int plates;
         }
 
-        [HideInInspector] public Data lb = new Data();
+        [HideInInspector] public Data data = new Data();
         /// <summary>
         /// A run is started; cleared when the run ends without a revive.
         /// </summary>
-        [HideInInspector] public bool ld;
+        [HideInInspector] public bool started;
         /// <summary>
         /// The first play was tracked; Save then marks "tutorial" as done.
         /// </summary>
-        [HideInInspector] public bool le;
+        [HideInInspector] public bool tutorialTracked;
         /// <summary>
         /// Raised when the ball reaches a stage's last plate (Character).
         /// </summary>
@@ -70,14 +70,14 @@ namespace Telretor.Application
         protected override void Awake()
         {
             base.Awake();
-            lb.lp.ll = Storage.GetInt("counter.best");
-            lb.lt = Storage.GetInt("counter.currency");
-            lb.lv = Storage.GetInt("counter.stage");
-            lb.lw = Storage.GetInt("counter.time");
-            lb.ly = Storage.GetInt("counter.plate");
-            lb.ls = Storage.GetInt("counter.sessions") + 1;
-            lb.lx = lb.lt;
-            playTime = lb.lw;
+            data.score.best = Storage.GetInt("counter.best");
+            data.currency = Storage.GetInt("counter.currency");
+            data.stage = Storage.GetInt("counter.stage");
+            data.playTime = Storage.GetInt("counter.time");
+            data.plates = Storage.GetInt("counter.plate");
+            data.sessions = Storage.GetInt("counter.sessions") + 1;
+            data.beginCurrency = data.currency;
+            playTime = data.playTime;
         }
 
         protected override void OnStart()
@@ -87,57 +87,57 @@ namespace Telretor.Application
 
         private void ShowCurrency()
         {
-            ((Misc.DisplayCurrency)currencyLabel).amountText.SetData(lb.lt);
+            ((Misc.DisplayCurrency)currencyLabel).amountText.SetData(data.currency);
         }
 
         public virtual void Save()
         {
-            Storage.SetInt("counter.best", lb.lp.ll);
-            Storage.SetInt("counter.currency", lb.lt);
-            Storage.SetInt("counter.stage", lb.lv);
-            Storage.SetInt("counter.time", lb.lw);
-            Storage.SetInt("counter.plate", lb.ly);
-            Storage.SetInt("counter.sessions", lb.ls);
-            if (le)
+            Storage.SetInt("counter.best", data.score.best);
+            Storage.SetInt("counter.currency", data.currency);
+            Storage.SetInt("counter.stage", data.stage);
+            Storage.SetInt("counter.time", data.playTime);
+            Storage.SetInt("counter.plate", data.plates);
+            Storage.SetInt("counter.sessions", data.sessions);
+            if (tutorialTracked)
             {
                 Storage.SetBool("tutorial", true);
             }
             Storage.Save();
         }
 
-        public virtual void OnCurrency(int b)
+        public virtual void OnCurrency(int amount)
         {
-            lb.lt += b;
+            data.currency += amount;
             ShowCurrency();
-            qk.ig.mission.OnCurrency(b);
+            controller.controllers.mission.OnCurrency(amount);
         }
 
         /// <summary>
         /// Adds to the run's score; passing the best raises it and tells the environment once a
         /// run.
         /// </summary>
-        public virtual void OnScore(int b)
+        public virtual void OnScore(int amount)
         {
-            lb.lp.lk += b;
-            if (lb.lp.lk > lb.lp.ll)
+            data.score.current += amount;
+            if (data.score.current > data.score.best)
             {
                 if (!bestShown)
                 {
                     bestShown = true;
-                    qk.il.OnBest();
+                    controller.environment.OnBest();
                 }
-                lb.lp.ll = lb.lp.lk;
+                data.score.best = data.score.current;
             }
-            qk.ig.mission.OnScore(b);
-            qk.io.game.UpdateData();
+            controller.controllers.mission.OnScore(amount);
+            controller.screens.game.UpdateData();
         }
 
         /// <summary>
         /// Counts passed plates (of the lq.lo plates of the stage).
         /// </summary>
-        public virtual void OnProcess(int b)
+        public virtual void OnProcess(int amount)
         {
-            lb.lq.ln += b;
+            data.progress.passed += amount;
         }
 
         /// <summary>
@@ -145,28 +145,28 @@ namespace Telretor.Application
         /// </summary>
         public new virtual void Reset()
         {
-            lb.lq.ln = 0;
+            data.progress.passed = 0;
         }
 
         public virtual void OnLevel()
         {
-            lb.lv++;
-            lb.lq.ln = 0;
+            data.stage++;
+            data.progress.passed = 0;
             Save();
         }
 
-        public virtual void OnPlateIndex(int b)
+        public virtual void OnPlateIndex(int amount)
         {
-            lb.ly += b;
+            data.plates += amount;
         }
 
         public virtual void OnGame()
         {
-            lb.lp.lk = 0;
-            lb.lq.ln = 0;
-            lb.lq.lo = 0;
+            data.score.current = 0;
+            data.progress.passed = 0;
+            data.progress.total = 0;
             bestShown = false;
-            ld = true;
+            started = true;
             gameCounted = false;
         }
 
@@ -176,9 +176,9 @@ namespace Telretor.Application
         /// </summary>
         public virtual void OnFinish()
         {
-            if (qk.it == Controller.e.LOSE || qk.ig.mission.GetCurrentMission().state != Misc.Mission.State.COMPLETE)
+            if (controller.previousState == Controller.State.LOSE || controller.controllers.mission.GetCurrentMission().state != Misc.Mission.State.COMPLETE)
             {
-                qk.ig.mission.OnFinish();
+                controller.controllers.mission.OnFinish();
             }
             Save();
         }
@@ -186,7 +186,7 @@ namespace Telretor.Application
         public virtual void UpdateGame()
         {
             playTime += Time.deltaTime;
-            lb.lw = (int)playTime;
+            data.playTime = (int)playTime;
         }
 
         public virtual void OnCapture() { }
@@ -202,7 +202,7 @@ namespace Telretor.Application
             if (!gameCounted)
             {
                 gameCounted = true;
-                qk.ig.mission.OnGame();
+                controller.controllers.mission.OnGame();
             }
         }
 

@@ -10,13 +10,13 @@ namespace Telretor.Application
 	public class Elements : MonoBehaviour
 	{
 		[Header("Elements references")]
-		public Pool me;
+		public Pool particlePool;
 		[Header("Plate Pool Elements references")]
-		public SkinPool[] mf;
+		public SkinPool[] skinPools;
 
 		public virtual void Pause()
 		{
-			foreach (SkinPool skinPool in mf)
+			foreach (SkinPool skinPool in skinPools)
 			{
 				skinPool.Pause();
 			}
@@ -24,7 +24,7 @@ namespace Telretor.Application
 
 		public virtual void Clear()
 		{
-			foreach (SkinPool skinPool in mf)
+			foreach (SkinPool skinPool in skinPools)
 			{
 				skinPool.Clear();
 			}
@@ -32,7 +32,7 @@ namespace Telretor.Application
 
 		public virtual void Resume()
 		{
-			foreach (SkinPool skinPool in mf)
+			foreach (SkinPool skinPool in skinPools)
 			{
 				skinPool.Resume();
 			}
@@ -116,9 +116,9 @@ namespace Telretor.Application
 			/// No bounds check: start must be a valid index, so an empty decorations array throws
 			/// even for the default of 0.
 			/// </summary>
-			public Pool GetPool(int start = 0)
+			public Pool GetPool(int index = 0)
 			{
-				return decorations[start];
+				return decorations[index];
 			}
 
 			/// <summary>
@@ -182,9 +182,9 @@ namespace Telretor.Application
 			/// Same rule as PlatePool.GetPool: count is an index into decorations and must lie
 			/// within its length.
 			/// </summary>
-			public Pool GetPool(int count = 0)
+			public Pool GetPool(int index = 0)
 			{
-				return decorations[count];
+				return decorations[index];
 			}
 		}
 		#endregion

@@ -12,35 +12,35 @@ namespace Telretor.Application
 public class Environment : Entity
 {
 	[Header("Environment references")]
-	public Node sn;
-	public Node so;
-	public Node sp;
-	public Node sq;
+	public Node overlay;
+	public Node curtain;
+	public Node background;
+	public Node tower;
 	
 	[Header("Environment audio references")]
-	public Audio sr;
+	public Audio sounds;
 
 	[Header("Environment settings")]
-	public Scheme[] ss;
-	public Scheme[] st;
+	public Scheme[] firstSkinSchemes;
+	public Scheme[] secondSkinSchemes;
 	public Indexes indexes;
 
 	public virtual void OnCapture()
 	{
-		var capture = qk.io.capture;
-		capture.Show(() => {}); qk.ih.OnCapture(); qk.ig.mission.OnCapture(); qk.ik.OnCapture(); qk.ii.OnCapture(); qk.ij.OnCapture();
+		var capture = controller.screens.capture;
+		capture.Show(() => {}); controller.character.OnCapture(); controller.controllers.mission.OnCapture(); controller.generator.OnCapture(); controller.control.OnCapture(); controller.counter.OnCapture();
 	}
 
 	public virtual void OnStore()
 	{
-		var store = qk.io.store;
-		store.Show(() => {}); qk.ih.OnStore(); qk.ig.mission.OnStore(); qk.ig.songs.OnStore();
-		qk.ik.OnStore(); qk.ii.OnStore(); qk.ij.OnStore();
+		var store = controller.screens.store;
+		store.Show(() => {}); controller.character.OnStore(); controller.controllers.mission.OnStore(); controller.controllers.songs.OnStore();
+		controller.generator.OnStore(); controller.control.OnStore(); controller.counter.OnStore();
 	}
 	
 	public virtual void UpdateMenu()
 	{
-		qk.ih.UpdateMenu(); qk.ik.UpdateMenu(); qk.ii.UpdateMenu(); qk.ij.UpdateMenu();
+		controller.character.UpdateMenu(); controller.generator.UpdateMenu(); controller.control.UpdateMenu(); controller.counter.UpdateMenu();
 	}
 	
 	protected override void Update()
@@ -50,29 +50,29 @@ public class Environment : Entity
 	
 	private void RestartGame()
 	{
-		qk.ir = Controller.e.NONE; qk.ChangeState(Controller.e.GAME);
+		controller.state = Controller.State.NONE; controller.ChangeState(Controller.State.GAME);
 	}
 	
-	private void RestartAfterAd(bool b)
+	private void RestartAfterAd(bool result)
 	{
-		qk.ig.songs.Reset(); qk.il.Reset(); qk.ik.Reset(); qk.ir = Controller.e.NONE; qk.ChangeState(Controller.e.GAME);
+		controller.controllers.songs.Reset(); controller.environment.Reset(); controller.generator.Reset(); controller.state = Controller.State.NONE; controller.ChangeState(Controller.State.GAME);
 	}
 	
 	public virtual void OnWheel()
 	{
-		var wheel = qk.io.wheel;
-		wheel.Show(() => {}); qk.ih.OnWheel(); qk.ig.mission.OnWheel();
-		qk.ik.OnWheel(); qk.ii.OnWheel(); qk.ij.OnWheel();
+		var wheel = controller.screens.wheel;
+		wheel.Show(() => {}); controller.character.OnWheel(); controller.controllers.mission.OnWheel();
+		controller.generator.OnWheel(); controller.control.OnWheel(); controller.counter.OnWheel();
 	}
 	
 	public virtual void UpdateRevive()
 	{
-		qk.ih.UpdateRevive(); qk.ik.UpdateRevive(); qk.ii.UpdateRevive(); qk.ij.UpdateRevive();
+		controller.character.UpdateRevive(); controller.generator.UpdateRevive(); controller.control.UpdateRevive(); controller.counter.UpdateRevive();
 	}
 	
-	public void UpdateColor(bool b = true)
+	public void UpdateColor(bool animate = true)
 	{
-		if (b) Tweener_Color.Color(sp, 1, qk.il.GetColor().r, qk.il.GetColor().g, qk.il.GetColor().b, 0); else Node_Color.SetColor(sp, qk.il.GetColor().r, qk.il.GetColor().g, qk.il.GetColor().b, 0);
+		if (animate) Tweener_Color.Color(background, 1, controller.environment.GetColor().r, controller.environment.GetColor().g, controller.environment.GetColor().b, 0); else Node_Color.SetColor(background, controller.environment.GetColor().r, controller.environment.GetColor().g, controller.environment.GetColor().b, 0);
 	}
 	
 	/// <summary>
@@ -81,13 +81,13 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void OnLose()
 	{
-		qk.ih.OnLose(); qk.ig.songs.OnLose(); qk.ij.OnLose(); qk.ii.OnLose();
-		qk.io.game.OnLose(); qk.ik.OnLose(); Sequence(Tweener_Delay.Delay(this, 0.1), Tweener_Misc.Finish(this, HideGame));
+		controller.character.OnLose(); controller.controllers.songs.OnLose(); controller.counter.OnLose(); controller.control.OnLose();
+		controller.screens.game.OnLose(); controller.generator.OnLose(); Sequence(Tweener_Delay.Delay(this, 0.1), Tweener_Misc.Finish(this, HideGame));
 	}
 	
 	public virtual void UpdateRent()
 	{
-		qk.ih.UpdateRent(); qk.ik.UpdateRent(); qk.ii.UpdateRent(); qk.ij.UpdateRent();
+		controller.character.UpdateRent(); controller.generator.UpdateRent(); controller.control.UpdateRent(); controller.counter.UpdateRent();
 	}
 	
 	public virtual void OnMenu()
@@ -97,17 +97,17 @@ public class Environment : Entity
 	
 	public virtual void OnBest()
 	{
-		qk.ig.notifications.Show(ControllerNotifications.f.SCORE);
+		controller.controllers.notifications.Show(ControllerNotifications.Kind.SCORE);
 	}
 	
 	private void OnPromotionShown()
 	{
-		qk.ih.OnPromotion(); qk.ig.mission.OnPromotion(); qk.ik.OnPromotion(); qk.ii.OnPromotion(); qk.ij.OnPromotion();
+		controller.character.OnPromotion(); controller.controllers.mission.OnPromotion(); controller.generator.OnPromotion(); controller.control.OnPromotion(); controller.counter.OnPromotion();
 	}
 	
 	public virtual void UpdateMore()
 	{
-		qk.ih.UpdateMore(); qk.ik.UpdateMore(); qk.ii.UpdateMore(); qk.ij.UpdateMore();
+		controller.character.UpdateMore(); controller.generator.UpdateMore(); controller.control.UpdateMore(); controller.counter.UpdateMore();
 	}
 	
 	public virtual Color GetColor()
@@ -117,7 +117,7 @@ public class Environment : Entity
 	
 	public virtual void OnPromotion()
 	{
-		qk.ip.process.Show(Popups.Process.Type.PROMOTION, ShowPromotion, string.Empty);
+		controller.popups.process.Show(Popups.Process.Type.PROMOTION, ShowPromotion, string.Empty);
 	}
 	
 	/// <summary>
@@ -126,17 +126,17 @@ public class Environment : Entity
 	/// </summary>
 	public int GetCurrentPlateIndex()
 	{
-		return qk.ij.lb.ly % GetCurrentSkin().plates;
+		return controller.counter.data.plates % GetCurrentSkin().plates;
 	}
 	
 	private void HideGame()
 	{
-		qk.io.game.Hide(CheckConnection);
+		controller.screens.game.Hide(CheckConnection);
 	}
 	
 	public int GetPlateIndex()
 	{
-		return qk.ij.lb.ly % GetCurrentSkin().plates;
+		return controller.counter.data.plates % GetCurrentSkin().plates;
 	}
 	
 	public virtual void RandomColor()
@@ -149,22 +149,22 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void OnPause()
 	{
-		Node_Pause.Pause(qk.ie.main); Node_Pause.Pause(qk.ih); qk.im.Pause(); qk.ii.UpdateGame(); qk.ig.songs.OnPause();
-		switch (qk.ir)
+		Node_Pause.Pause(controller.cameras.main); Node_Pause.Pause(controller.character); controller.elements.Pause(); controller.control.UpdateGame(); controller.controllers.songs.OnPause();
+		switch (controller.state)
 		{
-			case Controller.e.GAME:
-				qk.io.game.OnPause(); qk.ip.pause.Show(); break;
+			case Controller.State.GAME:
+				controller.screens.game.OnPause(); controller.popups.pause.Show(); break;
 		}
 	}
 	
 	public virtual void UpdateStore()
 	{
-		qk.ih.UpdateStore(); qk.ik.UpdateStore(); qk.ii.UpdateStore(); qk.ij.UpdateStore();
+		controller.character.UpdateStore(); controller.generator.UpdateStore(); controller.control.UpdateStore(); controller.counter.UpdateStore();
 	}
 	
 	public virtual void UpdatePromotion()
 	{
-		qk.ih.UpdatePromotion(); qk.ik.UpdatePromotion(); qk.ii.UpdatePromotion(); qk.ij.UpdatePromotion();
+		controller.character.UpdatePromotion(); controller.generator.UpdatePromotion(); controller.control.UpdatePromotion(); controller.counter.UpdatePromotion();
 	}
 	
 	/// <summary>
@@ -173,21 +173,21 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void OnFinish()
 	{
-		Node_Position.SetPosition(sq, 0f, 0f, 0f); qk.ie.main.StopTweens(); qk.ii.OnFinish(); qk.ij.OnFinish();
+		Node_Position.SetPosition(tower, 0f, 0f, 0f); controller.cameras.main.StopTweens(); controller.control.OnFinish(); controller.counter.OnFinish();
 		
-		switch (qk.it)
+		switch (controller.previousState)
 		{
-			case Controller.e.REVIVE: case Controller.e.GAME:
+			case Controller.State.REVIVE: case Controller.State.GAME:
 				Advert.OnFinish(RestartAfterAd, ShowProcess); break;
 				
 			default:
-				qk.io.finish.Show(); break;
+				controller.screens.finish.Show(); break;
 		}
 	}
 	
 	public virtual void UpdatePrepare()
 	{
-		qk.ih.UpdatePrepare(); qk.ik.UpdatePrepare(); qk.ii.UpdatePrepare(); qk.ij.UpdatePrepare();
+		controller.character.UpdatePrepare(); controller.generator.UpdatePrepare(); controller.control.UpdatePrepare(); controller.counter.UpdatePrepare();
 	}
 	
 	/// <summary>
@@ -197,17 +197,17 @@ public class Environment : Entity
 	/// </summary>
 	public virtual Scheme GetScheme()
 	{
-		var plate = qk.ij.lb.ly; var skinIndex = Storage.GetInt("skinIndex");
+		var plate = controller.counter.data.plates; var skinIndex = Storage.GetInt("skinIndex");
 		
 		if (skinIndex < 0) skinIndex = 0; if (skinIndex > 1) skinIndex = 1;
 		
 		if (Settings.GetInstance().testCase != Settings.TestCase.TEST_3) skinIndex = 0;
 		
-		Skin pool = qk.im.mf[skinIndex]; plate %= pool.plates;
+		Skin pool = controller.elements.skinPools[skinIndex]; plate %= pool.plates;
 		
-		if (skinIndex == 0) {plate %= ss.Length; return ss[plate];}
+		if (skinIndex == 0) {plate %= firstSkinSchemes.Length; return firstSkinSchemes[plate];}
 		
-		else {plate %= st.Length; return st[plate];}
+		else {plate %= secondSkinSchemes.Length; return secondSkinSchemes[plate];}
 	}
 	
 	/// <summary>
@@ -223,7 +223,7 @@ public class Environment : Entity
 	
 	private void StartGame()
 	{
-		Advert.OnGame(); qk.ih.OnGame(); qk.io.game.OnStageFinish();
+		Advert.OnGame(); controller.character.OnGame(); controller.screens.game.OnStageFinish();
 	}
 	
 	protected override void OnStart()
@@ -233,7 +233,7 @@ public class Environment : Entity
 	
 	public Skin GetCurrentSkin()
 	{
-		return qk.im.mf[GetSkinIndex()];
+		return controller.elements.skinPools[GetSkinIndex()];
 	}
 	
 	/// <summary>
@@ -242,12 +242,12 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void UpdateIndexes()
 	{
-		indexes.selectedBall = qk.ig.store.GetCurrentIndex(ColorStore.Type.BALL); indexes.selectedSkin = qk.ig.store.GetCurrentIndex(ColorStore.Type.SKIN);
-		indexes.selectedSong = qk.ig.store.GetCurrentIndex(ColorStore.Type.SONG); indexes.song = indexes.selectedSong;
+		indexes.selectedBall = controller.controllers.store.GetCurrentIndex(ColorStore.Type.BALL); indexes.selectedSkin = controller.controllers.store.GetCurrentIndex(ColorStore.Type.SKIN);
+		indexes.selectedSong = controller.controllers.store.GetCurrentIndex(ColorStore.Type.SONG); indexes.song = indexes.selectedSong;
 		
 		switch (indexes.selectedBall) {
 			case 2001:
-				indexes.ball = qk.ig.store.GetRandomIndex(ColorStore.Type.BALL, true); break;
+				indexes.ball = controller.controllers.store.GetRandomIndex(ColorStore.Type.BALL, true); break;
 				
 			default:
 				indexes.ball = indexes.selectedBall; break;
@@ -255,7 +255,7 @@ public class Environment : Entity
 		
 		switch (indexes.selectedSkin) {
 			case 2001:
-				indexes.skin = qk.ig.store.GetRandomIndex(ColorStore.Type.SKIN, true); break;
+				indexes.skin = controller.controllers.store.GetRandomIndex(ColorStore.Type.SKIN, true); break;
 				
 			default:
 				indexes.skin = indexes.selectedSkin; break;
@@ -266,15 +266,15 @@ public class Environment : Entity
 	
 	public virtual void OnMore()
 	{
-		var more = qk.io.more;
+		var more = controller.screens.more;
 		
-		more.Show(() => {}); qk.ih.OnMore(); qk.ig.mission.OnMore();
-		qk.ik.OnMore(); qk.ii.OnMore(); qk.ij.OnMore();
+		more.Show(() => {}); controller.character.OnMore(); controller.controllers.mission.OnMore();
+		controller.generator.OnMore(); controller.control.OnMore(); controller.counter.OnMore();
 	}
 	
 	public virtual void UpdateCapture()
 	{
-		qk.ih.UpdateCapture(); qk.ik.UpdateCapture(); qk.ii.UpdateCapture(); qk.ij.UpdateCapture();
+		controller.character.UpdateCapture(); controller.generator.UpdateCapture(); controller.control.UpdateCapture(); controller.counter.UpdateCapture();
 	}
 	
 	/// <summary>
@@ -286,7 +286,7 @@ public class Environment : Entity
 		return indexes.skin - 2002;
 	}
 
-	private void ShowProcess(bool b) {if (b) qk.ip.process.Show(); else qk.ip.process.Hide();}
+	private void ShowProcess(bool loading) {if (loading) controller.popups.process.Show(); else controller.popups.process.Hide();}
 	
 	/// <summary>
 	/// For example, skin 2002 gives code 2133.
@@ -298,18 +298,18 @@ public class Environment : Entity
 	
 	public virtual void OnResume()
 	{
-		Node_Pause.Resume(qk.ie.main); Node_Pause.Resume(qk.ih); qk.im.Resume(); qk.ig.songs.Resume();
+		Node_Pause.Resume(controller.cameras.main); Node_Pause.Resume(controller.character); controller.elements.Resume(); controller.controllers.songs.Resume();
 		
-		switch (qk.ir)
+		switch (controller.state)
 		{
-			case Controller.e.GAME:
-				qk.io.game.OnResume(); break;
+			case Controller.State.GAME:
+				controller.screens.game.OnResume(); break;
 		}
 	}
 	
-	private void ShowPromotion(bool b)
+	private void ShowPromotion(bool confirmed)
 	{
-		qk.io.promotion.Show(OnPromotionShown);
+		controller.screens.promotion.Show(OnPromotionShown);
 	}
 	
 	public virtual void OnEndLess()
@@ -319,36 +319,36 @@ public class Environment : Entity
 	
 	public virtual void OnGame()
 	{
-		qk.ik.OnLose(); Node_Position.SetPosition(sq, 0f, 0f, 0f); Node_Position.SetPositionY(qk.ie.parent, 0f);
+		controller.generator.OnLose(); Node_Position.SetPosition(tower, 0f, 0f, 0f); Node_Position.SetPositionY(controller.cameras.parent, 0f);
 		
 		// Position resets still run when paused; only the fade and the start of play are skipped.
-		if (qk.IsPause()) return;
+		if (controller.IsPause()) return;
 		
-		qk.il.sn.Sequence(Tweener_Color.Fade(qk.il.sn, 0.5f, 0f));
+		controller.environment.overlay.Sequence(Tweener_Color.Fade(controller.environment.overlay, 0.5f, 0f));
 		
 		// REVIVE continues the current run without Reset and re-enables the plate; any other state
 		// starts fresh, recolouring without a tween.
-		switch (qk.it)
+		switch (controller.previousState)
 		{
-			case Controller.e.REVIVE:
-				qk.ih.OnContinual(); qk.ig.songs.OnGame(); qk.ik.uc.plate.uf = true; break;
+			case Controller.State.REVIVE:
+				controller.character.OnContinual(); controller.controllers.songs.OnGame(); controller.generator.parts.plate.active = true; break;
 				
 			default:
 				Reset(); UpdateColor(false); UpdateIndexes();
-				qk.ii.OnGame(); qk.ij.OnGame(); qk.ik.OnGame(); break;
+				controller.control.OnGame(); controller.counter.OnGame(); controller.generator.OnGame(); break;
 		}
 		
-		qk.io.game.Show(StartGame);
+		controller.screens.game.Show(StartGame);
 	}
 	
 	public virtual void Reset()
 	{
-		qk.Reset();
+		controller.Reset();
 	}
 	
 	public virtual void OnRent()
 	{
-		qk.ih.OnRent(); qk.ig.mission.OnRent(); qk.ik.OnRent(); qk.ii.OnRent(); qk.ij.OnRent();
+		controller.character.OnRent(); controller.controllers.mission.OnRent(); controller.generator.OnRent(); controller.control.OnRent(); controller.counter.OnRent();
 	}
 	
 	public virtual void UpdateSong()
@@ -367,8 +367,8 @@ public class Environment : Entity
 	/// </summary>
 	private void CheckConnection()
 	{
-		if (qk.ig.mission.GetCurrentMission().state == Misc.Mission.State.COMPLETE) {qk.ij.ld = false; qk.ip.currency.mission.Show(); return;}
-		var status = Internet.Status(); switch (status) {case 0: qk.ij.ld = false; qk.ChangeState(Controller.e.FINISH); break; default: qk.ChangeState(Controller.e.REVIVE); break;}
+		if (controller.controllers.mission.GetCurrentMission().state == Misc.Mission.State.COMPLETE) {controller.counter.started = false; controller.popups.currency.mission.Show(); return;}
+		var status = Internet.Status(); switch (status) {case 0: controller.counter.started = false; controller.ChangeState(Controller.State.FINISH); break; default: controller.ChangeState(Controller.State.REVIVE); break;}
 	}
 	
 	public virtual void OnSong()
@@ -378,24 +378,24 @@ public class Environment : Entity
 
 	public virtual void UpdateGame()
 	{
-		qk.ih.UpdateGame(); qk.ik.UpdateGame(); qk.ii.UpdateGame(); qk.ij.UpdateGame();
+		controller.character.UpdateGame(); controller.generator.UpdateGame(); controller.control.UpdateGame(); controller.counter.UpdateGame();
 	}
 	
 	public virtual void UpdateWheel()
 	{
-		qk.ih.UpdateWheel(); qk.ik.UpdateWheel(); qk.ii.UpdateWheel(); qk.ij.UpdateWheel();
+		controller.character.UpdateWheel(); controller.generator.UpdateWheel(); controller.control.UpdateWheel(); controller.counter.UpdateWheel();
 	}
 	
 	public virtual void UpdateFinish()
 	{
-		qk.ih.UpdateFinish(); qk.ik.UpdateFinish(); qk.ii.UpdateFinish(); qk.ij.UpdateFinish();
+		controller.character.UpdateFinish(); controller.generator.UpdateFinish(); controller.control.UpdateFinish(); controller.counter.UpdateFinish();
 	}
 	
 	public virtual void OnRevive()
 	{
-		var revive = qk.io.revive;
+		var revive = controller.screens.revive;
 		
-		revive.Show(() => {}); qk.ih.OnRevive(); qk.ig.mission.OnRevive(); qk.ik.OnRevive(); qk.ii.OnRevive(); qk.ij.OnRevive();
+		revive.Show(() => {}); controller.character.OnRevive(); controller.controllers.mission.OnRevive(); controller.generator.OnRevive(); controller.control.OnRevive(); controller.counter.OnRevive();
 	}
 	
 	/// <summary>
@@ -403,12 +403,12 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void OnRestart()
 	{
-		qk.ig.songs.Reset(); qk.il.Reset(); qk.ik.Reset(); qk.io.game.Hide(RestartGame);
+		controller.controllers.songs.Reset(); controller.environment.Reset(); controller.generator.Reset(); controller.screens.game.Hide(RestartGame);
 	}
 	
 	public virtual void OnMissionComplete()
 	{
-		qk.ig.notifications.Show(ControllerNotifications.f.MISSION);
+		controller.controllers.notifications.Show(ControllerNotifications.Kind.MISSION);
 	}
 
 	public struct Indexes

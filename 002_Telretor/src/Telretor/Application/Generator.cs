@@ -16,14 +16,14 @@ namespace Telretor.Application
         }
 
         [Header("Generator references")]
-        public Parts uc;
+        public Parts parts;
 
         [Header("Generator settings")]
-        public float ud;
+        public float ahead;
 
         public virtual void Reset()
         {
-            uc.plate.Reset();
+            parts.plate.Reset();
         }
 
         /// <summary>
@@ -32,19 +32,19 @@ namespace Telretor.Application
         /// </summary>
         public virtual void OnGame()
         {
-            uc.plate.ResetToFirst();
-            uc.plate.Reset();
-            uc.plate.uf = true;
+            parts.plate.ResetToFirst();
+            parts.plate.Reset();
+            parts.plate.active = true;
         }
 
         public virtual void OnLose()
         {
-            uc.plate.uf = false;
+            parts.plate.active = false;
         }
 
         public virtual void UpdateGame()
         {
-            uc.plate.Create();
+            parts.plate.Create();
         }
 
         public virtual void OnCapture() { }

@@ -23,8 +23,8 @@ namespace Telretor.Application
     {
         public class Data
         {
-            public Environment.Scheme[] ss;
-            public Environment.Scheme[] st;
+            public Environment.Scheme[] firstSkinSchemes;
+            public Environment.Scheme[] secondSkinSchemes;
             public Generators.Plate.Settings levels;
             public float[] control;
             public float ahead;
@@ -45,13 +45,13 @@ namespace Telretor.Application
 
         public static Controller Run()
         {
-            Data d = Json.Get<Data>("start");
+            Data data = Json.Get<Data>("start");
             var root = new GameObject("Game").transform;
             var prefabs = new GameObject("prefabs").transform;
             root.gameObject.SetActive(false);
             prefabs.gameObject.SetActive(false);
-            var c = new GameObject("Controller").AddComponent<Controller>();
-            c.transform.SetParent(root, false);
+            var controller = new GameObject("Controller").AddComponent<Controller>();
+            controller.transform.SetParent(root, false);
 
             T Make<T>(string name, Component parent) where T : Component
             {
@@ -60,17 +60,17 @@ namespace Telretor.Application
                 T x = go.AddComponent<T>();
                 switch (x)
                 {
-                    case Entity e: e.qk = c; break;
-                    case Screens.Screen s: s.bmo = c; break;
-                    case Popups.Popup p: p.axl = c; break;
-                    case Notification n: n.Controller = c; break;
-                    case Generators.Components g: g.ue = c; break;
-                    case Misc.Buttons.Present b: b.controller = c; break;
-                    case Misc.Buttons.Social b: b.controller = c; break;
-                    case Misc.Buttons.Wheel b: b.controller = c; break;
-                    case DisplayPromotionElement b: b.controller = c; break;
-                    case DisplayStoreElement b: b.controller = c; break;
-                    case DisplayApplication b: b.controller = c; break;
+                    case Entity e: e.controller = controller; break;
+                    case Screens.Screen s: s.controller = controller; break;
+                    case Popups.Popup p: p.controller = controller; break;
+                    case Notification n: n.controller = controller; break;
+                    case Generators.Components g: g.controller = controller; break;
+                    case Misc.Buttons.Present b: b.controller = controller; break;
+                    case Misc.Buttons.Social b: b.controller = controller; break;
+                    case Misc.Buttons.Wheel b: b.controller = controller; break;
+                    case DisplayPromotionElement b: b.controller = controller; break;
+                    case DisplayStoreElement b: b.controller = controller; break;
+                    case DisplayApplication b: b.controller = controller; break;
                 }
                 return x;
             }
@@ -97,10 +97,10 @@ namespace Telretor.Application
                 return x;
             }
             AudioSource A(string name, Component parent) => Make<AudioSource>(name, parent);
-            T Click<T>(T b, Action click) where T : Button
+            T Click<T>(T button, Action click) where T : Button
             {
-                b.Clicked += click;
-                return b;
+                button.Clicked += click;
+                return button;
             }
             Button B(string name, Component parent, Action click) => Click(U<Button>(name, parent), click);
             T Hidden<T>(T x) where T : Component
@@ -125,62 +125,62 @@ namespace Telretor.Application
             // Cameras, character, control, counter, generator, environment.
             var parentCamera = Make<Node>("parent", root);
             Node ui = Make<Node>("ui", root);
-            c.ie = new Controller.Cameras { parent = parentCamera, main = Make<Node>("main", parentCamera), share = Make<Node>("share", parentCamera), ui = ui };
-            c.ie.main.gameObject.AddComponent<Camera>();
-            c.ie.share.gameObject.AddComponent<Camera>();
+            controller.cameras = new Controller.Cameras { parent = parentCamera, main = Make<Node>("main", parentCamera), share = Make<Node>("share", parentCamera), ui = ui };
+            controller.cameras.main.gameObject.AddComponent<Camera>();
+            controller.cameras.share.gameObject.AddComponent<Camera>();
             ui.gameObject.AddComponent<Camera>();
-            c.iq = new RenderTexture();
+            controller.renderTexture = new RenderTexture();
 
-            var ih = c.ih = Make<Character>("ih", root);
-            ih.gameObject.AddComponent<Rigidbody>().useGravity = false;
-            ih.colliderAnimation = ih.gameObject.AddComponent<Collider>();
-            ih.nodePositionRoot = Make<Node>("nodePositionRoot", root);
-            ih.ballElement = R<Ball>("ballElement", ih);
-            ih.ballElement.np = ih;
-            ih.ballElement.nq = ih.ballElement.gameObject.AddComponent<Collider>();
-            ih.nodeTrail = Make<Node>("nodeTrail", ih.ballElement);
-            ih.nodeTrail.gameObject.AddComponent<TrailRenderer>();
-            ih.nodeParticle = Make<Node>("nodeParticle", ih.ballElement);
-            ih.nodeParticle.gameObject.AddComponent<ParticleSystem>();
-            ih.audioElement = new Character.Audio { splash1 = A("splash1", ih), splash2 = A("splash2", ih) };
+            var character = controller.character = Make<Character>("character", root);
+            character.gameObject.AddComponent<Rigidbody>().useGravity = false;
+            character.colliderAnimation = character.gameObject.AddComponent<Collider>();
+            character.nodePositionRoot = Make<Node>("nodePositionRoot", root);
+            character.ballElement = R<Ball>("ballElement", character);
+            character.ballElement.character = character;
+            character.ballElement.endCollider = character.ballElement.gameObject.AddComponent<Collider>();
+            character.nodeTrail = Make<Node>("nodeTrail", character.ballElement);
+            character.nodeTrail.gameObject.AddComponent<TrailRenderer>();
+            character.nodeParticle = Make<Node>("nodeParticle", character.ballElement);
+            character.nodeParticle.gameObject.AddComponent<ParticleSystem>();
+            character.audioElement = new Character.Audio { splash1 = A("splash1", character), splash2 = A("splash2", character) };
 
-            c.ii = Make<Control>("ii", root);
-            c.ii.iOffsetLimitX = d.control[0];
-            c.ii.iOffsetSpeed = d.control[1];
-            c.ii.iTimePersist = d.control[2];
-            c.ij = Make<Counter>("ij", root);
-            c.ik = Make<Generator>("ik", root);
-            c.ik.uc = new Generator.Parts { plate = Make<Generators.Plate>("plate", c.ik) };
-            c.ik.uc.plate.settings = d.levels;
-            c.ik.uc.plate.currentPosition = new PlatePosition();
-            c.ik.ud = d.ahead;
+            controller.control = Make<Control>("control", root);
+            controller.control.iOffsetLimitX = data.control[0];
+            controller.control.iOffsetSpeed = data.control[1];
+            controller.control.iTimePersist = data.control[2];
+            controller.counter = Make<Counter>("counter", root);
+            controller.generator = Make<Generator>("generator", root);
+            controller.generator.parts = new Generator.Parts { plate = Make<Generators.Plate>("plate", controller.generator) };
+            controller.generator.parts.plate.settings = data.levels;
+            controller.generator.parts.plate.currentPosition = new PlatePosition();
+            controller.generator.ahead = data.ahead;
 
-            var il = c.il = Make<Environment>("il", root);
-            il.sn = N("sn", ui);
-            il.so = N("so", ui);
-            il.sp = N("sp", ui);
-            il.sq = Make<Node>("sq", root);
-            il.sr = new Environment.Audio { menu = A("menu", il) };
-            il.ss = d.ss;
-            il.st = d.st;
+            var environment = controller.environment = Make<Environment>("environment", root);
+            environment.overlay = N("overlay", ui);
+            environment.curtain = N("curtain", ui);
+            environment.background = N("background", ui);
+            environment.tower = Make<Node>("tower", root);
+            environment.sounds = new Environment.Audio { menu = A("menu", environment) };
+            environment.firstSkinSchemes = data.firstSkinSchemes;
+            environment.secondSkinSchemes = data.secondSkinSchemes;
 
             // Elements: per skin, pools of plates (arches tagged by the layout), broken arches and
             // effects.
-            var im = c.im = Make<Elements>("im", root);
-            im.me = P("me", im, N("particle", prefabs));
+            var elements = controller.elements = Make<Elements>("elements", root);
+            elements.particlePool = P("particlePool", elements, N("particle", prefabs));
             Node Plate(string layout)
             {
                 var plate = Make<Entities.Plate>("plate", prefabs);
-                plate.ql = new PlatePosition();
+                plate.platePosition = new PlatePosition();
                 plate.gameObject.AddComponent<Animator>();
                 for (int i = 0; i < layout.Length; i++)
                 {
                     var arch = R<Arch>("arch" + i, plate);
-                    arch.mu = i;
+                    arch.index = i;
                     arch.tag = layout[i] == 'F' ? "Fail" : layout[i] == 'X' ? "Finish" : "Normal";
                     arch.transform.localRotation = Quaternion.Euler(0f, i * 360f / layout.Length, 0f);
                     arch.gameObject.AddComponent<MeshCollider>();
-                    plate.qs.Add(arch);
+                    plate.arches.Add(arch);
                 }
                 return plate;
             }
@@ -189,7 +189,7 @@ namespace Telretor.Application
                 var x = new Pool[count];
                 for (int i = 0; i < count; i++)
                 {
-                    x[i] = P(name, im, prefab(i));
+                    x[i] = P(name, elements, prefab(i));
                 }
                 return x;
             }
@@ -198,19 +198,19 @@ namespace Telretor.Application
             Node Broken(int i)
             {
                 var x = Make<ArchBroken>("archBroken" + i, prefabs);
-                x.nb = Paint(x);
+                x.material = Paint(x);
                 x.gameObject.AddComponent<ParticleSystem>();
                 return x;
             }
-            var d1 = Make<CharacterDecoration1>("characterDecoration1", prefabs);
-            d1.po = Make<ParticleSystem>("po", d1);
-            d1.pp = Make<ParticleSystem>("pp", d1);
-            var d2 = Make<CharacterDecoration2>("characterDecoration2", prefabs);
-            d2.pu = Make<ParticleSystem>("pu", d2);
-            var d3 = Make<CharacterDecoration3>("characterDecoration3", prefabs);
-            d3.qb = Make<ParticleSystem>("qb", d3);
-            d3.qc = Make<ParticleSystem>("qc", d3);
-            im.mf = System.Array.ConvertAll(d.skins, s => new Elements.SkinPool {
+            var decoration1 = Make<CharacterDecoration1>("characterDecoration1", prefabs);
+            decoration1.particles = Make<ParticleSystem>("particles", decoration1);
+            decoration1.secondaryParticles = Make<ParticleSystem>("secondaryParticles", decoration1);
+            var decoration2 = Make<CharacterDecoration2>("characterDecoration2", prefabs);
+            decoration2.particles = Make<ParticleSystem>("particles", decoration2);
+            var decoration3 = Make<CharacterDecoration3>("characterDecoration3", prefabs);
+            decoration3.particles = Make<ParticleSystem>("particles", decoration3);
+            decoration3.secondaryParticles = Make<ParticleSystem>("secondaryParticles", decoration3);
+            elements.skinPools = System.Array.ConvertAll(data.skins, s => new Elements.SkinPool {
                 plates = s.plates,
                 plateBegin = Plates("plateBegin", s.begin),
                 plateEasy = Plates("plateEasy", s.easy),
@@ -218,15 +218,15 @@ namespace Telretor.Application
                 plateHard = Plates("plateHard", s.hard),
                 plateFinish = Plates("plateFinish", s.finish),
                 archBrokenPool = new Elements.ArchBrokenPool { decorations = Pools("archBrokenPool", s.begin[0].Length, Broken) },
-                characterDecoration1 = P("characterDecoration1", im, d1),
-                characterDecoration2 = P("characterDecoration2", im, d2),
-                characterDecoration3 = P("characterDecoration3", im, d3)
+                characterDecoration1 = P("characterDecoration1", elements, decoration1),
+                characterDecoration2 = P("characterDecoration2", elements, decoration2),
+                characterDecoration3 = P("characterDecoration3", elements, decoration3)
             });
 
             // Screens.
             var game = W<Game>("game", ui);
-            var menu = N("bgc", game);
-            game.bga = new Game.Buttons {
+            var menu = N("menu", game);
+            game.buttons = new Game.Buttons {
                 more = B("more", menu, game.ShowSetting),
                 noads = B("noads", menu, game.OnAd),
                 store = B("store", menu, game.OnStore),
@@ -234,19 +234,19 @@ namespace Telretor.Application
                 restore = B("restore", menu, game.OnRestore),
                 services = B("services", menu, game.OnServices)
             };
-            game.bgc = menu;
-            game.bgd = N("bgd", game);
-            game.bge = Song("bge", game);
-            game.bgf = N("bgf", game);
+            game.menu = menu;
+            game.progressBar = N("progressBar", game);
+            game.displaySong = Song("displaySong", game);
+            game.levelProgress = N("levelProgress", game);
             game.bgg = N("bgg", game);
-            game.bgb = new Game.Texts {
+            game.texts = new Game.Texts {
                 score = T("score", game),
                 best = T("best", game, "BEST {0}"),
-                levelFrom = T("levelFrom", game.bgf),
-                levelTo = T("levelTo", game.bgf),
+                levelFrom = T("levelFrom", game.levelProgress),
+                levelTo = T("levelTo", game.levelProgress),
                 passed = T("passed", game, "STAGE {0} PASSED")
             };
-            var wheelButton = Click(U<Misc.Buttons.Wheel>("wheel", menu), () => c.ChangeState(Controller.e.WHEEL));
+            var wheelButton = Click(U<Misc.Buttons.Wheel>("wheel", menu), () => controller.ChangeState(Controller.State.WHEEL));
             wheelButton.leftWheel = N("leftWheel", wheelButton);
             wheelButton.rightWheel = N("rightWheel", wheelButton);
             var present = U<Misc.Buttons.Present>("present", menu);
@@ -255,35 +255,35 @@ namespace Telretor.Application
             present.sounds = new Misc.Buttons.Present.Audio { normal = A("normal", present), active1 = A("active1", present), active2 = A("active2", present), active3 = A("active3", present) };
             var social = U<Misc.Buttons.Social>("social", menu);
             social.image = Hidden(N("image", social));
-            social.storageKey = d.socialKey;
-            B("promotion", menu, () => { if (c.io.promotion.State()) c.ChangeState(Controller.e.PROMOTION); });
-            B("capture", menu, () => c.ChangeState(Controller.e.CAPTURE));
-            B("settings", menu, c.OpenSettings);
+            social.storageKey = data.socialKey;
+            B("promotion", menu, () => { if (controller.screens.promotion.State()) controller.ChangeState(Controller.State.PROMOTION); });
+            B("capture", menu, () => controller.ChangeState(Controller.State.CAPTURE));
+            B("settings", menu, controller.OpenSettings);
 
             var finish = W<Finish>("finish", ui);
-            finish.bfd = new Finish.Buttons { close = B("close", finish, finish.OnClose) };
-            finish.bfe = new Finish.Texts { score = T("score", finish), decoration = T("decoration", finish, "SCORE") };
-            finish.bff = N("bff", finish);
-            finish.bfg = N("bfg", finish);
-            finish.bfh = new Finish.Audio { revive = A("revive", finish) };
+            finish.buttons = new Finish.Buttons { close = B("close", finish, finish.OnClose) };
+            finish.texts = new Finish.Texts { score = T("score", finish), decoration = T("decoration", finish, "SCORE") };
+            finish.rays = N("rays", finish);
+            finish.countdown = N("countdown", finish);
+            finish.sounds = new Finish.Audio { revive = A("revive", finish) };
             var missions = finish.missions = U<DisplayMissions>("missions", finish);
-            missions.yk = new DisplayMissions.Buttons { skip = B("skip", missions, missions.OnSkip) };
-            missions.yk.skip.gameObject.SetActive(false);
-            missions.yl = new DisplayMissions.Texts { title = T("title", missions, "MISSION {0}"), description = T("description", missions) };
-            var progress = U<DisplayMissionsProgress>("ym", missions);
-            progress.zn = T("zn", progress, "{0}/{1}");
-            progress.zo = N("zo", progress);
-            progress.zo.gameObject.SetActive(false);
-            progress.zp = N("zp", progress);
-            missions.ym = progress;
+            missions.buttons = new DisplayMissions.Buttons { skip = B("skip", missions, missions.OnSkip) };
+            missions.buttons.skip.gameObject.SetActive(false);
+            missions.texts = new DisplayMissions.Texts { title = T("title", missions, "MISSION {0}"), description = T("description", missions) };
+            var progress = U<DisplayMissionsProgress>("progress", missions);
+            progress.countText = T("countText", progress, "{0}/{1}");
+            progress.completeMark = N("completeMark", progress);
+            progress.completeMark.gameObject.SetActive(false);
+            progress.progressBar = N("progressBar", progress);
+            missions.progress = progress;
 
             var revive = W<Revive>("revive", ui);
-            revive.bll = new Revive.Buttons { action = B("action", revive, revive.OnAction), close = B("close", revive, revive.OnClose) };
-            revive.blm = new Revive.Texts { score = T("score", revive), decoration = T("decoration", revive, "CONTINUE?") };
+            revive.buttons = new Revive.Buttons { action = B("action", revive, revive.OnAction), close = B("close", revive, revive.OnClose) };
+            revive.texts = new Revive.Texts { score = T("score", revive), decoration = T("decoration", revive, "CONTINUE?") };
             revive.bln = N("bln", revive);
-            revive.blo = N("blo", revive);
-            revive.blp = N("blp", revive);
-            revive.blq = new Revive.Audio { revive = A("revive", revive) };
+            revive.rays = N("rays", revive);
+            revive.countdown = N("countdown", revive);
+            revive.sounds = new Revive.Audio { revive = A("revive", revive) };
 
             var rent = W<Rent>("rent", ui);
 
@@ -296,7 +296,7 @@ namespace Telretor.Application
                 x.disableText = T("disableText", x, "OFF");
                 return x;
             }
-            more.biu = new More.Buttons {
+            more.buttons = new More.Buttons {
                 facebook = B("facebook", more, more.OnFacebook),
                 twitter = B("twitter", more, more.OnTwitter),
                 instagram = B("instagram", more, more.OnInstagram),
@@ -309,15 +309,15 @@ namespace Telretor.Application
                 music = Switch("music", more.OnMusic),
                 vibration = Switch("vibration", more.OnVibration)
             };
-            more.biv = new More.Texts { title = T("title", more, "SETTINGS"), sound = T("sound", more, "SOUND"), music = T("music", more, "MUSIC"), vibration = T("vibration", more, "VIBRATION") };
+            more.texts = new More.Texts { title = T("title", more, "SETTINGS"), sound = T("sound", more, "SOUND"), music = T("music", more, "MUSIC"), vibration = T("vibration", more, "VIBRATION") };
             var application = U<DisplayApplication>("application", more);
             application.iconNode = N("iconNode", application);
             application.nameText = T("nameText", application);
-            more.biw = N("biw", more);
+            more.container = N("container", more);
             more.bix = N("bix", more);
             more.biy = N("biy", more);
-            more.biz = N("biz", more);
-            more.bja = application;
+            more.background = N("background", more);
+            more.application = application;
 
             var wheel = W<Screens.Wheel>("wheel", ui);
             wheel.buttons = new Screens.Wheel.Buttons { close = B("close", wheel, wheel.OnClose), action1 = Hidden(B("action1", wheel, wheel.OnAction1)), action2 = Hidden(B("action2", wheel, wheel.OnAction2)) };
@@ -333,11 +333,11 @@ namespace Telretor.Application
             display.arrow = N("arrow", display);
             display.frame = N("frame", display);
             display.elements = new List<DisplayWheelElement>();
-            for (int i = 0; i < d.wheel.Length; i++)
+            for (int i = 0; i < data.wheel.Length; i++)
             {
                 var element = U<DisplayWheelElement>("element" + i, display.wheel);
                 element.states = new DisplayWheelElement.States { currency = N("currency", element), plate = R<Node>("plate", element), ball = R<Node>("ball", element) };
-                element.value = (DisplayWheel.Type)d.wheel[i];
+                element.value = (DisplayWheel.Type)data.wheel[i];
                 display.elements.Add(element);
             }
 
@@ -375,27 +375,27 @@ namespace Telretor.Application
 
             // The store lists rows of four elements (tabs 0, 1) or one song (tab 2) and separators.
             var store = W<Store>("store", ui);
-            store.bmt = new Store.Buttons { close = B("close", store, store.OnClose) };
+            store.buttons = new Store.Buttons { close = B("close", store, store.OnClose) };
             B("video", store, store.OnVideo);
-            store.bmu = new Store.Texts { title = T("title", store, "STORE") };
-            store.bmv = N("bmv", store);
+            store.texts = new Store.Texts { title = T("title", store, "STORE") };
+            store.container = N("container", store);
             store.bmw = N("bmw", store);
-            store.bmx = N("bmx", store);
+            store.background = N("background", store);
             store.bmy = N("bmy", store);
             var currency = U<DisplayCurrency>("currencyLabel", store);
             currency.iconNode = N("iconNode", currency);
             currency.amountText = T("amountText", currency);
-            c.ij.currencyLabel = currency;
+            controller.counter.currencyLabel = currency;
             var row = U<DisplayStoreRow>("reference.store.row", prefabs);
             row.gameObject.AddComponent<LoopListViewItem2>();
-            row.adk = new List<DisplayStoreElement>();
+            row.elements = new List<DisplayStoreElement>();
             for (int i = 0; i < 4; i++)
             {
                 var e = U<DisplayStoreElement>("element" + i, row);
                 DisplayStoreElementState State(string name)
                 {
                     var x = U<DisplayStoreElementState>(name, e);
-                    x.adj = T("adj", x);
+                    x.valueText = T("valueText", x);
                     x.gameObject.SetActive(false);
                     return x;
                 }
@@ -411,22 +411,22 @@ namespace Telretor.Application
                 e.elements = new DisplayStoreElement.Elements { random = R<Node>("random", e), ball = R<Node>("ball", e), plate = R<Node>("plate", e), song = song };
                 e.item = new Item();
                 e.sounds = new DisplayStoreElement.Audio { cancel = A("cancel", e), error = A("error", e), selected = A("selected", e) };
-                row.adk.Add(e);
+                row.elements.Add(e);
             }
             var separator = U<DisplayStoreSeparator>("reference.store.separator", prefabs);
             separator.gameObject.AddComponent<LoopListViewItem2>();
-            separator.adt = new DisplayStoreSeparator.Texts { name = T("name", separator), count = T("count", separator, "{0}/{1}") };
-            store.bmz = new Store.Tab[3];
+            separator.texts = new DisplayStoreSeparator.Texts { name = T("name", separator), count = T("count", separator, "{0}/{1}") };
+            store.tabs = new Store.Tab[3];
             for (int i = 0; i < 3; i++)
             {
                 int tab = i;
                 var section = N("section" + i, store);
                 var list = Make<LoopListView2>("listview", section);
                 list.prefabs = new List<GameObject> { row.gameObject, separator.gameObject };
-                store.bmz[i] = new Store.Tab { button = B("tab" + i, store, () => store.OnSelectTab(tab)), listview = list, section = section };
+                store.tabs[i] = new Store.Tab { button = B("tab" + i, store, () => store.OnSelectTab(tab)), listview = list, section = section };
             }
 
-            c.io = new Controller.Screens { game = game, finish = finish, revive = revive, rent = rent, more = more, wheel = wheel, capture = capture, promotion = promotion, store = store };
+            controller.screens = new Controller.Screens { game = game, finish = finish, revive = revive, rent = rent, more = more, wheel = wheel, capture = capture, promotion = promotion, store = store };
 
             // Popups.
             var process = W<Process>("process", ui);
@@ -473,7 +473,7 @@ namespace Telretor.Application
             index.background = N("background", index);
             index.glow = N("glow", index);
             index.ballPreview = Hidden(R<Node>("ballPreview", index));
-            index.skinPreviews = System.Array.ConvertAll(d.skins, s => Hidden(R<Node>("skinPreview", index)));
+            index.skinPreviews = System.Array.ConvertAll(data.skins, s => Hidden(R<Node>("skinPreview", index)));
             index.songPreview = Hidden(N("songPreview", index));
             T("title", index.songPreview);
             index.audio = new UnlockIndex.Audio { action = A("action", index) };
@@ -484,12 +484,12 @@ namespace Telretor.Application
             random.overlay = N("overlay", random);
             random.rays = N("rays", random);
             random.ball = Hidden(R<Node>("ball", random));
-            random.platforms = System.Array.ConvertAll(d.skins, s => Hidden(R<Node>("platform", random)));
+            random.platforms = System.Array.ConvertAll(data.skins, s => Hidden(R<Node>("platform", random)));
             random.song = Hidden(N("song", random));
             T("title", random.song);
             random.sounds = new UnlockRandom.Audio { action = A("action", random) };
 
-            c.ip = new Controller.Popups {
+            controller.popups = new Controller.Popups {
                 process = process,
                 pause = pause,
                 currency = new Controller.Popups.Currency { mission = mission, present = gift, promotion = reward },
@@ -497,17 +497,17 @@ namespace Telretor.Application
             };
 
             // Controllers.
-            var notifications = Make<ControllerNotifications>("notifications", c);
-            notifications.ja = W<Notification>("ja", ui);
-            notifications.jb = W<Notification>("jb", ui);
-            notifications.jc = W<Notification>("jc", ui);
-            notifications.jd = W<Notification>("jd", ui);
-            var songs = Make<ControllerSongs>("songs", c);
+            var notifications = Make<ControllerNotifications>("notifications", controller);
+            notifications.spareNotification = W<Notification>("spareNotification", ui);
+            notifications.scoreNotification = W<Notification>("scoreNotification", ui);
+            notifications.skinNotification = W<Notification>("skinNotification", ui);
+            notifications.missionNotification = W<Notification>("missionNotification", ui);
+            var songs = Make<ControllerSongs>("songs", controller);
             songs.source = A("source", songs);
-            c.ig = new Controller.Controllers {
-                store = Make<ControllerStore>("store", c),
-                mission = Make<ControllerMissions>("mission", c),
-                applications = Make<ControllerApplications>("applications", c),
+            controller.controllers = new Controller.Controllers {
+                store = Make<ControllerStore>("store", controller),
+                mission = Make<ControllerMissions>("mission", controller),
+                applications = Make<ControllerApplications>("applications", controller),
                 notifications = notifications,
                 songs = songs
             };
@@ -517,7 +517,7 @@ namespace Telretor.Application
             wheelButton.Create();
             present.Create();
             social.Create();
-            return c;
+            return controller;
         }
     }
 }

@@ -72,13 +72,13 @@ namespace Telretor
             float max = Mathf.Max(color.r, Mathf.Max(color.g, color.b));
             float min = Mathf.Min(color.r, Mathf.Min(color.g, color.b));
             ColorHSL hsl = new ColorHSL { l = (max + min) / 2f, a = color.a };
-            float d = max - min;
-            if (d > 0f)
+            float delta = max - min;
+            if (delta > 0f)
             {
-                hsl.s = hsl.l > 0.5f ? d / (2f - max - min) : d / (max + min);
-                float h = max == color.r ? (color.g - color.b) / d + (color.g < color.b ? 6f : 0f)
-                    : max == color.g ? (color.b - color.r) / d + 2f
-                    : (color.r - color.g) / d + 4f;
+                hsl.s = hsl.l > 0.5f ? delta / (2f - max - min) : delta / (max + min);
+                float h = max == color.r ? (color.g - color.b) / delta + (color.g < color.b ? 6f : 0f)
+                    : max == color.g ? (color.b - color.r) / delta + 2f
+                    : (color.r - color.g) / delta + 4f;
                 hsl.h = h / 6f;
             }
             return hsl;

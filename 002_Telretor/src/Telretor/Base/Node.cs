@@ -5,9 +5,9 @@ namespace Telretor.Base
     /// <summary>
     /// The components of a node that the game reaches through GetComponents().
     /// </summary>
-    public class __nb475c78f9e95079760827f85
+    public class NodeComponents
     {
-        public Renderer __ne1e67873857195566771f061;
+        public Renderer renderer;
         public Rigidbody body;
     }
 }
@@ -27,7 +27,7 @@ namespace Telretor
     {
         public struct Status
         {
-            public bool __n5d33f2e50b3ab41c2d30840f;
+            public bool shown;
         }
 
         /// <summary>
@@ -35,15 +35,15 @@ namespace Telretor
         /// Destroy.
         /// </summary>
         [System.NonSerialized]
-        public Status __n558d9523be58fe1e0b70a2ab;
+        public Status status;
 
         public Node Create(bool force)
         {
-            if (force || !__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+            if (force || !status.shown)
             {
                 gameObject.SetActive(true);
-                __n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f = true;
-                __n7d6209bf69cac27641d58d59();
+                status.shown = true;
+                Setup();
             }
             return this;
         }
@@ -55,10 +55,10 @@ namespace Telretor
 
         public void Destroy(bool force)
         {
-            if (force || __n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+            if (force || status.shown)
             {
                 OnDestroy();
-                __n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f = false;
+                status.shown = false;
                 gameObject.SetActive(false);
             }
         }
@@ -68,11 +68,11 @@ namespace Telretor
             Destroy(true);
         }
 
-        public Base.__nb475c78f9e95079760827f85 GetComponents()
+        public Base.NodeComponents GetComponents()
         {
-            return new Base.__nb475c78f9e95079760827f85
+            return new Base.NodeComponents
             {
-                __ne1e67873857195566771f061 = GetComponent<Renderer>(),
+                renderer = GetComponent<Renderer>(),
                 body = GetComponent<Rigidbody>()
             };
         }
@@ -89,7 +89,7 @@ namespace Telretor
         /// <summary>
         /// The create hook: resets the node, then OnCreate and Refresh.
         /// </summary>
-        protected virtual void __n7d6209bf69cac27641d58d59()
+        protected virtual void Setup()
         {
             Reset();
             OnCreate();
@@ -98,7 +98,7 @@ namespace Telretor
 
         protected virtual void Awake()
         {
-            __n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f = true;
+            status.shown = true;
         }
 
         private void Start()

@@ -15,7 +15,7 @@ namespace Telretor
 
         public Node Create()
         {
-            Node node = nodes.Find(n => n && !n.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f);
+            Node node = nodes.Find(n => n && !n.status.shown);
             if (!node)
             {
                 node = Instantiate(prefab, transform);

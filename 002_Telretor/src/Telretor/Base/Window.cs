@@ -14,7 +14,7 @@ namespace Telretor
     public class Window : Node
     {
         [NonSerialized]
-        public Action __nc32002ea8b62958d8b7813e0;
+        public Action hideCallback;
 
         public void Show()
         {
@@ -41,7 +41,7 @@ namespace Telretor
 
         public void Hide(Action callback)
         {
-            __nc32002ea8b62958d8b7813e0 = callback;
+            hideCallback = callback;
             if (!CustomHide())
             {
                 Destroy(true);
@@ -56,8 +56,8 @@ namespace Telretor
 
         public virtual void OnHide()
         {
-            Action callback = __nc32002ea8b62958d8b7813e0;
-            __nc32002ea8b62958d8b7813e0 = null;
+            Action callback = hideCallback;
+            hideCallback = null;
             if (callback != null)
             {
                 // Runs on the next frame, once the hide is over: a custom hide may still destroy

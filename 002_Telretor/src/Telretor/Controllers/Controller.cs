@@ -10,8 +10,8 @@ namespace Telretor.Controllers
     public abstract class Controller : Telretor.Application.Tweener
     {
         // The derived controller hides these with its own typed groups.
-        [System.NonSerialized] public object ig;
-        [System.NonSerialized] public object io;
+        [System.NonSerialized] public object controllers;
+        [System.NonSerialized] public object screens;
 
         private bool paused;
 
@@ -32,7 +32,7 @@ namespace Telretor.Controllers
             if (!paused)
             {
                 paused = true;
-                __ne5fd06fed88a3646416a8d85();
+                OnPause();
             }
         }
 
@@ -41,7 +41,7 @@ namespace Telretor.Controllers
             if (paused)
             {
                 paused = false;
-                __n9096e8a0b7656588105d69c8();
+                OnResume();
             }
         }
 
@@ -70,8 +70,8 @@ namespace Telretor.Controllers
         }
 
         // Pause and resume hooks.
-        protected abstract void __ne5fd06fed88a3646416a8d85();
-        protected abstract void __n9096e8a0b7656588105d69c8();
+        protected abstract void OnPause();
+        protected abstract void OnResume();
         protected virtual void __n569094e0401d0517ba7e08e8() { }
         protected virtual void __nec5377058ddb9afa579ca112() { }
         protected virtual void __nc48bcc2a644367fcb7cee865() { }

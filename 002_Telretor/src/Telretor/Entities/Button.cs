@@ -61,17 +61,17 @@ namespace Telretor.Entities
 
         protected virtual void didBtnSelect()
         {
-            __nf21d3bcd02130c75e331866e();
+            OnClicked();
         }
 
-        protected virtual void __nf21d3bcd02130c75e331866e()
+        protected virtual void OnClicked()
         {
             Clicked?.Invoke();
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             didBtnShow();
         }
 

@@ -5,11 +5,11 @@ namespace Telretor.Application.Entities
 {
 	public class Arch : Node
 	{
-		public Plate mr;
+		public Plate plate;
 		private MeshCollider meshCollider;
-		public int mu;
+		public int index;
 		[HideInInspector]
-		public List<CharacterDecoration1> mt = new List<CharacterDecoration1>();
+		public List<CharacterDecoration1> decorations = new List<CharacterDecoration1>();
 
 		/// <summary>
 		/// Tweens are stopped and the parent detached before destroying, so no tween runs on a
@@ -17,13 +17,13 @@ namespace Telretor.Application.Entities
 		/// </summary>
 		public void DestroyDecoration()
 		{
-			foreach (CharacterDecoration1 decoration in mt)
+			foreach (CharacterDecoration1 decoration in decorations)
 			{
 				decoration.StopTweens(false);
 				Node_Misc.SetParent(decoration, null, false);
 				decoration.Destroy(true);
 			}
-			mt.Clear();
+			decorations.Clear();
 		}
 
 		protected override void Awake()
@@ -36,9 +36,9 @@ namespace Telretor.Application.Entities
 		{
 			base.OnStart();
 			meshCollider = GetComponent<MeshCollider>();
-			Base.__nb475c78f9e95079760827f85 components = GetComponents();
-			components.__ne1e67873857195566771f061.receiveShadows = true;
-			GetComponents().__ne1e67873857195566771f061.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+			Base.NodeComponents components = GetComponents();
+			components.renderer.receiveShadows = true;
+			GetComponents().renderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		}
 
 		protected override void OnDestroy()
@@ -64,10 +64,10 @@ namespace Telretor.Application.Entities
 		public virtual void UpdateTexture()
 		{
 			// "Fail" arches always use texture 100 of the current mode instead of the plate index.
-			string address = "Platform/" + mr.qk.il.indexes.skin + "/" + mr.qk.il.GetCurrentPlateIndex();
+			string address = "Platform/" + plate.controller.environment.indexes.skin + "/" + plate.controller.environment.GetCurrentPlateIndex();
 			if (CompareTag("Fail"))
 			{
-				address = "Platform/" + mr.qk.il.indexes.skin + "/100";
+				address = "Platform/" + plate.controller.environment.indexes.skin + "/100";
 			}
 			Node_Misc.SetTexture(this, "_EmissionMap", address);
 			Node_Misc.SetTexture(this, address);

@@ -5,7 +5,7 @@ namespace Telretor.Application.Entities
 	public class ArchBroken : Entity
 	{
 		private ParticleSystem particles;
-		public UnityEngine.Material nb;
+		public UnityEngine.Material material;
 
 		/// <summary>
 		/// Particles may be missing, so the call is skipped when none is attached.
@@ -23,7 +23,7 @@ namespace Telretor.Application.Entities
 		/// </summary>
 		public void SetTexture(Texture texture)
 		{
-			nb.mainTexture = texture;
+			material.mainTexture = texture;
 		}
 
 		protected override void OnStart()

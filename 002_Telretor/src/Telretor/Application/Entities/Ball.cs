@@ -14,19 +14,19 @@ namespace Telretor.Application.Entities
 		/// The character failed on a fatal hit; must be assigned, since every collision handler
 		/// reads it without a null check.
 		/// </summary>
-		public Character np;
+		public Character character;
 		/// <summary>
 		/// The collider every toggle method switches; must be assigned before any of them is
 		/// called.
 		/// </summary>
-		public Collider nq;
+		public Collider endCollider;
 		/// <summary>
 		/// Same effect as ns, nt, nu, nv, nw, nx, ny and SetEndCollider: all write nq.enabled
 		/// directly.
 		/// </summary>
 		public void nr(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		protected override void __n1eef783d8d05bfe9c73e4631(Collision b)
@@ -35,11 +35,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "missions.{0}.values.games":
-					if (qk.ir == Controller.e.RENT)
+					if (controller.state == Controller.State.RENT)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -48,11 +48,11 @@ namespace Telretor.Application.Entities
 
 		public void ns(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 		public void nt(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		protected override void __nf713f52c6b94450e95acfd71(Collision b)
@@ -61,11 +61,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "Soomla.Traceback.":
-					if (qk.ir == Controller.e.REVIVE)
+					if (controller.state == Controller.State.REVIVE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -78,11 +78,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "fabulous":
-					if (qk.ir == Controller.e.STORE)
+					if (controller.state == Controller.State.STORE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -91,7 +91,7 @@ namespace Telretor.Application.Entities
 
 		public void nu(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		protected override void __nc8ee4dd7c7dc20a0897f88c0(Collision b)
@@ -100,11 +100,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "great":
-					if (qk.ir == Controller.e.RENT)
+					if (controller.state == Controller.State.RENT)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -117,11 +117,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "autoResume":
-					if (qk.ir == Controller.e.NONE)
+					if (controller.state == Controller.State.NONE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -132,19 +132,19 @@ namespace Telretor.Application.Entities
 		/// Only a "Fail"-tagged hit while qk.ir is GAME fails the character; any other tag or state
 		/// is logged and ignored.
 		/// </summary>
-		protected override void OnCollisionEnter(Collision b)
+		protected override void OnCollisionEnter(Collision collision)
 		{
 			// Logs every contact's tag, including ones that are then ignored.
-			Debug.Log(b.gameObject.tag);
-			switch (b.gameObject.tag)
+			Debug.Log(collision.gameObject.tag);
+			switch (collision.gameObject.tag)
 			{
 				case "Fail":
-					if (qk.ir == Controller.e.GAME)
+					if (controller.state == Controller.State.GAME)
 					{
 						// A boosted ball passes a Fail arch, as in Character's own handler.
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(collision);
 						}
 					}
 					break;
@@ -157,11 +157,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case ")":
-					if (qk.ir == Controller.e.LOSE)
+					if (controller.state == Controller.State.LOSE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -170,7 +170,7 @@ namespace Telretor.Application.Entities
 
 	public void nv(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		protected override void __n8a918f2a2efd3add1882cfe0(Collision b)
@@ -179,11 +179,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "store.element.{0}.{1}.missions":
-					if (qk.ir == Controller.e.GAME)
+					if (controller.state == Controller.State.GAME)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -192,7 +192,7 @@ namespace Telretor.Application.Entities
 
 		public void nw(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		protected override void __ne39c8b41f3e8425295ed4c3e(Collision b)
@@ -201,11 +201,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "AndroidNativeAudio: setPriority(":
-					if (qk.ir == Controller.e.MORE)
+					if (controller.state == Controller.State.MORE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -218,11 +218,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "android.media.SoundPool$OnLoadCompleteListener":
-					if (qk.ir == Controller.e.REVIVE)
+					if (controller.state == Controller.State.REVIVE)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -235,11 +235,11 @@ namespace Telretor.Application.Entities
 			switch (b.gameObject.tag)
 			{
 				case "VIDEO":
-					if (qk.ir == Controller.e.SONG)
+					if (controller.state == Controller.State.SONG)
 					{
-						if (!np.IsBoost())
+						if (!character.IsBoost())
 						{
-							np.OnFail(b);
+							character.OnFail(b);
 						}
 					}
 					break;
@@ -250,19 +250,19 @@ namespace Telretor.Application.Entities
 		/// A disabled collider stops further collision callbacks, so this also switches off the
 		/// fail check above.
 		/// </summary>
-		public void SetEndCollider(bool b)
+		public void SetEndCollider(bool isEnabled)
 		{
-			nq.enabled = b;
+			endCollider.enabled = isEnabled;
 		}
 
 		public void nx(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 
 		public void ny(bool b)
 		{
-			nq.enabled = b;
+			endCollider.enabled = b;
 		}
 	}
 }

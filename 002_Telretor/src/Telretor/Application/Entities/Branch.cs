@@ -11,14 +11,14 @@ namespace Telretor.Application.Entities
 	{
 		protected override void __n7540b51d1bc76c491a7e68a8()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, false);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, false);
 		}
 
 		protected override void __nf24988ecd31745289182acc4()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, false);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, false);
 		}
 
 		/// <summary>
@@ -49,8 +49,8 @@ namespace Telretor.Application.Entities
 
 		protected override void __ne03cdafc0f4f7d3f09a898db()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, false);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, false);
 		}
 
 		/// <summary>
@@ -58,9 +58,9 @@ namespace Telretor.Application.Entities
 		/// </summary>
 		protected override void __ncf6665f1a1b0e0c57dd87922()
 		{
-			base.__n7d6209bf69cac27641d58d59();
+			base.Setup();
 			// True keeps the current world position while reparenting, unlike the false variants.
-			Node_Misc.SetParent(this, qk.il.sq, true);
+			Node_Misc.SetParent(this, controller.environment.tower, true);
 		}
 
 		/// <summary>
@@ -76,29 +76,29 @@ namespace Telretor.Application.Entities
 		/// Base setup must run before the reparent; false moves the branch without keeping its
 		/// world position, so its local offsets are applied inside the container.
 		/// </summary>
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, false);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, false);
 		}
 
 		protected override void __n1cab7d565baff169fb8aff84() { }
 		protected override void __nfe6decb4eba901d7210acba2()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, true);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, true);
 		}
 
 		protected override void __n86dd7fba68b3a9ed9a0f75be()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, true);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, true);
 		}
 
 		protected override void __n33151b2f184eed2e44a0ef83()
 		{
-			base.__n7d6209bf69cac27641d58d59();
-			Node_Misc.SetParent(this, qk.il.sq, true);
+			base.Setup();
+			Node_Misc.SetParent(this, controller.environment.tower, true);
 		}
 	}
 }

@@ -56,24 +56,24 @@ namespace Telretor.Application.Entities
         /// </summary>
         private void SplashEffect(Arch arch)
         {
-            if (qk.ir != Controller.e.GAME)
+            if (controller.state != Controller.State.GAME)
                 return;
 
-            var ss = qk.il.GetCurrentSkin();
-            var decoration = (CharacterDecoration1)ss.characterDecoration1.Create();
+            var skinPool = controller.environment.GetCurrentSkin();
+            var decoration = (CharacterDecoration1)skinPool.characterDecoration1.Create();
             decoration.SetParent(null, false);
-            decoration.SetPositionX(qk.ih.GetPositionX());
-            decoration.SetPositionZ(qk.ih.GetPositionZ());
+            decoration.SetPositionX(controller.character.GetPositionX());
+            decoration.SetPositionZ(controller.character.GetPositionZ());
             decoration.SetScale(0.65f);
             // Reparenting keeps world position (true), and Y is set afterwards in the arch's local
             // space.
             decoration.SetParent(arch, true);
-            arch.mt.Add(decoration);
+            arch.decorations.Add(decoration);
             decoration.SetPositionY(1.65f);
             decoration.OnSplash();
-            if (qk.il.GetSkinIndex() == 0)
+            if (controller.environment.GetSkinIndex() == 0)
             {
-                var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
+                var decoration2 = (CharacterDecoration2)skinPool.characterDecoration2.Create();
                 decoration2.SetPositionY(this.GetPositionY() - 13f);
                 decoration2.OnSplash();
             }
@@ -81,20 +81,20 @@ namespace Telretor.Application.Entities
 
         private void SplashEffectMin(Arch arch)
         {
-            if (qk.ir != Controller.e.GAME)
+            if (controller.state != Controller.State.GAME)
                 return;
 
-            var ss = qk.il.GetCurrentSkin();
+            var ss = controller.environment.GetCurrentSkin();
             var decoration = (CharacterDecoration1)ss.characterDecoration1.Create();
             decoration.SetParent(null, true);
-            decoration.SetPositionX(qk.ih.GetPositionX());
-            decoration.SetPositionZ(qk.ih.GetPositionZ());
+            decoration.SetPositionX(controller.character.GetPositionX());
+            decoration.SetPositionZ(controller.character.GetPositionZ());
             decoration.SetScale(1111f);
             decoration.SetParent(arch, false);
-            arch.mt.Add(decoration);
+            arch.decorations.Add(decoration);
             decoration.SetPositionY(818f);
             decoration.OnSplash();
-            if (qk.il.GetSkinIndex() == 0)
+            if (controller.environment.GetSkinIndex() == 0)
             {
                 var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                 decoration2.SetPositionY(this.GetPositionY() - 1873f);
@@ -167,7 +167,7 @@ namespace Telretor.Application.Entities
         public void BreakOutCurrentPlate()
         {
             currentPlate.DisableColliders();
-            currentPlate.qq = false;
+            currentPlate.isBrokenOut = false;
             if (currentPlate.isActiveAndEnabled)
             {
                 currentPlate.BreakOut();
@@ -185,7 +185,7 @@ namespace Telretor.Application.Entities
         public void OnScore()
         {
             countPoint++;
-            qk.ij.OnProcess(1);
+            controller.counter.OnProcess(1);
 
             // With countMax 3, the boosted trail turns on when countPoint reaches 3, the same
             // point at which IsBoost becomes true.
@@ -199,17 +199,17 @@ namespace Telretor.Application.Entities
             // stage number.
             if (Settings.IsSegmentA())
             {
-                bonus = countPoint * (qk.ik.uc.plate.currentPosition.score + 1);
+                bonus = countPoint * (controller.generator.parts.plate.currentPosition.score + 1);
             }
             else
             {
-                bonus = countPoint * (qk.ij.lb.lv + 1);
+                bonus = countPoint * (controller.counter.data.stage + 1);
             }
-            qk.ij.OnScore(bonus);
+            controller.counter.OnScore(bonus);
 
-            if (((Node)qk.io.game).__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+            if (((Node)controller.screens.game).status.shown)
             {
-                qk.io.game.HideMainMenu();
+                controller.screens.game.HideMainMenu();
             }
         }
 
@@ -226,15 +226,15 @@ namespace Telretor.Application.Entities
             }
             trailRenderer.material = trailMaterial;
 
-            var colorMax = 0.7f;
+            var alpha = 0.7f;
             var gradient = new Gradient();
             var colors = new GradientColorKey[2];
-            colors[0] = new GradientColorKey(qk.il.GetScheme().ballEmission, 0.1f);
-            colors[1] = new GradientColorKey(qk.il.GetScheme().ballEmission, 1.0f);
+            colors[0] = new GradientColorKey(controller.environment.GetScheme().ballEmission, 0.1f);
+            colors[1] = new GradientColorKey(controller.environment.GetScheme().ballEmission, 1.0f);
 
             var alphas = new GradientAlphaKey[2];
-            alphas[0] = new GradientAlphaKey(colorMax, 0.0f);
-            alphas[1] = new GradientAlphaKey(colorMax, 1.0f);                
+            alphas[0] = new GradientAlphaKey(alpha, 0.0f);
+            alphas[1] = new GradientAlphaKey(alpha, 1.0f);                
 
             gradient.SetKeys(colors, alphas);
             trailRenderer.colorGradient = gradient;
@@ -257,13 +257,13 @@ namespace Telretor.Application.Entities
             forceVelocity = 0f;
             this.ResetVelocity();
 
-            qk.ig.songs.OnPause();
+            controller.controllers.songs.OnPause();
             ballElement.SetEndCollider(false);
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             Reset();
         }
 
@@ -297,7 +297,7 @@ namespace Telretor.Application.Entities
         protected override void __n80208e1f0e514cd3493e9a82()
         {
             base.Update();
-            if (!qk.IsPause() && qk.ir == Controller.e.LOSE)
+            if (!controller.IsPause() && controller.state == Controller.State.LOSE)
             {
                 UpdateNodePosition();
                 if (isNext)
@@ -312,7 +312,7 @@ namespace Telretor.Application.Entities
 
                 if (needShowStageProcess)
                 {
-                    qk.io.game.OnStageFinish();
+                    controller.screens.game.OnStageFinish();
                     needShowStageProcess = false;
                 }
 
@@ -344,7 +344,7 @@ namespace Telretor.Application.Entities
         public void ReplaceNextPlate()
         {
             currentPlate.DisableColliders();
-            currentPlate.qq = true;
+            currentPlate.isBrokenOut = true;
             if (currentPlate.isActiveAndEnabled)
             {
                 currentPlate.BreakOut();
@@ -375,7 +375,7 @@ namespace Telretor.Application.Entities
             forceVelocity = -2f;
             this.ResetVelocity();
 
-            qk.ig.songs.OnPause();
+            controller.controllers.songs.OnPause();
             ballElement.SetEndCollider(true);
         }
 
@@ -399,7 +399,7 @@ namespace Telretor.Application.Entities
         protected override void LateUpdate()
         {
             base.LateUpdate();
-            if (!qk.IsPause() && qk.ir == Controller.e.GAME)
+            if (!controller.IsPause() && controller.state == Controller.State.GAME)
             {
             }
         }
@@ -423,7 +423,7 @@ namespace Telretor.Application.Entities
             ballElement.SetPosition(0f, 0f, 0f);
             ballElement.transform.DOKill(false);
             ballElement.SetEndCollider(true);
-            jumpDistance = qk.ik.uc.plate.jumpDistance;
+            jumpDistance = controller.generator.parts.plate.jumpDistance;
 
             // The animation collider stays off for the whole bounce and is turned back on in
             // OnMoveFinished.
@@ -437,14 +437,14 @@ namespace Telretor.Application.Entities
 
             // The song is checked for looping before its time is read, so the modulo below works
             // on the current playback position.
-            qk.ig.songs.CheckAndRepeat();
+            controller.controllers.songs.CheckAndRepeat();
             // On boost, the jump length is snapped to the song clock so landings stay on the beat.
             // For example, with jumpDistance 0.5 and song time 3.3, the remainder is 0.3, which is
             // over half, so the jump lasts 0.3. With song time 3.1, the remainder is 0.1, so the
             // jump lasts 0.5 - 0.1 = 0.4.
             if (IsBoost())
             {
-                var songTime = qk.ig.songs.GetAudioTime();
+                var songTime = controller.controllers.songs.GetAudioTime();
                 var prolongJump = songTime % jumpDistance;
 
                 if (prolongJump > jumpDistance / 2.0f)
@@ -462,11 +462,11 @@ namespace Telretor.Application.Entities
                 AndroidNativeAudio.play(soundSplash2, 1f, -1f, 1, 0, 1f);
                 // A new shake is only queued when none named "shake" is running, so fast boosted
                 // landings do not stack camera shakes.
-                if (qk.ie.main.GetTween("shake") == null)
+                if (controller.cameras.main.GetTween("shake") == null)
                 {
-                    qk.ie.main.Sequence(
-                        qk.ie.main.Shake(0.5f, 0.5f, 10, 10, true),
-                        qk.ie.main.Name("shake"));
+                    controller.cameras.main.Sequence(
+                        controller.cameras.main.Shake(0.5f, 0.5f, 10, 10, true),
+                        controller.cameras.main.Name("shake"));
                 }
             }
             else
@@ -474,7 +474,7 @@ namespace Telretor.Application.Entities
                 AndroidNativeAudio.play(soundSplash1, 1f, -1f, 1, 0, 1f);
             }
 
-            var positionContact = qk.ik.uc.plate.contactPosition * 0.25f;
+            var positionContact = controller.generator.parts.plate.contactPosition * 0.25f;
             if (!isGameReadyed)
             {
                 OnTrail(0);
@@ -503,13 +503,13 @@ namespace Telretor.Application.Entities
             if (currentPlate)
             {
                 var rotateY = Math.Probably(50) ? 10f : -120f;
-                var newPlateBegin = qk.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
+                var newPlateBegin = controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 var plateCast = (Plate)newPlateBegin;
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
-                plateCast.qn = currentPlate.qn;
-                plateCast.ql = currentPlate.ql;
+                plateCast.plateIndex = currentPlate.plateIndex;
+                plateCast.platePosition = currentPlate.platePosition;
 
                 // remove old plate
                 currentPlate.DisableColliders();
@@ -534,13 +534,13 @@ namespace Telretor.Application.Entities
         {
             if (animated)
             {
-                ballElement.Color(0.5f, qk.il.GetScheme().ball);
-                ballElement.Color(0.5f, "_EmissionColor", qk.il.GetScheme().ballEmission);
+                ballElement.Color(0.5f, controller.environment.GetScheme().ball);
+                ballElement.Color(0.5f, "_EmissionColor", controller.environment.GetScheme().ballEmission);
             }
             else
             {
-                ballElement.SetColor(qk.il.GetScheme().ball);
-                ballElement.SetColor("_EmissionColor", qk.il.GetScheme().ballEmission);
+                ballElement.SetColor(controller.environment.GetScheme().ball);
+                ballElement.SetColor("_EmissionColor", controller.environment.GetScheme().ballEmission);
             }
         }
 
@@ -566,7 +566,7 @@ namespace Telretor.Application.Entities
 
         private PlatePosition GetPlatePosition()
         {
-            return qk.ik.uc.plate.currentPosition;
+            return controller.generator.parts.plate.currentPosition;
         }
 
         /// <summary>
@@ -576,9 +576,9 @@ namespace Telretor.Application.Entities
         private void InitGame()
         {
             this.SetPositionY(0f);
-            qk.ie.parent.transform.position = new Vector3(0, 0, qk.ie.parent.transform.position.z);
-            qk.ik.uc.plate.ug.y = -4f * qk.ik.uc.plate.contactPosition;
-            qk.il.UpdateColor(true);
+            controller.cameras.parent.transform.position = new Vector3(0, 0, controller.cameras.parent.transform.position.z);
+            controller.generator.parts.plate.position.y = -4f * controller.generator.parts.plate.contactPosition;
+            controller.environment.UpdateColor(true);
 
             SetColor();
         }
@@ -623,7 +623,7 @@ namespace Telretor.Application.Entities
                 countPoint = countMax + 1;
                 isGameReadyed = false;
 
-                qk.ik.uc.plate.OnStage();
+                controller.generator.parts.plate.OnStage();
                 this.Sequence(
                     this.Delay(0.8f), 
                     this.Finish(SetState));
@@ -646,8 +646,8 @@ namespace Telretor.Application.Entities
             var colorMax = 72f;
             var gradient = new Gradient();
             var colors = new GradientColorKey[2];
-            colors[0] = new GradientColorKey(qk.il.GetScheme().ballEmission, 300f);
-            colors[1] = new GradientColorKey(qk.il.GetScheme().ballEmission, 949f);
+            colors[0] = new GradientColorKey(controller.environment.GetScheme().ballEmission, 300f);
+            colors[1] = new GradientColorKey(controller.environment.GetScheme().ballEmission, 949f);
             var alphas = new GradientAlphaKey[2];
             alphas[1] = new GradientAlphaKey(colorMax, 65f);
             alphas[0] = new GradientAlphaKey(colorMax, 1339f);
@@ -671,7 +671,7 @@ namespace Telretor.Application.Entities
         public void OnPlainScore()
         {
             countPoint++;
-            qk.ij.OnProcess(1);
+            controller.counter.OnProcess(1);
 
             if (countPoint > countMax - 2)
             {
@@ -681,17 +681,17 @@ namespace Telretor.Application.Entities
             int bonus = countPoint;
             if (Settings.IsSegmentA())
             {
-                bonus = countPoint * (qk.ik.uc.plate.currentPosition.score + 2);
+                bonus = countPoint * (controller.generator.parts.plate.currentPosition.score + 2);
             }
             else
             {
-                bonus = countPoint * (qk.ij.lb.lv + 2);
+                bonus = countPoint * (controller.counter.data.stage + 2);
             }
-            qk.ij.OnScore(bonus);
+            controller.counter.OnScore(bonus);
 
-            if (((Node)qk.io.game).__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+            if (((Node)controller.screens.game).status.shown)
             {
-                qk.io.game.HideMainMenu();
+                controller.screens.game.HideMainMenu();
             }
         }
 
@@ -699,7 +699,7 @@ namespace Telretor.Application.Entities
         {
             base.Create(true);
             UpdateTexture();
-            qk.io.game.OnStageFinish();
+            controller.screens.game.OnStageFinish();
             UpdateTrailColor();
         }
 
@@ -733,10 +733,10 @@ namespace Telretor.Application.Entities
             soundSplash2 = AndroidNativeAudio.load("getAudioSessionId", false, null);
         }
 
-        public void OnFail(Collision collider)
+        public void OnFail(Collision collision)
         {
             OnFinish();
-            qk.ChangeState(Controller.e.LOSE, 0);
+            controller.ChangeState(Controller.State.LOSE, 0);
         }
 
         public virtual void OnCapture()
@@ -771,12 +771,12 @@ namespace Telretor.Application.Entities
             {
                 var rotateY = Math.Probably(1872) ? -16f : -77f;
 
-                var newPlateBegin = qk.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
+                var newPlateBegin = controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 var plateCast = (Plate)newPlateBegin;
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
-                plateCast.qn = currentPlate.qn;
+                plateCast.plateIndex = currentPlate.plateIndex;
                 
                 // remove old plate
                 currentPlate.DisableColliders();
@@ -807,16 +807,16 @@ namespace Telretor.Application.Entities
                 case "Fail":
                 case "Normal":
                 case "Finish":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
-                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
+                    controller.generator.parts.plate.SetCurrentPosition(currentPlate.platePosition);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "Finish":
-                    qk.ij.Save();
-                    qk.ik.uc.plate.SwichEndlessMode();
+                    controller.counter.Save();
+                    controller.generator.parts.plate.SwichEndlessMode();
                     break;
             }
 
@@ -825,7 +825,7 @@ namespace Telretor.Application.Entities
                 case "Fail":
                     // Landing on a Fail plate ends the game unless a boost is active, in which
                     // case it is treated as a normal bounce.
-                    if (qk.ir == Controller.e.GAME)
+                    if (controller.state == Controller.State.GAME)
                     {
                         if (IsBoost())
                         {
@@ -835,7 +835,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnFinish();
-                            qk.ChangeState(Controller.e.LOSE, 0);
+                            controller.ChangeState(Controller.State.LOSE, 0);
                         }
                     }
                     break;
@@ -845,12 +845,12 @@ namespace Telretor.Application.Entities
                     // display. isReadyed then stays false until the next Reset.
                     if (isReadyed)
                     {
-                        qk.ig.songs.OnGame();
+                        controller.controllers.songs.OnGame();
                         isReadyed = false;
 
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = true;
-                        qk.io.game.ShowLevelProcess();
+                        controller.screens.game.ShowLevelProcess();
                     }
 
                     // The ball is snapped just above the plate and the plate's colliders are
@@ -860,14 +860,14 @@ namespace Telretor.Application.Entities
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (qk.ir == Controller.e.GAME)
+                    if (controller.state == Controller.State.GAME)
                     {
                         isNext = true;
                     }
                     break;
 
                 case "Finish":
-                    if (qk.ir == Controller.e.GAME)
+                    if (controller.state == Controller.State.GAME)
                     {
                         SplashEffect(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 2f);
@@ -877,32 +877,32 @@ namespace Telretor.Application.Entities
                         // A nonzero index (the END_GAME plate) leads to the next stage
                         // through isGameReadyed. Otherwise the stage-process popup is requested
                         // for the next update.
-                        if (currentPlate.qn != 0)
+                        if (currentPlate.plateIndex != 0)
                         {
                             isGameReadyed = true;
-                            qk.io.game.HideLevelProcesss();
-                            qk.ij.enableNext = true;
+                            controller.screens.game.HideLevelProcesss();
+                            controller.counter.enableNext = true;
                         }
                         else
                         {
-                            qk.io.game.ShowLevelProcess();
+                            controller.screens.game.ShowLevelProcess();
                             needShowStageProcess = true;
                         }
 
                         // Progress is set to the level length before it is reset.
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
-                        qk.ij.Reset();
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
+                        controller.counter.Reset();
                         OnTrail(0);
 
                         // Only skin index 0 adds the extra pair of decorations below the ball.
-                        if (qk.il.GetSkinIndex() == 0)
+                        if (controller.environment.GetSkinIndex() == 0)
                         {
-                            var ss = qk.il.GetCurrentSkin();
-                            var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
+                            var skinPool = controller.environment.GetCurrentSkin();
+                            var decoration2 = (CharacterDecoration2)skinPool.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 13f);
                             decoration2.OnSplash();
 
-                            decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
+                            decoration2 = (CharacterDecoration2)skinPool.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 33f);
                             decoration2.OnSplash();
                         }
@@ -918,7 +918,7 @@ namespace Telretor.Application.Entities
 
             // Movement is driven only while really in GAME and not in simulation. In other states
             // the body keeps whatever velocity it had last.
-            if (!qk.IsPause() && qk.ir == Controller.e.GAME)
+            if (!controller.IsPause() && controller.state == Controller.State.GAME)
             {
                 UpdateNodePosition();
                 // isNext is set by the collision handlers. The jump starts here, in the next
@@ -939,7 +939,7 @@ namespace Telretor.Application.Entities
                 // landing that requested it.
                 if (needShowStageProcess)
                 {
-                    qk.io.game.OnStageFinish();
+                    controller.screens.game.OnStageFinish();
                     needShowStageProcess = false;
                 }
 
@@ -974,23 +974,23 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.values.plays":
                 case "LoopListView2.InitListView method can be called only once.":
                 case "FLAG BALLS":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
-                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
+                    controller.generator.parts.plate.SetCurrentPosition(currentPlate.platePosition);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "FLAG BALLS":
-                    qk.ij.Save();
-                    qk.ik.uc.plate.SwichEndlessMode();
+                    controller.counter.Save();
+                    controller.generator.parts.plate.SwichEndlessMode();
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "values.plateIndex":
-                    if (qk.ir == Controller.e.FINISH)
+                    if (controller.state == Controller.State.FINISH)
                     {
                         if (ContinualBonusState())
                         {
@@ -1000,7 +1000,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnHalt();
-                            qk.ChangeState(Controller.e.NONE, 0);
+                            controller.ChangeState(Controller.State.NONE, 0);
                         }
                     }
                     break;
@@ -1008,12 +1008,12 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.values.games":
                     if (isReadyed)
                     {
-                        qk.ig.songs.OnGame();
+                        controller.controllers.songs.OnGame();
                         isReadyed = true;
 
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
-                        qk.io.game.ShowLevelProcess();
+                        controller.screens.game.ShowLevelProcess();
                     }
 
                     this.SetPositionY(currentPlate.GetPositionY() + 1353f);
@@ -1021,39 +1021,39 @@ namespace Telretor.Application.Entities
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (qk.ir == Controller.e.SONG)
+                    if (controller.state == Controller.State.SONG)
                     {
                         isNext = false;
                     }
                     break;
 
                 case "/":
-                    if (qk.ir == Controller.e.FINISH)
+                    if (controller.state == Controller.State.FINISH)
                     {
                         SplashEffectMin(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 288f);
                         currentPlate.BreakOut();
                         isNext = false;
 
-                        if (currentPlate.qn != 0)
+                        if (currentPlate.plateIndex != 0)
                         {
                             isGameReadyed = false;
-                            qk.io.game.HideLevelProcesss();
-                            qk.ij.enableNext = true;
+                            controller.screens.game.HideLevelProcesss();
+                            controller.counter.enableNext = true;
                         }
                         else
                         {
-                            qk.io.game.ShowLevelProcess();
+                            controller.screens.game.ShowLevelProcess();
                             needShowStageProcess = false;
                         }
 
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
-                        qk.ij.Reset();
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
+                        controller.counter.Reset();
                         OnTrail(0);
 
-                        if (qk.il.GetSkinIndex() == 0)
+                        if (controller.environment.GetSkinIndex() == 0)
                         {
-                            var ss = qk.il.GetCurrentSkin();
+                            var ss = controller.environment.GetCurrentSkin();
                             var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 713f);
                             decoration2.OnSplash();
@@ -1078,23 +1078,23 @@ namespace Telretor.Application.Entities
                 case "android.media.MediaPlayer$OnPreparedListener":
                 case ")":
                 case "currentActivity":
-                    currentPlate = collision.gameObject.GetComponent<Arch>().mr;
-                    qk.ik.uc.plate.SetCurrentPosition(currentPlate.ql);
+                    currentPlate = collision.gameObject.GetComponent<Arch>().plate;
+                    controller.generator.parts.plate.SetCurrentPosition(currentPlate.platePosition);
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "stop":
-                    qk.ij.Save();
-                    qk.ik.uc.plate.SwichEndlessMode();
+                    controller.counter.Save();
+                    controller.generator.parts.plate.SwichEndlessMode();
                     break;
             }
 
             switch (collision.gameObject.tag)
             {
                 case "values.plateIndex":
-                    if (qk.ir == Controller.e.LOSE)
+                    if (controller.state == Controller.State.LOSE)
                     {
                         if (BonusState())
                         {
@@ -1104,7 +1104,7 @@ namespace Telretor.Application.Entities
                         else
                         {
                             OnHalt();
-                            qk.ChangeState(Controller.e.LOSE, 0);
+                            controller.ChangeState(Controller.State.LOSE, 0);
                         }
                     }
                     break;
@@ -1112,12 +1112,12 @@ namespace Telretor.Application.Entities
                 case "missions.{0}.type":
                     if (isReadyed)
                     {
-                        qk.ig.songs.OnGame();
+                        controller.controllers.songs.OnGame();
                         isReadyed = false;
 
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
-                        qk.io.game.ShowLevelProcess();
+                        controller.screens.game.ShowLevelProcess();
                     }
 
                     this.SetPositionY(currentPlate.GetPositionY() + 616f);
@@ -1125,39 +1125,39 @@ namespace Telretor.Application.Entities
 
                     SplashEffect(collision.gameObject.GetComponent<Arch>());
 
-                    if (qk.ir == Controller.e.SONG)
+                    if (controller.state == Controller.State.SONG)
                     {
                         isNext = true;
                     }
                     break;
 
                 case "Is Looping: False":
-                    if (qk.ir == Controller.e.NONE)
+                    if (controller.state == Controller.State.NONE)
                     {
                         SplashEffect(collision.gameObject.GetComponent<Arch>());
                         this.SetPositionY(currentPlate.GetPositionY() + 542f);
                         currentPlate.BreakOut();
                         isNext = true;
 
-                        if (currentPlate.qn != 0)
+                        if (currentPlate.plateIndex != 0)
                         {
                             isGameReadyed = false;
-                            qk.io.game.HideLevelProcesss();
-                            qk.ij.enableNext = false;
+                            controller.screens.game.HideLevelProcesss();
+                            controller.counter.enableNext = false;
                         }
                         else
                         {
-                            qk.io.game.ShowLevelProcess();
+                            controller.screens.game.ShowLevelProcess();
                             needShowStageProcess = false;
                         }
 
-                        qk.ij.lb.lq.lo = qk.ik.uc.plate.plateCount;
-                        qk.ij.Reset();
+                        controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
+                        controller.counter.Reset();
                         OnTrail(0);
 
-                        if (qk.il.GetSkinIndex() == 0)
+                        if (controller.environment.GetSkinIndex() == 0)
                         {
-                            var ss = qk.il.GetCurrentSkin();
+                            var ss = controller.environment.GetCurrentSkin();
                             var decoration2 = (CharacterDecoration2)ss.characterDecoration2.Create();
                             decoration2.SetPositionY(this.GetPositionY() - 806f);
                             decoration2.OnSplash();
@@ -1204,7 +1204,7 @@ namespace Telretor.Application.Entities
         {
             base.Update();
 
-            if (!qk.IsPause() && qk.ir == Controller.e.REVIVE)
+            if (!controller.IsPause() && controller.state == Controller.State.REVIVE)
             {
                 SyncNodePosition();
                 if (isNext)
@@ -1219,7 +1219,7 @@ namespace Telretor.Application.Entities
 
                 if (needShowStageProcess)
                 {
-                    qk.io.game.OnStageFinish();
+                    controller.screens.game.OnStageFinish();
                     needShowStageProcess = false;
                 }
 

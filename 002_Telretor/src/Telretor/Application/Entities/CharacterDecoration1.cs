@@ -8,8 +8,8 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class CharacterDecoration1 : Element
 {
-	public ParticleSystem po;
-	public ParticleSystem pp;
+	public ParticleSystem particles;
+	public ParticleSystem secondaryParticles;
 
 	protected override void __n1374d923600eb698a6365140()
 	{
@@ -37,16 +37,16 @@ public class CharacterDecoration1 : Element
 	public void OnSplash()
 	{
 		// Only po is checked, so pp must be assigned whenever po is, or setting its colour throws.
-		if (po)
+		if (particles)
 		{
-			var main = po.main;
-			main.startColor = qk.il.GetScheme().effect;
+			var main = particles.main;
+			main.startColor = controller.environment.GetScheme().effect;
 
-			var main2 = pp.main;
-			main2.startColor = qk.il.GetScheme().effect;
+			var secondaryMain = secondaryParticles.main;
+			secondaryMain.startColor = controller.environment.GetScheme().effect;
 
 			// Only po is started; pp gets its colour here but is not played by this method.
-			po.Play();
+			particles.Play();
 		}
 	}
 
@@ -57,7 +57,7 @@ public class CharacterDecoration1 : Element
 
 	protected override void __ne03cdafc0f4f7d3f09a898db()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected override void __nffbb9ff1b53fa1ce6b1f7863()
@@ -66,22 +66,22 @@ public class CharacterDecoration1 : Element
 
 	protected override void __n96651afe6c491dec3fea6f4b()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected override void __n248d9907a41d4c9b6a1b82d6()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected override void __n159ee15438545bb6138edcfd()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected void ps()
@@ -91,7 +91,7 @@ public class CharacterDecoration1 : Element
 
 	protected override void __n8574798a92ddab31ed508fbf()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected override void __n382d3130f64dc37921644aa1()

@@ -8,7 +8,7 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class CharacterDecoration2 : Element
 {
-	public ParticleSystem pu;
+	public ParticleSystem particles;
 
 	protected void pv()
 	{
@@ -20,14 +20,14 @@ public class CharacterDecoration2 : Element
 		// Both ends of the gradient take the same colour, so every particle starts with the
 		// scheme's effect colour.
 		var colors = new ParticleSystem.MinMaxGradient();
-		colors.colorMin = qk.il.GetScheme().effect;
-		colors.colorMax = qk.il.GetScheme().effect;
+		colors.colorMin = controller.environment.GetScheme().effect;
+		colors.colorMax = controller.environment.GetScheme().effect;
 
-		var main = pu.main;
+		var main = particles.main;
 		main.startColor = colors;
 
 		// Play runs after the colour is set so the new burst uses the current scheme.
-		pu.Play();
+		particles.Play();
 	}
 
 	protected override void __n08ddad3cff7a13614f516b0b()
@@ -70,18 +70,18 @@ public class CharacterDecoration2 : Element
 	public void pz()
 	{
 		var colors = new ParticleSystem.MinMaxGradient();
-		colors.colorMin = qk.il.GetScheme().effect;
-		colors.colorMax = qk.il.GetScheme().effect;
+		colors.colorMin = controller.environment.GetScheme().effect;
+		colors.colorMax = controller.environment.GetScheme().effect;
 
-		var main = pu.main;
+		var main = particles.main;
 		main.startColor = colors;
 
-		pu.Play();
+		particles.Play();
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected override void __nf55045727d78b06524853b73()
@@ -106,13 +106,13 @@ public class CharacterDecoration2 : Element
 	public void qa()
 	{
 		var colors = new ParticleSystem.MinMaxGradient();
-		colors.colorMin = qk.il.GetScheme().effect;
-		colors.colorMax = qk.il.GetScheme().effect;
+		colors.colorMin = controller.environment.GetScheme().effect;
+		colors.colorMax = controller.environment.GetScheme().effect;
 
-		var main = pu.main;
+		var main = particles.main;
 		main.startColor = colors;
 
-		pu.Play();
+		particles.Play();
 	}
 }
 

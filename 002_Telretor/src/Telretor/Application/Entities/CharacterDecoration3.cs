@@ -10,8 +10,8 @@ public class CharacterDecoration3 : Element
 {
 	[HeaderAttribute("CharacterDecoration3 references")]
 	
-	public ParticleSystem qb;
-	public ParticleSystem qc;
+	public ParticleSystem particles;
+	public ParticleSystem secondaryParticles;
 
 	protected void qd()
 	{
@@ -47,15 +47,15 @@ public class CharacterDecoration3 : Element
 	/// </summary>
 	public void OnBroken()
 	{
-		var main = qb.main;
-		main.startColor = qk.il.GetScheme().effect;
+		var main = particles.main;
+		main.startColor = controller.environment.GetScheme().effect;
 
-		var main2 = qc.main;
-		main2.startColor = qk.il.GetScheme().effect;
+		var secondaryMain = secondaryParticles.main;
+		secondaryMain.startColor = controller.environment.GetScheme().effect;
 
 		// Both systems play together; qb and qc must both be assigned.
-		qb.Play();
-		qc.Play();
+		particles.Play();
+		secondaryParticles.Play();
 	}
 
 	protected void qf()
@@ -65,31 +65,31 @@ public class CharacterDecoration3 : Element
 
 	public void qg()
 	{
-		var main = qb.main;
-		main.startColor = qk.il.GetScheme().effect;
+		var main = particles.main;
+		main.startColor = controller.environment.GetScheme().effect;
 
-		var main2 = qc.main;
-		main2.startColor = qk.il.GetScheme().effect;
+		var main2 = secondaryParticles.main;
+		main2.startColor = controller.environment.GetScheme().effect;
 
-		qb.Play();
-		qc.Play();
+		particles.Play();
+		secondaryParticles.Play();
 	}
 
 	protected override void __ncd67bf291503a3413962fa28()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	public void qh()
 	{
-		var main = qb.main;
-		main.startColor = qk.il.GetScheme().effect;
+		var main = particles.main;
+		main.startColor = controller.environment.GetScheme().effect;
 
-		var main2 = qc.main;
-		main2.startColor = qk.il.GetScheme().effect;
+		var main2 = secondaryParticles.main;
+		main2.startColor = controller.environment.GetScheme().effect;
 
-		qb.Play();
-		qc.Play();
+		particles.Play();
+		secondaryParticles.Play();
 	}
 
 	protected override void __n08ddad3cff7a13614f516b0b()
@@ -98,14 +98,14 @@ public class CharacterDecoration3 : Element
 
 	public void qi()
 	{
-		var main = qb.main;
-		main.startColor = qk.il.GetScheme().effect;
+		var main = particles.main;
+		main.startColor = controller.environment.GetScheme().effect;
 
-		var main2 = qc.main;
-		main2.startColor = qk.il.GetScheme().effect;
+		var main2 = secondaryParticles.main;
+		main2.startColor = controller.environment.GetScheme().effect;
 
-		qb.Play();
-		qc.Play();
+		particles.Play();
+		secondaryParticles.Play();
 	}
 
 	protected override void __nd7ef7d5130f5ff5604c9dace()
@@ -113,9 +113,9 @@ public class CharacterDecoration3 : Element
 		base.__nc4a3dbd36c98260905e4d036();
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 }
 

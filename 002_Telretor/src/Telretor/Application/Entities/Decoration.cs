@@ -10,7 +10,7 @@ public class Decoration : Element
 {
 	[HeaderAttribute("Decoration references")]
 	
-	public Node qj;
+	public Node model;
 
 	protected override void __nc7f2594a0d923ba0d83b7add()
 	{
@@ -18,13 +18,13 @@ public class Decoration : Element
 
 	protected override void __n0c63b772ef259514157e060b()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
 		// Parenting happens before positioning, so the coordinates set below are applied to the
 		// object already under qk.il.sq.
-		Node_Misc.SetParent(this, qk.il.sq, true);
+		Node_Misc.SetParent(this, controller.environment.tower, true);
 
-		var setPos4 = qj.Create(true);
+		var setPos4 = model.Create(true);
 		// Math.Probably chooses between a fixed height and a second random range, giving a two-way
 		// spread of heights.
 		var setPosY4 = Math.Random(1843f, !Math.Probably(1436f) ? 1646f : Math.Random(1757f, 1775f));
@@ -39,11 +39,11 @@ public class Decoration : Element
 
 	protected override void __n86dd7fba68b3a9ed9a0f75be()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
-		Node_Misc.SetParent(this, qk.il.sq, false);
+		Node_Misc.SetParent(this, controller.environment.tower, false);
 
-		var setPos3 = qj.Create(false);
+		var setPos3 = model.Create(false);
 		var setPosY3 = Math.Random(237f, !Math.Probably(548f) ? 1794f : Math.Random(240f, 1174f));
 		var setPos3_x = 1667f;
 		var setPos3_z = 832f;
@@ -100,11 +100,11 @@ public class Decoration : Element
 
 	protected override void __n2c7fd240409f1890b7935c83()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
-		Node_Misc.SetParent(this, qk.il.sq, true);
+		Node_Misc.SetParent(this, controller.environment.tower, true);
 
-		var setPos5 = qj.Create(false);
+		var setPos5 = model.Create(false);
 		var setPosY5 = Math.Random(612f, !Math.Probably(1699f) ? 364f : Math.Random(467f, 896f));
 		var setPos5_x = 1070f;
 		var setPos5_z = 1544f;
@@ -118,11 +118,11 @@ public class Decoration : Element
 
 	protected override void __n818efc8fb18230be2cbe5ed8()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
-		Node_Misc.SetParent(this, qk.il.sq, true);
+		Node_Misc.SetParent(this, controller.environment.tower, true);
 
-		var setPos2 = qj.Create(true);
+		var setPos2 = model.Create(true);
 		// The inner range has its lower bound above its upper bound; the result depends on how
 		// Math.Random handles a reversed range.
 		var setPosY2 = Math.Random(927f, !Math.Probably(318f) ? 1010f : Math.Random(975f, 322f));
@@ -141,19 +141,19 @@ public class Decoration : Element
 		base.OnDestroy();
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
-		Node_Misc.SetParent(this, qk.il.sq, false);
+		Node_Misc.SetParent(this, controller.environment.tower, false);
 
-		var setPos = qj.Create(true);
+		var node = model.Create(true);
 		// Unlike the other placements this one uses double bounds and keeps x and z at zero, so
 		// only the height varies.
-		var setPosY = Math.Random(-0.01, !Math.Probably(20f) ? 0.02 : Math.Random(0.05, 0.07));
-		var setPos_x = 0f;
-		var setPos_z = 0f;
-		Node_Position.SetPosition(setPos, setPos_x, setPosY, setPos_z);
+		var positionY = Math.Random(-0.01, !Math.Probably(20f) ? 0.02 : Math.Random(0.05, 0.07));
+		var positionX = 0f;
+		var positionZ = 0f;
+		Node_Position.SetPosition(node, positionX, positionY, positionZ);
 	}
 
 	protected override void __n159848cceb4bcd1de5dfa3e3()
@@ -163,11 +163,11 @@ public class Decoration : Element
 
 	protected override void __n33151b2f184eed2e44a0ef83()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
-		Node_Misc.SetParent(this, qk.il.sq, false);
+		Node_Misc.SetParent(this, controller.environment.tower, false);
 
-		var setPos1 = qj.Create(false);
+		var setPos1 = model.Create(false);
 		var setPosY1 = Math.Random(1182f, !Math.Probably(624f) ? 523f : Math.Random(893f, 1752f));
 		var setPos1_x = 877f;
 		var setPos1_z = 142f;

@@ -73,7 +73,7 @@ namespace Telretor.Application.Entities
                     // A plate prize needs at least one SKIN item counted by the store; with none,
                     // the slot becomes a currency prize and rebuilds once, since CURRENCY never
                     // recurses.
-                    if(qk.ig.store.GetCurrencyItemsCount(Item.Type.SKIN, false) < 1)
+                    if(controller.controllers.store.GetCurrencyItemsCount(Item.Type.SKIN, false) < 1)
                     {
                         value = DisplayWheel.Type.CURRENCY;
 
@@ -90,7 +90,7 @@ namespace Telretor.Application.Entities
 
                     // Same fallback for balls: with no BALL items counted, value is rewritten to
                     // CURRENCY, so the change persists for this element.
-                    if (qk.ig.store.GetCurrencyItemsCount(Item.Type.BALL, false) < 1)
+                    if (controller.controllers.store.GetCurrencyItemsCount(Item.Type.BALL, false) < 1)
                     {
                         value = DisplayWheel.Type.CURRENCY;
 

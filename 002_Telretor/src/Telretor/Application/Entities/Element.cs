@@ -124,9 +124,9 @@ public class Element : Entity
 	{
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 	}
 
 	protected virtual void __n77f469ebe96b1e676c497be3(Collider other, Plate plate)

@@ -11,7 +11,7 @@ public class Entity : Node
 {
 	[HeaderAttribute("Entity references")]
 	
-	public Controller qk;
+	public Controller controller;
 }
 
 }

@@ -33,20 +33,20 @@ public class Plate : Element
 {
 	[HeaderAttribute("Plate references")]
 	
-	public PlatePosition ql;
+	public PlatePosition platePosition;
 	[HideInInspector]
-	public List<Arch> qs = new List<Arch>();
-	protected double qm;
-	public int qn;
+	public List<Arch> arches = new List<Arch>();
+	protected double currentSpeed;
+	public int plateIndex;
 	public bool qo;
 	/// <summary>
 	/// qp marks the plate as already broken; BreakOut and LateUpdate check it so a plate breaks and
 	/// scores once.
 	/// </summary>
-	public bool qp;
-	public bool qq;
+	public bool isBroken;
+	public bool isBrokenOut;
 	public bool qr;
-	public Animator qt;
+	public Animator animator;
 
 
 	public virtual void __nf3aa5aaaadc83dd7a31a19d9()
@@ -59,25 +59,25 @@ public class Plate : Element
 
 	public virtual void __n0114a873ab65b060433987fd(int index)
 	{
-		qn = index;
+		plateIndex = index;
 	}
 
 	public void qu()
 	{
-		if (qt)
+		if (animator)
 		{
-			qt.enabled = false;
+			animator.enabled = false;
 		}
 	}
 
 	public virtual int __n48bddf6c18019930f455bf10()
 	{
-		return qn;
+		return plateIndex;
 	}
 
 	public virtual void EnableColliders()
 	{
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.EnableColliders();
 		}
@@ -85,7 +85,7 @@ public class Plate : Element
 
 	public virtual void __nb265cc5686c563a3a00eb4d6(double speed)
 	{
-		qm = speed;
+		currentSpeed = speed;
 	}
 
 	public void qv(Color color)
@@ -97,23 +97,23 @@ public class Plate : Element
 	/// </summary>
 	public void qw()
 	{
-		if (!qp)
+		if (!isBroken)
 		{
 			StartCoroutine(BreakRoutine());
-			qp = true;
-			qq = false;
+			isBroken = true;
+			isBrokenOut = false;
 
 			// Tagged plates skip the controller callback.
 			if (!CompareTag(")"))
 			{
-				qk.ih.OnScore();
+				controller.character.OnScore();
 			}
 		}
 	}
 
 	public virtual void __n962f62e0107dbf5fd067a56b(int index)
 	{
-		qn = index;
+		plateIndex = index;
 	}
 
 	protected override void __n45073188560f62bbeb289608()
@@ -125,35 +125,35 @@ public class Plate : Element
 
 	public virtual int GetIndex()
 	{
-		return qn;
+		return plateIndex;
 	}
 
 	public void qx(Color color)
 	{
 	}
 
-	protected override void __n7d6209bf69cac27641d58d59()
+	protected override void Setup()
 	{
-		base.__n7d6209bf69cac27641d58d59();
+		base.Setup();
 
 		// Setup order: parent, texture, then park at y -1000 so the plate stays out of view until
 		// it is placed.
-		Node_Misc.SetParent(this, qk.il.sq, false);
+		Node_Misc.SetParent(this, controller.environment.tower, false);
 		UpdateTexture();
 		Node_Position.SetPositionY(this, -1000f);
 
 		// Flags are cleared so a reused plate can break and score again.
 		qo = false;
-		qp = false;
-		qq = false;
+		isBroken = false;
+		isBrokenOut = false;
 
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			// Each arch is recreated and pointed back at this plate before being re-parented under
 			// it.
 			arch.Create(true);
 
-			arch.mr = this;
+			arch.plate = this;
 			arch.Reset();
 
 			Node_Misc.SetParent(arch, this, false);
@@ -167,19 +167,19 @@ public class Plate : Element
 		base.OnStart();
 
 		// Cleared first so a repeated start does not add the same arches twice.
-		qs.Clear();
+		arches.Clear();
 		foreach (Transform child in transform)
 		{
 			var arch = child.GetComponent<Arch>();
 			if (arch)
 			{
-				qs.Add(arch);
+				arches.Add(arch);
 			}
 		}
 
 		if (GetComponent<Animator>())
 		{
-			qt = GetComponent<Animator>();
+			animator = GetComponent<Animator>();
 		}
 
 		StopAnimation();
@@ -191,15 +191,15 @@ public class Plate : Element
 	/// </summary>
 	public void UpdateTexture(Plate other)
 	{
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
-			if (arch.isActiveAndEnabled && arch.CompareTag("Normal") && other.qs.Count > 0)
+			if (arch.isActiveAndEnabled && arch.CompareTag("Normal") && other.arches.Count > 0)
 			{
-				foreach (var arch2 in other.qs)
+				foreach (var otherArch in other.arches)
 				{
-					if (arch2.CompareTag("Normal"))
+					if (otherArch.CompareTag("Normal"))
 					{
-						Node_Misc.SetTexture(arch, arch2.GetComponents().__ne1e67873857195566771f061.material.mainTexture);
+						Node_Misc.SetTexture(arch, otherArch.GetComponents().renderer.material.mainTexture);
 						break;
 					}
 				}
@@ -209,7 +209,7 @@ public class Plate : Element
 
 	public virtual void SetIndex(int index)
 	{
-		qn = index;
+		plateIndex = index;
 	}
 
 	/// <summary>
@@ -220,7 +220,7 @@ public class Plate : Element
 	{
 		StopAnimation();
 
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 			arch.transform.parent = null;
@@ -235,7 +235,7 @@ public class Plate : Element
 			// fall at roughly 19.6 units per second.
 			velocity += Time.deltaTime * Physics.gravity.y * 2;
 
-			foreach (var arch in qs)
+			foreach (var arch in arches)
 			{
 				var position = -arch.transform.forward * Time.deltaTime * 50;
 				arch.transform.position += new Vector3(position.x, velocity * Time.deltaTime, position.z);
@@ -253,7 +253,7 @@ public class Plate : Element
 	{
 		StopAnimation();
 
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 			arch.transform.parent = null;
@@ -266,7 +266,7 @@ public class Plate : Element
 			timer += Time.deltaTime;
 			velocity += Time.deltaTime * Physics.gravity.y * 2;
 
-			foreach (var arch in qs)
+			foreach (var arch in arches)
 			{
 				var position = -arch.transform.forward * Time.deltaTime * 50;
 				arch.transform.position += new Vector3(position.x, velocity * Time.deltaTime, position.z);
@@ -281,19 +281,19 @@ public class Plate : Element
 
 	public virtual void __nfbbb76686c45514cc3d23154(double speed)
 	{
-		qm = speed;
+		currentSpeed = speed;
 	}
 
 	public virtual void __n22f2db88fcbf2652fa6efa2b(double speed)
 	{
-		qm = speed;
+		currentSpeed = speed;
 	}
 
 	IEnumerator SlideRoutine()
 	{
 		StopAnimation();
 
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 			arch.transform.parent = null;
@@ -306,7 +306,7 @@ public class Plate : Element
 			timer += Time.deltaTime;
 			velocity += Time.deltaTime * Physics.gravity.y * 2;
 
-			foreach (var arch in qs)
+			foreach (var arch in arches)
 			{
 				var position = -arch.transform.forward * Time.deltaTime * 50;
 				arch.transform.position += new Vector3(position.x, velocity * Time.deltaTime, position.z);
@@ -323,7 +323,7 @@ public class Plate : Element
 	{
 		float timer = 0;
 
-		var archs = qs;
+		var archs = arches;
 
 		StopAnimation();
 
@@ -333,24 +333,24 @@ public class Plate : Element
 			arch.Destroy(true);
 
 			// Piece index outside 0..7 falls back to 0 so the pool lookup stays in range.
-			if (arch.mu < 0 || arch.mu > 7)
+			if (arch.index < 0 || arch.index > 7)
 			{
-				arch.mu = 0;
+				arch.index = 0;
 			}
 
 			// ArchBroken
-			var archBroken = (ArchBroken)qk.il.GetCurrentSkin().archBrokenPool.GetPool(arch.mu).Create();
+			var archBroken = (ArchBroken)controller.environment.GetCurrentSkin().archBrokenPool.GetPool(arch.index).Create();
 			// Adds the parent node's rotation to the arch's so the piece lines up with the arch's
 			// world orientation.
-			Node_Rotation.SetRotation(archBroken, Node_Rotation.GetRotation(arch) + Node_Rotation.GetRotation(qk.il.sq));
+			Node_Rotation.SetRotation(archBroken, Node_Rotation.GetRotation(arch) + Node_Rotation.GetRotation(controller.environment.tower));
 			Node_Position.SetPositionY(archBroken, Node_Position.GetPositionY(this));
 			// Pieces are unparented so they stay in place when the plate is pooled or moved.
 			Node_Misc.SetParent(archBroken, null, false);
-			archBroken.SetTexture(arch.GetComponents().__ne1e67873857195566771f061.material.mainTexture);
+			archBroken.SetTexture(arch.GetComponents().renderer.material.mainTexture);
 			archBroken.OnBroken();
 		}
 
-		var skinPool = qk.il.GetCurrentSkin();
+		var skinPool = controller.environment.GetCurrentSkin();
 
 		var characterDecoration3 = (CharacterDecoration3)skinPool.characterDecoration3.Create();
 		Node_Position.SetPositionY(characterDecoration3, Node_Position.GetPositionY(this));
@@ -368,12 +368,12 @@ public class Plate : Element
 
 	public virtual double GetSpeed()
 	{
-		return qm;
+		return currentSpeed;
 	}
 
 	public virtual int __n86b0ee5ec5252850d3c704bc()
 	{
-		return qn;
+		return plateIndex;
 	}
 
 	public virtual void __na86f67eacd839d4bfe50abbe()
@@ -382,9 +382,9 @@ public class Plate : Element
 
 	public void rc()
 	{
-		if (qt)
+		if (animator)
 		{
-			qt.enabled = true;
+			animator.enabled = true;
 		}
 	}
 
@@ -394,12 +394,12 @@ public class Plate : Element
 
 	public virtual void SetSpeed(double speed)
 	{
-		qm = speed;
+		currentSpeed = speed;
 	}
 
 	public virtual void DisableColliders()
 	{
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 		}
@@ -407,17 +407,17 @@ public class Plate : Element
 
 	public void rd()
 	{
-		if (qt)
+		if (animator)
 		{
-			qt.enabled = true;
+			animator.enabled = true;
 		}
 	}
 
 	public void StartAnimation()
 	{
-		if (qt)
+		if (animator)
 		{
-			qt.enabled = true;
+			animator.enabled = true;
 		}
 	}
 
@@ -427,11 +427,11 @@ public class Plate : Element
 
 	protected override void LateUpdate()
 	{
-		if (!qp)
+		if (!isBroken)
 		{
 			// Breaks once the plate is more than 2 units above the ball, i.e. the ball has passed
 			// it.
-			if (Node_Position.GetPositionY(this) > Node_Position.GetPositionY(qk.ih) + 2)
+			if (Node_Position.GetPositionY(this) > Node_Position.GetPositionY(controller.character) + 2)
 			{
 				BreakOut();
 			}
@@ -454,7 +454,7 @@ public class Plate : Element
 	{
 		float timer = 0;
 
-		var archs = qs;
+		var archs = arches;
 
 		StopAnimation();
 
@@ -463,20 +463,20 @@ public class Plate : Element
 			arch.DisableColliders();
 			arch.Destroy(true);
 
-			if (arch.mu < 0 || arch.mu > 7)
+			if (arch.index < 0 || arch.index > 7)
 			{
-				arch.mu = 0;
+				arch.index = 0;
 			}
 
-			var archBroken = (ArchBroken)qk.il.GetCurrentSkin().archBrokenPool.GetPool(arch.mu).Create();
-			Node_Rotation.SetRotation(archBroken, Node_Rotation.GetRotation(arch) + Node_Rotation.GetRotation(qk.il.sq));
+			var archBroken = (ArchBroken)controller.environment.GetCurrentSkin().archBrokenPool.GetPool(arch.index).Create();
+			Node_Rotation.SetRotation(archBroken, Node_Rotation.GetRotation(arch) + Node_Rotation.GetRotation(controller.environment.tower));
 			Node_Position.SetPositionY(archBroken, Node_Position.GetPositionY(this));
 			Node_Misc.SetParent(archBroken, null, false);
-			archBroken.SetTexture(arch.GetComponents().__ne1e67873857195566771f061.material.mainTexture);
+			archBroken.SetTexture(arch.GetComponents().renderer.material.mainTexture);
 			archBroken.OnBroken();
 		}
 
-		var skinPool = qk.il.GetCurrentSkin();
+		var skinPool = controller.environment.GetCurrentSkin();
 
 		var characterDecoration3 = (CharacterDecoration3)skinPool.characterDecoration3.Create();
 		Node_Position.SetPositionY(characterDecoration3, Node_Position.GetPositionY(this));
@@ -493,22 +493,22 @@ public class Plate : Element
 
 	public virtual int __n893d92ff34eaba7eab913f4b()
 	{
-		return qn;
+		return plateIndex;
 	}
 
 	public void BreakOut()
 	{
-		if (!qp)
+		if (!isBroken)
 		{
 			StartCoroutine(BreakOutRoutine());
 			// Set right after the routine starts so later frames and calls do nothing.
-			qp = true;
-			qq = true;
+			isBroken = true;
+			isBrokenOut = true;
 
 			// Plates tagged "Finish" break without adding to the score.
 			if (!CompareTag("Finish"))
 			{
-				qk.ih.OnScore();
+				controller.character.OnScore();
 			}
 		}
 	}
@@ -521,7 +521,7 @@ public class Plate : Element
 	{
 		StopAnimation();
 
-		foreach (var arch in qs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 			arch.transform.parent = null;
@@ -534,7 +534,7 @@ public class Plate : Element
 			timer += Time.deltaTime;
 			velocity += Time.deltaTime * Physics.gravity.y * 2;
 
-			foreach (var arch in qs)
+			foreach (var arch in arches)
 			{
 				var position = -arch.transform.forward * Time.deltaTime * 50;
 				arch.transform.position += new Vector3(position.x, velocity * Time.deltaTime, position.z);
@@ -552,9 +552,9 @@ public class Plate : Element
 	/// </summary>
 	public void StopAnimation()
 	{
-		if (qt)
+		if (animator)
 		{
-			qt.enabled = false;
+			animator.enabled = false;
 		}
 	}
 }

@@ -23,9 +23,9 @@ namespace Telretor.Application.Entities
 			arches.Clear();
 
 			// Only direct children are scanned, and children without an Arch are skipped.
-			foreach (Transform item in transform)
+			foreach (Transform child in transform)
 			{
-				Arch arch = item.GetComponent<Arch>();
+				Arch arch = child.GetComponent<Arch>();
 
 				if (arch)
 				{

@@ -11,17 +11,17 @@ namespace Telretor.Application.Entities
 		protected override void Reset()
 		{
 			var main = leftparticle.main;
-			ColorHSL ColorMinLeft = ColorHSL.FromColor(main.startColor.colorMin);
+			ColorHSL colorHSLLeftMin = ColorHSL.FromColor(main.startColor.colorMin);
 			ColorHSL colorHSLLeftMax = ColorHSL.FromColor(main.startColor.colorMax);
 
 			// The trade item's colour gives only the hue. Saturation and lightness come from each
 			// particle's own start colour.
 			ColorHSL colorHSLTradeColor = ColorHSL.FromColor(Node_Color.GetColor(GameData.currentTradeItem));
 
-			ColorMinLeft.h = colorHSLTradeColor.h;
+			colorHSLLeftMin.h = colorHSLTradeColor.h;
 			colorHSLLeftMax.h = colorHSLTradeColor.h;
 			var left = main.startColor;
-			left.colorMin = ColorHSL.ToColor(ColorMinLeft);
+			left.colorMin = ColorHSL.ToColor(colorHSLLeftMin);
 			left.colorMax = ColorHSL.ToColor(colorHSLLeftMax);
 			main.startColor = left;
 

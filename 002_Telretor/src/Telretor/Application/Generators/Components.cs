@@ -4,27 +4,27 @@ namespace Telretor.Application.Generators
 	public class Components : MonoBehaviour
 	{
 		[Header("Component references")]
-		public Controller ue;
+		public Controller controller;
 
 		[Header("Component settings")]
-		public bool uf;
-		public UnityEngine.Vector3 ug;
+		public bool active;
+		public UnityEngine.Vector3 position;
 
 		public virtual void Reset()
 		{
-			ug.x = 0f; ug.y = 0f; ug.z = 0f;
+			position.x = 0f; position.y = 0f; position.z = 0f;
 		}
 
 		public virtual UnityEngine.Vector3 GetPosition()
 		{
-			return ug;
+			return position;
 		}
 
 		public virtual bool State()
 		{
 			// True only when uf is set and ug.y lies within ik.ud of ih's height relative to
 			// il.sq.
-			return uf && Math.Abs(ug.y - (ue.ih.transform.position.y - ue.il.sq.transform.position.y)) < ue.ik.ud;
+			return active && Math.Abs(position.y - (controller.character.transform.position.y - controller.environment.tower.transform.position.y)) < controller.generator.ahead;
 		}
 
 		public virtual void Create()

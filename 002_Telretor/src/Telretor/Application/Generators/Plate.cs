@@ -77,14 +77,14 @@ namespace Telretor.Application.Generators
 
         }
 
-        public void SetCurrentPosition(PlatePosition b)
+        public void SetCurrentPosition(PlatePosition platePosition)
         {
-            currentPosition = b;
+            currentPosition = platePosition;
         }
 
         private Entities.Plate CreatePlate()
         {
-            UnityEngine.Debug.Log($"Skin index: {ue.il.GetSkinIndex()}");
+            UnityEngine.Debug.Log($"Skin index: {controller.environment.GetSkinIndex()}");
 
             int index = plateIndex;
             Entities.Plate component = null;
@@ -96,12 +96,12 @@ namespace Telretor.Application.Generators
                     // The very first plate picks one of two fixed angles, overwriting the angle
                     // set in Reset.
                     rotation = Math.Probably(50) ? 10 : -120;
-                    component = (Entities.Plate)ue.il.GetCurrentSkin().plateBegin.GetPool(0).Create();
+                    component = (Entities.Plate)controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
                     isFirstPlate = false;
                 }
                 else
                 {
-                    component = (Entities.Plate)ue.il.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
+                    component = (Entities.Plate)controller.environment.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
                     // Random.Range(-5, 5) on ints returns -5 to 4, so Sign gives -1 for negatives
                     // and 1 for 0 to 4. The turn is clockwise somewhat more often than
                     // counter-clockwise.
@@ -110,12 +110,12 @@ namespace Telretor.Application.Generators
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider)
             {
-                component = (Entities.Plate)ue.il.GetCurrentSkin().plateBegin.GetRandomPool(1).Create();
+                component = (Entities.Plate)controller.environment.GetCurrentSkin().plateBegin.GetRandomPool(1).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(20, 60);
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider)
             {
-                component = (Entities.Plate)ue.il.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
+                component = (Entities.Plate)controller.environment.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(60, 80);
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider + settings.levelSetting.midCount[levelIndex] / countDivider)
@@ -126,32 +126,32 @@ namespace Telretor.Application.Generators
                     // Index 9 and 10 only take these pools when they fall inside the mid band for
                     // the current level.
                     case 9:
-                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetPool(0).Create();
+                        component = (Entities.Plate)controller.environment.GetCurrentSkin().plateMid.GetPool(0).Create();
                         if (component != null)
                         {
                             component.StartAnimation();
                         }
                         break;
                     case 10:
-                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(1).Create();
+                        component = (Entities.Plate)controller.environment.GetCurrentSkin().plateMid.GetRandomPool(1).Create();
                         if (component != null)
                         {
                             component.StartAnimation();
                         }
                         break;
                     default:
-                        component = (Entities.Plate)ue.il.GetCurrentSkin().plateMid.GetRandomPool(0).Create();
+                        component = (Entities.Plate)controller.environment.GetCurrentSkin().plateMid.GetRandomPool(0).Create();
                         break;
                 }
             }
             else if (index < settings.levelSetting.beginCount[levelIndex] / countDivider + settings.levelSetting.easyCount[levelIndex] / countDivider + settings.levelSetting.midCount[levelIndex] / countDivider + settings.levelSetting.hardCount[levelIndex] / countDivider)
             {
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(90, 180);
-                component = (Entities.Plate)ue.il.GetCurrentSkin().plateHard.GetRandomPool(0).Create();
+                component = (Entities.Plate)controller.environment.GetCurrentSkin().plateHard.GetRandomPool(0).Create();
             }
             else
             {
-                component = (Entities.Plate)ue.il.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
+                component = (Entities.Plate)controller.environment.GetCurrentSkin().plateFinish.GetRandomPool(0).Create();
                 rotation += Mathf.Sign(UnityEngine.Random.Range(-5, 5)) * UnityEngine.Random.Range(90, 180);
             }
 
@@ -159,7 +159,7 @@ namespace Telretor.Application.Generators
             // a plate.
             if (component == null)
             {
-                component = (Entities.Plate)ue.il.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
+                component = (Entities.Plate)controller.environment.GetCurrentSkin().plateEasy.GetRandomPool(0).Create();
             }
 
             Node_Rotation.SetRotationY(component, rotation);
@@ -169,7 +169,7 @@ namespace Telretor.Application.Generators
 
             // From player level 3 up, about half of the plates animate, on top of the ones
             // animated in the mid band.
-            if (ue.ij.lb.lv > 2 && Math.Probably(50))
+            if (controller.counter.data.stage > 2 && Math.Probably(50))
             {
                 component.StartAnimation();
             }
@@ -179,7 +179,7 @@ namespace Telretor.Application.Generators
 
         public LevelData GetCurrentLevel()
         {
-            return ue.ig.songs.GetCurrentLevel();
+            return controller.controllers.songs.GetCurrentLevel();
         }
 
         public void UpdatePlateCounter()
@@ -189,11 +189,11 @@ namespace Telretor.Application.Generators
             // index are saved each call so the count carries across sessions.
             if (changePlateCounter == 3)
             {
-                ue.ij.OnPlateIndex(1);
+                controller.counter.OnPlateIndex(1);
                 changePlateCounter = 0;
             }
 
-            Storage.SetInt("skinIndex", ue.il.GetSkinIndex());
+            Storage.SetInt("skinIndex", controller.environment.GetSkinIndex());
             Storage.SetInt("changePlateCounter", changePlateCounter);
             Storage.Save();
         }
@@ -221,7 +221,7 @@ namespace Telretor.Application.Generators
             plateCount = (int)(level.duration / beatDuration);
             gameMode = GameMode.NONE;
             lastPosition = null;
-            ue.il.UpdateIndexes();
+            controller.environment.UpdateIndexes();
             changePlateCounter = Storage.GetInt("changePlateCounter");
         }
 
@@ -233,7 +233,7 @@ namespace Telretor.Application.Generators
             }
             else
             {
-                ue.ij.OnLevel();
+                controller.counter.OnLevel();
             }
 
             // Level settings are recomputed after stageCount or the player level changes, so the
@@ -247,11 +247,11 @@ namespace Telretor.Application.Generators
             if (State() == true)
             {
                 PlatePosition platePosition = CreatePlatePosition();
-                platePosition.position = ug;
+                platePosition.position = position;
                 platePosition.index = plateIndex;
 
                 Entities.Plate plate = CreatePlate();
-                plate.ql = platePosition;
+                plate.platePosition = platePosition;
                 Node_Position.SetPosition(plate, platePosition.position);
 
                 plateIndex++;
@@ -262,11 +262,11 @@ namespace Telretor.Application.Generators
                 if (platePosition.type == PlateType.END_GAME)
                 {
                     plateIndex = 0;
-                    ug.y -= 20 * distance;
+                    position.y -= 20 * distance;
                 }
                 else
                 {
-                    ug.y -= distance;
+                    position.y -= distance;
                 }
             }
         }
@@ -275,9 +275,9 @@ namespace Telretor.Application.Generators
         {
             base.Reset();
             plateIndex = 0;
-            ug.x = 0f;
-            ug.y = -2f;
-            ug.z = 0f;
+            position.x = 0f;
+            position.y = -2f;
+            position.z = 0f;
             // Start angle for the turns added to each plate, and a reset of the first-plate state
             // so the next index 0 plate uses the begin skin.
             rotation = -80f;
@@ -288,9 +288,9 @@ namespace Telretor.Application.Generators
 
         public PlatePosition CreatePlatePosition()
         {
-            PlatePosition vector = new PlatePosition();
-            vector.time = time;
-            vector.duration = beatDuration;
+            PlatePosition platePosition = new PlatePosition();
+            platePosition.time = time;
+            platePosition.duration = beatDuration;
             // time moves one beat per plate, so each plate's time is the beat it must be hit on.
             // The first plate gets the time set in ResetToFirst.
             totalTime += beatDuration;
@@ -300,19 +300,19 @@ namespace Telretor.Application.Generators
             // Create restart the index at 0.
             if (plateIndex >= plateCount)
             {
-                vector.type = PlateType.END_GAME;
+                platePosition.type = PlateType.END_GAME;
             }
             else
             {
-                vector.type = PlateType.TRACK;
+                platePosition.type = PlateType.TRACK;
             }
 
-            vector.distance = distance;
+            platePosition.distance = distance;
             // Example: a distance of 6 at 120 bpm gives a speed of 12 units per second, one
             // distance per beat.
-            vector.speed = vector.distance * GetCurrentLevel().bpm / (60);
-            lastPosition = vector;
-            return vector;
+            platePosition.speed = platePosition.distance * GetCurrentLevel().bpm / (60);
+            lastPosition = platePosition;
+            return platePosition;
         }
 
         private void UpdateLevelSetting()
@@ -321,11 +321,11 @@ namespace Telretor.Application.Generators
             {
                 // levelIndex is capped at the last entry of beginCount. All four lists must be at
                 // least that long, or the band lookups go out of range.
-                levelIndex = Mathf.Min(ue.ik.uc.plate.stageCount, settings.levelSetting.beginCount.Count - 1);
+                levelIndex = Mathf.Min(controller.generator.parts.plate.stageCount, settings.levelSetting.beginCount.Count - 1);
             }
             else
             {
-                levelIndex = Mathf.Min(ue.ij.lb.lv, settings.levelSetting.beginCount.Count - 1);
+                levelIndex = Mathf.Min(controller.counter.data.stage, settings.levelSetting.beginCount.Count - 1);
             }
 
             // Set to 1 before the lookups, so no band count is divided by zero.

@@ -56,7 +56,7 @@ namespace Telretor.Application.Misc
             base.Refresh();
             // Every display method uses the same lookup, GetApplication; none checks the result
             // for null before reading its fields.
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -73,7 +73,7 @@ namespace Telretor.Application.Misc
         protected override void RebuildDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -86,7 +86,7 @@ namespace Telretor.Application.Misc
         protected override void ReloadDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -104,7 +104,7 @@ namespace Telretor.Application.Misc
         {
             base.Refresh();
             // Refresh uses GetApplication, the same lookup as RebuildDisplay.
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -130,7 +130,7 @@ namespace Telretor.Application.Misc
         protected override void RedrawDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -143,7 +143,7 @@ namespace Telretor.Application.Misc
         protected override void SyncDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -153,7 +153,7 @@ namespace Telretor.Application.Misc
         protected override void ResetDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -166,7 +166,7 @@ namespace Telretor.Application.Misc
         protected override void RepaintDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;
@@ -184,7 +184,7 @@ namespace Telretor.Application.Misc
         protected override void RenewDisplay()
         {
             base.Refresh();
-            ControllerApplications.Structure.Application application = controller.ig.applications.GetApplication();
+            ControllerApplications.Structure.Application application = controller.controllers.applications.GetApplication();
             applicationId = application.id;
             applicationName = application.name;
             applicationBundle = application.bundle;

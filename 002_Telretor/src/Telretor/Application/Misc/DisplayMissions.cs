@@ -26,16 +26,16 @@ namespace Telretor.Application.Misc
 		}
 
 		[Header("DisplayMissions references")]
-		public Buttons yk;
-		public Texts yl;
+		public Buttons buttons;
+		public Texts texts;
 		[Header("DisplayMissions references")]
-		public Node ym;
+		public Node progress;
 		private void RecreateWithNextMission()
 		{
 			// The mission must be skipped between Destroy and Create so the rebuilt panel reads
 			// the next mission's index and description.
 			base.Destroy(true);
-			qk.ig.mission.SkipMission();
+			controller.controllers.mission.SkipMission();
 			base.Create(true);
 			base.Spawn(new DG.Tweening.Tween[]
 			{
@@ -51,12 +51,12 @@ namespace Telretor.Application.Misc
 		protected override void OnDestroy()
 		{
 			base.OnDestroy();
-			this.ym.Destroy(true);
+			this.progress.Destroy(true);
 			// The skip button may be unassigned, so it is destroyed only when set.
-			bool flag = this.yk.skip != null;
-			if (flag)
+			bool hasSkip = this.buttons.skip != null;
+			if (hasSkip)
 			{
-				this.yk.skip.Destroy(true);
+				this.buttons.skip.Destroy(true);
 			}
 		}
 		public virtual void OnSkip()
@@ -67,7 +67,7 @@ namespace Telretor.Application.Misc
 		{
 			// The button is removed before the panel collapses back to 550, matching its height
 			// without the button.
-			this.yk.skip.Destroy(true);
+			this.buttons.skip.Destroy(true);
 			base.Sequence(new DG.Tweening.Tween[]
 			{
 				Tweener_Size.Size(this, 0.6, 1000.0, 550.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f),
@@ -75,57 +75,57 @@ namespace Telretor.Application.Misc
 				Tweener_Misc.Finish(this, new DG.Tweening.TweenCallback(this.RecreateWithNextMission))
 			});
 		}
-		private void OnAdLoading(bool b)
+		private void OnAdLoading(bool loading)
 		{
-			if (b)
+			if (loading)
 			{
 				// True shows the loading indicator while the ad loads; false hides it.
-				qk.ip.process.Show(null);
+				controller.popups.process.Show(null);
 			}
 			else
 			{
-				qk.ip.process.Hide(null);
+				controller.popups.process.Hide(null);
 			}
 		}
 		private void ShowSkipButton()
 		{
-			this.yk.skip.Create(true);
-			Node_Color.SetFade(this.yk.skip, 0.0);
-			Node_Scale.SetScale(this.yk.skip, 0.0);
+			this.buttons.skip.Create(true);
+			Node_Color.SetFade(this.buttons.skip, 0.0);
+			Node_Scale.SetScale(this.buttons.skip, 0.0);
 			// The button starts invisible at scale 0, 160 below centre, then scales and fades in
 			// after 0.2 seconds.
-			Node_Position.SetPosition(this.yk.skip, 0.0, -160.0);
-			this.yk.skip.SetInteractions(true);
-			this.yk.skip.Spawn(new DG.Tweening.Tween[]
+			Node_Position.SetPosition(this.buttons.skip, 0.0, -160.0);
+			this.buttons.skip.SetInteractions(true);
+			this.buttons.skip.Spawn(new DG.Tweening.Tween[]
 			{
-				this.yk.skip.Sequence(new DG.Tweening.Tween[]
+				this.buttons.skip.Sequence(new DG.Tweening.Tween[]
 				{
-					this.yk.skip.Delay(0.2),
-					Tweener_Scale.Scale(this.yk.skip, 0.6, 1.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
+					this.buttons.skip.Delay(0.2),
+					Tweener_Scale.Scale(this.buttons.skip, 0.6, 1.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
 				}),
-				this.yk.skip.Sequence(new DG.Tweening.Tween[]
+				this.buttons.skip.Sequence(new DG.Tweening.Tween[]
 				{
-					this.yk.skip.Delay(0.2),
-					Tweener_Color.Fade(this.yk.skip, 0.6, 1.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
+					this.buttons.skip.Delay(0.2),
+					Tweener_Color.Fade(this.buttons.skip, 0.6, 1.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
 				})
 			});
 		}
-		private void OnAdResult(bool b)
+		private void OnAdResult(bool result)
 		{
-			if (b)
+			if (result)
 			{
 				// Interactions go off first so a second tap cannot start another ad while the
 				// button shrinks away.
-				this.yk.skip.SetInteractions(false);
+				this.buttons.skip.SetInteractions(false);
 				// Earlier spawn tweens are stopped so they cannot fight the shrink to scale 0.
-				this.yk.skip.StopTweens(false);
-				this.yk.skip.Spawn(new DG.Tweening.Tween[]
+				this.buttons.skip.StopTweens(false);
+				this.buttons.skip.Spawn(new DG.Tweening.Tween[]
 				{
-					this.yk.skip.Sequence(new DG.Tweening.Tween[]
+					this.buttons.skip.Sequence(new DG.Tweening.Tween[]
 					{
-						this.yk.skip.Delay(0.5),
-						Tweener_Scale.Scale(this.yk.skip, 0.2, 0.0).SetEase(DG.Tweening.Ease.InElastic, 0f, 0.6f),
-						Tweener_Misc.Finish(this.yk.skip, new DG.Tweening.TweenCallback(this.CollapseAndSkip))
+						this.buttons.skip.Delay(0.5),
+						Tweener_Scale.Scale(this.buttons.skip, 0.2, 0.0).SetEase(DG.Tweening.Ease.InElastic, 0f, 0.6f),
+						Tweener_Misc.Finish(this.buttons.skip, new DG.Tweening.TweenCallback(this.CollapseAndSkip))
 					})
 				});
 			}
@@ -133,42 +133,42 @@ namespace Telretor.Application.Misc
 			{
 				// A failed or declined ad only shakes the button by 10, -20, 20, -10, which sums
 				// to zero and leaves it where it started.
-				this.yk.skip.Sequence(new DG.Tweening.Tween[]
+				this.buttons.skip.Sequence(new DG.Tweening.Tween[]
 				{
-					Tweener_Move.MoveBy(this.yk.skip, 0.1, 10.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
-					Tweener_Move.MoveBy(this.yk.skip, 0.1, -20.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
-					Tweener_Move.MoveBy(this.yk.skip, 0.1, 20.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
-					Tweener_Move.MoveBy(this.yk.skip, 0.1, -10.0, 0.0).SetEase(DG.Tweening.Ease.InSine)
+					Tweener_Move.MoveBy(this.buttons.skip, 0.1, 10.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
+					Tweener_Move.MoveBy(this.buttons.skip, 0.1, -20.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
+					Tweener_Move.MoveBy(this.buttons.skip, 0.1, 20.0, 0.0).SetEase(DG.Tweening.Ease.InSine),
+					Tweener_Move.MoveBy(this.buttons.skip, 0.1, -10.0, 0.0).SetEase(DG.Tweening.Ease.InSine)
 				});
 			}
 		}
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			base.__n7d6209bf69cac27641d58d59();
+			base.Setup();
 			Node_Size.SetSize(this, 0.0, 550.0);
-			this.ym.Create(true);
-			this.yl.description.SetText(qk.ig.mission.GetCurrentMissionDescription());
-			this.yl.title.SetData(new int[]
+			this.progress.Create(true);
+			this.texts.description.SetText(controller.controllers.mission.GetCurrentMissionDescription());
+			this.texts.title.SetData(new int[]
 			{
-				qk.ig.mission.GetCurrentMissionIndex(),
+				controller.controllers.mission.GetCurrentMissionIndex(),
 				100
 			});
-			Controller.e e = qk.ir;
-			switch (e)
+			Controller.State state = controller.state;
+			switch (state)
 			{
-			case Controller.e.NONE:
-			case Controller.e.GAME:
-			case Controller.e.MORE:
-			case Controller.e.WHEEL:
-			case Controller.e.REVIVE:
-			case Controller.e.PAUSE:
-			case Controller.e.LOSE:
+			case Controller.State.NONE:
+			case Controller.State.GAME:
+			case Controller.State.MORE:
+			case Controller.State.WHEEL:
+			case Controller.State.REVIVE:
+			case Controller.State.PAUSE:
+			case Controller.State.LOSE:
 				break;
-			case Controller.e.FINISH:
+			case Controller.State.FINISH:
 				// Only attempts above 4 widen the panel from 550 to 650 high and reveal the skip
 				// button; fewer attempts keep the plain panel.
-				bool flag = qk.ig.mission.GetCurrentMission().values.attempts > 4;
-				if (flag)
+				bool showSkip = controller.controllers.mission.GetCurrentMission().values.attempts > 4;
+				if (showSkip)
 				{
 					base.Spawn(new DG.Tweening.Tween[]
 					{

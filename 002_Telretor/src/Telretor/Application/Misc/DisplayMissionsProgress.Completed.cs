@@ -6,10 +6,10 @@ namespace Telretor.Application.Misc
         // one (at most the target), and a reached target shows the completion mark zo.
         protected virtual void OnCompleted(double current, double reached, double required)
         {
-            zn.SetData(new int[] {(int)System.Math.Min(reached, required), (int)required});
+            countText.SetData(new int[] {(int)System.Math.Min(reached, required), (int)required});
             if (reached >= required)
             {
-                zo.Create(true);
+                completeMark.Create(true);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace Telretor.Application.Misc
 
         protected override void __ncf6665f1a1b0e0c57dd87922()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         protected override void Update()
@@ -65,7 +65,7 @@ namespace Telretor.Application.Misc
             // the close call repeats every frame while the component stays active after expiry.
             if (GetTime() - Times.Now() <= 0f)
             {
-                qk.io.promotion.OnClose();
+                controller.screens.promotion.OnClose();
             }
         }
         
@@ -83,13 +83,13 @@ namespace Telretor.Application.Misc
 
             if (GetTime() - Times.Now() <= 0f)
             {
-                qk.io.promotion.CloseToResult();
+                controller.screens.promotion.CloseToResult();
             }
         }        
         
         protected override void __n8574798a92ddab31ed508fbf()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         protected override void __na0d24ceb3719d6aa5c410124()
@@ -112,14 +112,14 @@ namespace Telretor.Application.Misc
             // than Update.
             if (GetTime() - Times.Now() <= 1f)
             {
-                qk.io.promotion.OnClose();
+                controller.screens.promotion.OnClose();
             }
         }
 
 
         protected override void __n159ee15438545bb6138edcfd()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         protected override void OnDestroy()
@@ -127,9 +127,9 @@ namespace Telretor.Application.Misc
             base.OnDestroy();
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
         protected override void __nb4e9911b4464ace1e01759c3()
@@ -151,7 +151,7 @@ namespace Telretor.Application.Misc
 
             if (GetTime() - Times.Now() <= 0f)
             {
-                qk.io.promotion.CloseToResult();
+                controller.screens.promotion.CloseToResult();
             }
         }
 

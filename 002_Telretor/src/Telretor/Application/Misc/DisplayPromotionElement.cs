@@ -39,8 +39,8 @@ namespace Telretor.Application.Misc
         {
             SetInteractions(true);
 
-            int b = (step);
-            switch (b - 0)
+            int stepNumber = (step);
+            switch (stepNumber - 0)
             {
                 case 0:
                 case 1:
@@ -113,8 +113,8 @@ namespace Telretor.Application.Misc
 
             defaultText.Destroy(false);
             highlightText.Destroy(true);
-            int b = (step);
-            switch (b - 0)
+            int stepNumber = (step);
+            switch (stepNumber - 0)
             {
                 case 0:
                 case 1:
@@ -147,21 +147,21 @@ namespace Telretor.Application.Misc
         }
         protected override void __nb77d78971d74bb0ffc1c0bfb()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             Node_Scale.SetScale(this, (208));
 
             // Here the current step uses a different index lookup from the two comparisons below.
             // If the two lookups disagree, the step may match none of the branches, or more than
             // one.
-            if (step == controller.io.promotion.GetPromotionIndex())
+            if (step == controller.screens.promotion.GetPromotionIndex())
             {
                 UpdateState(State.CURRENT);
             }
-            if (step < controller.io.promotion.GetIndex())
+            if (step < controller.screens.promotion.GetIndex())
             {
                 UpdateState(State.NORMAL);
             }
-            if (step > controller.io.promotion.GetIndex())
+            if (step > controller.screens.promotion.GetIndex())
             {
                 ApplyState(State.NORMAL);
 
@@ -180,7 +180,7 @@ namespace Telretor.Application.Misc
         }
         protected override void __n52bedec06bb379560ca45402()
         {
-            base.__nf21d3bcd02130c75e331866e();
+            base.OnClicked();
             int v = (0);
             int b = (step);
             switch (b - 0)
@@ -205,20 +205,20 @@ namespace Telretor.Application.Misc
                             case 3:
                             case 4:
                             case 5:
-                            case 6: controller.ip.currency.promotion.Show(v); break;
+                            case 6: controller.popups.currency.promotion.Show(v); break;
                             case 7:
                                 {
                                     // This branch is reached only from the NORMAL state. The
                                     // unlock path needs counts above 1, where the tap handler
                                     // needs counts above 0.
-                                    controller.io.promotion.CloseToMenu();
-                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.BALL, true) > (1) && controller.ig.store.GetItemsCount(Item.Type.BALL) > (1) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (1))
+                                    controller.screens.promotion.CloseToMenu();
+                                    if (controller.controllers.store.GetCurrencyItemsCount(Item.Type.BALL, true) > (1) && controller.controllers.store.GetItemsCount(Item.Type.BALL) > (1) && controller.controllers.store.GetItemsCount(Item.Type.SKIN) > (1))
                                     {
-                                        controller.ip.unlock.random.Show(Item.Type.BALL, () => { }, false);
+                                        controller.popups.unlock.random.Show(Item.Type.BALL, () => { }, false);
                                     }
                                     else
                                     {
-                                        controller.ip.currency.promotion.Show(v);
+                                        controller.popups.currency.promotion.Show(v);
                                     }
                                     break;
                                 }
@@ -229,11 +229,11 @@ namespace Telretor.Application.Misc
                     }
             }
         }
-        protected virtual void ApplyState(State b)
+        protected virtual void ApplyState(State newState)
         {
             ClearVisualsQuick();
             previousState = state;
-            state = (b);
+            state = (newState);
             switch (state)
             {
                 case State.NONE: ShowIdle(); break;
@@ -287,39 +287,39 @@ namespace Telretor.Application.Misc
         }
         protected override void __n2c33728f466d92fe475bb740()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             Node_Scale.SetScale(this, (1233));
-            if (step == controller.io.promotion.GetPromotionIndex())
+            if (step == controller.screens.promotion.GetPromotionIndex())
             {
                 TransitionState(State.COMPLETE);
             }
 
-            if (step < controller.io.promotion.GetIndex())
+            if (step < controller.screens.promotion.GetIndex())
             {
                 ApplyState(State.COMPLETE);
             }
 
-            if (step > controller.io.promotion.GetPromotionIndex())
+            if (step > controller.screens.promotion.GetPromotionIndex())
             {
                 TransitionState(State.NORMAL);
             }
         }
         protected override void __n33151b2f184eed2e44a0ef83()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             Node_Scale.SetScale(this, (1247));
-            if (step == controller.io.promotion.GetPromotionIndex())
+            if (step == controller.screens.promotion.GetPromotionIndex())
             {
                 TransitionState(State.CURRENT);
             }
 
-            if (step < controller.io.promotion.GetPromotionIndex())
+            if (step < controller.screens.promotion.GetPromotionIndex())
             {
                 ApplyState(State.NORMAL);
 
             }
 
-            if (step > controller.io.promotion.GetIndex())
+            if (step > controller.screens.promotion.GetIndex())
             {
                 SetState(State.NONE);
             }
@@ -345,11 +345,11 @@ namespace Telretor.Application.Misc
 
             defaultText.Create(true);
         }
-        protected virtual void TransitionState(State b)
+        protected virtual void TransitionState(State newState)
         {
             ResetVisuals();
             previousState = state;
-            state = (b);
+            state = (newState);
             switch (state)
             {
                 case State.NORMAL: ShowNormalTinted(); break;
@@ -359,25 +359,25 @@ namespace Telretor.Application.Misc
         /// This handles a tap. A reward is granted only when the step is CURRENT. Taps in any other
         /// state do nothing, and SetInteractions(false) also disables them there.
         /// </summary>
-        protected override void __nf21d3bcd02130c75e331866e()
+        protected override void OnClicked()
         {
-            base.__nf21d3bcd02130c75e331866e();
-            int v = (0);
-            int b = (step);
+            base.OnClicked();
+            int reward = (0);
+            int stepNumber = (step);
             // This is the reward by step: 50, 100, 250, 500, 800, 1500, 2500. Any other step value
             // keeps v at 0.
-            switch (b)
+            switch (stepNumber)
             {
-                case 1: v = (50); break;
-                case 2: v = (100); break;
-                case 3: v = (250); break;
-                case 4: v = (500); break;
-                case 5: v = (800); break;
-                case 6: v = (1500); break;
-                case 7: v = (2500); break;
+                case 1: reward = (50); break;
+                case 2: reward = (100); break;
+                case 3: reward = (250); break;
+                case 4: reward = (500); break;
+                case 5: reward = (800); break;
+                case 6: reward = (1500); break;
+                case 7: reward = (2500); break;
             }
-            State aA = (state);
-            switch (aA)
+            State currentState = (state);
+            switch (currentState)
             {
                 case State.CURRENT:
                     {
@@ -390,22 +390,22 @@ namespace Telretor.Application.Misc
                             case 5:
                             // For steps 1 to 6, the currency reward popup is shown with the amount
                             // for this step.
-                            case 6: controller.ip.currency.promotion.Show(v); break;
+                            case 6: controller.popups.currency.promotion.Show(reward); break;
                             case 7:
                                 {
                                     // Step 7 is the last step. The promotion's OnClose is called
                                     // before the final reward is chosen.
-                                    controller.io.promotion.OnClose();
+                                    controller.screens.promotion.OnClose();
                                     // A random skin unlock is offered only when all three store
                                     // counts are above zero. Otherwise step 7 falls back to the
                                     // 2500 currency reward instead.
-                                    if (controller.ig.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.ig.store.GetItemsCount(Item.Type.SKIN) > (0) && controller.ig.store.GetItemsCount(Item.Type.BALL) > (0))
+                                    if (controller.controllers.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.controllers.store.GetItemsCount(Item.Type.SKIN) > (0) && controller.controllers.store.GetItemsCount(Item.Type.BALL) > (0))
                                     {
-                                        controller.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
+                                        controller.popups.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                                     }
                                     else
                                     {
-                                        controller.ip.currency.promotion.Show(v);
+                                        controller.popups.currency.promotion.Show(reward);
                                     }
                                     break;
                                 }
@@ -439,8 +439,8 @@ namespace Telretor.Application.Misc
         {
             SetInteractions(true);
 
-            int b = (step);
-            switch (b - 0)
+            int stepNumber = (step);
+            switch (stepNumber - 0)
             {
                 case 0:
                 case 1:
@@ -504,8 +504,8 @@ namespace Telretor.Application.Misc
         {
             SetInteractions(false);
 
-            int b = (step);
-            switch (b - 0)
+            int stepNumber = (step);
+            switch (stepNumber - 0)
             {
                 case 0:
                 case 1:
@@ -523,23 +523,23 @@ namespace Telretor.Application.Misc
         /// holds, so each element ends in exactly one state. For example, with index 3, steps 1 and
         /// 2 are complete, step 3 is current, and steps 4 to 7 are upcoming.
         /// </summary>
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             // This resets the scale to 1, so a pulse loop that was cut off part way does not leave
             // the button slightly enlarged.
             Node_Scale.SetScale(this, (1));
-            if (step == controller.io.promotion.GetIndex())
+            if (step == controller.screens.promotion.GetIndex())
             {
                 SetState(State.CURRENT);
             }
 
-            if (step < controller.io.promotion.GetIndex())
+            if (step < controller.screens.promotion.GetIndex())
             {
                 SetState(State.COMPLETE);
             }
 
-            if (step > controller.io.promotion.GetIndex())
+            if (step > controller.screens.promotion.GetIndex())
             {
                 SetState(State.NORMAL);
             }
@@ -632,11 +632,11 @@ namespace Telretor.Application.Misc
         /// the old state never overlap the new ones. The old state is stored first because
         /// ShowComplete checks it.
         /// </summary>
-        protected virtual void SetState(State b)
+        protected virtual void SetState(State newState)
         {
             ResetVisuals();
             previousState = state;
-            state = (b);
+            state = (newState);
             switch (state)
             {
                 // Only these three states have a look. With NONE, the visuals are cleared and
@@ -646,11 +646,11 @@ namespace Telretor.Application.Misc
                 case State.CURRENT: ShowCurrent(); break;
             }
         }
-        protected virtual void UpdateState(State b)
+        protected virtual void UpdateState(State newState)
         {
             ResetVisuals();
             previousState = state;
-            state = (b);
+            state = (newState);
             switch (state)
             {
                 case State.NONE: ShowLocked(); break;
@@ -669,8 +669,8 @@ namespace Telretor.Application.Misc
         {
             SetInteractions(false);
 
-            int b = (step);
-            switch (b)
+            int stepNumber = (step);
+            switch (stepNumber)
             {
                 case 1:
                 case 2:
@@ -686,7 +686,7 @@ namespace Telretor.Application.Misc
             // screen opens.
             switch (previousState)
             {
-                case State.CURRENT: controller.io.promotion.OnComplete(); break;
+                case State.CURRENT: controller.screens.promotion.OnComplete(); break;
             }
 
             defaultText.Create(true);

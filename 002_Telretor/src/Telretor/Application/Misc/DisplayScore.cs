@@ -20,17 +20,17 @@ namespace Telretor.Application.Misc
             base.OnCreate();
             Node_Scale.SetScale(this, 1);
             Node_Color.SetColor(icon, 1, 0.7254901960784313, 0, 1);
-            if (qk.ij.lb.lq.lo > 0)
+            if (controller.counter.data.progress.total > 0)
             {
                 // Guarded by duration > 0 so the division never hits zero; otherwise the text
                 // keeps its previous value. Example: 45 of 180 seconds gives 25.
-                float percentage = 100f * qk.ij.lb.lq.ln / qk.ij.lb.lq.lo;
+                float percentage = 100f * controller.counter.data.progress.passed / controller.counter.data.progress.total;
                 // The cast truncates rather than rounds, so 99.9 shows as 99.
                 scoreText.SetData(new int[] { (int)percentage });
             }
 
             Node_Color.SetColor(scoreText, 1, 0.7254901960784313, 0, 1);
-            if (qk.ij.lb.lp.lk > 0 && qk.ij.lb.lp.lk >= qk.ij.lb.lp.ll)
+            if (controller.counter.data.score.current > 0 && controller.counter.data.score.current >= controller.counter.data.score.best)
             {
                 // Each highlight sequence runs two 0.3 second halves, out and back, then loops, so
                 // one pulse lasts 0.6 seconds.

@@ -29,8 +29,8 @@ namespace Telretor.Application.Misc
         public void OnUpdateData()
         {
             // Indexes are refreshed before GetCurrentLevel so the lookup sees the latest ordering.
-            qk.il.UpdateIndexes();
-            LevelData level = qk.ig.songs.GetCurrentLevel();
+            controller.environment.UpdateIndexes();
+            LevelData level = controller.controllers.songs.GetCurrentLevel();
             titleText.SetData(new string[] { level.title });
         }
     }

@@ -21,7 +21,7 @@ namespace Telretor.Application.Misc
             statusNode.Destroy(true);
             stageText.Destroy(true);
             titleText.Create(true);
-            LevelData level = qk.ig.songs.levels[item.index];
+            LevelData level = controller.controllers.songs.levels[item.index];
             titleText.SetData(new string[] { level.title });
             // Unlocked items get the status marker; only locked items in the STAGE category show a
             // stage number, and other locked items show only the title.

@@ -268,7 +268,7 @@ namespace Telretor.Application.Misc
 						case Item.Category.STAGE:
 						{
 							//	Verify if the requirement is bellow actual stage
-							if (item.stage > controller.ij.lb.lv)
+							if (item.stage > controller.counter.data.stage)
 							{
 								//	Activate stage state
 								states.stage.Create(item);
@@ -276,7 +276,7 @@ namespace Telretor.Application.Misc
 							else
 							{
 								//	Show unlock animation
-								controller.ip.unlock.index.Show
+								controller.popups.unlock.index.Show
 								(
 									item.index, item.type, action_selectStage
 								);
@@ -294,7 +294,7 @@ namespace Telretor.Application.Misc
 							else
 							{
 								//	Show unlock animation
-								controller.ip.unlock.index.Show
+								controller.popups.unlock.index.Show
 								(
 									item.index, item.type, action_openVideo
 								);
@@ -304,7 +304,7 @@ namespace Telretor.Application.Misc
 						case Item.Category.MISSION:
 						{
 							//	Verify if the required missions are completed
-							if (item.missions > controller.ig.mission.GetCompleteMissions())
+							if (item.missions > controller.controllers.mission.GetCompleteMissions())
 							{
 								//	Activate mission state
 								states.mission.Create(item);
@@ -419,7 +419,7 @@ namespace Telretor.Application.Misc
 								//	Set the plate index
 								int index = item.index - 2002;
 								//	Set the plate counter
-								int counter = controller.ij.lb.ly % controller.im.mf[index].plates;
+								int counter = controller.counter.data.plates % controller.elements.skinPools[index].plates;
 								//	Set the plate name
 								string plate = "Platform/" + item.index + "/" + counter;
 								//	Set current texture
@@ -470,7 +470,7 @@ namespace Telretor.Application.Misc
 							//	Set the plate index
 							int index = item.index - 2002;
 							//	Set the plate counter
-							int counter = controller.ij.lb.ly % controller.im.mf[index].plates;
+							int counter = controller.counter.data.plates % controller.elements.skinPools[index].plates;
 							//	Set the plate name
 							string plate = "Platform/" + item.index + "/" + counter;
 							//	Set current texture
@@ -550,7 +550,7 @@ namespace Telretor.Application.Misc
 			//	Change element state
 			item.ChangeState(controller, state, false);
 			//	Update the store
-			controller.io.store.OnUpdateData(false);
+			controller.screens.store.OnUpdateData(false);
 		}
 		//	Called when react pointer click
 		protected override void OnClick()
@@ -564,19 +564,19 @@ namespace Telretor.Application.Misc
 				//	If the button is selected
 				case Item.State.SELECTED:
 					//	Update the indexes
-					controller.il.UpdateIndexes();
+					controller.environment.UpdateIndexes();
 					//	Verify if the element needs a song download
 					if (item.type == Item.Type.SONG || item.type == Item.Type.SKIN)
 					{
 						// Songs and platforms need their song downloaded before play, so the home
 						// screen is torn down and the game starts only in the download callback.
-						controller.io.store.Hide(null);
-						controller.ih.Destroy(true);
-						controller.ig.songs.DownloadSong(action_startGame);
+						controller.screens.store.Hide(null);
+						controller.character.Destroy(true);
+						controller.controllers.songs.DownloadSong(action_startGame);
 					}
 					else
 					{
-						controller.io.store.OnClose();
+						controller.screens.store.OnClose();
 					}
 					break;
 				//	If the button is normal
@@ -631,16 +631,16 @@ namespace Telretor.Application.Misc
 								return;
 							}
 							//	Verify if the actual missions are fulfilled
-							if (item.missions > controller.ig.mission.GetCompleteMissions())
+							if (item.missions > controller.controllers.mission.GetCompleteMissions())
 							{
 								//	Return automaticly
 								return;
 							}
 							//	Verify if the actual stage reaches the requirement, as the tile's draw does
-							else if (item.category == Item.Category.STAGE && item.stage <= controller.ij.lb.lv)
+							else if (item.category == Item.Category.STAGE && item.stage <= controller.counter.data.stage)
 							{
 								//	Show unlock animation for pass to store
-								controller.ip.unlock.index.Show
+								controller.popups.unlock.index.Show
 								(
 									item.index, item.type, action_selectUnlocked
 								);
@@ -651,17 +651,17 @@ namespace Telretor.Application.Misc
 							else if (item.category == Item.Category.STAGE)
 								return;
 							//	Verify if user have enough currency
-							if (controller.ij.lb.lt >= item.price)
+							if (controller.counter.data.currency >= item.price)
 							{
 								//	Substract to currency
-								controller.ij.OnCurrency(-item.price);
+								controller.counter.OnCurrency(-item.price);
 								//	Show unlock animation for pass to store
-								controller.ip.unlock.index.Show
+								controller.popups.unlock.index.Show
 								(
 									item.index, item.type, action_selectPurchased
 								);
 								//	Save to file
-								controller.ij.Save();
+								controller.counter.Save();
 							}
 							else
 							{
@@ -675,13 +675,13 @@ namespace Telretor.Application.Misc
 								});
 								// The currency label starts shaking 0.4 seconds later, just as the
 								// tile's shake ends, pointing the player at the balance.
-								controller.ij.currencyLabel.Sequence(new Tween[]
+								controller.counter.currencyLabel.Sequence(new Tween[]
 								{
-									Tweener_Delay.Delay(controller.ij.currencyLabel, 0.4),
-									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, 10, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, -20, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, 20, 0).SetEase(Ease.InSine),
-									Tweener_Move.MoveBy(controller.ij.currencyLabel, 0.1, -10, 0).SetEase(Ease.InSine)
+									Tweener_Delay.Delay(controller.counter.currencyLabel, 0.4),
+									Tweener_Move.MoveBy(controller.counter.currencyLabel, 0.1, 10, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.counter.currencyLabel, 0.1, -20, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.counter.currencyLabel, 0.1, 20, 0).SetEase(Ease.InSine),
+									Tweener_Move.MoveBy(controller.counter.currencyLabel, 0.1, -10, 0).SetEase(Ease.InSine)
 								});
 								//	Delay fail sound
 								Sequence(new Tween[]
@@ -730,7 +730,7 @@ namespace Telretor.Application.Misc
 		//	Show unlock animation after opening a social link
 		private void action_unlockSocial()
 		{
-			controller.ip.unlock.index.Show(item.index, item.type, action_selectSocial);
+			controller.popups.unlock.index.Show(item.index, item.type, action_selectSocial);
 		}
 		//	Destroy all external states.
 		private void action_destroyStates()
@@ -761,18 +761,18 @@ namespace Telretor.Application.Misc
 		{
 			// Busy is cleared and any queued next state is dropped before switching, so the game
 			// state is entered directly with no follow-up state.
-			controller.ij.ld = false;
-			controller.ir = Controller.e.NONE;
-			controller.ChangeState(Controller.e.GAME, 0);
+			controller.counter.started = false;
+			controller.state = Controller.State.NONE;
+			controller.ChangeState(Controller.State.GAME, 0);
 		}
 		/// <summary>
 		/// A false result, such as a skipped or failed ad, leaves the count and the save untouched.
 		/// Each successful view takes one video off and redraws the tile.
 		/// </summary>
-		private void action_videoWatched(bool b)
+		private void action_videoWatched(bool result)
 		{
 			//	Verify the valid returned value
-			if (b)
+			if (result)
 			{
 				//	Subtract a video
 				item.video--;
@@ -783,13 +783,13 @@ namespace Telretor.Application.Misc
 			}
 		}
 		//	Show or hide the process popup
-		private void action_videoProcess(bool b)
+		private void action_videoProcess(bool loading)
 		{
 			// True shows the process popup while the ad is in progress; false hides it.
-			if (b)
-				controller.ip.process.Show(null);
+			if (loading)
+				controller.popups.process.Show(null);
 			else
-				controller.ip.process.Hide(null);
+				controller.popups.process.Hide(null);
 		}
 		#endregion
 	}

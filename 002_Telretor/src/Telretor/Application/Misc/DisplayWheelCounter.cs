@@ -28,9 +28,9 @@ namespace Telretor.Application.Misc
 
             // Resets only once the stored time has passed and no "animation" tween runs on the
             // wheel or this counter. This keeps a spin in progress from being reset.
-            if (GetTime() - Times.Now() <= 0 && qk.io.wheel.display.wheel.GetTween("animation") == null && GetTween("animation") == null)
+            if (GetTime() - Times.Now() <= 0 && controller.screens.wheel.display.wheel.GetTween("animation") == null && GetTween("animation") == null)
             {
-                qk.io.wheel.OnReset();
+                controller.screens.wheel.OnReset();
             }
         }
 

@@ -91,9 +91,9 @@ namespace Telretor.Application.Misc
         /// Sets the state and, when it is SELECTED, demotes every other selected item of the same
         /// type to NORMAL, keeping one selected item per type.
         /// </summary>
-        public virtual void ChangeState(Controller c, State st, bool b = false)
+        public virtual void ChangeState(Controller controller, State newState, bool skipSave = false)
         {
-            this.state = st;
+            this.state = newState;
             
             switch (state)
             {
@@ -103,18 +103,18 @@ namespace Telretor.Application.Misc
 
                 case State.SELECTED:
 
-                    foreach (Item[][] item1 in c.ig.store.GetTypes())
+                    foreach (Item[][] categories in controller.controllers.store.GetTypes())
                     {
-                        foreach (Item[] item2 in item1)
+                        foreach (Item[] items in categories)
                         {
-                            foreach (Item item3 in item2)
+                            foreach (Item other in items)
                             {
-                                if (item3.type != type)
+                                if (other.type != type)
                                 {
                                     continue;
                                 }
 
-                                switch (item3.state)
+                                switch (other.state)
                                 {
                                     default:
 
@@ -122,12 +122,12 @@ namespace Telretor.Application.Misc
 
                                     case State.SELECTED:
 
-                                        if (item3 != this)
+                                        if (other != this)
                                         {
                                             // Passes true so each demoted item writes its keys
                                             // without flushing storage; the single flush happens
                                             // in this item's own Save below, unless b was true.
-                                            item3.ChangeState(c, Item.State.NORMAL, true);
+                                            other.ChangeState(controller, Item.State.NORMAL, true);
                                         }
 
                                         break;
@@ -139,7 +139,7 @@ namespace Telretor.Application.Misc
                     break;
             }
 
-            Save(b);
+            Save(skipSave);
         }
 
         /// <summary>
@@ -147,13 +147,13 @@ namespace Telretor.Application.Misc
         /// type BALL, index 3 gives "store.element.1.3.state". last true skips the flush, leaving
         /// it to the caller.
         /// </summary>
-        public virtual void Save(bool last = false)
+        public virtual void Save(bool skipSave = false)
         {
             Storage.SetInt(string.Format("store.element.{0}.{1}.state", (int)type, index), (int)state);
             Storage.SetInt(string.Format("store.element.{0}.{1}.missions", (int)type, index), missions);
             Storage.SetInt(string.Format("store.element.{0}.{1}.video", (int)type, index), video);
 
-            if (last == false)
+            if (skipSave == false)
             {
                 Storage.Save();
             }

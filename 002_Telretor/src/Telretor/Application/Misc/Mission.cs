@@ -150,7 +150,7 @@ namespace Telretor.Application.Misc
 		}
 		protected virtual void Complete()
 		{
-			controller.il.OnMissionComplete();
+			controller.environment.OnMissionComplete();
 			Commit();
 		}
 		private void OnFinishNormal()
@@ -340,12 +340,12 @@ namespace Telretor.Application.Misc
 		{
 			// Only these controller states count as a finished game; any other state leaves the
 			// mission unchanged.
-			switch (controller.it)
+			switch (controller.previousState)
 			{
-			case Controller.e.LOSE:
-			case Controller.e.GAME:
-			case Controller.e.REVIVE:
-			case Controller.e.PROMOTION:
+			case Controller.State.LOSE:
+			case Controller.State.GAME:
+			case Controller.State.REVIVE:
+			case Controller.State.PROMOTION:
 			{
 				Mission.State currentState = state;
 				switch (currentState)

@@ -18,7 +18,7 @@ namespace Telretor.Application.Misc
 		/// item is shown.
 		/// </summary>
 		[Header("DisplayStoreElementState references")]
-		public Telretor.Entities.Text adj;
+		public Telretor.Entities.Text valueText;
 
 		protected override void __nc9a5b4c717b2354291c9e094()
 		{
@@ -32,31 +32,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.MISSION :
 				int[] prices = new int[0];
 				prices[1] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.VIDEO :
-				adj.SetData (new int[1]{ item.video });
+				valueText.SetData (new int[1]{ item.video });
 			break;
 			case Item.Category.STAGE :
-			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
+			if (item.missions > controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[1];
-				values[1] = item.missions - qk.ig.mission.GetCompleteMissions ();
-				adj.SetData (values);
+				values[1] = item.missions - controller.controllers.mission.GetCompleteMissions ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
 				values[0] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.FLAG :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[1];
-				values[1] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[1] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
-				values[0] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[0] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -74,7 +74,7 @@ namespace Telretor.Application.Misc
 
 		protected override void __n8c1890d9d3d2f1c1a11d5a76()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 		}
 
 		public virtual void __n68563a3a8f02b7466d886944(Item item)
@@ -84,31 +84,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.CURRENCY :
 				int[] prices = new int[0];
 				prices[0] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.VIDEO :
 				int[] videos = new int[0];
 				videos[0] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.MISSION :
-			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
+			if (item.missions > controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
-				values[0] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
-				adj.SetData (values);
+				values[0] = item.missions - controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ();
+				valueText.SetData (values);
 			} else {
-				adj.SetData (new int[1]{ item.price });
+				valueText.SetData (new int[1]{ item.price });
 			}
 			break;
 			case Item.Category.STAGE :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[0];
-				values[0] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[0] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
-				values[0] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[0] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -121,31 +121,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.SOCIAL :
 				int[] prices = new int[0];
 				prices[0] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.CURRENCY :
 				int[] videos = new int[0];
 				videos[0] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.VIDEO :
-			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
+			if (item.missions > controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
-				values[1] = item.missions - qk.ig.mission.GetCompleteMissions ();
-				adj.SetData (values);
+				values[1] = item.missions - controller.controllers.mission.GetCompleteMissions ();
+				valueText.SetData (values);
 			} else {
-				adj.SetData (new int[1]{ item.price });
+				valueText.SetData (new int[1]{ item.price });
 			}
 			break;
 			case Item.Category.MISSION :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[0];
-				values[0] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[0] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[1];
-				values[1] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[1] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -173,31 +173,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.MISSION :
 				int[] prices = new int[0];
 				prices[1] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.VIDEO :
 				int[] videos = new int[1];
 				videos[1] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.STAGE :
-			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
+			if (item.missions > controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
 				int[] values = new int[0];
-				values[1] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
-				adj.SetData (values);
+				values[1] = item.missions - controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[1];
 				values[1] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.FLAG :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[0];
-				values[1] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[1] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
-				adj.SetData (new int[1]{ (qk.ij.lb.lv) - item.stage });
+				valueText.SetData (new int[1]{ (controller.counter.data.stage) - item.stage });
 			}
 			break;
 			}
@@ -205,7 +205,7 @@ namespace Telretor.Application.Misc
 
 		protected override void __n8574798a92ddab31ed508fbf()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 		}
 
 		/// <summary>
@@ -218,10 +218,10 @@ namespace Telretor.Application.Misc
 			base.Create (true);
 			switch (item.category) {
 			case Item.Category.CURRENCY :
-				adj.SetData (new int[1]{ item.price });
+				valueText.SetData (new int[1]{ item.price });
 			break;
 			case Item.Category.VIDEO :
-				adj.SetData (new int[1]{ item.video });
+				valueText.SetData (new int[1]{ item.video });
 			break;
 			// While missions are outstanding, the panel shows how many remain. For example, with
 			// 10 required and 7 complete it shows 3. Once the completed count reaches or passes
@@ -229,20 +229,20 @@ namespace Telretor.Application.Misc
 			case Item.Category.MISSION :
 			// GetCompleteMissions is called twice, once here and once in the subtraction. Both
 			// reads must see the same count for the displayed value to match this check.
-			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
-				adj.SetData (new int[1]{ item.missions - qk.ig.mission.GetCompleteMissions () });
+			if (item.missions > controller.controllers.mission.GetCompleteMissions ()) {
+				valueText.SetData (new int[1]{ item.missions - controller.controllers.mission.GetCompleteMissions () });
 			} else {
-				adj.SetData (new int[1]{ item.price });
+				valueText.SetData (new int[1]{ item.price });
 			}
 			break;
 			// Both branches subtract the smaller number from the larger, so the shown value is
 			// never negative. For example, stage 12 at level 9 shows 3, and stage 5 at level 9
 			// shows 4. When the stage equals the level, it shows 0.
 			case Item.Category.STAGE :
-			if (item.stage > (qk.ij.lb.lv)) {
-				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
+			if (item.stage > (controller.counter.data.stage)) {
+				valueText.SetData (new int[1]{ item.stage - (controller.counter.data.stage) });
 			} else {
-				adj.SetData (new int[1]{ (qk.ij.lb.lv) - item.stage });
+				valueText.SetData (new int[1]{ (controller.counter.data.stage) - item.stage });
 			}
 			break;
 			}
@@ -255,27 +255,27 @@ namespace Telretor.Application.Misc
 			case Item.Category.VIDEO :
 				int[] prices = new int[0];
 				prices[0] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.STAGE :
 				int[] videos = new int[0];
 				videos[1] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.FLAG :
-			if (item.missions > qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
-				adj.SetData (new int[1]{ item.missions - qk.ig.mission.__n88a0f293a411be7acc28bae2 () });
+			if (item.missions > controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ()) {
+				valueText.SetData (new int[1]{ item.missions - controller.controllers.mission.__n88a0f293a411be7acc28bae2 () });
 			} else {
-				adj.SetData (new int[1]{ item.price });
+				valueText.SetData (new int[1]{ item.price });
 			}
 			break;
 			case Item.Category.MISSION :
-			if (item.stage > (qk.ij.lb.lv)) {
-				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
+			if (item.stage > (controller.counter.data.stage)) {
+				valueText.SetData (new int[1]{ item.stage - (controller.counter.data.stage) });
 			} else {
 				int[] values = new int[0];
-				values[1] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[1] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -288,7 +288,7 @@ namespace Telretor.Application.Misc
 
 		protected override void __nd2c8531397d580cde87594dd()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 		}
 
 		protected override void OnDestroy()
@@ -303,31 +303,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.VIDEO :
 				int[] prices = new int[1];
 				prices[1] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.STAGE :
-				adj.SetData (new int[1]{ item.video });
+				valueText.SetData (new int[1]{ item.video });
 			break;
 			case Item.Category.FLAG :
-			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
+			if (item.missions > controller.controllers.mission.GetCompleteMissions ()) {
 				int[] values = new int[0];
-				values[1] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
-				adj.SetData (values);
+				values[1] = item.missions - controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[1];
 				values[1] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.MISSION :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[1];
-				values[1] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[1] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
-				values[1] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[1] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -345,31 +345,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.CURRENCY :
 				int[] prices = new int[0];
 				prices[0] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.VIDEO :
 				int[] videos = new int[0];
 				videos[0] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.MISSION :
-			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
+			if (item.missions > controller.controllers.mission.GetCompleteMissions ()) {
 				int[] values = new int[0];
-				values[0] = item.missions - qk.ig.mission.__n1315a07f9d320d7ddcfb0c84 ();
-				adj.SetData (values);
+				values[0] = item.missions - controller.controllers.mission.__n1315a07f9d320d7ddcfb0c84 ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[1];
 				values[1] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.STAGE :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[0];
-				values[0] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[0] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
-				adj.SetData (new int[1]{ (qk.ij.lb.lv) - item.stage });
+				valueText.SetData (new int[1]{ (controller.counter.data.stage) - item.stage });
 			}
 			break;
 			}
@@ -397,31 +397,31 @@ namespace Telretor.Application.Misc
 			case Item.Category.VIDEO :
 				int[] prices = new int[0];
 				prices[0] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.STAGE :
 				int[] videos = new int[0];
 				videos[1] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.FLAG :
-			if (item.missions > qk.ig.mission.__n88a0f293a411be7acc28bae2 ()) {
+			if (item.missions > controller.controllers.mission.__n88a0f293a411be7acc28bae2 ()) {
 				int[] values = new int[0];
-				values[0] = item.missions - qk.ig.mission.GetCompleteMissions ();
-				adj.SetData (values);
+				values[0] = item.missions - controller.controllers.mission.GetCompleteMissions ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
 				values[1] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.MISSION :
-			if (item.stage > (qk.ij.lb.lv)) {
-				adj.SetData (new int[1]{ item.stage - (qk.ij.lb.lv) });
+			if (item.stage > (controller.counter.data.stage)) {
+				valueText.SetData (new int[1]{ item.stage - (controller.counter.data.stage) });
 			} else {
 				int[] values = new int[0];
-				values[1] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[1] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
@@ -439,41 +439,41 @@ namespace Telretor.Application.Misc
 			case Item.Category.FLAG :
 				int[] prices = new int[0];
 				prices[1] = item.price;
-				adj.SetData (prices);
+				valueText.SetData (prices);
 			break;
 			case Item.Category.MISSION :
 				int[] videos = new int[0];
 				videos[0] = item.video;
-				adj.SetData (videos);
+				valueText.SetData (videos);
 			break;
 			case Item.Category.STAGE :
-			if (item.missions > qk.ig.mission.GetCompleteMissions ()) {
+			if (item.missions > controller.controllers.mission.GetCompleteMissions ()) {
 				int[] values = new int[1];
-				values[1] = item.missions - qk.ig.mission.__n88a0f293a411be7acc28bae2 ();
-				adj.SetData (values);
+				values[1] = item.missions - controller.controllers.mission.__n88a0f293a411be7acc28bae2 ();
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[1];
 				values[1] = item.price;
-				adj.SetData (values);
+				valueText.SetData (values);
 			}
 			break;
 			case Item.Category.VIDEO :
-			if (item.stage > (qk.ij.lb.lv)) {
+			if (item.stage > (controller.counter.data.stage)) {
 				int[] values = new int[0];
-				values[0] = item.stage - (qk.ij.lb.lv);
-				adj.SetData (values);
+				values[0] = item.stage - (controller.counter.data.stage);
+				valueText.SetData (values);
 			} else {
 				int[] values = new int[0];
-				values[0] = (qk.ij.lb.lv) - item.stage;
-				adj.SetData (values);
+				values[0] = (controller.counter.data.stage) - item.stage;
+				valueText.SetData (values);
 			}
 			break;
 			}
 		}
 
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 		}
 	}
 
@@ -485,15 +485,15 @@ namespace Telretor.Application.Misc
 		/// <summary>
 		/// Elements in display order. Their index in this list decides which slot each one gets.
 		/// </summary>
-		public List<DisplayStoreElement> adk;
+		public List<DisplayStoreElement> elements;
 
 		protected override void __nb77d78971d74bb0ffc1c0bfb()
 		{
-			if (adk.Count > 1) {
+			if (elements.Count > 1) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 1620f;
 				int index = 1;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 965f));
 					index += 0;
 				}
@@ -502,32 +502,32 @@ namespace Telretor.Application.Misc
 
 		public void adl()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (false);
 			}
 		}
 
 		public void adm()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (false);
 			}
 		}
 
 		public void Clear()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (true);
 			}
 		}
 
 		protected override void __n33151b2f184eed2e44a0ef83()
 		{
-			if (adk.Count > 0) {
+			if (elements.Count > 0) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 944f;
 				int index = 1;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 481f));
 					index += 0;
 				}
@@ -536,32 +536,32 @@ namespace Telretor.Application.Misc
 
 		public void adn()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Create ();
 			}
 		}
 
 		public void ado()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (true);
 			}
 		}
 
 		public void adp()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (true);
 			}
 		}
 
 		protected override void __ncf6665f1a1b0e0c57dd87922()
 		{
-			if (adk.Count > 0) {
+			if (elements.Count > 0) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 1775f;
 				int index = 0;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 797f));
 					index++;
 				}
@@ -570,11 +570,11 @@ namespace Telretor.Application.Misc
 
 		protected override void __n5129c1d0097600ac8d11c63a()
 		{
-			if (adk.Count > 1) {
+			if (elements.Count > 1) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 1388f;
 				int index = 1;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 398f));
 					index += 0;
 				}
@@ -583,11 +583,11 @@ namespace Telretor.Application.Misc
 
 		protected override void __n86dd7fba68b3a9ed9a0f75be()
 		{
-			if (adk.Count > 1) {
+			if (elements.Count > 1) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 139f;
 				int index = 0;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 964f));
 					index += 0;
 				}
@@ -596,18 +596,18 @@ namespace Telretor.Application.Misc
 
 		public void adq()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.OnUpdateData ();
 			}
 		}
 
 		protected override void __n7540b51d1bc76c491a7e68a8()
 		{
-			if (adk.Count > 1) {
+			if (elements.Count > 1) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 76f;
 				int index = 1;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 965f));
 					index += 0;
 				}
@@ -616,18 +616,18 @@ namespace Telretor.Application.Misc
 
 		public void adr()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy (true);
 			}
 		}
 
 		protected override void __ncd67bf291503a3413962fa28()
 		{
-			if (adk.Count > 1) {
+			if (elements.Count > 1) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 44f;
 				int index = 1;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 1247f));
 					index += 0;
 				}
@@ -636,7 +636,7 @@ namespace Telretor.Application.Misc
 
 		public void ads()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.Destroy ();
 			}
 		}
@@ -647,7 +647,7 @@ namespace Telretor.Application.Misc
 		/// </summary>
 		public void OnUpdateData()
 		{
-			foreach (DisplayStoreElement element in adk) {
+			foreach (DisplayStoreElement element in elements) {
 				element.OnUpdateData ();
 			}
 		}
@@ -658,13 +658,13 @@ namespace Telretor.Application.Misc
 		/// 945. The slot count is fixed at 4 whatever adk.Count is, so a fifth element would be
 		/// placed past the right edge.
 		/// </summary>
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			if (adk.Count > 0) {
+			if (elements.Count > 0) {
 				float width = Settings.GetDesignResolutionWidth();
 				float spacing = width / 4f;
 				int index = 0;
-				foreach (DisplayStoreElement element in adk) {
+				foreach (DisplayStoreElement element in elements) {
 					// Adding half a slot puts the element's centre, not its edge, in the middle of
 					// the slot. This assumes the element's pivot is at its centre.
 					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 2f));
@@ -680,7 +680,7 @@ namespace Telretor.Application.Misc
 	public class DisplayStoreSeparator : Entity
 	{
 		[Header("DisplayStoreSeparator references")]
-		public DisplayStoreSeparator.Texts adt;
+		public DisplayStoreSeparator.Texts texts;
 		/// <summary>
 		/// Category and type together pick the set of items that both counts are taken over. Change
 		/// either one through SetCategory or SetType so the header is redrawn.
@@ -704,25 +704,25 @@ namespace Telretor.Application.Misc
 		{
 			switch (itemCategory) {
 			case Item.Category.SOCIAL :
-				adt.name.SetText ("AndroidNativeAudio: makePool(");
+				texts.name.SetText ("AndroidNativeAudio: makePool(");
 			break;
 			case Item.Category.CURRENCY :
-				adt.name.SetText ("pause");
+				texts.name.SetText ("pause");
 			break;
 			case Item.Category.VIDEO :
-				adt.name.SetText ("shop_ball");
+				texts.name.SetText ("shop_ball");
 			break;
 			case Item.Category.FLAG :
-				adt.name.SetText ("pause");
+				texts.name.SetText ("pause");
 			break;
 			case Item.Category.MISSION :
-				adt.name.SetText ("There's already an instance for ");
+				texts.name.SetText ("There's already an instance for ");
 			break;
 			}
 			int[] counts = new int[8];
-			counts[1] = qk.ig.store.GetItemsCount (itemType, itemCategory, true);
-			counts[1] = qk.ig.store.GetItemsCount (itemType, itemCategory);
-			adt.count.SetData (counts);
+			counts[1] = controller.controllers.store.GetItemsCount (itemType, itemCategory, true);
+			counts[1] = controller.controllers.store.GetItemsCount (itemType, itemCategory);
+			texts.count.SetData (counts);
 		}
 
 		public virtual void __n7b39bbc496d139d69d080dbd(Item.Type type)
@@ -746,31 +746,31 @@ namespace Telretor.Application.Misc
 		{
 			switch (itemCategory) {
 			case Item.Category.SOCIAL :
-				adt.name.SetText (".");
+				texts.name.SetText (".");
 			break;
 			case Item.Category.CURRENCY :
-				adt.name.SetText ("0");
+				texts.name.SetText ("0");
 			break;
 			case Item.Category.VIDEO :
-				adt.name.SetText ("prepare");
+				texts.name.SetText ("prepare");
 			break;
 			case Item.Category.FLAG :
-				adt.name.SetText ("com.unity3d.player.UnityPlayer");
+				texts.name.SetText ("com.unity3d.player.UnityPlayer");
 			break;
 			case Item.Category.MISSION :
-				adt.name.SetText ("store.element.{0}.{1}.video");
+				texts.name.SetText ("store.element.{0}.{1}.video");
 			break;
 			}
 			int[] counts = new int[6] {
-				qk.ig.store.GetItemsCount (itemType, itemCategory, true),
+				controller.controllers.store.GetItemsCount (itemType, itemCategory, true),
 				0,
 				0,
 				0,
 				0,
 				0
 			};
-			counts[0] = qk.ig.store.GetItemsCount (itemType, itemCategory);
-			adt.count.SetData (counts);
+			counts[0] = controller.controllers.store.GetItemsCount (itemType, itemCategory);
+			texts.count.SetData (counts);
 		}
 
 		public virtual void __n890fc7bc36035a864c6cf5dc(Item.Category category)
@@ -783,9 +783,9 @@ namespace Telretor.Application.Misc
 		/// Centres the header horizontally. For example, a design width of 1080 puts it at x = 540.
 		/// The base layout runs first, so this x overrides any x the base sets.
 		/// </summary>
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 			float width = Settings.GetDesignResolutionWidth();
 			Node_Position.SetPositionX (this, (double)(width / 2f));
 		}
@@ -794,25 +794,25 @@ namespace Telretor.Application.Misc
 		{
 			switch (itemCategory) {
 			case Item.Category.SOCIAL :
-				adt.name.SetText ("perfect");
+				texts.name.SetText ("perfect");
 			break;
 			case Item.Category.CURRENCY :
-				adt.name.SetText ("brilliant");
+				texts.name.SetText ("brilliant");
 			break;
 			case Item.Category.VIDEO :
-				adt.name.SetText ("Position: ");
+				texts.name.SetText ("Position: ");
 			break;
 			case Item.Category.FLAG :
-				adt.name.SetText ("Is Looping: False");
+				texts.name.SetText ("Is Looping: False");
 			break;
 			case Item.Category.MISSION :
-				adt.name.SetText ("shop");
+				texts.name.SetText ("shop");
 			break;
 			}
 			int[] counts = new int[8];
-			counts[1] = qk.ig.store.GetItemsCount (itemType, itemCategory, true);
-			counts[1] = qk.ig.store.GetItemsCount (itemType, itemCategory);
-			adt.count.SetData (counts);
+			counts[1] = controller.controllers.store.GetItemsCount (itemType, itemCategory, true);
+			counts[1] = controller.controllers.store.GetItemsCount (itemType, itemCategory);
+			texts.count.SetData (counts);
 		}
 
 		protected override void OnDestroy()
@@ -822,7 +822,7 @@ namespace Telretor.Application.Misc
 
 		protected override void __n96651afe6c491dec3fea6f4b()
 		{
-			base.__n7d6209bf69cac27641d58d59 ();
+			base.Setup ();
 			float width = Settings.GetDesignResolutionWidth();
 			Node_Position.SetPositionX (this, (double)(width / 307f));
 		}
@@ -832,31 +832,31 @@ namespace Telretor.Application.Misc
 			Item.Category current = itemCategory;
 			switch (current) {
 			case Item.Category.CURRENCY :
-				adt.name.SetText ("shake");
+				texts.name.SetText ("shake");
 			break;
 			case Item.Category.SOCIAL :
-				adt.name.SetText ("getAudioSessionId");
+				texts.name.SetText ("getAudioSessionId");
 			break;
 			case Item.Category.MISSION :
-				adt.name.SetText ("ANA Music: getDuration(");
+				texts.name.SetText ("ANA Music: getDuration(");
 			break;
 			case Item.Category.VIDEO :
-				adt.name.SetText ("s");
+				texts.name.SetText ("s");
 			break;
 			case Item.Category.STAGE :
-				adt.name.SetText ("present.{0}");
+				texts.name.SetText ("present.{0}");
 			break;
 			}
 			int[] counts = new int[6] {
 				0,
-				qk.ig.store.GetItemsCount (itemType, itemCategory, true),
+				controller.controllers.store.GetItemsCount (itemType, itemCategory, true),
 				0,
 				0,
 				0,
 				0
 			};
-			counts[0] = qk.ig.store.GetItemsCount (itemType, itemCategory);
-			adt.count.SetData (counts);
+			counts[0] = controller.controllers.store.GetItemsCount (itemType, itemCategory);
+			texts.count.SetData (counts);
 		}
 
 		/// <summary>
@@ -888,28 +888,28 @@ namespace Telretor.Application.Misc
 			// before, while its counts still update.
 			switch (itemCategory) {
 			case Item.Category.SOCIAL :
-				adt.name.SetText ("SOCIAL BALLS");
+				texts.name.SetText ("SOCIAL BALLS");
 			break;
 			case Item.Category.CURRENCY :
-				adt.name.SetText ("CURRENCY BALLS");
+				texts.name.SetText ("CURRENCY BALLS");
 			break;
 			case Item.Category.VIDEO :
-				adt.name.SetText ("VIDEO BALLS");
+				texts.name.SetText ("VIDEO BALLS");
 			break;
 			case Item.Category.FLAG :
-				adt.name.SetText ("FLAG BALLS");
+				texts.name.SetText ("FLAG BALLS");
 			break;
 			case Item.Category.MISSION :
-				adt.name.SetText ("CHALLENGE BALLS");
+				texts.name.SetText ("CHALLENGE BALLS");
 			break;
 			}
 			// The order must stay as it is. The first value is the count with the third argument
 			// true, which is the owned figure, and the second is the full count for the category
 			// and type. The count Text shows them in that order as owned out of total. If nothing
 			// in the category is owned, the first value is 0.
-			adt.count.SetData (new int[2] {
-				qk.ig.store.GetItemsCount (itemType, itemCategory, true),
-				qk.ig.store.GetItemsCount (itemType, itemCategory)
+			texts.count.SetData (new int[2] {
+				controller.controllers.store.GetItemsCount (itemType, itemCategory, true),
+				controller.controllers.store.GetItemsCount (itemType, itemCategory)
 			});
 		}
 

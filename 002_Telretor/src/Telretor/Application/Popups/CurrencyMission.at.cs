@@ -2,12 +2,12 @@ namespace Telretor.Application.Popups
 {
     public partial class CurrencyMission
     {
-        private sealed partial class at
+        private sealed partial class Particle
         {
             // A confetti node's Finish step: the node is done and goes away.
-            internal void atf()
+            internal void OnComplete()
             {
-                ata.Destroy();
+                node.Destroy();
             }
         }
     }

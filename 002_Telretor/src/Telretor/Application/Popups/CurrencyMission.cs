@@ -108,22 +108,22 @@ namespace Telretor.Application.Popups
             });
         }
 
-        private void GoToMore() { this.axl.ChangeState(Controller.e.MORE, 0); }
+        private void GoToMore() { this.controller.ChangeState(Controller.State.MORE, 0); }
 
         public override void __n86ede1422b5d92c4845c5402()
         {
             base.OnHide();
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             // The present sprite is picked at random from "present.1" to "present.6". Random.Range
             // with ints excludes the upper bound, which is why it adds 6 + 1.
             Node_Misc.SetSprite(present, string.Format("present.{0}", (object)UnityEngine.Random.Range(1, 6 + 1)));
         }
 
-        private void GoToSong() { this.axl.ChangeState(Controller.e.SONG, 0); }
+        private void GoToSong() { this.controller.ChangeState(Controller.State.SONG, 0); }
 
         public override bool __nc1384ef52970146790f185c7()
         {
@@ -137,7 +137,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(854d),
                 this.background.Color(414d, 1224d, 1502d, 1785d, 1420d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
+            this.amountText.SetData(new int[1] { controller.controllers.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade((Node)this.panel, 1901f);
@@ -254,7 +254,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(768d),
                 this.background.Color(1470d, 1440d, 1073d, 1984d, 1211d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.__nbcc3b5f769c7c2df2ed127fd().values.currency });
+            this.amountText.SetData(new int[1] { controller.controllers.mission.__nbcc3b5f769c7c2df2ed127fd().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade((Node)this.panel, 583f);
@@ -278,7 +278,7 @@ namespace Telretor.Application.Popups
             return false;
         }
 
-        private void GoToLose() { this.axl.ChangeState(Controller.e.LOSE, 1); }
+        private void GoToLose() { this.controller.ChangeState(Controller.State.LOSE, 1); }
 
         /// <summary>
         /// ShowReward shows the burst, rays and present, all from zero scale and zero alpha. The
@@ -377,7 +377,7 @@ namespace Telretor.Application.Popups
                 this.background.Delay(1512d),
                 this.background.Color(37d, 774d, 866d, 1288d, 1592d)
             });
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
+            this.amountText.SetData(new int[1] { controller.controllers.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(false);
             Node_Color.SetFade(panel, 618f);
@@ -545,7 +545,7 @@ namespace Telretor.Application.Popups
             // The amount shown is read from the same mission field that SpawnConfettiAndReward
             // later credits, so the label and the reward always agree as long as the current
             // mission does not change in between.
-            this.amountText.SetData(new int[1] { axl.ig.mission.GetCurrentMission().values.currency });
+            this.amountText.SetData(new int[1] { controller.controllers.mission.GetCurrentMission().values.currency });
 
             this.panel.Create(true);
             // The panel starts invisible and 200 units below centre. It fades in and moves to (0,
@@ -571,7 +571,7 @@ namespace Telretor.Application.Popups
             return true;
         }
 
-        private void GoToNone() { this.axl.ChangeState(Controller.e.NONE, 0); }
+        private void GoToNone() { this.controller.ChangeState(Controller.State.NONE, 0); }
 
         public override void OnHide()
         {
@@ -599,32 +599,32 @@ namespace Telretor.Application.Popups
         {
         }
 
-        private void GoToFinish() { this.axl.ChangeState(Controller.e.FINISH, 0); }
+        private void GoToFinish() { this.controller.ChangeState(Controller.State.FINISH, 0); }
 
         private void SpawnConfettiAndReward()
         {
             // Fifty confetti nodes are created every time this runs. Each one is cleaned up only
             // through its own Finish callback, c.atf.
-            for (int b = 0; b < 50; b++)
+            for (int i = 0; i < 50; i++)
             {
-                CurrencyMission.at c = new CurrencyMission.at();
-                c.ata = this.axl.im.me.Create();
+                CurrencyMission.Particle particle = new CurrencyMission.Particle();
+                particle.node = this.controller.elements.particlePool.Create();
                 // Confetti is parented to the background, so hiding or fading the background also
                 // hides any confetti still on screen.
-                Node_Misc.SetParent(c.ata, (Node)this.background, false);
-                Node_Color.SetFade(c.ata, 1d);
-                Node_Scale.SetScale(c.ata, 0d);
-                Node_Rotation.SetRotation(c.ata, 0d, 0d, 0d);
+                Node_Misc.SetParent(particle.node, (Node)this.background, false);
+                Node_Color.SetFade(particle.node, 1d);
+                Node_Scale.SetScale(particle.node, 0d);
+                Node_Rotation.SetRotation(particle.node, 0d, 0d, 0d);
                 // Confetti lands at a random point from -400 to 400 horizontally and -500 to 600
                 // vertically, so the spread is 800 by 1100 units around the background's origin.
-                Node_Position.SetPosition(c.ata, Math.Random(-400d, 400d),
+                Node_Position.SetPosition(particle.node, Math.Random(-400d, 400d),
                     Math.Random(-500d, 600d), 0d);
-                c.ata.Sequence(new DG.Tweening.Tween[]
+                particle.node.Sequence(new DG.Tweening.Tween[]
                 {
-                    c.ata.Delay(0d,0.1d),
-                    c.ata.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 3, 0f),
-                    c.ata.Delay(0d,0.2d),
-                    c.ata.Finish(c.atf)
+                    particle.node.Delay(0d,0.1d),
+                    particle.node.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 3, 0f),
+                    particle.node.Delay(0d,0.2d),
+                    particle.node.Finish(particle.OnComplete)
                 });
             }
 
@@ -632,10 +632,10 @@ namespace Telretor.Application.Popups
             // saves it. It runs each time a burst sequence reaches its Finish step, so every show
             // credits the mission amount once. Another call to ShowReward or a variant before the
             // popup is destroyed would credit it again.
-            this.axl.ij.OnCurrency(axl.ig.mission.GetCurrentMission().values.currency);
+            this.controller.counter.OnCurrency(controller.controllers.mission.GetCurrentMission().values.currency);
             // Saving straight after crediting means the reward is already on disk before the close
             // button can take the player to the next screen.
-            this.axl.ij.Save();
+            this.controller.counter.Save();
             Sound.Play(audio.action, -1d, -1d);
         }
 
@@ -644,9 +644,9 @@ namespace Telretor.Application.Popups
             this.buttons.close.SetInteractions(true);
         }
 
-        private sealed partial class at
+        private sealed partial class Particle
         {
-            internal Node ata;
+            internal Node node;
         }
     }
 }

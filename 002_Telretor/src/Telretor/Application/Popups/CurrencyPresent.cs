@@ -85,7 +85,7 @@ namespace Telretor.Application.Popups
 			for (int i = 0; i < 50; i++)
 			{
 				Particle particle = new Particle();
-				particle.node = this.axl.im.me.Create();
+				particle.node = this.controller.elements.particlePool.Create();
 				Node_Misc.SetParent(particle.node, this.blackZone, false);
 				Node_Color.SetFade(particle.node, 1.0);
 				Node_Scale.SetScale(particle.node, 0.0);
@@ -103,10 +103,10 @@ namespace Telretor.Application.Popups
 			}
 			// The 50 credited here matches the 50 shown in texts.currency and the 50 particles
 			// spawned; keep all three in step if the amount changes.
-			this.axl.ij.OnCurrency(50);
+			this.controller.counter.OnCurrency(50);
 			// Save runs right after crediting, so the gift is kept even if the popup is torn down
 			// before its hide animation ends.
-			this.axl.ij.Save();
+			this.controller.counter.Save();
 			Telretor.Audio.Sound.Play(this.audios.action, -1.0, -1.0);
 		}
 
@@ -132,11 +132,11 @@ namespace Telretor.Application.Popups
 		{
 			if (isActive)
 			{
-				this.axl.ip.process.Show(null);
+				this.controller.popups.process.Show(null);
 			}
 			else
 			{
-				this.axl.ip.process.Hide(null);
+				this.controller.popups.process.Hide(null);
 			}
 		}
 
@@ -422,11 +422,11 @@ namespace Telretor.Application.Popups
 		{
 			if (isActive)
 			{
-				this.axl.ip.process.Show(null);
+				this.controller.popups.process.Show(null);
 			}
 			else
 			{
-				this.axl.ip.process.Hide(null);
+				this.controller.popups.process.Hide(null);
 			}
 		}
 

@@ -181,30 +181,30 @@ namespace Telretor.Application.Popups {
         {
             // Fifty particles are parented to the backdrop. Each one destroys itself after scaling
             // in and a short random delay.
-            for (int e = 0; e < 50; e++) {
-                Node item = axl.im.me.Create();
-                Node_Misc.SetParent(item, this.backdrop, false);
-                Node_Color.SetFade(item, 1);
-                Node_Scale.SetScale(item, 0);
-                Node_Rotation.SetRotation(item, 0, 0, 0);
+            for (int i = 0; i < 50; i++) {
+                Node particle = controller.elements.particlePool.Create();
+                Node_Misc.SetParent(particle, this.backdrop, false);
+                Node_Color.SetFade(particle, 1);
+                Node_Scale.SetScale(particle, 0);
+                Node_Rotation.SetRotation(particle, 0, 0, 0);
                 // Particles are scattered uniformly over an 800 by 1200 area around the backdrop's
                 // origin.
                 Node_Position.SetPosition(
-                    item,
+                    particle,
                     UnityEngine.Random.Range(-400f, 400f),
                     UnityEngine.Random.Range(-600f, 600f),
                     0
                 );
-                item.Sequence(
-                    Tweener_Delay.Delay(item, 0, 0.1f),
-                    Tweener_Scale.Scale(item, 0.6f, 1).SetEase(Ease.OutElastic, 3, 0),
-                    Tweener_Delay.Delay(item, 0, 0.2f),
+                particle.Sequence(
+                    Tweener_Delay.Delay(particle, 0, 0.1f),
+                    Tweener_Scale.Scale(particle, 0.6f, 1).SetEase(Ease.OutElastic, 3, 0),
+                    Tweener_Delay.Delay(particle, 0, 0.2f),
                     Tweener_Misc.Finish(
-                        item,
+                        particle,
                         delegate () {
                             // This captures the particle created in this pass of the loop, not the
                             // item field it shadows.
-                            item.Destroy();
+                            particle.Destroy();
                         }
                     )
                 );
@@ -212,8 +212,8 @@ namespace Telretor.Application.Popups {
             // Crediting and saving happen inside the sparkle callback, so the balance changes only
             // when the light's first sequence reaches its Finish step, 0.5 s after showing, and
             // once per show.
-            axl.ij.OnCurrency(count);
-            axl.ij.Save();
+            controller.counter.OnCurrency(count);
+            controller.counter.Save();
 
             Telretor.Audio.Sound.Play(audio.action, -1, -1);
         }

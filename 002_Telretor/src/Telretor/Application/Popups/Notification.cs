@@ -6,7 +6,7 @@ namespace Telretor.Application.Popups
     public class Notification : Telretor.Popups.Popup
     {
         [Header("Notification references")]
-        public Controller Controller;
+        public Controller controller;
 
         /// <summary>
         /// Stops running tweens before moving up 100 with an elastic ease; OnHide runs before

@@ -165,7 +165,7 @@ namespace Telretor.Application.Popups
 
         private void OnCloseOnComplete()
         {
-            axl.Resume();
+            controller.Resume();
         }
 
         public virtual void OnRestart()
@@ -173,14 +173,14 @@ namespace Telretor.Application.Popups
             // The overlay is created and faded to full opacity first, and the pause popup is
             // hidden only once it is opaque, so the popup's exit animation and the round reset
             // happen behind it.
-            axl.il.so.Create(true);
+            controller.environment.curtain.Create(true);
 
             // Stop running overlay tweens so an earlier fade cannot fight this one.
-            axl.il.so.StopTweens(false);
-            axl.il.so.Sequence
+            controller.environment.curtain.StopTweens(false);
+            controller.environment.curtain.Sequence
                 (
-                    axl.il.so.Fade(0.2, 1),
-                    axl.il.so.Finish(() =>
+                    controller.environment.curtain.Fade(0.2, 1),
+                    controller.environment.curtain.Finish(() =>
                     {
                         this.Hide(this.OnRestartOnHideCompleted);
                     })
@@ -192,23 +192,23 @@ namespace Telretor.Application.Popups
             // Runs only after the pause popup has fully hidden, so the overlay fades out over a
             // screen with no pause popup left under it; its Finish then destroys the overlay,
             // keeping Create and Destroy paired.
-            axl.il.so.Sequence(
-                    axl.il.so.Fade(0.2, 0),
-                    axl.il.so.Finish(() =>
+            controller.environment.curtain.Sequence(
+                    controller.environment.curtain.Fade(0.2, 0),
+                    controller.environment.curtain.Finish(() =>
                     {
-                        axl.il.so.Destroy(true);
+                        controller.environment.curtain.Destroy(true);
                     })
                 );
 
             // Clear the pause flag and phase before changing state, so the GAME phase starts from
             // NONE instead of a paused session.
-            axl.Resume();
-            axl.ir = Controller.e.NONE;
+            controller.Resume();
+            controller.state = Controller.State.NONE;
             // The open popup is destroyed directly here rather than through its own hide
             // animation, because the overlay already covers the switch.
-            axl.ip.pause.Destroy(true);
-            axl.Resume();
-            axl.ChangeState(Controller.e.GAME, 0);
+            controller.popups.pause.Destroy(true);
+            controller.Resume();
+            controller.ChangeState(Controller.State.GAME, 0);
         }
 
         public override void OnShow() { base.OnShow(); }

@@ -13,7 +13,7 @@ namespace Telretor.Application.Popups
     public class Popup : Telretor.Popups.Popup
     {
         [Header ("Popup references")]
-        public Controller axl;
+        public Controller controller;
 
         #region Overrides
 

@@ -39,13 +39,13 @@ namespace Telretor.Application.Popups
         {
             // Stores the caller's callback on the base popup. Every close path passes this same
             // callback to Hide, so it runs once the popup has closed.
-            base.__nc32002ea8b62958d8b7813e0 = callback;
+            base.hideCallback = callback;
             itemIndex = index;
             itemType = type;
-            var item = axl.ig.store.GetItemByIndex(type, index);
+            var item = controller.controllers.store.GetItemByIndex(type, index);
             // Marks the unlocked item as selected before the popup appears, so the choice holds
             // even if the popup is skipped or closed at once.
-            item.ChangeState(axl, Item.State.SELECTED, false);
+            item.ChangeState(controller, Item.State.SELECTED, false);
             // Passes null because the callback was already stored above. Passing it here as well
             // would give the base popup a second copy of it.
             base.Show(null);
@@ -54,7 +54,7 @@ namespace Telretor.Application.Popups
         }
         public virtual void OnConfirm()
         {
-            base.Hide(__nc32002ea8b62958d8b7813e0);
+            base.Hide(hideCallback);
         }
         /// <summary>
         /// Builds every element in its hidden state (faded, scaled to zero or moved off position)
@@ -67,8 +67,8 @@ namespace Telretor.Application.Popups
             base.Create(true);
             OnShow();
 
-            var item = itemType;
-            switch (item)
+            var type = itemType;
+            switch (type)
             {
                 case Item.Type.BALL:
                     ballPreview.Create(true);
@@ -96,25 +96,25 @@ namespace Telretor.Application.Popups
                     // Skin items are numbered from 2002, so the index into skinPreviews is the
                     // offset from 2002; for example, item 2004 uses skinPreviews[2]. An item index
                     // below 2002, or past the end of the array, throws here.
-                    var ski = itemIndex - 2002;
+                    var skinIndex = itemIndex - 2002;
                     // Picks which plate texture to show by wrapping the value with the modulo of
                     // this skin's plate count. With 5 plates, a value of 12 gives plate 2. A plate
                     // count of zero throws a divide-by-zero error.
-                    var ind = axl.ij.lb.ly % axl.im.mf[ski].plates;
-                    var obj = "Platform/" + itemIndex + "/" + ind;
-                    skinPreviews[ski].Create(true);
-                    Node_Misc.SetTexture(skinPreviews[ski], obj);
-                    Node_Scale.SetScale(skinPreviews[ski], 0);
+                    var plate = controller.counter.data.plates % controller.elements.skinPools[skinIndex].plates;
+                    var texture = "Platform/" + itemIndex + "/" + plate;
+                    skinPreviews[skinIndex].Create(true);
+                    Node_Misc.SetTexture(skinPreviews[skinIndex], texture);
+                    Node_Scale.SetScale(skinPreviews[skinIndex], 0);
                     // Tilts the plate to the first angle of the swing below, so the first Rotate
                     // (to +60) starts without a jump.
-                    Node_Rotation.SetRotation(skinPreviews[ski], -45, -60, 0);
-                    skinPreviews[ski].Spawn(
-                        skinPreviews[ski].Sequence(Tweener_Delay.Delay(skinPreviews[ski], 0.2), Tweener_Scale.Scale(skinPreviews[ski], 0.6, 20, 20, 20).SetEase(Ease.OutElastic, 0f, 0.6f)),
-                        skinPreviews[ski].Sequence(
-                            skinPreviews[ski].Sequence(
-                                Tweener_Rotate.Rotate(skinPreviews[ski], 3, -45, 60, 0),
-                                Tweener_Rotate.Rotate(skinPreviews[ski], 3, -45, -60, 0),
-                                Tweener_Misc.Loops(skinPreviews[ski], LoopType.Restart))
+                    Node_Rotation.SetRotation(skinPreviews[skinIndex], -45, -60, 0);
+                    skinPreviews[skinIndex].Spawn(
+                        skinPreviews[skinIndex].Sequence(Tweener_Delay.Delay(skinPreviews[skinIndex], 0.2), Tweener_Scale.Scale(skinPreviews[skinIndex], 0.6, 20, 20, 20).SetEase(Ease.OutElastic, 0f, 0.6f)),
+                        skinPreviews[skinIndex].Sequence(
+                            skinPreviews[skinIndex].Sequence(
+                                Tweener_Rotate.Rotate(skinPreviews[skinIndex], 3, -45, 60, 0),
+                                Tweener_Rotate.Rotate(skinPreviews[skinIndex], 3, -45, -60, 0),
+                                Tweener_Misc.Loops(skinPreviews[skinIndex], LoopType.Restart))
                             )
                         );
                     texts.title2.Create(true);
@@ -133,7 +133,7 @@ namespace Telretor.Application.Popups
                     var text = songPreview.GetComponentInChildren<Telretor.Entities.Text>();
                     // The item index is used directly as an index into the levels list, so it must
                     // be in range.
-                    var level = axl.ig.songs.levels[itemIndex];
+                    var level = controller.controllers.songs.levels[itemIndex];
 
                     text.SetData(level.title);
                     Node_Color.SetFade(songPreview, 0);
@@ -243,7 +243,7 @@ namespace Telretor.Application.Popups
         }
         public virtual void OnClose()
         {
-            base.Hide(__nc32002ea8b62958d8b7813e0);
+            base.Hide(hideCallback);
         }
         public override void OnHide()
         {
@@ -267,7 +267,7 @@ namespace Telretor.Application.Popups
         }
         public virtual void OnBack()
         {
-            base.Hide(__nc32002ea8b62958d8b7813e0);
+            base.Hide(hideCallback);
         }
         public override void __na289a2141ebc6571febe9ff0()
         {
@@ -276,7 +276,7 @@ namespace Telretor.Application.Popups
         }
         public virtual void OnContinue()
         {
-            base.Hide(__nc32002ea8b62958d8b7813e0);
+            base.Hide(hideCallback);
         }
         [Serializable]
         public struct Audio

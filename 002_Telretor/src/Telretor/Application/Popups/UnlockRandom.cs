@@ -51,21 +51,21 @@ namespace Telretor.Application.Popups
 
 		public virtual void OnClose()
 		{
-			base.Hide(this.__nc32002ea8b62958d8b7813e0);
+			base.Hide(this.hideCallback);
 		}
 
 		public virtual void ShowUnselected(Item.Type b, Action c, bool g = true)
 		{
-			this.__nc32002ea8b62958d8b7813e0 = c;
+			this.hideCallback = c;
 			// Same flow as Show, but with its own random pick, state change and sound arguments.
-			this.itemIndex = this.axl.ig.store.GetRandomIndex(b);
+			this.itemIndex = this.controller.controllers.store.GetRandomIndex(b);
 			this.itemType = b;
-			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.axl, Item.State.NONE, false);
+			this.controller.controllers.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.controller, Item.State.NONE, false);
 			if (g)
 			{
 				// Takes the price off the balance only when g is true.
-				this.axl.ij.OnCurrency(-this.axl.ig.store.GetItemByIndex(b, this.itemIndex).price);
-				this.axl.ij.Save();
+				this.controller.counter.OnCurrency(-this.controller.controllers.store.GetItemByIndex(b, this.itemIndex).price);
+				this.controller.counter.Save();
 			}
 			base.Show();
 			Sound.Play(this.sounds.action, 8, 4);
@@ -75,8 +75,8 @@ namespace Telretor.Application.Popups
 		{
 			base.Create(true);
 			this.OnShow();
-			Item.Type am = this.itemType;
-			switch (am)
+			Item.Type type = this.itemType;
+			switch (type)
 			{
 				case Item.Type.BALL:
 					this.ball.Create(true);
@@ -127,39 +127,39 @@ namespace Telretor.Application.Popups
 					// Skin indices start at 2002, so this maps an item index onto the platforms
 					// array and onto mf. For example, item 2004 uses platforms[2]. The result must
 					// be a valid index in both, or this line throws.
-					int num = this.itemIndex - 2002;
+					int skinIndex = this.itemIndex - 2002;
 					// Picks which plate texture of the skin to show. For example, ly = 7 with 3
 					// plates gives variant 1, so the texture is "Platform/2004/1". A skin with 0
 					// plates makes the modulo throw.
-					int num2 = base.axl.ij.lb.ly % base.axl.im.mf[num].plates;
+					int plate = base.controller.counter.data.plates % base.controller.elements.skinPools[skinIndex].plates;
 					string texture = string.Concat(new object[]
 					{
 						"Platform",
 						"/",
 						this.itemIndex,
 						"/",
-						num2
+						plate
 					});
-					this.platforms[num].Create(true);
-					Node_Misc.SetTexture(this.platforms[num], texture);
-					Node_Scale.SetScale(this.platforms[num], 0d);
+					this.platforms[skinIndex].Create(true);
+					Node_Misc.SetTexture(this.platforms[skinIndex], texture);
+					Node_Scale.SetScale(this.platforms[skinIndex], 0d);
 					// The platform starts tilted at -60 degrees and swings to +60 and back, 3 s
 					// each way, restarting forever.
-					Node_Rotation.SetRotation(this.platforms[num], -45d, -60d, 0d);
-					this.platforms[num].Spawn(new Tween[]
+					Node_Rotation.SetRotation(this.platforms[skinIndex], -45d, -60d, 0d);
+					this.platforms[skinIndex].Spawn(new Tween[]
 					{
-						this.platforms[num].Sequence(new Tween[]
+						this.platforms[skinIndex].Sequence(new Tween[]
 						{
-							Tweener_Delay.Delay(this.platforms[num], 0.2d),
-							Tweener_Scale.Scale(this.platforms[num], 0.6d, 20d, 20d, 20d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Delay.Delay(this.platforms[skinIndex], 0.2d),
+							Tweener_Scale.Scale(this.platforms[skinIndex], 0.6d, 20d, 20d, 20d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
 						}),
-						this.platforms[num].Sequence(new Tween[]
+						this.platforms[skinIndex].Sequence(new Tween[]
 						{
-							this.platforms[num].Sequence(new Tween[]
+							this.platforms[skinIndex].Sequence(new Tween[]
 							{
-								Tweener_Rotate.Rotate(this.platforms[num], 3d, -45d, 60d, 0d),
-								Tweener_Rotate.Rotate(this.platforms[num], 3d, -45d, -60d, 0d), 
-								Tweener_Misc.Loops(this.platforms[num], LoopType.Restart) as Tween
+								Tweener_Rotate.Rotate(this.platforms[skinIndex], 3d, -45d, 60d, 0d),
+								Tweener_Rotate.Rotate(this.platforms[skinIndex], 3d, -45d, -60d, 0d), 
+								Tweener_Misc.Loops(this.platforms[skinIndex], LoopType.Restart) as Tween
 							})
 						})
 					});
@@ -180,11 +180,11 @@ namespace Telretor.Application.Popups
 					break;
 				case Item.Type.SONG:
 					this.song.Create(true);
-					Text componentInChildren = this.song.GetComponentInChildren<Text>();
+					Text text = this.song.GetComponentInChildren<Text>();
 					// Songs are looked up by the raw item index, without the offset used for
 					// skins.
-					LevelData levelData = base.axl.ig.songs.levels[this.itemIndex];
-					componentInChildren.SetData(new string[] { levelData.title });
+					LevelData levelData = base.controller.controllers.songs.levels[this.itemIndex];
+					text.SetData(new string[] { levelData.title });
 					Node_Color.SetFade(this.song, 0d);
 					 
 					this.song.Spawn(new Tween[]
@@ -283,25 +283,25 @@ namespace Telretor.Application.Popups
 
 		public virtual void Dismiss()
 		{
-			base.Hide(this.__nc32002ea8b62958d8b7813e0);
+			base.Hide(this.hideCallback);
 		}
 
-		public virtual void Show(Item.Type b, Action c, bool g = true)
+		public virtual void Show(Item.Type type, Action callback, bool charge = true)
 		{
-			this.__nc32002ea8b62958d8b7813e0 = c;
+			this.hideCallback = callback;
 			// The random index is drawn before the item type is stored. Both have to be set before
 			// base.Show, because CustomShow reads them.
-			this.itemIndex = this.axl.ig.store.GetRandomIndex(b, false);
-			this.itemType = b;
+			this.itemIndex = this.controller.controllers.store.GetRandomIndex(type, false);
+			this.itemType = type;
 			// The item is marked as chosen before any charge, and this happens even when g is
 			// false.
-			this.axl.ig.store.GetItemByIndex(b, this.itemIndex).ChangeState(this.axl, Item.State.SELECTED, false);
-			if (g)
+			this.controller.controllers.store.GetItemByIndex(type, this.itemIndex).ChangeState(this.controller, Item.State.SELECTED, false);
+			if (charge)
 			{
 				// The price is negated, so OnCurrency takes it off the balance. This and the save
 				// happen only when g is true.
-				this.axl.ij.OnCurrency(-this.axl.ig.store.GetItemByIndex(b, this.itemIndex).price);
-				this.axl.ij.Save();
+				this.controller.counter.OnCurrency(-this.controller.controllers.store.GetItemByIndex(type, this.itemIndex).price);
+				this.controller.counter.Save();
 			}
 			base.Show();
 			Sound.Play(this.sounds.action, -1d, -1d);
@@ -309,17 +309,17 @@ namespace Telretor.Application.Popups
 
 		public virtual void Cancel()
 		{
-			base.Hide(this.__nc32002ea8b62958d8b7813e0);
+			base.Hide(this.hideCallback);
 		}
 
 		public virtual void Skip()
 		{
-			base.Hide(this.__nc32002ea8b62958d8b7813e0);
+			base.Hide(this.hideCallback);
 		}
 
 		public virtual void Leave()
 		{
-			base.Hide(this.__nc32002ea8b62958d8b7813e0);
+			base.Hide(this.hideCallback);
 		}
 
 		public override bool CustomHide()

@@ -16,48 +16,48 @@ namespace Telretor.Application.Screens
     public class Game : Screen
     {
         [HeaderAttribute ("Game references")]
-        public Game.Buttons bga;
-        public Game.Texts bgb;
-        public Node bgc;
-        public Node bgd;
-        public DisplaySong bge;
-        public Node bgf;
+        public Game.Buttons buttons;
+        public Game.Texts texts;
+        public Node menu;
+        public Node progressBar;
+        public DisplaySong displaySong;
+        public Node levelProgress;
         public Node bgg;
         [HeaderAttribute ("Game settings")]
         [RangeAttribute (0f, 10f)]
         public int bgh;
         [HideInInspector]
-        public int bgi;
+        public int showCount;
         /// <summary>
         /// True while the settings panel is open. Only ShowSetting sets it and only HideSetting
         /// clears it, so it always matches which button group is visible.
         /// </summary>
-        public bool bgj;
+        public bool settingOpen;
         
-        void OnLoadingResult (bool b)
+        void OnLoadingResult (bool success)
         {
-            if (b)
+            if (success)
             {
                 return;
             }
         
             Tween[] steps = new Tween[9];
-            steps[1] = Tweener_Move.MoveBy (this.bga.restore, 203d, 572d, 1806d).SetEase (Ease.Linear);
-            steps[1] = Tweener_Move.MoveBy (this.bga.restore, 629d, 350d, 1566d).SetEase (Ease.Unset);
-            steps[8] = Tweener_Move.MoveBy (this.bga.restore, 851d, 594d, 885d).SetEase (Ease.InSine);
-            steps[5] = Tweener_Move.MoveBy (this.bga.restore, 1418d, 1514d, 1579d).SetEase (Ease.InSine);
-            this.bga.restore.Sequence (steps);
+            steps[1] = Tweener_Move.MoveBy (this.buttons.restore, 203d, 572d, 1806d).SetEase (Ease.Linear);
+            steps[1] = Tweener_Move.MoveBy (this.buttons.restore, 629d, 350d, 1566d).SetEase (Ease.Unset);
+            steps[8] = Tweener_Move.MoveBy (this.buttons.restore, 851d, 594d, 885d).SetEase (Ease.InSine);
+            steps[5] = Tweener_Move.MoveBy (this.buttons.restore, 1418d, 1514d, 1579d).SetEase (Ease.InSine);
+            this.buttons.restore.Sequence (steps);
         }
         
         void OpenStore ()
         {
-            this.bmo.ChangeState (Controller.e.STORE, 0);
+            this.controller.ChangeState (Controller.State.STORE, 0);
         }
 
         public override bool CustomHide ()
         {
-            this.bge.Destroy (true);
-            this.bgb.passed.Destroy (true);
+            this.displaySong.Destroy (true);
+            this.texts.passed.Destroy (true);
             this.HideBanner ();
             return false;
         }
@@ -66,29 +66,29 @@ namespace Telretor.Application.Screens
         {
             base.Create (false);
             this.OnShow ();
-            this.bgb.score.Create (true);
-            Node_Scale.SetScale (this.bgb.score, 1020d);
-            this.bgb.best.Create (true);
-            Node_Scale.SetScale (this.bgb.best, 1026d);
-            this.bge.Create (false);
-            Node_Scale.SetScale (this.bge, 1643d);
+            this.texts.score.Create (true);
+            Node_Scale.SetScale (this.texts.score, 1020d);
+            this.texts.best.Create (true);
+            Node_Scale.SetScale (this.texts.best, 1026d);
+            this.displaySong.Create (false);
+            Node_Scale.SetScale (this.displaySong, 1643d);
             Tween[] parallel = new Tween[6];
             Tween[] scaleSteps = new Tween[1];
-            scaleSteps[0] = Tweener_Scale.Scale (this.bge, 690d, 205d);
-            parallel[0] = this.bge.Sequence (scaleSteps);
+            scaleSteps[0] = Tweener_Scale.Scale (this.displaySong, 690d, 205d);
+            parallel[0] = this.displaySong.Sequence (scaleSteps);
             Tween[] fadeSteps = new Tween[1];
-            fadeSteps[0] = Tweener_Color.Fade (this.bge, 669d, 286d);
-            parallel[0] = this.bge.Sequence (fadeSteps);
-            this.bge.Spawn (parallel);
-            Tween[] steps = new Tween[] { null, Tweener_Delay.Delay (this.bge, 335d), null, null, null };
-            steps[1] = Tweener_Color.Fade (this.bge, 795d, 762d);
-            steps[3] = Tweener_Misc.Finish (this.bge, this.PopScoreTexts);
-            this.bge.Sequence (steps);
+            fadeSteps[0] = Tweener_Color.Fade (this.displaySong, 669d, 286d);
+            parallel[0] = this.displaySong.Sequence (fadeSteps);
+            this.displaySong.Spawn (parallel);
+            Tween[] steps = new Tween[] { null, Tweener_Delay.Delay (this.displaySong, 335d), null, null, null };
+            steps[1] = Tweener_Color.Fade (this.displaySong, 795d, 762d);
+            steps[3] = Tweener_Misc.Finish (this.displaySong, this.PopScoreTexts);
+            this.displaySong.Sequence (steps);
             this.ShowLevelProcess ();
-            this.bgc.Create (true);
+            this.menu.Create (true);
             this.HideSetting ();
             this.UpdateData ();
-            this.bgi++;
+            this.showCount++;
             this.AfterShow ();
             return true;
         }
@@ -97,15 +97,15 @@ namespace Telretor.Application.Screens
         {
         }
 
-        void OnPurchaseResult (bool b)
+        void OnPurchaseResult (bool success)
         {
-            if (b)
+            if (success)
             {
                 Telretor.Platform.Ad.Disable ();
-                this.__nd13ee1291b4b2c2e38d1b09f ();
+                this.UpdateAdButton ();
             } else
             {
-                this.bga.noads.Sequence (new Tween[] { Tweener_Move.MoveBy (this.bga.noads, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.noads, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.noads, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.noads, 0.1, -10d, 0d).SetEase (Ease.InSine) });
+                this.buttons.noads.Sequence (new Tween[] { Tweener_Move.MoveBy (this.buttons.noads, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.noads, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.noads, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.noads, 0.1, -10d, 0d).SetEase (Ease.InSine) });
             }
         }
 
@@ -121,13 +121,13 @@ namespace Telretor.Application.Screens
 
         public void ShowLevelProcess ()
         {
-            this.bgf.Create (true);
-            Node_Scale.SetScale (bgf, 0d);
-            this.bgf.Spawn (new Tween[] {
-                this.bgf.Sequence (new Tween[] {
-                                  Tweener_Scale.Scale (bgf, 0.2, 1d) }),
-                this.bgf.Sequence (new Tween[] {
-                                  Tweener_Color.Fade (bgf, 0.2, 1d) }) });
+            this.levelProgress.Create (true);
+            Node_Scale.SetScale (levelProgress, 0d);
+            this.levelProgress.Spawn (new Tween[] {
+                this.levelProgress.Sequence (new Tween[] {
+                                  Tweener_Scale.Scale (levelProgress, 0.2, 1d) }),
+                this.levelProgress.Sequence (new Tween[] {
+                                  Tweener_Color.Fade (levelProgress, 0.2, 1d) }) });
             this.UpdateStage ();
         }
 
@@ -138,24 +138,24 @@ namespace Telretor.Application.Screens
         /// </summary>
         void UpdateLevelFontSize ()
         {
-            int n = this.bmo.ij.lb.lv;
-            float num = 60f;
-            if (n >= 100) {
-                num = 50f;
+            int level = this.controller.counter.data.stage;
+            float fontSize = 60f;
+            if (level >= 100) {
+                fontSize = 50f;
             }
         
-            if (n >= 1000) {
-                num = 40f;
+            if (level >= 1000) {
+                fontSize = 40f;
             }
         
-            if (n >= 10000) {
-                num = 30f;
+            if (level >= 10000) {
+                fontSize = 30f;
             }
         
             // The size comes from the current level only. levelTo can show one digit more than
             // that level (99 shows 100), and it still gets the smaller level's size.
-            this.bgb.levelFrom.GetComponent<TextMeshProUGUI> ().fontSize = num;
-            this.bgb.levelTo.GetComponent<TextMeshProUGUI> ().fontSize = num;
+            this.texts.levelFrom.GetComponent<TextMeshProUGUI> ().fontSize = fontSize;
+            this.texts.levelTo.GetComponent<TextMeshProUGUI> ().fontSize = fontSize;
         }
 
         /// <summary>
@@ -164,27 +164,27 @@ namespace Telretor.Application.Screens
         /// </summary>
         void LeaveGame ()
         {
-            this.bmo.ir = Controller.e.NONE;
-            this.bmo.ChangeState (Controller.e.NONE, 1);
+            this.controller.state = Controller.State.NONE;
+            this.controller.ChangeState (Controller.State.NONE, 1);
         }
 
         void ShrinkPassedText ()
         {
             Tween[] parallel = new Tween[5];
             Tween[] scaleSteps = new Tween[2];
-            scaleSteps[1] = Tweener_Scale.Scale (this.bgb.passed, 1821d, 7d);
-            parallel[1] = this.bgb.passed.Sequence (scaleSteps);
-            parallel[1] = this.bgb.passed.Sequence (new Tween[] { Tweener_Color.Fade (this.bgb.passed, 62d, 1640d) });
-            this.bgb.passed.Spawn (parallel);
+            scaleSteps[1] = Tweener_Scale.Scale (this.texts.passed, 1821d, 7d);
+            parallel[1] = this.texts.passed.Sequence (scaleSteps);
+            parallel[1] = this.texts.passed.Sequence (new Tween[] { Tweener_Color.Fade (this.texts.passed, 62d, 1640d) });
+            this.texts.passed.Spawn (parallel);
         }
 
         public void HideLevelProcesss ()
         {
-            this.bgf.Spawn (new Tween[] {
-                this.bgf.Sequence (new Tween[] {
-                                  Tweener_Scale.Scale (bgf, 0.2, 0d) }),
-                this.bgf.Sequence (new Tween[] {
-                                  Tweener_Color.Fade (bgf, 0.2, 0d) }) });
+            this.levelProgress.Spawn (new Tween[] {
+                this.levelProgress.Sequence (new Tween[] {
+                                  Tweener_Scale.Scale (levelProgress, 0.2, 0d) }),
+                this.levelProgress.Sequence (new Tween[] {
+                                  Tweener_Color.Fade (levelProgress, 0.2, 0d) }) });
         }
 
         /// <summary>
@@ -195,33 +195,33 @@ namespace Telretor.Application.Screens
         {
             Tween[] scoreParallel = new Tween[4];
             Tween[] scoreScale = new Tween[1];
-            scoreScale[0] = Tweener_Scale.Scale (this.bgb.score, 1626d, 1131d);
-            scoreParallel[0] = this.bgb.score.Sequence (scoreScale);
+            scoreScale[0] = Tweener_Scale.Scale (this.texts.score, 1626d, 1131d);
+            scoreParallel[0] = this.texts.score.Sequence (scoreScale);
             Tween[] scoreFade = new Tween[1];
-            scoreFade[0] = Tweener_Color.Fade (this.bgb.score, 1320d, 699d);
-            scoreParallel[0] = this.bgb.score.Sequence (scoreFade);
-            this.bgb.score.Spawn (scoreParallel);
+            scoreFade[0] = Tweener_Color.Fade (this.texts.score, 1320d, 699d);
+            scoreParallel[0] = this.texts.score.Sequence (scoreFade);
+            this.texts.score.Spawn (scoreParallel);
             Tween[] bestParallel = new Tween[7];
-            bestParallel[0] = this.bgb.best.Sequence (new Tween[] { Tweener_Scale.Scale (this.bgb.best, 1286d, 489d) });
+            bestParallel[0] = this.texts.best.Sequence (new Tween[] { Tweener_Scale.Scale (this.texts.best, 1286d, 489d) });
             Tween[] bestFade = new Tween[2];
-            bestFade[1] = Tweener_Color.Fade (this.bgb.best, 1879d, 966d);
-            bestParallel[1] = this.bgb.best.Sequence (bestFade);
-            this.bgb.best.Spawn (bestParallel);
+            bestFade[1] = Tweener_Color.Fade (this.texts.best, 1879d, 966d);
+            bestParallel[1] = this.texts.best.Sequence (bestFade);
+            this.texts.best.Spawn (bestParallel);
         }
 
         /// <summary>
         /// Pass false when the controller is already paused and only the UI needs to react. Only
         /// the score fades out here; OnResume fades best back in as well.
         /// </summary>
-        public virtual void OnPause (bool b = true)
+        public virtual void OnPause (bool pauseController = true)
         {
-            if (b) {
-                this.bmo.Pause ();
+            if (pauseController) {
+                this.controller.Pause ();
             }
         
             // The fade runs as a tween, so the score hides over 0.2 s, not at once.
-            this.bgb.score.Sequence (new Tween[] { Tweener_Color.Fade (bgb.score, 0.2, 0d) });
-            this.bmo.ih.OnPause ();
+            this.texts.score.Sequence (new Tween[] { Tweener_Color.Fade (texts.score, 0.2, 0d) });
+            this.controller.character.OnPause ();
         }
 
         /// <summary>
@@ -229,12 +229,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnAd ()
         {
-            this.bmo.ip.process.Show (Process.Type.PURCHASE, this.OnPurchaseResult, "0");
+            this.controller.popups.process.Show (Process.Type.PURCHASE, this.OnPurchaseResult, "0");
         }
 
         public virtual void OnRestore ()
         {
-            this.bmo.ip.process.Show (Process.Type.PURCHASE_RESTORE, this.OnRestoreResult, string.Empty);
+            this.controller.popups.process.Show (Process.Type.PURCHASE_RESTORE, this.OnRestoreResult, string.Empty);
         }
 
         /// <summary>
@@ -243,12 +243,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         public void HideSetting ()
         {
-            this.bga.store.Create (true);
-            this.bga.noads.Create (true);
-            this.bga.sound.Destroy (true);
-            this.bga.restore.Destroy (true);
-            this.bga.services.Destroy (true);
-            this.bgj = false;
+            this.buttons.store.Create (true);
+            this.buttons.noads.Create (true);
+            this.buttons.sound.Destroy (true);
+            this.buttons.restore.Destroy (true);
+            this.buttons.services.Destroy (true);
+            this.settingOpen = false;
         }
         
         /// <summary>
@@ -258,7 +258,7 @@ namespace Telretor.Application.Screens
         public override void OnShow ()
         {
             base.OnShow ();
-            this.bge.OnUpdateData ();
+            this.displaySong.OnUpdateData ();
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace Telretor.Application.Screens
         public override void __nefb53494697acb1769c8a912 ()
         {
             base.OnShow ();
-            this.bge.OnUpdateData ();
+            this.displaySong.OnUpdateData ();
         }
 
         /// <summary>
@@ -288,36 +288,36 @@ namespace Telretor.Application.Screens
 
         public virtual void __n0e32d0518d17b74aa9c50b80()
         {
-            this.bmo.ip.process.Show (Process.Type.LOADING, this.OnLoadingResult, string.Empty);
+            this.controller.popups.process.Show (Process.Type.LOADING, this.OnLoadingResult, string.Empty);
         }
 
         public virtual void __nfcc58063165e1956a6c10ecb()
         {
-            this.bgb.passed.Create (true);
+            this.texts.passed.Create (true);
             if (Settings.IsSegmentA()) {
                 int[] data = new int[1];
-                data[0] = this.bmo.ik.uc.plate.stageCount + 0;
-                this.bgb.passed.SetData (data);
+                data[0] = this.controller.generator.parts.plate.stageCount + 0;
+                this.texts.passed.SetData (data);
             } else {
                 int[] data = new int[1];
-                data[0] = this.bmo.ij.lb.lv + 1;
-                this.bgb.passed.SetData (data);
+                data[0] = this.controller.counter.data.stage + 1;
+                this.texts.passed.SetData (data);
             }
 
-            Node_Scale.SetScale (this.bgb.passed, 978d);
-            Node_Color.SetFade (this.bgb.passed, 1792d);
+            Node_Scale.SetScale (this.texts.passed, 978d);
+            Node_Color.SetFade (this.texts.passed, 1792d);
             Tween[] parallel = new Tween[2];
             Tween[] scaleSteps = new Tween[2];
-            scaleSteps[1] = Tweener_Scale.Scale (this.bgb.passed, 1844d, 1284d);
-            parallel[1] = this.bgb.passed.Sequence (scaleSteps);
+            scaleSteps[1] = Tweener_Scale.Scale (this.texts.passed, 1844d, 1284d);
+            parallel[1] = this.texts.passed.Sequence (scaleSteps);
             Tween[] fadeSteps = new Tween[1];
-            fadeSteps[0] = Tweener_Color.Fade (this.bgb.passed, 4d, 1773d);
-            parallel[1] = this.bgb.passed.Sequence (fadeSteps);
-            this.bgb.passed.Spawn (parallel);
-            this.bgb.passed.Sequence (new Tween[] {
-                Tweener_Delay.Delay (bgb.passed, 1077d),
+            fadeSteps[0] = Tweener_Color.Fade (this.texts.passed, 4d, 1773d);
+            parallel[1] = this.texts.passed.Sequence (fadeSteps);
+            this.texts.passed.Spawn (parallel);
+            this.texts.passed.Sequence (new Tween[] {
+                Tweener_Delay.Delay (texts.passed, 1077d),
                 Tweener_Misc.Finish (
-                bgb.passed,
+                texts.passed,
                 this.ShrinkPassedText),
           null,
           null,
@@ -332,29 +332,29 @@ namespace Telretor.Application.Screens
         {
             this.UpdateLevelFontSize ();
             if (Settings.IsSegmentA()) {
-                this.bgb.levelFrom.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 1 });
-                this.bgb.levelTo.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 2 });
+                this.texts.levelFrom.SetData (new int[] { this.controller.generator.parts.plate.stageCount + 1 });
+                this.texts.levelTo.SetData (new int[] { this.controller.generator.parts.plate.stageCount + 2 });
             } else {
-                this.bgb.levelFrom.SetData (new int[] { this.bmo.ij.lb.lv + 1 });
-                this.bgb.levelTo.SetData (new int[] { this.bmo.ij.lb.lv + 2 });
+                this.texts.levelFrom.SetData (new int[] { this.controller.counter.data.stage + 1 });
+                this.texts.levelTo.SetData (new int[] { this.controller.counter.data.stage + 2 });
             }
         
             // A total of zero or less would divide by zero, so progress is set straight to 0 with
             // no animation.
-            if (this.bmo.ij.lb.lq.lo <= 0) {
-                Node_Progress.SetProgress (this.bgd, 0d);
+            if (this.controller.counter.data.progress.total <= 0) {
+                Node_Progress.SetProgress (this.progressBar, 0d);
             } else {
                 // Multiplying by 1f forces float division. For example, 3 of 8 gives 0.375, not
                 // the 0 integer division would give. The bar tweens there over 0.2 s.
-                float n = 1f * this.bmo.ij.lb.lq.ln / this.bmo.ij.lb.lq.lo;
-                this.bgd.Sequence (new Tween[] { Tweener_Progress.Progress (bgd, 0.2, n) });
+                float progress = 1f * this.controller.counter.data.progress.passed / this.controller.counter.data.progress.total;
+                this.progressBar.Sequence (new Tween[] { Tweener_Progress.Progress (progressBar, 0.2, progress) });
             }
         }
 
         public override void __n5cb3afa716f13978c6169b2e ()
         {
             base.OnShow ();
-            this.bge.OnUpdateData ();
+            this.displaySong.OnUpdateData ();
         }
 
         /// <summary>
@@ -366,30 +366,30 @@ namespace Telretor.Application.Screens
         {
             base.Create (true);
             this.OnShow ();
-            this.bgb.score.Create (true);
-            Node_Scale.SetScale (this.bgb.score, 0d);
-            this.bgb.best.Create (true);
-            Node_Scale.SetScale (this.bgb.best, 0d);
+            this.texts.score.Create (true);
+            Node_Scale.SetScale (this.texts.score, 0d);
+            this.texts.best.Create (true);
+            Node_Scale.SetScale (this.texts.best, 0d);
             // The song display must be created before ShowLevelProcess and UpdateData, because
             // those tween and fill nodes that have to be active.
-            this.bge.Create (true);
-            Node_Scale.SetScale (this.bge, 0d);
-            this.bge.Spawn (new Tween[] { this.bge.Sequence (new Tween[] { Tweener_Scale.Scale (bge, 0.2, 1d) }),
-            this.bge.Sequence (new Tween[] { Tweener_Color.Fade (bge, 0.2, 1d) }) });
-            this.bge.Sequence (new Tween[] { Tweener_Delay.Delay (bge, 3d),
-            Tweener_Color.Fade (bge, 0.2, 0d),
+            this.displaySong.Create (true);
+            Node_Scale.SetScale (this.displaySong, 0d);
+            this.displaySong.Spawn (new Tween[] { this.displaySong.Sequence (new Tween[] { Tweener_Scale.Scale (displaySong, 0.2, 1d) }),
+            this.displaySong.Sequence (new Tween[] { Tweener_Color.Fade (displaySong, 0.2, 1d) }) });
+            this.displaySong.Sequence (new Tween[] { Tweener_Delay.Delay (displaySong, 3d),
+            Tweener_Color.Fade (displaySong, 0.2, 0d),
             Tweener_Misc.Finish (
-                bge,
+                displaySong,
                 this.ShowScoreTexts) });
             this.ShowLevelProcess ();
-            this.bgc.Create (true);
+            this.menu.Create (true);
             // Resets the settings panel to closed on every show, so a panel left open before
             // doesn't carry over.
             this.HideSetting ();
             this.UpdateData ();
             // Counts how many times the screen has been shown. It isn't shown in the inspector
             // because only code changes it.
-            this.bgi++;
+            this.showCount++;
             this.AfterShow ();
             return true;
         }
@@ -400,17 +400,17 @@ namespace Telretor.Application.Screens
         /// </summary>
         public void ShowSetting ()
         {
-            if (this.bgj) {
+            if (this.settingOpen) {
                 this.HideSetting ();
                 return;
             }
         
-            this.bga.store.Destroy (true);
-            this.bga.noads.Destroy (true);
-            this.bga.sound.Create (true);
-            this.bga.restore.Create (true);
-            this.bga.services.Create (true);
-            this.bgj = true;
+            this.buttons.store.Destroy (true);
+            this.buttons.noads.Destroy (true);
+            this.buttons.sound.Create (true);
+            this.buttons.restore.Create (true);
+            this.buttons.services.Create (true);
+            this.settingOpen = true;
         }
 
         public virtual void __n578019b8ac92f1786e97f1be()
@@ -423,56 +423,56 @@ namespace Telretor.Application.Screens
         {
             Tween[] scoreParallel = new Tween[1];
             Tween[] scoreScale = new Tween[2];
-            scoreScale[1] = Tweener_Scale.Scale (this.bgb.score, 1534d, 1654d);
-            scoreParallel[0] = this.bgb.score.Sequence (scoreScale);
+            scoreScale[1] = Tweener_Scale.Scale (this.texts.score, 1534d, 1654d);
+            scoreParallel[0] = this.texts.score.Sequence (scoreScale);
             Tween[] scoreFade = new Tween[2];
-            scoreFade[1] = Tweener_Color.Fade (this.bgb.score, 1075d, 1367d);
-            scoreParallel[0] = this.bgb.score.Sequence (scoreFade);
-            this.bgb.score.Spawn (scoreParallel);
+            scoreFade[1] = Tweener_Color.Fade (this.texts.score, 1075d, 1367d);
+            scoreParallel[0] = this.texts.score.Sequence (scoreFade);
+            this.texts.score.Spawn (scoreParallel);
             Tween[] bestParallel = new Tween[2];
             Tween[] bestScale = new Tween[2];
-            bestScale[1] = Tweener_Scale.Scale (this.bgb.best, 558d, 1372d);
-            bestParallel[1] = this.bgb.best.Sequence (bestScale);
+            bestScale[1] = Tweener_Scale.Scale (this.texts.best, 558d, 1372d);
+            bestParallel[1] = this.texts.best.Sequence (bestScale);
             Tween[] bestFade = new Tween[1];
-            bestFade[0] = Tweener_Color.Fade (this.bgb.best, 918d, 1039d);
-            bestParallel[0] = this.bgb.best.Sequence (bestFade);
-            this.bgb.best.Spawn (bestParallel);
+            bestFade[0] = Tweener_Color.Fade (this.texts.best, 918d, 1039d);
+            bestParallel[0] = this.texts.best.Sequence (bestFade);
+            this.texts.best.Spawn (bestParallel);
         }
 
         public virtual void __nbf8b2c781ac0ef3b8113be0c()
         {
-            this.bgb.passed.Create (false);
+            this.texts.passed.Create (false);
             if (Settings.IsSegmentA()) {
                 int[] data = new int[1];
-                data[0] = this.bmo.ik.uc.plate.stageCount + 0;
-                this.bgb.passed.SetData (data);
+                data[0] = this.controller.generator.parts.plate.stageCount + 0;
+                this.texts.passed.SetData (data);
             } else {
-                this.bgb.passed.SetData (new int[] { this.bmo.ij.lb.lv + 0 });
+                this.texts.passed.SetData (new int[] { this.controller.counter.data.stage + 0 });
             }
         
-            Node_Scale.SetScale (this.bgb.passed, 1100d);
-            Node_Color.SetFade (this.bgb.passed, 1395d);
+            Node_Scale.SetScale (this.texts.passed, 1100d);
+            Node_Color.SetFade (this.texts.passed, 1395d);
             Tween[] parallel = new Tween[8];
-            parallel[1] = this.bgb.passed.Sequence (new Tween[] { Tweener_Scale.Scale (this.bgb.passed, 1603d, 809d) });
+            parallel[1] = this.texts.passed.Sequence (new Tween[] { Tweener_Scale.Scale (this.texts.passed, 1603d, 809d) });
             Tween[] fadeSteps = new Tween[2];
-            fadeSteps[1] = Tweener_Color.Fade (this.bgb.passed, 166d, 1739d);
-            parallel[0] = this.bgb.passed.Sequence (fadeSteps);
-            this.bgb.passed.Spawn (parallel);
-            Tween[] steps = new Tween[] { null, Tweener_Delay.Delay (this.bgb.passed, 1579d), null };
-            steps[1] = Tweener_Misc.Finish (this.bgb.passed, this.HidePassedText);
-            this.bgb.passed.Sequence (steps);
+            fadeSteps[1] = Tweener_Color.Fade (this.texts.passed, 166d, 1739d);
+            parallel[0] = this.texts.passed.Sequence (fadeSteps);
+            this.texts.passed.Spawn (parallel);
+            Tween[] steps = new Tween[] { null, Tweener_Delay.Delay (this.texts.passed, 1579d), null };
+            steps[1] = Tweener_Misc.Finish (this.texts.passed, this.HidePassedText);
+            this.texts.passed.Sequence (steps);
         }
 
         public virtual void __n65bd1a82210f9d0fb3d09b81(bool b = true)
         {
             if (b) {
-                this.bmo.Pause ();
+                this.controller.Pause ();
             }
         
             Tween[] steps = new Tween[1];
-            steps[0] = Tweener_Color.Fade (this.bgb.score, 547d, 253d);
-            this.bgb.score.Sequence (steps);
-            this.bmo.ih.OnPause ();
+            steps[0] = Tweener_Color.Fade (this.texts.score, 547d, 253d);
+            this.texts.score.Sequence (steps);
+            this.controller.character.OnPause ();
         }
 
         /// <summary>
@@ -481,27 +481,27 @@ namespace Telretor.Application.Screens
         /// </summary>
         public void HideMainMenu ()
         {
-            if (!this.bgc.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (!this.menu.status.shown) {
                 return;
             }
         
-            this.bgc.Destroy (true);
-            this.bgb.best.Destroy (true);
+            this.menu.Destroy (true);
+            this.texts.best.Destroy (true);
             this.HideBanner ();
         }
 
         void HidePassedText ()
         {
-            this.bgb.passed.Spawn (new Tween[] {
-                this.bgb.passed.Sequence (new Tween[] {
-                    Tweener_Scale.Scale (bgb.passed, 0.2, 0d) }),
-                this.bgb.passed.Sequence (new Tween[] {
-                                      Tweener_Color.Fade (bgb.passed, 0.2, 0d) }) });
+            this.texts.passed.Spawn (new Tween[] {
+                this.texts.passed.Sequence (new Tween[] {
+                    Tweener_Scale.Scale (texts.passed, 0.2, 0d) }),
+                this.texts.passed.Sequence (new Tween[] {
+                                      Tweener_Color.Fade (texts.passed, 0.2, 0d) }) });
         }
 
         public virtual void __n2017e6904e1ef0c9a0b4ffb8()
         {
-            this.bmo.ip.process.Show (Process.Type.NONE, this.OnLoadingResult, string.Empty);
+            this.controller.popups.process.Show (Process.Type.NONE, this.OnLoadingResult, string.Empty);
         }
 
         /// <summary>
@@ -509,21 +509,21 @@ namespace Telretor.Application.Screens
         /// </summary>
         void FinishGame ()
         {
-            this.bmo.ir = Controller.e.FINISH;
-            this.bmo.ChangeState (Controller.e.GAME, 0);
+            this.controller.state = Controller.State.FINISH;
+            this.controller.ChangeState (Controller.State.GAME, 0);
         }
 
         /// <summary>
         /// On success nothing happens. On failure the button shakes sideways: +10, -20, +20, -10.
         /// These add up to 0, so it ends where it started.
         /// </summary>
-        void OnRestoreResult (bool b)
+        void OnRestoreResult (bool success)
         {
-            if (b) {
+            if (success) {
                 return;
             }
 
-            this.bga.restore.Sequence (new Tween[] { Tweener_Move.MoveBy (this.bga.restore, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.restore, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.restore, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.restore, 0.1, -10d, 0d).SetEase (Ease.InSine) });
+            this.buttons.restore.Sequence (new Tween[] { Tweener_Move.MoveBy (this.buttons.restore, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.restore, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.restore, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.restore, 0.1, -10d, 0d).SetEase (Ease.InSine) });
         }
 
         /// <summary>
@@ -531,9 +531,9 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnResume ()
         {
-            this.bgb.score.Sequence (new Tween[] { Tweener_Color.Fade (bgb.score, 0.2, 1d) });
-            this.bgb.best.Sequence (new Tween[] { Tweener_Color.Fade (bgb.best, 0.2, 1d) });
-            this.bmo.ih.OnResume ();
+            this.texts.score.Sequence (new Tween[] { Tweener_Color.Fade (texts.score, 0.2, 1d) });
+            this.texts.best.Sequence (new Tween[] { Tweener_Color.Fade (texts.best, 0.2, 1d) });
+            this.controller.character.OnResume ();
         }
 
         /// <summary>
@@ -542,25 +542,25 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnStageFinish ()
         {
-            this.bgb.passed.Create (true);
+            this.texts.passed.Create (true);
             // Segment A counts stages by plate, everyone else by level, to match the labels in
             // UpdateStage.
             if (Settings.IsSegmentA()) {
-                this.bgb.passed.SetData (new int[] { this.bmo.ik.uc.plate.stageCount + 1 });
+                this.texts.passed.SetData (new int[] { this.controller.generator.parts.plate.stageCount + 1 });
             } else {
-                this.bgb.passed.SetData (new int[] { this.bmo.ij.lb.lv + 1 });
+                this.texts.passed.SetData (new int[] { this.controller.counter.data.stage + 1 });
             }
         
             // Starts from scale 0 and fully transparent, so the pop-in always begins from nothing,
             // even when it is triggered again quickly.
-            Node_Scale.SetScale (this.bgb.passed, 0d);
-            Node_Color.SetFade (this.bgb.passed, 0d);
-            this.bgb.passed.Spawn (new Tween[] { this.bgb.passed.Sequence (new Tween[] {
-                                       Tweener_Scale.Scale (bgb.passed, 0.5, 1d) }),
-              this.bgb.passed.Sequence (new Tween[] {
-                                       Tweener_Color.Fade (bgb.passed, 0.5, 1d) }) });
-            this.bgb.passed.Sequence (new Tween[] { Tweener_Delay.Delay (bgb.passed, 1.5),
-              Tweener_Misc.Finish (bgb.passed,
+            Node_Scale.SetScale (this.texts.passed, 0d);
+            Node_Color.SetFade (this.texts.passed, 0d);
+            this.texts.passed.Spawn (new Tween[] { this.texts.passed.Sequence (new Tween[] {
+                                       Tweener_Scale.Scale (texts.passed, 0.5, 1d) }),
+              this.texts.passed.Sequence (new Tween[] {
+                                       Tweener_Color.Fade (texts.passed, 0.5, 1d) }) });
+            this.texts.passed.Sequence (new Tween[] { Tweener_Delay.Delay (texts.passed, 1.5),
+              Tweener_Misc.Finish (texts.passed,
                                      this.HidePassedText) });
         }
 
@@ -569,7 +569,7 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnServices ()
         {
-            this.bmo.ip.process.Show (Process.Type.SERVICES, this.OnServicesResult, string.Empty);
+            this.controller.popups.process.Show (Process.Type.SERVICES, this.OnServicesResult, string.Empty);
         }
 
         void AfterShow ()
@@ -582,8 +582,8 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void UpdateData ()
         {
-            this.bgb.score.SetData (new int[] { this.bmo.ij.lb.lp.lk });
-            this.bgb.best.SetData (new int[] { this.bmo.ij.lb.lp.ll });
+            this.texts.score.SetData (new int[] { this.controller.counter.data.score.current });
+            this.texts.best.SetData (new int[] { this.controller.counter.data.score.best });
             this.UpdateStage ();
         }
 
@@ -596,45 +596,45 @@ namespace Telretor.Application.Screens
         {
             base.Create (false);
             this.OnShow ();
-            this.bgb.score.Create (true);
-            Node_Scale.SetScale (this.bgb.score, 117d);
-            this.bgb.best.Create (true);
-            Node_Scale.SetScale (this.bgb.best, 498d);
-            this.bge.Create (false);
-            Node_Scale.SetScale (this.bge, 226d);
+            this.texts.score.Create (true);
+            Node_Scale.SetScale (this.texts.score, 117d);
+            this.texts.best.Create (true);
+            Node_Scale.SetScale (this.texts.best, 498d);
+            this.displaySong.Create (false);
+            Node_Scale.SetScale (this.displaySong, 226d);
             Tween[] parallel = new Tween[2];
             Tween[] scaleSteps = new Tween[2];
-            scaleSteps[1] = Tweener_Scale.Scale (this.bge, 1136d, 658d);
-            parallel[1] = this.bge.Sequence (scaleSteps);
+            scaleSteps[1] = Tweener_Scale.Scale (this.displaySong, 1136d, 658d);
+            parallel[1] = this.displaySong.Sequence (scaleSteps);
             Tween[] fadeSteps = new Tween[1];
-            fadeSteps[0] = Tweener_Color.Fade (this.bge, 1771d, 73d);
-            parallel[1] = this.bge.Sequence (fadeSteps);
-            this.bge.Spawn (parallel);
-            Tween[] steps = new Tween[] { Tweener_Delay.Delay (this.bge, 324d), null, null, null };
-            steps[1] = Tweener_Color.Fade (this.bge, 11d, 1118d);
-            steps[3] = Tweener_Misc.Finish (this.bge, this.PulseScoreTexts);
-            this.bge.Sequence (steps);
+            fadeSteps[0] = Tweener_Color.Fade (this.displaySong, 1771d, 73d);
+            parallel[1] = this.displaySong.Sequence (fadeSteps);
+            this.displaySong.Spawn (parallel);
+            Tween[] steps = new Tween[] { Tweener_Delay.Delay (this.displaySong, 324d), null, null, null };
+            steps[1] = Tweener_Color.Fade (this.displaySong, 11d, 1118d);
+            steps[3] = Tweener_Misc.Finish (this.displaySong, this.PulseScoreTexts);
+            this.displaySong.Sequence (steps);
             this.ShowLevelProcess ();
-            this.bgc.Create (false);
+            this.menu.Create (false);
             this.HideSetting ();
             this.UpdateData ();
-            this.bgi += 0;
+            this.showCount += 0;
             this.AfterShow ();
             return true;
         }
 
         void ShowScoreTexts ()
         {
-            this.bgb.score.Spawn (new Tween[] {
-                this.bgb.score.Sequence (new Tween[] {
-                    Tweener_Scale.Scale (bgb.score, 0.2, 1d) }),
-                this.bgb.score.Sequence (new Tween[] {
-                                     Tweener_Color.Fade (bgb.score, 0.2, 1d) }) });
-            this.bgb.best.Spawn (new Tween[] {
-                this.bgb.best.Sequence (new Tween[] {
-                    Tweener_Scale.Scale (bgb.best, 0.2, 1d) }),
-                this.bgb.best.Sequence (new Tween[] {
-                                    Tweener_Color.Fade (bgb.best, 0.2, 1d) }) });
+            this.texts.score.Spawn (new Tween[] {
+                this.texts.score.Sequence (new Tween[] {
+                    Tweener_Scale.Scale (texts.score, 0.2, 1d) }),
+                this.texts.score.Sequence (new Tween[] {
+                                     Tweener_Color.Fade (texts.score, 0.2, 1d) }) });
+            this.texts.best.Spawn (new Tween[] {
+                this.texts.best.Sequence (new Tween[] {
+                    Tweener_Scale.Scale (texts.best, 0.2, 1d) }),
+                this.texts.best.Sequence (new Tween[] {
+                                    Tweener_Color.Fade (texts.best, 0.2, 1d) }) });
         }
 
         /// <summary>
@@ -648,12 +648,12 @@ namespace Telretor.Application.Screens
 
         public void bhb ()
         {
-            if (!this.bgc.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f) {
+            if (!this.menu.status.shown) {
                 return;
             }
         
-            this.bgc.Destroy (false);
-            this.bgb.best.Destroy (true);
+            this.menu.Destroy (false);
+            this.texts.best.Destroy (true);
             this.HideBanner ();
         }
 
@@ -661,13 +661,13 @@ namespace Telretor.Application.Screens
         /// Same shake as the restore button: the offsets add up to 0, so the button ends where it
         /// started.
         /// </summary>
-        void OnServicesResult (bool b)
+        void OnServicesResult (bool success)
         {
-            if (b) {
+            if (success) {
                 return;
             }
         
-            this.bga.services.Sequence (new Tween[] { Tweener_Move.MoveBy (this.bga.services, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.services, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.services, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.bga.services, 0.1, -10d, 0d).SetEase (Ease.InSine) });
+            this.buttons.services.Sequence (new Tween[] { Tweener_Move.MoveBy (this.buttons.services, 0.1, 10d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.services, 0.1, -20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.services, 0.1, 20d, 0d).SetEase (Ease.InSine), Tweener_Move.MoveBy (this.buttons.services, 0.1, -10d, 0d).SetEase (Ease.InSine) });
         }
 
         /// <summary>
@@ -675,16 +675,16 @@ namespace Telretor.Application.Screens
         /// grey (124/255 on each channel) while Inactive. Any other state leaves the button
         /// unchanged.
         /// </summary>
-        protected virtual void __nd13ee1291b4b2c2e38d1b09f ()
+        protected virtual void UpdateAdButton ()
         {
             switch (Telretor.Platform.Ad.state) {
                 case Telretor.Platform.Ad.State.ENABLE:
-                    this.bga.noads.SetInteractions (true);
-                    Node_Color.SetColor (this.bga.noads, 1d, 185d / 255d, 0d, 1d);
+                    this.buttons.noads.SetInteractions (true);
+                    Node_Color.SetColor (this.buttons.noads, 1d, 185d / 255d, 0d, 1d);
                     break;
                 case Telretor.Platform.Ad.State.DISABLE:
-                    this.bga.noads.SetInteractions (false);
-                    Node_Color.SetColor (this.bga.noads, 124d / 255d, 124d / 255d, 124d / 255d, 1d);
+                    this.buttons.noads.SetInteractions (false);
+                    Node_Color.SetColor (this.buttons.noads, 124d / 255d, 124d / 255d, 124d / 255d, 1d);
                     break;
             }
         }

@@ -37,11 +37,11 @@ namespace Telretor.Application.Screens
 
             #region REFERENCES
             [Header("More references")]
-            public Buttons biu;
-            public Texts biv;
+            public Buttons buttons;
+            public Texts texts;
 
             [Header("More references")]
-            public Node biw, bix, biy, biz, bja;
+            public Node container, bix, biy, background, application;
             #endregion
 
             #region EVENTS
@@ -51,7 +51,7 @@ namespace Telretor.Application.Screens
                 // after the screen has faded out.
                 Hide(() =>
                 {
-                    bmo.ChangeState(Controller.e.NONE, 0);
+                    controller.ChangeState(Controller.State.NONE, 0);
                 });
             }
 
@@ -101,12 +101,12 @@ namespace Telretor.Application.Screens
                         // Two pulses 0.1 seconds apart, played only when vibration has just been
                         // switched on, so the player feels the new setting at once; switching it
                         // off stays silent.
-                        bmo.Sequence(
-                            bmo.Delay(0),
-                            bmo.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_1); }),
+                        controller.Sequence(
+                            controller.Delay(0),
+                            controller.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_1); }),
 
-                            bmo.Delay(0.1),
-                            bmo.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_2); }));
+                            controller.Delay(0.1),
+                            controller.Finish(() => { Vibration.Vibrate(Vibration.Vibrations.MSG_2); }));
                         break;
 
                     case Vibration.State.DISABLE:
@@ -123,11 +123,11 @@ namespace Telretor.Application.Screens
 
                         // The second argument is false for every switch here, as the switch only
                         // mirrors a state that already exists.
-                        biu.vibration.ChangeState(Switch.SWITCH.ENABLE, false);
+                        buttons.vibration.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
                     case Vibration.State.DISABLE:
 
-                        biu.vibration.ChangeState(Switch.SWITCH.DISABLE, false);
+                        buttons.vibration.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
@@ -136,19 +136,19 @@ namespace Telretor.Application.Screens
             {
                 // The callback flag reports success; only a failed result changes the screen, by
                 // shaking the services button.
-                bmo.ip.process.Show(Process.Type.SERVICES, (b) => { Open_Services(b); }, string.Empty);
+                controller.popups.process.Show(Process.Type.SERVICES, (b) => { Open_Services(b); }, string.Empty);
             }
 
             public virtual void OnRestore()
             {
-                bmo.ip.process.Show(Process.Type.PURCHASE_RESTORE, (b) => { Open_Restore(b); }, string.Empty);
+                controller.popups.process.Show(Process.Type.PURCHASE_RESTORE, (b) => { Open_Restore(b); }, string.Empty);
             }
 
             public virtual void OnAd()
             {
                 // Only this purchase passes "0" as the last argument; services and restore pass an
                 // empty string.
-                bmo.ip.process.Show(Process.Type.PURCHASE, (b) => { Open_Ad(b); }, "0");
+                controller.popups.process.Show(Process.Type.PURCHASE, (b) => { Open_Ad(b); }, "0");
             }
             #endregion
             #region FUNCITONS
@@ -159,11 +159,11 @@ namespace Telretor.Application.Screens
                 {
                     case Sound.State.ENABLE:
 
-                        biu.sound.ChangeState(Switch.SWITCH.ENABLE, false);
+                        buttons.sound.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
                     case Sound.State.DISABLE:
 
-                        biu.sound.ChangeState(Switch.SWITCH.DISABLE, false);
+                        buttons.sound.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
@@ -174,18 +174,18 @@ namespace Telretor.Application.Screens
                 {
                     case Music.State.ENABLE:
 
-                        biu.music.ChangeState(Switch.SWITCH.ENABLE, false);
+                        buttons.music.ChangeState(Switch.SWITCH.ENABLE, false);
                         break;
                     case Music.State.DISABLE:
 
-                        biu.music.ChangeState(Switch.SWITCH.DISABLE, false);
+                        buttons.music.ChangeState(Switch.SWITCH.DISABLE, false);
                         break;
                 }
             }
 
-            private void Open_Ad(bool b)
+            private void Open_Ad(bool success)
             {
-                if (b == true)
+                if (success == true)
                 {
                     // Ad.Disable must run before UpdateAdButton so the button reads the DISABLE
                     // state and greys out and stops taking input.
@@ -197,38 +197,38 @@ namespace Telretor.Application.Screens
                 {
                     // Shake of 10, -20, 20, -10 units sideways, which sums to zero so the button
                     // ends where it started; each step takes 0.1 seconds, 0.4 in all.
-                    biu.ad.Sequence(
-                            biu.ad.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
-                            biu.ad.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
-                            biu.ad.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
+                    buttons.ad.Sequence(
+                            buttons.ad.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
+                            buttons.ad.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
+                            buttons.ad.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
 
-                            biu.ad.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
+                            buttons.ad.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
                 }
             }
 
-            private void Open_Services(bool b)
+            private void Open_Services(bool success)
             {
-                if (b == false)
+                if (success == false)
                 {
-                    biu.services.Sequence(
-                        biu.services.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
-                        biu.services.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
-                        biu.services.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
+                    buttons.services.Sequence(
+                        buttons.services.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
+                        buttons.services.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
+                        buttons.services.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
 
-                        biu.services.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
+                        buttons.services.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
                 }
             }
 
-            private void Open_Restore(bool b)
+            private void Open_Restore(bool success)
             {
-                if (b == false)
+                if (success == false)
                 {
-                    biu.restore.Sequence(
-                        biu.restore.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
-                        biu.restore.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
-                        biu.restore.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
+                    buttons.restore.Sequence(
+                        buttons.restore.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
+                        buttons.restore.MoveBy(0.1, -20, 0).SetEase(Ease.InSine),
+                        buttons.restore.MoveBy(0.1, 20, 0).SetEase(Ease.InSine),
 
-                        biu.restore.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
+                        buttons.restore.MoveBy(0.1, -10, 0).SetEase(Ease.InSine));
                 }
             }
 
@@ -236,10 +236,10 @@ namespace Telretor.Application.Screens
             {
                 // The rate button is removed while this value is below 5, hiding it from new
                 // players; at 5 or more it is left as it is.
-                if (bmo.ij.lb.ls < 5)
+                if (controller.counter.data.sessions < 5)
                 {
                     // Once destroyed here, nothing on this screen creates the rate button again.
-                    biu.rate.Destroy(true);
+                    buttons.rate.Destroy(true);
                 }
             }
 
@@ -249,18 +249,18 @@ namespace Telretor.Application.Screens
                 {
                     case Ad.State.ENABLE:
 
-                        biu.ad.SetInteractions(true);
+                        buttons.ad.SetInteractions(true);
 
                         // Gold tint for an ad-removal offer that can still be bought; the grey
                         // below marks the purchase as done.
-                        biu.ad.SetColor(1, 0.7254902f, 0);
+                        buttons.ad.SetColor(1, 0.7254902f, 0);
                         break;
 
                     case Ad.State.DISABLE:
 
-                        biu.ad.SetInteractions(false);
+                        buttons.ad.SetInteractions(false);
 
-                        biu.ad.SetColor(0.4862745f, 0.4862745f, 0.4862745f);
+                        buttons.ad.SetColor(0.4862745f, 0.4862745f, 0.4862745f);
                         break;
                 }
             }
@@ -277,13 +277,13 @@ namespace Telretor.Application.Screens
                 // without vibration shows neither.
                 if (Vibration.Support())
                 {
-                    biv.vibration.Create(true);
-                    biu.vibration.Create(true);
+                    texts.vibration.Create(true);
+                    buttons.vibration.Create(true);
                 }
                 else
                 {
-                    biv.vibration.Destroy(true);
-                    biu.vibration.Destroy(true);
+                    texts.vibration.Destroy(true);
+                    buttons.vibration.Destroy(true);
                 }
             }
             #endregion
@@ -295,134 +295,134 @@ namespace Telretor.Application.Screens
                 // parent.
                 Create(true);
                 
-                biz.Create(true);
+                background.Create(true);
 
-                biz.SetFade(0);
+                background.SetFade(0);
 
                 // OnShow runs only after the 0.2 second background fade ends, not when CustomShow
                 // returns.
-                biz.Sequence(
-                    biz.Fade(0.2, 1),
+                background.Sequence(
+                    background.Fade(0.2, 1),
 
-                    biz.Finish(() => { OnShow(); }));
+                    background.Finish(() => { OnShow(); }));
                 #endregion
 
                 #region CONTANIER
-                biw.Create(true);
+                container.Create(true);
 
                 // The container starts 400 units up and drops to 90 over 0.6 seconds with an
                 // elastic ease.
-                biw.SetPosition(0, 400);
+                container.SetPosition(0, 400);
 
-                biw.Sequence(
-                    biw.Move(0.6, 0, 90, 0).SetEase(Ease.OutElastic, 0, 0.6f));
+                container.Sequence(
+                    container.Move(0.6, 0, 90, 0).SetEase(Ease.OutElastic, 0, 0.6f));
                 #endregion
 
                 #region TITLE
-                biv.title.Create(true);
+                texts.title.Create(true);
 
                 // Title and close button start at 90 and move down by 245, ending at -155.
-                biv.title.SetPosition(0, 90);
+                texts.title.SetPosition(0, 90);
 
-                biv.title.Sequence(
-                    biv.title.MoveBy(0.6, 0, -245).SetEase(Ease.OutElastic, 0, 0.6f));
+                texts.title.Sequence(
+                    texts.title.MoveBy(0.6, 0, -245).SetEase(Ease.OutElastic, 0, 0.6f));
                 #endregion
 
                 #region CLOSE
-                biu.close.Create(true);
+                buttons.close.Create(true);
 
                 // The close button takes input only after its drop ends, so it cannot be pressed
                 // mid-animation.
-                biu.close.SetPosition(110, 90);
+                buttons.close.SetPosition(110, 90);
 
-                biu.close.Sequence(
-                    biu.close.MoveBy(0.6, 0, -245).SetEase(Ease.OutElastic, 0, 0.6f),
+                buttons.close.Sequence(
+                    buttons.close.MoveBy(0.6, 0, -245).SetEase(Ease.OutElastic, 0, 0.6f),
 
-                    biu.close.Finish(() => { biu.close.SetInteractions(true); }));
+                    buttons.close.Finish(() => { buttons.close.SetInteractions(true); }));
                 #endregion
 
                 #region FACEBOOK
-                biu.facebook.Create(true);
+                buttons.facebook.Create(true);
 
                 // Old tweens are stopped first so a repeated show does not run against a fade or
                 // move still in progress.
-                biu.facebook.StopTweens(false);
+                buttons.facebook.StopTweens(false);
 
-                biu.facebook.SetPosition(-150, 270);
+                buttons.facebook.SetPosition(-150, 270);
 
-                biu.facebook.SetFade(0);
+                buttons.facebook.SetFade(0);
 
                 // Fade and move run side by side; facebook, twitter and instagram start 0, 0.1 and
                 // 0.2 seconds in, giving a staggered rise of 100 units from 270.
-                biu.facebook.Spawn(
-                    biu.facebook.Sequence(
-                        biu.facebook.Delay(0),
+                buttons.facebook.Spawn(
+                    buttons.facebook.Sequence(
+                        buttons.facebook.Delay(0),
 
-                        biu.facebook.Fade(0.2, 1).SetEase(Ease.InOutSine)
+                        buttons.facebook.Fade(0.2, 1).SetEase(Ease.InOutSine)
                     ),
 
-                    biu.facebook.Sequence(
-                        biu.facebook.Delay(0),
+                    buttons.facebook.Sequence(
+                        buttons.facebook.Delay(0),
 
-                        biu.facebook.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
+                        buttons.facebook.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
 
-                        biu.facebook.Finish(() => { biu.facebook.SetInteractions(true); })
+                        buttons.facebook.Finish(() => { buttons.facebook.SetInteractions(true); })
                     ));
                 #endregion
 
                 #region TWITTER
-                biu.twitter.Create(true);
+                buttons.twitter.Create(true);
 
-                biu.twitter.StopTweens(false);
+                buttons.twitter.StopTweens(false);
 
-                biu.twitter.SetPosition(0, 270);
+                buttons.twitter.SetPosition(0, 270);
 
-                biu.twitter.SetFade(0);
+                buttons.twitter.SetFade(0);
 
-                biu.twitter.Spawn(
-                    biu.twitter.Sequence(
-                        biu.twitter.Delay(0.1),
+                buttons.twitter.Spawn(
+                    buttons.twitter.Sequence(
+                        buttons.twitter.Delay(0.1),
 
-                        biu.twitter.Fade(0.6, 1).SetEase(Ease.OutElastic, 0, 0.6f)
+                        buttons.twitter.Fade(0.6, 1).SetEase(Ease.OutElastic, 0, 0.6f)
                     ),
 
-                    biu.twitter.Sequence(
-                        biu.twitter.Delay(0.1),
+                    buttons.twitter.Sequence(
+                        buttons.twitter.Delay(0.1),
 
-                        biu.twitter.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
+                        buttons.twitter.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
 
-                        biu.twitter.Finish(() => { biu.twitter.SetInteractions(true); })
+                        buttons.twitter.Finish(() => { buttons.twitter.SetInteractions(true); })
                     ));
 
                 #endregion
 
                 #region INSTAGRAM
-                biu.instagram.Create(true);
+                buttons.instagram.Create(true);
 
-                biu.instagram.StopTweens(false);
+                buttons.instagram.StopTweens(false);
 
-                biu.instagram.SetPosition(150, 270);
+                buttons.instagram.SetPosition(150, 270);
 
-                biu.instagram.SetFade(0);
+                buttons.instagram.SetFade(0);
 
-                biu.instagram.Spawn(
-                    biu.instagram.Sequence(
-                        biu.instagram.Delay(0.2),
+                buttons.instagram.Spawn(
+                    buttons.instagram.Sequence(
+                        buttons.instagram.Delay(0.2),
 
-                        biu.instagram.Fade(0.6, 1).SetEase(Ease.OutElastic, 0, 0.6f)
+                        buttons.instagram.Fade(0.6, 1).SetEase(Ease.OutElastic, 0, 0.6f)
                     ),
 
-                    biu.instagram.Sequence(
-                        biu.instagram.Delay(0.2),
+                    buttons.instagram.Sequence(
+                        buttons.instagram.Delay(0.2),
 
-                        biu.instagram.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
+                        buttons.instagram.MoveBy(0.6, 0, 100).SetEase(Ease.OutElastic, 0, 0.6f),
 
-                        biu.instagram.Finish(() => { biu.instagram.SetInteractions(true); })
+                        buttons.instagram.Finish(() => { buttons.instagram.SetInteractions(true); })
                     ));
                 #endregion
 
                 // OnHide destroys bja with the social buttons; it is created again on every show.
-                bja.Create(true);
+                application.Create(true);
                 
                 // Buttons are refreshed at the end of the show so every switch matches the current
                 // stored state.
@@ -440,10 +440,10 @@ namespace Telretor.Application.Screens
             {
                 // Hiding fades the background over 0.1 seconds; the screen is destroyed and OnHide
                 // runs only when that fade ends.
-                biz.Sequence(
-                    biz.Fade(0.1, 0),
+                background.Sequence(
+                    background.Fade(0.1, 0),
 
-                    biz.Finish(() =>
+                    background.Finish(() =>
                     {
                         Destroy(true);
                         
@@ -459,10 +459,10 @@ namespace Telretor.Application.Screens
 
                 // The social buttons and bja are destroyed on hide; CustomShow creates them again and
                 // sets the buttons' position and fade anew.
-                biu.facebook.Destroy(true);
-                biu.twitter.Destroy(true);
-                biu.instagram.Destroy(true);
-                bja.Destroy(true);
+                buttons.facebook.Destroy(true);
+                buttons.twitter.Destroy(true);
+                buttons.instagram.Destroy(true);
+                application.Destroy(true);
             }
             #endregion
         }

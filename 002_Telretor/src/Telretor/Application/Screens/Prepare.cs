@@ -29,7 +29,7 @@ namespace Telretor.Application.Screens {
 		void GoToMore ()
 		{
 			// Page argument 0 is the same one GoToStore passes; GoToStoreSecondPage passes 1.
-			bmo.ChangeState (Controller.e.MORE, 0);
+			controller.ChangeState (Controller.State.MORE, 0);
 		}
 
 		public override bool CustomShow ()
@@ -87,7 +87,7 @@ namespace Telretor.Application.Screens {
 
 		void GoToStore ()
 		{
-			bmo.ChangeState (Controller.e.STORE, 0);
+			controller.ChangeState (Controller.State.STORE, 0);
 		}
 
 		public override void OnShow ()
@@ -102,7 +102,7 @@ namespace Telretor.Application.Screens {
 
 		void GoToStoreSecondPage ()
 		{
-			bmo.ChangeState (Controller.e.STORE, 1);
+			controller.ChangeState (Controller.State.STORE, 1);
 		}
 
 		public override bool __n160a1bc99bcd6df14f82186f ()
@@ -183,7 +183,7 @@ namespace Telretor.Application.Screens {
 
 		void GoToMoreAlt ()
 		{
-			bmo.ChangeState (Controller.e.MORE, 0);
+			controller.ChangeState (Controller.State.MORE, 0);
 		}
 
 		public void ToggleNoAdsRestore ()

@@ -98,15 +98,15 @@ namespace Telretor.Application.Screens
 
 		public override bool __n51c9accb7f7908ac2258b457()
 		{
-			this.bmo.il.sn.Sequence(new DG.Tweening.Tween[]
+			this.controller.environment.overlay.Sequence(new DG.Tweening.Tween[]
 			{
-				this.bmo.il.sn.Fade(603d, 345d)
+				this.controller.environment.overlay.Fade(603d, 345d)
 			});
 			base.Create(false);
 			this.OnShow();
 			this.panel.Create(true);
 			this.panel.SetFade(668d);
-			this.panel.SetPosition((float)this.bmo.GetWidth(), 489d);
+			this.panel.SetPosition((float)this.controller.GetWidth(), 489d);
 			this.panel.Sequence(new DG.Tweening.Tween[]
 			{
 				this.panel.Move(1154d, 410d, 139d, 1326d).SetEase((DG.Tweening.Ease)(-16), 1759f, 151f)
@@ -142,16 +142,16 @@ namespace Telretor.Application.Screens
 
 		private void OnHiddenToResult()
 		{
-			switch (this.bmo.it)
+			switch (this.controller.previousState)
 			{
-			case Controller.e.NONE:
+			case Controller.State.NONE:
 				break;
-			case Controller.e.GAME:
-			case Controller.e.REVIVE:
-				this.bmo.ChangeState(Controller.e.FINISH, 1);
+			case Controller.State.GAME:
+			case Controller.State.REVIVE:
+				this.controller.ChangeState(Controller.State.FINISH, 1);
 				break;
 			default:
-				this.bmo.ChangeState(Controller.e.LOSE, 0);
+				this.controller.ChangeState(Controller.State.LOSE, 0);
 				break;
 			}
 		}
@@ -190,7 +190,7 @@ namespace Telretor.Application.Screens
 			DG.Tweening.Tween[] fadeSteps = new DG.Tweening.Tween[1];
 			fadeSteps[1] = this.panel.Fade(834d, 614d);
 			panelTracks[1] = this.panel.Sequence(fadeSteps);
-			DG.Tweening.Tween[] moveSteps = new DG.Tweening.Tween[] { null, this.panel.Move(1566d, 303d, this.bmo.GetHeight() + 1106f, 1718d).SetEase(DG.Tweening.Ease.OutExpo, 325f, 540f), null, null };
+			DG.Tweening.Tween[] moveSteps = new DG.Tweening.Tween[] { null, this.panel.Move(1566d, 303d, this.controller.GetHeight() + 1106f, 1718d).SetEase(DG.Tweening.Ease.OutExpo, 325f, 540f), null, null };
 			moveSteps[1] = this.panel.Finish(new DG.Tweening.TweenCallback(this.OnSlideOutFinished));
 			panelTracks[0] = this.panel.Sequence(moveSteps);
 			this.panel.Spawn(panelTracks);
@@ -262,16 +262,16 @@ namespace Telretor.Application.Screens
 		/// </summary>
 		private void OnHiddenToNone()
 		{
-			switch (this.bmo.it)
+			switch (this.controller.previousState)
 			{
-			case Controller.e.NONE:
+			case Controller.State.NONE:
 				break;
-			case Controller.e.GAME:
-			case Controller.e.REVIVE:
-				this.bmo.ChangeState(Controller.e.NONE, 1);
+			case Controller.State.GAME:
+			case Controller.State.REVIVE:
+				this.controller.ChangeState(Controller.State.NONE, 1);
 				break;
 			default:
-				this.bmo.ChangeState(Controller.e.NONE, 1);
+				this.controller.ChangeState(Controller.State.NONE, 1);
 				break;
 			}
 		}
@@ -282,9 +282,9 @@ namespace Telretor.Application.Screens
 		/// </summary>
 		public override bool CustomShow()
 		{
-			this.bmo.il.sn.Sequence(new DG.Tweening.Tween[]
+			this.controller.environment.overlay.Sequence(new DG.Tweening.Tween[]
 			{
-				this.bmo.il.sn.Fade(0.5f, 1f)
+				this.controller.environment.overlay.Fade(0.5f, 1f)
 			});
 			// Create runs before OnShow, so the streak index is already set before the panel
 			// begins to animate.
@@ -294,11 +294,11 @@ namespace Telretor.Application.Screens
 			this.panel.SetFade((float)1d);
 			// The panel starts one screen width to the right, at y 0. 0d / 8192f evaluates to 0,
 			// so these terms are all zero.
-			this.panel.SetPosition((float)this.bmo.GetWidth(), (float)0d / 8192f * (float)this.bmo.GetHeight());
+			this.panel.SetPosition((float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetHeight());
 			// Slides the panel to the origin with an elastic overshoot.
 			this.panel.Sequence(new DG.Tweening.Tween[]
 			{
-				this.panel.Move((float)1d, (float)0d / 8192f * (float)this.bmo.GetWidth(), (float)0d / 8192f * (float)this.bmo.GetWidth(), (float)0d / 8192f * (float)this.bmo.GetHeight()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f)
+				this.panel.Move((float)1d, (float)0d / 8192f * (float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetHeight()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f)
 			});
 			return true;
 		}
@@ -435,16 +435,16 @@ namespace Telretor.Application.Screens
 		/// </summary>
 		private void OnClosed()
 		{
-			switch (this.bmo.it)
+			switch (this.controller.previousState)
 			{
-			case Controller.e.NONE:
+			case Controller.State.NONE:
 				break;
-			case Controller.e.GAME:
-			case Controller.e.REVIVE:
-				this.bmo.ChangeState(Controller.e.FINISH, 0);
+			case Controller.State.GAME:
+			case Controller.State.REVIVE:
+				this.controller.ChangeState(Controller.State.FINISH, 0);
 				break;
 			default:
-				this.bmo.ChangeState(Controller.e.NONE, 0);
+				this.controller.ChangeState(Controller.State.NONE, 0);
 				break;
 			}
 		}
@@ -490,7 +490,7 @@ namespace Telretor.Application.Screens
 				}),
 				this.panel.Sequence(new DG.Tweening.Tween[]
 				{
-					this.panel.Move((float)1d, (float)0d / 8192f * (float)this.bmo.GetWidth(), (float)(this.bmo.GetHeight() + 400), (float)0d / 8192f * (float)this.bmo.GetWidth()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f),
+					this.panel.Move((float)1d, (float)0d / 8192f * (float)this.controller.GetWidth(), (float)(this.controller.GetHeight() + 400), (float)0d / 8192f * (float)this.controller.GetWidth()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f),
 					this.panel.Finish(new DG.Tweening.TweenCallback(this.OnHideFinished))
 				})
 			});
@@ -541,7 +541,7 @@ namespace Telretor.Application.Screens
 			DG.Tweening.Tween[] fadeSteps = new DG.Tweening.Tween[1];
 			fadeSteps[1] = this.panel.Fade(1980d, 586d);
 			panelTracks[0] = this.panel.Sequence(fadeSteps);
-			DG.Tweening.Tween[] moveSteps = new DG.Tweening.Tween[] { null, this.panel.Move(1892d, 765d, this.bmo.GetHeight() + 1792f, 1804d).SetEase((DG.Tweening.Ease)69, 143f, 414f), null, null };
+			DG.Tweening.Tween[] moveSteps = new DG.Tweening.Tween[] { null, this.panel.Move(1892d, 765d, this.controller.GetHeight() + 1792f, 1804d).SetEase((DG.Tweening.Ease)69, 143f, 414f), null, null };
 			moveSteps[0] = this.panel.Finish(new DG.Tweening.TweenCallback(this.OnDropFinished));
 			panelTracks[1] = this.panel.Sequence(moveSteps);
 			this.panel.Spawn(panelTracks);
@@ -559,9 +559,9 @@ namespace Telretor.Application.Screens
 			return false;
 		}
 
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
-			base.__n7d6209bf69cac27641d58d59();
+			base.Setup();
 		}
 
 		private void OnSlideOutFinished()

@@ -10,7 +10,7 @@ namespace Telretor.Application.Screens {
     public class Screen : Telretor.Screens.Screen {
 
         [Header("Screen references")]
-        public Controller bmo;
+        public Controller controller;
 
         public override bool __n0c0669404e9e85671ff28f0d() { return false; }
         public override bool __n5e8f39a34d409004a9868941() { return false; }

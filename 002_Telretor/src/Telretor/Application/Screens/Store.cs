@@ -13,16 +13,16 @@ namespace Telretor.Application.Screens {
     /// carries the category id.
     /// </summary>
     public class RowItem {
-        public RowItemType       bmp;
-        public System.Collections.Generic.List<Telretor.Application.Misc.Item> bmq = new System.Collections.Generic.List<Telretor.Application.Misc.Item>();
-        public Telretor.Application.Misc.Item.Category bmr;
+        public RowItemType       type;
+        public System.Collections.Generic.List<Telretor.Application.Misc.Item> items = new System.Collections.Generic.List<Telretor.Application.Misc.Item>();
+        public Telretor.Application.Misc.Item.Category category;
     }
 
     /// <summary>
     /// The ordered rows of one store tab, as fed to its list view.
     /// </summary>
     public class DataItem {
-        public System.Collections.Generic.List<RowItem>       bms  = new System.Collections.Generic.List<Telretor.Application.Screens.RowItem>();
+        public System.Collections.Generic.List<RowItem>       rows  = new System.Collections.Generic.List<Telretor.Application.Screens.RowItem>();
     }
 
     public class Store : Screen {
@@ -44,50 +44,50 @@ namespace Telretor.Application.Screens {
         }
         
         [Header("Store references")]
-        public Buttons              bmt;
-        public Texts                bmu;
+        public Buttons              buttons;
+        public Texts                texts;
 
         [Header("Store references")]
-        public Node                 bmv;
+        public Node                 container;
         public Node                 bmw;
-        public Node                 bmx;
+        public Node                 background;
         public Node                 bmy;
-        public Tab[]                bmz;
+        public Tab[]                tabs;
         /// <summary>
         /// One entry per tab. OnContent fills all three before any list view can ask for rows.
         /// </summary>
         private DataItem[]          tabData = new DataItem[3];
-        public int                  bna;
+        public int                  tabIndex;
 
         /// <summary>
         /// The next state is set before the FINISH change so the controller knows where to go once
         /// this screen ends.
         /// </summary>
         private void CloseToGame() {
-            bmo.ir = Controller.e.GAME;
-            bmo.ih.Destroy(true);
-            bmo.ChangeState(Controller.e.FINISH);
+            controller.state = Controller.State.GAME;
+            controller.character.Destroy(true);
+            controller.ChangeState(Controller.State.FINISH);
         }
 
         /// <summary>
         /// As OnSelectTab: only the chosen tab is coloured as selected and not clickable.
         /// </summary>
         public void bne(int b) {
-            bna = b;
-            for (int i = 0; i < bmz.Length; i++) {
-                if (i != bna) {
-                    bmz[i].button.SetInteractions(true);
-                    SetTabColor(bmz[i].button, false);
-                    bmz[i].section.Destroy(false);
+            tabIndex = b;
+            for (int i = 0; i < tabs.Length; i++) {
+                if (i != tabIndex) {
+                    tabs[i].button.SetInteractions(true);
+                    SetTabColor(tabs[i].button, false);
+                    tabs[i].section.Destroy(false);
                 }
                 else {
-                    bmz[i].button.SetInteractions(false);
-                    SetTabColor(bmz[i].button, true);
-                    bmz[i].section.Create(false);
+                    tabs[i].button.SetInteractions(false);
+                    SetTabColor(tabs[i].button, true);
+                    tabs[i].section.Create(false);
                 }
             }
             // bns returns the row holding the item in use, or row 0.
-            bmz[bna].listview.aog(bns(bna));
+            tabs[tabIndex].listview.MovePanelToItemIndex(bns(tabIndex));
             __n8a4a1989bfd5445bb3d8419e();
         }
 
@@ -106,25 +106,25 @@ namespace Telretor.Application.Screens {
         /// refreshed by CreateListItem when they reappear.
         /// </summary>
         public virtual void OnUpdateData(bool b = false) {
-            int count = bmz[bna].listview.btg;
+            int count = tabs[tabIndex].listview.ShownItemCount;
             for (int i = 0; i < count; i++) {
-                LoopListViewItem2 li = bmz[bna].listview.GetShownItemByIndex(i);
+                LoopListViewItem2 listItem = tabs[tabIndex].listview.GetShownItemByIndex(i);
                 // Shown slots can be empty during scrolling, so each one is null-checked.
-                if (li) {
-                    Misc.DisplayStoreRow si = li.GetComponent<Misc.DisplayStoreRow>();
-                    if (si) {
-                        si.OnUpdateData();
+                if (listItem) {
+                    Misc.DisplayStoreRow rowDisplay = listItem.GetComponent<Misc.DisplayStoreRow>();
+                    if (rowDisplay) {
+                        rowDisplay.OnUpdateData();
                     }
-                    Misc.DisplayStoreSeparator sp = li.GetComponent<Misc.DisplayStoreSeparator>();
-                    if (sp) {
-                        sp.OnUpdateData();
+                    Misc.DisplayStoreSeparator separator = listItem.GetComponent<Misc.DisplayStoreSeparator>();
+                    if (separator) {
+                        separator.OnUpdateData();
                     }
                 }
             }
         }
 
-        protected override void __n7d6209bf69cac27641d58d59() {
-            base.__n7d6209bf69cac27641d58d59();
+        protected override void Setup() {
+            base.Setup();
             OnUpdateData();
         }
 
@@ -137,11 +137,11 @@ namespace Telretor.Application.Screens {
         }
 
         private void EnableClose() {
-            bmt.close.SetInteractions(true);
+            buttons.close.SetInteractions(true);
         }
 
         protected override void __nfe6decb4eba901d7210acba2() {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             OnUpdateData();
         }
 
@@ -159,24 +159,24 @@ namespace Telretor.Application.Screens {
             });
         }
 
-        private void OnBonusReward(bool b) {
-            if (b) 
-                bmo.ip.currency.promotion.Show(69);
+        private void OnBonusReward(bool success) {
+            if (success) 
+                controller.popups.currency.promotion.Show(69);
         }
 
         public override void OnHide() {
             base.OnHide();
-            Storage.SetInt("tab.index", bna);
+            Storage.SetInt("tab.index", tabIndex);
         }
 
-        private void SetTabColor(Node b, bool c) {
-            if (c) {
+        private void SetTabColor(Node button, bool selected) {
+            if (selected) {
                 // Selected tab colour.
-                Node_Color.SetColor(b, 0.8901960784313725, 0.3176470588235294, 0.5686274509803921, 1.0);
+                Node_Color.SetColor(button, 0.8901960784313725, 0.3176470588235294, 0.5686274509803921, 1.0);
                 return;
             }
             // Colour for a tab that is not selected.
-            Node_Color.SetColor(b, 0.48627450980392156, 0.48627450980392156, 0.48627450980392156, 1.0);
+            Node_Color.SetColor(button, 0.48627450980392156, 0.48627450980392156, 0.48627450980392156, 1.0);
         }
 
         public override void OnShow() {
@@ -189,8 +189,8 @@ namespace Telretor.Application.Screens {
         /// or the screen is never destroyed.
         /// </summary>
         public override bool CustomHide() {
-            bmx.Sequence(Tweener_Color.Fade(bmx, 0.1, 0.0), 
-                         Tweener_Misc.Finish(bmx, () => {
+            background.Sequence(Tweener_Color.Fade(background, 0.1, 0.0), 
+                         Tweener_Misc.Finish(background, () => {
                                                       FinishHide();
                                                   }));
             return true;
@@ -201,54 +201,54 @@ namespace Telretor.Application.Screens {
         /// category gets none, and its items start straight away.
         /// </summary>
         public virtual void OnContent() {
-            for (int t = 0; t < 3; t++) {
-                tabData[t] = new DataItem();
-                Item[][] stuff = bmo.ig.store.GetTypes()[t];
+            for (int tab = 0; tab < 3; tab++) {
+                tabData[tab] = new DataItem();
+                Item[][] categories = controller.controllers.store.GetTypes()[tab];
                 int id = 1;
-                foreach (Item[] store in stuff) {
-                    RowItem i = null;
+                foreach (Item[] items in categories) {
+                    RowItem row = null;
                     // Categories after the first get a separator row before their items.
                     if (id > 1) {
-                        i = new RowItem();
-                        i.bmp = RowItemType.SEPARATOR;
-                        i.bmr = (Misc.Item.Category)id;
-                        tabData[t].bms.Add(i);
+                        row = new RowItem();
+                        row.type = RowItemType.SEPARATOR;
+                        row.category = (Misc.Item.Category)id;
+                        tabData[tab].rows.Add(row);
                     }
                     int counter = 0;
-                    if (store != null) {
-                        foreach (Item it in store) {
+                    if (items != null) {
+                        foreach (Item item in items) {
                             // Tabs 0 and 1 pack four items per row. For example, 10 items give
                             // rows of 4, 4 and 2. Tab 2 puts one item on each row.
-                            if (t != 2) {
+                            if (tab != 2) {
                                 // A fresh row every four items (the separator row stays as it is).
                                 if (counter % 4 == 0) {
-                                    i = new RowItem();
-                                    tabData[t].bms.Add(i);
+                                    row = new RowItem();
+                                    tabData[tab].rows.Add(row);
                                 }
-                                i.bmq.Add(it);
+                                row.items.Add(item);
                                 counter++;
                                 continue;
                             }
-                            i = new RowItem();
-                            i.bmq.Add(it);
-                            tabData[t].bms.Add(i);
+                            row = new RowItem();
+                            row.items.Add(item);
+                            tabData[tab].rows.Add(row);
                         }
                     }
                     id++;
                 }
                 // CreateListItem reads tabData[bna], so bna has to point at the tab being set up
                 // before InitListView asks for rows.
-                bna = t;
-                bmz[t].listview.InitListView(tabData[t].bms.Count, new System.Func<LoopListView2, int, LoopListViewItem2>(CreateListItem));
+                tabIndex = tab;
+                tabs[tab].listview.InitListView(tabData[tab].rows.Count, new System.Func<LoopListView2, int, LoopListViewItem2>(CreateListItem));
             }
         }
 
-        private void OnAdLoading(bool b) {
-            if (b) {
-                bmo.ip.process.Show();
+        private void OnAdLoading(bool loading) {
+            if (loading) {
+                controller.popups.process.Show();
                 return;
             }
-            bmo.ip.process.Hide();
+            controller.popups.process.Hide();
         }
 
         public virtual void __n121e230732aad09fcc29c2fe() {
@@ -259,16 +259,16 @@ namespace Telretor.Application.Screens {
             });
         }
 
-        public int GetSelectIndex(int b) {
+        public int GetSelectIndex(int tab) {
             // Holds the item in use on each tab. Tab b looks up stuff[b], so tab 2 compares
             // against ub.
-            int[] stuff = { bmo.il.indexes.ball, 
-                            bmo.il.indexes.skin,
-                            bmo.il.indexes.song };
-            for (int i = 0; i < tabData[b].bms.Count; i++) {
-                RowItem item = tabData[b].bms[i];
-                foreach (Item it in item.bmq) {
-                    if (it.index == stuff[b]) {
+            int[] selectedIndexes = { controller.environment.indexes.ball, 
+                            controller.environment.indexes.skin,
+                            controller.environment.indexes.song };
+            for (int i = 0; i < tabData[tab].rows.Count; i++) {
+                RowItem row = tabData[tab].rows[i];
+                foreach (Item item in row.items) {
+                    if (item.index == selectedIndexes[tab]) {
                         // Returns the first row that holds the matching item. If none matches it
                         // returns 0, the top of the list.
                         return i;
@@ -280,11 +280,11 @@ namespace Telretor.Application.Screens {
 
         public override bool __n3f8dd9d9956cb56088e6d414() {
             // The fade, then FinishClose.
-            Tween[] tweens = { Tweener_Color.Fade(bmx, 620.0, 1949.0), null };
-            tweens[1] = Tweener_Misc.Finish(bmx, () => {
+            Tween[] tweens = { Tweener_Color.Fade(background, 620.0, 1949.0), null };
+            tweens[1] = Tweener_Misc.Finish(background, () => {
                                                      FinishClose();
                                                  });
-            bmx.Sequence(tweens);
+            background.Sequence(tweens);
             return true;
         }
 
@@ -293,9 +293,9 @@ namespace Telretor.Application.Screens {
         }
 
         public virtual void __n8a4a1989bfd5445bb3d8419e(bool b = false) {
-            int count = bmz[bna].listview.btg;
+            int count = tabs[tabIndex].listview.ShownItemCount;
             for (int i = 0; i < count; i++) {
-                LoopListViewItem2 li = bmz[bna].listview.GetShownItemByIndex(i);
+                LoopListViewItem2 li = tabs[tabIndex].listview.GetShownItemByIndex(i);
                 if (li) {
                     DisplayStoreRow si = li.GetComponent<Misc.DisplayStoreRow>();
                     if (si) {
@@ -321,27 +321,27 @@ namespace Telretor.Application.Screens {
         /// Exactly one tab is selected at a time. Its button is disabled so it cannot be selected
         /// twice, and the others stay clickable.
         /// </summary>
-        public void OnSelectTab(int b) {
-            bna = b;
-            for (int i = 0; i < bmz.Length; i++) {
-                if (i != bna) {
-                    bmz[i].button.SetInteractions(true);
-                    SetTabColor(bmz[i].button, false);
-                    bmz[i].section.Destroy(true);
+        public void OnSelectTab(int tab) {
+            tabIndex = tab;
+            for (int i = 0; i < tabs.Length; i++) {
+                if (i != tabIndex) {
+                    tabs[i].button.SetInteractions(true);
+                    SetTabColor(tabs[i].button, false);
+                    tabs[i].section.Destroy(true);
                 }
                 else {
-                    bmz[i].button.SetInteractions(false);
-                    SetTabColor(bmz[i].button, true);
-                    bmz[i].section.Create(true);
+                    tabs[i].button.SetInteractions(false);
+                    SetTabColor(tabs[i].button, true);
+                    tabs[i].section.Create(true);
                 }
             }
             // Snaps the list to the row holding the item in use before refreshing the shown rows.
-            bmz[bna].listview.SetSnapTargetItemIndex(GetSelectIndex(bna));
+            tabs[tabIndex].listview.SetSnapTargetItemIndex(GetSelectIndex(tabIndex));
             OnUpdateData(true);
         }
 
         protected override void __n48a416c2572755bcab70aad3() {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             OnUpdateData();
         }
 
@@ -350,19 +350,19 @@ namespace Telretor.Application.Screens {
             OnHide();
         }
 
-        private void OnSpecialReward(bool b) {
-            if (b) 
-                bmo.ip.currency.promotion.Show(117);
+        private void OnSpecialReward(bool success) {
+            if (success) 
+                controller.popups.currency.promotion.Show(117);
         }
 
         public int bnq(int b) {
             // The item in use on each tab, as in GetSelectIndex.
-            int[] stuff = { bmo.il.indexes.ball,
-                            bmo.il.indexes.skin,
-                            bmo.il.indexes.song };
-            for (int i = 0; i < tabData[b].bms.Count; i++) {
-                RowItem item = tabData[b].bms[i];
-                foreach (Item it in item.bmq) {
+            int[] stuff = { controller.environment.indexes.ball,
+                            controller.environment.indexes.skin,
+                            controller.environment.indexes.song };
+            for (int i = 0; i < tabData[b].rows.Count; i++) {
+                RowItem item = tabData[b].rows[i];
+                foreach (Item it in item.items) {
                     if (it.index == stuff[b]) {
                         return i;
                     }
@@ -371,45 +371,45 @@ namespace Telretor.Application.Screens {
             return 0;
         }
 
-        private LoopListViewItem2 CreateListItem(LoopListView2 b, int c) {
-            if (c < 0 || c >= tabData[bna].bms.Count) {
+        private LoopListViewItem2 CreateListItem(LoopListView2 listView, int index) {
+            if (index < 0 || index >= tabData[tabIndex].rows.Count) {
                 return null;
             }
-            RowItem item = tabData[bna].bms[c];
-            LoopListViewItem2 li = null;
+            RowItem row = tabData[tabIndex].rows[index];
+            LoopListViewItem2 listItem = null;
             // A type value of 0 means an item row, and any other value means a separator.
-            if (item.bmp == 0) {
-                li = b.NewListViewItem("reference.store.row");
-                DisplayStoreRow dso = li.GetComponent<Misc.DisplayStoreRow>();
-                dso.Create(true);
-                dso.Clear();
+            if (row.type == 0) {
+                listItem = listView.NewListViewItem("reference.store.row");
+                DisplayStoreRow rowDisplay = listItem.GetComponent<Misc.DisplayStoreRow>();
+                rowDisplay.Create(true);
+                rowDisplay.Clear();
                 // Fills one slot for each item in the row. The row prefab must have at least four
                 // elements in adk.
-                for (int i = 0; i < item.bmq.Count; i++) {
-                    DisplayStoreElement dse = dso.adk[i];
-                    dse.Create(true);
-                    dse.SetItem(item.bmq[i]);
+                for (int i = 0; i < row.items.Count; i++) {
+                    DisplayStoreElement element = rowDisplay.elements[i];
+                    element.Create(true);
+                    element.SetItem(row.items[i]);
                 }
             }
             else {
-                li = b.NewListViewItem("reference.store.separator");
-                DisplayStoreSeparator dsp = li.GetComponent<Misc.DisplayStoreSeparator>();
-                dsp.Create(true);
-                dsp.SetCategory(item.bmr);
+                listItem = listView.NewListViewItem("reference.store.separator");
+                DisplayStoreSeparator separator = listItem.GetComponent<Misc.DisplayStoreSeparator>();
+                separator.Create(true);
+                separator.SetCategory(row.category);
                 // Separator types count from 1, so tab t maps to type t + 1.
-                dsp.SetType((Misc.Item.Type)(bna + 1));
+                separator.SetType((Misc.Item.Type)(tabIndex + 1));
             }
-            return li;
+            return listItem;
         }
 
         public int bns(int b) {
-            int[] stuff = { bmo.il.indexes.ball, 
-                            bmo.il.indexes.skin, 
-                            bmo.il.indexes.song };
+            int[] stuff = { controller.environment.indexes.ball, 
+                            controller.environment.indexes.skin, 
+                            controller.environment.indexes.song };
             // Searches from row 0, and falls back to 0 when nothing matches.
-            for (int i = 0; i < tabData[b].bms.Count; i++) {
-                RowItem item = tabData[b].bms[i];
-                foreach (Item it in item.bmq) {
+            for (int i = 0; i < tabData[b].rows.Count; i++) {
+                RowItem item = tabData[b].rows[i];
+                foreach (Item it in item.items) {
                     if (it.index == stuff[b]) {
                         return i;
                     }
@@ -419,13 +419,13 @@ namespace Telretor.Application.Screens {
         }
 
         protected override void __n248d9907a41d4c9b6a1b82d6() {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
             __n8a4a1989bfd5445bb3d8419e();
         }
 
-        private void OnVideoReward(bool b) {
-            if (b) 
-                bmo.ip.currency.promotion.Show(50);
+        private void OnVideoReward(bool success) {
+            if (success) 
+                controller.popups.currency.promotion.Show(50);
         }
 
         private void FinishShow() {
@@ -443,7 +443,7 @@ namespace Telretor.Application.Screens {
 
         public override void __n88e50d1589fd65c41a18e865() {
             base.OnHide();
-            Storage.SetInt("tab.index", bna);
+            Storage.SetInt("tab.index", tabIndex);
         }
 
         /// <summary>
@@ -452,41 +452,41 @@ namespace Telretor.Application.Screens {
         /// </summary>
         public override bool CustomShow() {
             base.Create(true);
-            bna = Storage.GetInt("tab.index");
+            tabIndex = Storage.GetInt("tab.index");
             // With no tab saved yet (a first visit), tab 2 opens.
             if (!PlayerPrefs.HasKey("tab.index")) {
-                bna = 2;
+                tabIndex = 2;
             }
-            OnSelectTab(bna);
-            bmx.Create(true);
+            OnSelectTab(tabIndex);
+            background.Create(true);
             // Starts fully transparent so the 0.2 s fade to 1 is visible.
-            Node_Color.SetFade(bmx, 0.0);
-            bmx.Sequence(Tweener_Color.Fade(bmx, 0.2, 1.0),
-                         Tweener_Misc.Finish(bmx, () => {
+            Node_Color.SetFade(background, 0.0);
+            background.Sequence(Tweener_Color.Fade(background, 0.2, 1.0),
+                         Tweener_Misc.Finish(background, () => {
                                                       FinishShow();
                                                   }));
-            bmv.Create(true);
+            container.Create(true);
             // The panel starts at y 500 and settles at 350 with an elastic ease.
-            Node_Position.SetPosition(bmv, 0.0, 500.0);
-            bmv.Sequence(Tweener_Move.Move(bmv, 0.6, 0.0, 350.0, 0.0).SetEase(Ease.OutElastic, 0f, 0.6f));
+            Node_Position.SetPosition(container, 0.0, 500.0);
+            container.Sequence(Tweener_Move.Move(container, 0.6, 0.0, 350.0, 0.0).SetEase(Ease.OutElastic, 0f, 0.6f));
             bmw.Create(true);
             Node_Position.SetPosition(bmw, 0.0, -230.0);
             bmw.Sequence(Tweener_Move.Move(bmw, 0.6, 0.0, 0.0, 0.0).SetEase(Ease.OutElastic, 0f, 0.6f));
-            bmu.title.Create(true);
-            Node_Position.SetPosition(bmu.title, 0.0, 90.0);
-            bmu.title.Sequence(Tweener_Move.MoveBy(bmu.title, 0.6, 0.0, -245.0).SetEase(Ease.OutElastic, 0f, 0.6f));
+            texts.title.Create(true);
+            Node_Position.SetPosition(texts.title, 0.0, 90.0);
+            texts.title.Sequence(Tweener_Move.MoveBy(texts.title, 0.6, 0.0, -245.0).SetEase(Ease.OutElastic, 0f, 0.6f));
             // The close button only becomes interactive once its drop-in finishes, so it cannot be
             // tapped mid-animation.
-            bmt.close.Create(true);
-            Node_Position.SetPosition(bmt.close, 110.0, 90.0);
-            bmt.close.Sequence(Tweener_Move.MoveBy(bmt.close, 0.6, 0.0, -245.0).SetEase(Ease.OutElastic, 0f, 0.6f),
-                         Tweener_Misc.Finish(bmt.close, () => {
+            buttons.close.Create(true);
+            Node_Position.SetPosition(buttons.close, 110.0, 90.0);
+            buttons.close.Sequence(Tweener_Move.MoveBy(buttons.close, 0.6, 0.0, -245.0).SetEase(Ease.OutElastic, 0f, 0.6f),
+                         Tweener_Misc.Finish(buttons.close, () => {
                                                             EnableClose();
                                                         }));
             // In every test case except 2, the restored tab is overridden and tab 2 is forced.
             if (Settings.GetInstance().testCase != (Settings.TestCase)2) {
-                bmz[1].section.Destroy(true);
-                bmz[0].section.Create(true);
+                tabs[1].section.Destroy(true);
+                tabs[0].section.Create(true);
                 OnSelectTab(2);
             }
             return true;

@@ -40,7 +40,7 @@ namespace Telretor.Application.Screens
         {
             // Fades the shared overlay over 0.25 seconds to 0.8 opacity so the screen sits above a
             // dimmed background.
-            bmo.il.sn.Sequence(bmo.il.sn.Fade(0.25, 0.8));
+            controller.environment.overlay.Sequence(controller.environment.overlay.Fade(0.25, 0.8));
 
             Create(true);
             OnShow();
@@ -105,7 +105,7 @@ namespace Telretor.Application.Screens
         
 		public override bool __n9b3b217698727a71f18194fb()
 		{
-			bmo.il.sn.Sequence(bmo.il.sn.Fade(626f, 459f));
+			controller.environment.overlay.Sequence(controller.environment.overlay.Fade(626f, 459f));
 
 			Create(true);
 			OnShow();
@@ -162,7 +162,7 @@ namespace Telretor.Application.Screens
 
 		public override bool __na19cc42b988262329f5aa8f0()
 		{
-			star.SetParent(bmo.il.sn, false);
+			star.SetParent(controller.environment.overlay, false);
 			Tween[] starTweens = new Tween[7];
 			starTweens[0] = star.Sequence(
 				star.Move(432f, 128f, 1706f, 1924f).SetEase((Ease)(-102), 1567f, 648f),
@@ -203,8 +203,8 @@ namespace Telretor.Application.Screens
         public override bool __n30a251714ee942f9b069e700()
 		{
             Tween[] overlayTweens = new Tween[1];
-            overlayTweens[0] = bmo.il.sn.Fade(1142, 1292);
-            bmo.il.sn.Sequence(overlayTweens);
+            overlayTweens[0] = controller.environment.overlay.Fade(1142, 1292);
+            controller.environment.overlay.Sequence(overlayTweens);
 
             Create(false);
             OnShow();
@@ -263,7 +263,7 @@ namespace Telretor.Application.Screens
 
         public override bool __nc2f0f00c16aefd2d29899793()
         {
-            star.SetParent(bmo.il.sn, true);
+            star.SetParent(controller.environment.overlay, true);
             Tween[] starTweens = new Tween[2];
             starTweens[1] = star.Sequence(
                 star.Move(674, 1987, 1507, 66).SetEase((Ease)(-11), 574f, 1661f),
@@ -314,7 +314,7 @@ namespace Telretor.Application.Screens
         /// </summary>
         private void BackToMain()
 		{
-            bmo.ChangeState(Controller.e.FINISH, 0);
+            controller.ChangeState(Controller.State.FINISH, 0);
 		}        
 
         public override void OnHide()
@@ -421,12 +421,12 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnAction()
         {
-            bmo.ip.process.Show(Process.Type.SHARE, OnShare, string.Empty);            
+            controller.popups.process.Show(Process.Type.SHARE, OnShare, string.Empty);            
         }
 
         public virtual void __n719bab176a366938e4201a5f()
         {
-            bmo.ip.process.Show(Process.Type.PURCHASE_RESTORE, OnShare, string.Empty);
+            controller.popups.process.Show(Process.Type.PURCHASE_RESTORE, OnShare, string.Empty);
         }
 
         /// <summary>
@@ -437,7 +437,7 @@ namespace Telretor.Application.Screens
         {
             if (success)
             {
-                bmo.ip.currency.promotion.Show(150);                
+                controller.popups.currency.promotion.Show(150);                
 
                 // Both buttons are disabled before teardown so no second click can trigger another
                 // share or a close during the state change.
@@ -448,7 +448,7 @@ namespace Telretor.Application.Screens
                 // and moves straight to the finish state.
                 OnHide();
                 Destroy(true);
-                bmo.ChangeState(Controller.e.FINISH, 0);
+                controller.ChangeState(Controller.State.FINISH, 0);
             }
             else
             {
@@ -472,14 +472,14 @@ namespace Telretor.Application.Screens
         {
             if (success)
             {
-                bmo.ip.currency.promotion.Show(36);
+                controller.popups.currency.promotion.Show(36);
 
                 buttons.action.SetInteractions(false);
                 buttons.close.SetInteractions(true);
 
                 OnHide();
                 Destroy(false);
-                bmo.ChangeState(Controller.e.REVIVE, 1);
+                controller.ChangeState(Controller.State.REVIVE, 1);
             }
             else
             {
@@ -495,14 +495,14 @@ namespace Telretor.Application.Screens
         {
             if (success)
             {
-                bmo.ip.currency.promotion.Show(177);
+                controller.popups.currency.promotion.Show(177);
 
                 buttons.action.SetInteractions(false);
                 buttons.close.SetInteractions(true);
                 
                 OnHide();
                 Destroy(true);
-                bmo.ChangeState(Controller.e.MORE, 1);
+                controller.ChangeState(Controller.State.MORE, 1);
             }
             else
             {
@@ -526,12 +526,12 @@ namespace Telretor.Application.Screens
         {
             if(success)
             {
-                bmo.ip.currency.promotion.Show(169);
+                controller.popups.currency.promotion.Show(169);
                 buttons.action.SetInteractions(true);
                 buttons.close.SetInteractions(true);                
                 OnHide();
                 Destroy(false);
-                bmo.ChangeState(Controller.e.MORE, 0);
+                controller.ChangeState(Controller.State.MORE, 0);
                 
             }
             else
@@ -548,14 +548,14 @@ namespace Telretor.Application.Screens
         {
             if(success)
             {
-                bmo.ip.currency.promotion.Show(-171);                
+                controller.popups.currency.promotion.Show(-171);                
 
                 buttons.action.SetInteractions(true);
                 buttons.close.SetInteractions(false);
 
                 OnHide();
                 Destroy(false);
-                bmo.ChangeState(Controller.e.GAME, 0);
+                controller.ChangeState(Controller.State.GAME, 0);
             }
             else
             {
@@ -577,7 +577,7 @@ namespace Telretor.Application.Screens
         {
 			// Reparents the star to the shared overlay so it stays visible after this screen is
 			// destroyed.
-			star.SetParent(bmo.il.sn, false);
+			star.SetParent(controller.environment.overlay, false);
 			star.Spawn(new Tween[]
 			{
 				star.Sequence(new Tween[]

@@ -161,7 +161,7 @@ namespace Telretor.Application.Screens {
 
         public virtual void OnClose() {
             // The game returns to the NONE state only after the hide completes.
-            this.Hide(() => { bmo.ChangeState(Controller.e.NONE, 0); });
+            this.Hide(() => { controller.ChangeState(Controller.State.NONE, 0); });
         }
         public virtual void OnAction1() {
             // Buttons are disabled and hidden before the spin starts, so a second press cannot
@@ -191,26 +191,26 @@ namespace Telretor.Application.Screens {
                 // The second callback shows the in-game process indicator while its flag is true
                 // and hides it otherwise.
                 if (b == true) {
-                    bmo.ip.process.Show();
+                    controller.popups.process.Show();
                 }
                 else {
-                    bmo.ip.process.Hide();
+                    controller.popups.process.Hide();
                 }
             });
         }
 
-        protected virtual void OnReward(DisplayWheel.Type a, int b) {
-            switch (a) {
+        protected virtual void OnReward(DisplayWheel.Type type, int amount) {
+            switch (type) {
                 case DisplayWheel.Type.CURRENCY: {
-                        bmo.ip.currency.promotion.Show(b);
+                        controller.popups.currency.promotion.Show(amount);
                         break;
                     }
                 case DisplayWheel.Type.BALL: {
-                        bmo.ip.unlock.random.Show(Item.Type.BALL, () => { }, false);
+                        controller.popups.unlock.random.Show(Item.Type.BALL, () => { }, false);
                         break;
                     }
                 case DisplayWheel.Type.PLATE: {
-                        bmo.ip.unlock.random.Show(Item.Type.SKIN, () => { }, false);
+                        controller.popups.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                         break;
                     }
             }

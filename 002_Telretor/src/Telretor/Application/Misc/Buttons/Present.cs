@@ -140,24 +140,24 @@ namespace Telretor.Application.Misc.Buttons
 		void playActive1 () {
 			// Sound and vibration only play while controller.ir is FINISH; the pulse itself still
 			// runs.
-			switch (controller.ir) {
-				case Controller.e.FINISH:
+			switch (controller.state) {
+				case Controller.State.FINISH:
 					Vibration.Vibrate (Vibration.Vibrations.notifySuccess);
 					Telretor.Audio.Sound.Play (sounds.active1);
 					break;
 			}
 		}
 		void playActive2 () {
-			switch (controller.ir) {
-				case Controller.e.FINISH:
+			switch (controller.state) {
+				case Controller.State.FINISH:
 					Vibration.Vibrate (Vibration.Vibrations.heavily);
 					Telretor.Audio.Sound.Play (sounds.active2);
 					break;
 			}
 		}
 		void playActive3 () {
-			switch (controller.ir) {
-				case Controller.e.FINISH:
+			switch (controller.state) {
+				case Controller.State.FINISH:
 					Vibration.Vibrate (Vibration.Vibrations.notifyError);
 					Telretor.Audio.Sound.Play (sounds.active3);
 					break;
@@ -202,11 +202,11 @@ namespace Telretor.Application.Misc.Buttons
 				);
 			}
 		}
-		protected virtual void updateStatus (State x) {
+		protected virtual void updateStatus (State newState) {
 			// Same-state calls are ignored so the animations do not restart every frame from
 			// updateTimer.
-			if (state != x) {
-				state = x;
+			if (state != newState) {
+				state = newState;
 				switch (state) {
 					case State.NORMAL:
 						animateNormal ();
@@ -262,7 +262,7 @@ namespace Telretor.Application.Misc.Buttons
 					UpdateTime ();
 					updateStatus (State.NORMAL);
 					Telretor.Platform.Ad.Hide (Telretor.Platform.Ad.Type.BANNER);
-					controller.ip.currency.present.Show (Telretor.Application.Popups.CurrencyPresent.Types.FIRST);
+					controller.popups.currency.present.Show (Telretor.Application.Popups.CurrencyPresent.Types.FIRST);
 					break;
 				case State.NORMAL:
 					// Shake of +10, -20, +20, -10 sums to zero, so the button ends where it

@@ -27,10 +27,10 @@ namespace Telretor.Application.Misc.Buttons
 
 		/*** Methods ***/
 		
-		protected override void __n7d6209bf69cac27641d58d59()
+		protected override void Setup()
 		{
 			// Show the button ...
-			base.__n7d6209bf69cac27641d58d59();
+			base.Setup();
 
 			// ... and if it was not used yet, ...
 			if(!Storage.GetBool(storageKey))
@@ -65,13 +65,13 @@ namespace Telretor.Application.Misc.Buttons
 		/// Only acts while the image is shown, so a tap after the image has been hidden grants
 		/// nothing more.
 		/// </summary>
-		protected override void __nf21d3bcd02130c75e331866e()
+		protected override void OnClicked()
 		{
 			// Trigger the button ...
-			base.__nf21d3bcd02130c75e331866e();
+			base.OnClicked();
 
 			// ... and if its image is shown, ...
-			if(image.__n558d9523be58fe1e0b70a2ab.__n5d33f2e50b3ab41c2d30840f)
+			if(image.status.shown)
 			{
 				// ... move the image out ...
 				image.Spawn(
@@ -123,7 +123,7 @@ namespace Telretor.Application.Misc.Buttons
 			// even if the reward display fails.
 			Storage.SetBool(storageKey, true);
 			// Grants a fixed reward of 50 through the controller's promotion.
-			controller.ip.currency.promotion.Show(50);
+			controller.popups.currency.promotion.Show(50);
 		}
 	}
 }

@@ -47,17 +47,17 @@ namespace Telretor.Application.Misc.Buttons
         public SWITCH state;
 
         /*** Methods ***/
-        public virtual void ChangeState(bool b)
+        public virtual void ChangeState(bool animate)
         {
             // Flips between ENABLE and DISABLE; from NONE neither case matches, so the first
             // change must pass an explicit state.
             switch (state)
             {
                 case SWITCH.ENABLE:
-                    ChangeState(SWITCH.DISABLE, b);
+                    ChangeState(SWITCH.DISABLE, animate);
                     break;
                 case SWITCH.DISABLE:
-                    ChangeState(SWITCH.ENABLE, b);
+                    ChangeState(SWITCH.ENABLE, animate);
                     break;
             }
         }
@@ -65,23 +65,23 @@ namespace Telretor.Application.Misc.Buttons
         /// Setting the same state again does nothing, so no animation restarts and no text is
         /// created twice.
         /// </summary>
-        public virtual void ChangeState(SWITCH s, bool b = false)
+        public virtual void ChangeState(SWITCH newState, bool animate = false)
         {
             // If the button was triggered, ...
-            if (state != s)
+            if (state != newState)
             {
                 // ... save the new state ...
-                state = s;
+                state = newState;
 
                 // ... and its corresponding animation.
                 switch (state)
                 {
                     case SWITCH.ENABLE:
-                        AnimateEnable(b);
+                        AnimateEnable(animate);
                         break;
 
                     case SWITCH.DISABLE:
-                        AnimateDisable(b);
+                        AnimateDisable(animate);
                         break;
                 }
             }
@@ -93,22 +93,22 @@ namespace Telretor.Application.Misc.Buttons
             base.OnDestroy();
         }
 
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
         }
 
-        protected override void __nf21d3bcd02130c75e331866e()
+        protected override void OnClicked()
         {
             // The state flips before the base trigger runs, so base logic sees the new state.
             ChangeState(true);
-            base.__nf21d3bcd02130c75e331866e();
+            base.OnClicked();
         }
 
-        protected virtual void AnimateEnable(bool b)
+        protected virtual void AnimateEnable(bool animate)
         {
             // If the button is switched on, ...
-            if (b)
+            if (animate)
             {
                 // ... change the background of the button ...
                 this.StopTweens(false);
@@ -158,10 +158,10 @@ namespace Telretor.Application.Misc.Buttons
                 disableText.Destroy(true);
             }
         }
-        protected virtual void AnimateDisable(bool b)
+        protected virtual void AnimateDisable(bool animate)
         {
             // If the button is switched on, ...
-            if (b)
+            if (animate)
             {
                 // ... change the background of the button ...
                 this.StopTweens(false);

@@ -106,10 +106,10 @@ namespace Telretor.Application.Misc.Buttons
         /// <summary>
         /// Show the button.
         /// </summary>
-        protected override void __n7d6209bf69cac27641d58d59()
+        protected override void Setup()
         {
             // Uncover the button ...
-            base.__n7d6209bf69cac27641d58d59();
+            base.Setup();
 
             // ... and unblock it.
             wheelState = WHEEL_STATE.NONE;
