@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static TestGame;
 
-// Issue 12: missions, their rewards and the notifications, through the start.
+// Missions, their rewards and the notifications, through the start.
 public class MissionTests
 {
     // Saves mission slot i (already generated) as the current one; slot i + 1 is left to roll.

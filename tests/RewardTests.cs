@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Issue 11: the wheel, the present, the daily reward, capture and share, the social reward, each
+// The wheel, the present, the daily reward, capture and share, the social reward, each
 // reached from the Game screen's buttons. Saved times are set in the prefs before the boot.
 public class RewardTests
 {

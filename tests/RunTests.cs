@@ -4,7 +4,7 @@ using Telretor.Application.Entities;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: a run played as the host plays it (drag, contact, pause) through the start.
+// A run played as the host plays it (drag, contact, pause) through the start.
 public class RunTests
 {
     // The ball touches the nearest enabled collider with the tag at or below it, as the host's `contact`.

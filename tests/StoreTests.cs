@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-// Issue 10: the store opened from the Game screen, its tabs, rows, selecting, buying and unlocking.
+// The store opened from the Game screen, its tabs, rows, selecting, buying and unlocking.
 public class StoreTests : System.IDisposable
 {
     // Leaves no bought or selected item behind for the other tests.
