@@ -163,8 +163,8 @@ namespace Telretor
         } 
 
         /// <summary>
-        /// Length along the scroll axis: height for a vertical list, width otherwise. Shell must be
-        /// set before this is read.
+        /// Length along the scroll axis: height for a vertical list, width otherwise. ParentListView
+        /// must be set before this is read.
         /// </summary>
         public float ItemSize
         {
@@ -212,8 +212,7 @@ namespace Telretor
                 var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.LeftToRight) 
                 {
-                    Vector3 tVec3 = this.CachedRectTransform.localPosition;
-                    return tVec3.x;
+                    return this.CachedRectTransform.localPosition.x;
                 }
                 if (arrangeType == ListItemArrangeType.RightToLeft) 
                 {
@@ -234,8 +233,7 @@ namespace Telretor
                 var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.LeftToRight) 
                 {
-                    Vector3 tVec3 = this.CachedRectTransform.localPosition;
-                    return tVec3.x + CachedRectTransform.rect.width;
+                    return this.CachedRectTransform.localPosition.x + CachedRectTransform.rect.width;
                 }
                 if (arrangeType == ListItemArrangeType.RightToLeft) 
                 {
@@ -257,8 +255,7 @@ namespace Telretor
                 var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.TopToBottom)  
                 {
-                    Vector3 tVec3 = this.CachedRectTransform.localPosition;
-                    return tVec3.y;
+                    return this.CachedRectTransform.localPosition.y;
                 }
                 if (arrangeType == ListItemArrangeType.BottomToTop) 
                 {
@@ -279,8 +276,7 @@ namespace Telretor
                 var arrangeType = this.ParentListView.ArrangeType;
                 if (arrangeType == ListItemArrangeType.TopToBottom)  
                 {
-                    Vector3 tVec3 = this.CachedRectTransform.localPosition;
-                    return tVec3.y - CachedRectTransform.rect.height;
+                    return this.CachedRectTransform.localPosition.y - CachedRectTransform.rect.height;
                 }
                 if (arrangeType == ListItemArrangeType.BottomToTop) 
                 {
@@ -314,5 +310,5 @@ namespace Telretor
             }
         }
 
-    } //class_end 
-} //namespace_end
+    }
+}

@@ -35,7 +35,7 @@ namespace Soomla.Traceback
         /// <param name="soomlaCustomUserId">输入“Soomla”Connector的用户ID</param>
         /// <param name="useIap">用于表示IAP集成在项目中（无需加载SOOMLA IAP，但可以先集成）</param>
         public static void Initialize(string soomlaProjectId, string soomlaCustomUserId, bool useIap) {
-            SoomlaTraceback instance = UnitySingleton.GetInstance<SoomlaTraceback>();
+            UnitySingleton.GetInstance<SoomlaTraceback>();
 
 #if UNITY_ANDROID && !UNITY_EDITOR
             AndroidJNI.PushLocalFrame(100);
@@ -71,7 +71,7 @@ namespace Soomla.Traceback
         /// <param name="soomlaProjectId">输入申请到“Soomla”Connector的项目ID</param>
         /// <param name="useIap">用于表示IAP集成在项目中（无需加载SOOMLA IAP，但可以先集成）</param>
         public static void InitializeWithAutoUserId(string soomlaProjectId, bool useIap) {
-            SoomlaTraceback instance = UnitySingleton.GetInstance<SoomlaTraceback>();
+            UnitySingleton.GetInstance<SoomlaTraceback>();
 
 #if UNITY_ANDROID && !UNITY_EDITOR
             AndroidJNI.PushLocalFrame(100);

@@ -16,7 +16,7 @@ namespace Telretor
 {
     /// <summary>
     /// Base of the game's objects. Create shows the node (activates it and runs the create hooks:
-    /// Reset, OnCreate, Refresh through __n7d6209bf69cac27641d58d59), Destroy hides it (OnDestroy,
+    /// Reset, OnCreate, Refresh through Setup), Destroy hides it (OnDestroy,
     /// then deactivates). The flag says whether the call runs even when the node already is in
     /// that state; without it a shown node is not created again and a hidden one not destroyed
     /// again. The other hooks are the ones that the game's nodes override; Unity calls Awake,

@@ -6,7 +6,7 @@ namespace Telretor
     /// <summary>
     /// Shared parent of the screen and popup bases. Show runs the subclass's CustomShow; when it
     /// answers false, the base shows the node itself (Create, then OnShow); the callback runs
-    /// last. Hide keeps its callback in __nc32002ea8b62958d8b7813e0 and runs CustomHide; when it
+    /// last. Hide keeps its callback in hideCallback and runs CustomHide; when it
     /// answers false, the base hides the node (Destroy, then OnHide). OnHide runs the kept
     /// callback on the next frame, so a custom hide that calls OnHide at the end of its
     /// animation runs it then.

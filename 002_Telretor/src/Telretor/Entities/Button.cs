@@ -6,7 +6,7 @@ namespace Telretor.Entities
     /// <summary>
     /// A node that takes pointer input while its interactions are on. A press runs OnPress, then
     /// didTouchStart; a release runs OnRelease; a click runs OnClick, then didBtnSelect, then the
-    /// click hook __nf21d3bcd02130c75e331866e, which raises Clicked (the scene's click listeners).
+    /// click hook OnClicked, which raises Clicked (the scene's click listeners).
     /// Each step runs the next one from its base body, so an override that skips its base call
     /// stops the chain there. Showing the button also runs didBtnShow.
     /// </summary>
