@@ -1,10 +1,5 @@
-using Entity = Telretor.Application.Entities.Entity;
-using Popups = Telretor.Application.Popups;
-using Internet = Telretor.Platform.Internet;
-using Advert = Telretor.Platform.Ad;
-using Screens = Telretor.Application.Screens;
-using Skin = Telretor.Application.Elements.SkinPool;
-using ColorStore = Telretor.Application.Misc.Item;
+using Telretor.Application.Entities;
+using Telretor.Platform;
 using UnityEngine;
 
 namespace Telretor.Application
@@ -27,14 +22,12 @@ public class Environment : Entity
 
 	public virtual void OnCapture()
 	{
-		var capture = controller.screens.capture;
-		capture.Show(() => {}); controller.character.OnCapture(); controller.controllers.mission.OnCapture(); controller.generator.OnCapture(); controller.control.OnCapture(); controller.counter.OnCapture();
+		controller.screens.capture.Show(() => {}); controller.character.OnCapture(); controller.controllers.mission.OnCapture(); controller.generator.OnCapture(); controller.control.OnCapture(); controller.counter.OnCapture();
 	}
 
 	public virtual void OnStore()
 	{
-		var store = controller.screens.store;
-		store.Show(() => {}); controller.character.OnStore(); controller.controllers.mission.OnStore(); controller.controllers.songs.OnStore();
+		controller.screens.store.Show(() => {}); controller.character.OnStore(); controller.controllers.mission.OnStore(); controller.controllers.songs.OnStore();
 		controller.generator.OnStore(); controller.control.OnStore(); controller.counter.OnStore();
 	}
 	
@@ -60,8 +53,7 @@ public class Environment : Entity
 	
 	public virtual void OnWheel()
 	{
-		var wheel = controller.screens.wheel;
-		wheel.Show(() => {}); controller.character.OnWheel(); controller.controllers.mission.OnWheel();
+		controller.screens.wheel.Show(() => {}); controller.character.OnWheel(); controller.controllers.mission.OnWheel();
 		controller.generator.OnWheel(); controller.control.OnWheel(); controller.counter.OnWheel();
 	}
 	
@@ -145,7 +137,7 @@ public class Environment : Entity
 	}
 	
 	/// <summary>
-	/// Every part is paused, but the game screen and pause popup only react when ir is GAME.
+	/// Every part is paused, but the game screen and pause popup only react when the state is GAME.
 	/// </summary>
 	public virtual void OnPause()
 	{
@@ -168,8 +160,8 @@ public class Environment : Entity
 	}
 	
 	/// <summary>
-	/// When qk.it is GAME or REVIVE, the ad layer gets RestartAfterAd to restart and ShowProcess to
-	/// toggle the process popup; otherwise the finish screen shows.
+	/// When the previous state is GAME or REVIVE, the ad layer gets RestartAfterAd to restart and
+	/// ShowProcess to toggle the process popup; otherwise the finish screen shows.
 	/// </summary>
 	public virtual void OnFinish()
 	{
@@ -178,7 +170,7 @@ public class Environment : Entity
 		switch (controller.previousState)
 		{
 			case Controller.State.REVIVE: case Controller.State.GAME:
-				Advert.OnFinish(RestartAfterAd, ShowProcess); break;
+				Ad.OnFinish(RestartAfterAd, ShowProcess); break;
 				
 			default:
 				controller.screens.finish.Show(); break;
@@ -192,8 +184,8 @@ public class Environment : Entity
 	
 	/// <summary>
 	/// Clamps the stored skin index to 0 or 1, then forces 0 unless the test case is TEST_3. The
-	/// plate counter wraps by the pool's plate count and then by the scheme array, so ly 7 with 5
-	/// plates and 3 schemes gives scheme 2. Both counts must be non-zero.
+	/// plate counter wraps by the pool's plate count and then by the scheme array, so a counter of
+	/// 7 with 5 plates and 3 schemes gives scheme 2. Both counts must be non-zero.
 	/// </summary>
 	public virtual Scheme GetScheme()
 	{
@@ -203,7 +195,7 @@ public class Environment : Entity
 		
 		if (Settings.GetInstance().testCase != Settings.TestCase.TEST_3) skinIndex = 0;
 		
-		Skin pool = controller.elements.skinPools[skinIndex]; plate %= pool.plates;
+		Elements.SkinPool pool = controller.elements.skinPools[skinIndex]; plate %= pool.plates;
 		
 		if (skinIndex == 0) {plate %= firstSkinSchemes.Length; return firstSkinSchemes[plate];}
 		
@@ -223,7 +215,7 @@ public class Environment : Entity
 	
 	private void StartGame()
 	{
-		Advert.OnGame(); controller.character.OnGame(); controller.screens.game.OnStageFinish();
+		Ad.OnGame(); controller.character.OnGame(); controller.screens.game.OnStageFinish();
 	}
 	
 	protected override void OnStart()
@@ -231,7 +223,7 @@ public class Environment : Entity
 		UpdateColor(false);
 	}
 	
-	public Skin GetCurrentSkin()
+	public Elements.SkinPool GetCurrentSkin()
 	{
 		return controller.elements.skinPools[GetSkinIndex()];
 	}
@@ -242,12 +234,12 @@ public class Environment : Entity
 	/// </summary>
 	public virtual void UpdateIndexes()
 	{
-		indexes.selectedBall = controller.controllers.store.GetCurrentIndex(ColorStore.Type.BALL); indexes.selectedSkin = controller.controllers.store.GetCurrentIndex(ColorStore.Type.SKIN);
-		indexes.selectedSong = controller.controllers.store.GetCurrentIndex(ColorStore.Type.SONG); indexes.song = indexes.selectedSong;
+		indexes.selectedBall = controller.controllers.store.GetCurrentIndex(Misc.Item.Type.BALL); indexes.selectedSkin = controller.controllers.store.GetCurrentIndex(Misc.Item.Type.SKIN);
+		indexes.selectedSong = controller.controllers.store.GetCurrentIndex(Misc.Item.Type.SONG); indexes.song = indexes.selectedSong;
 		
 		switch (indexes.selectedBall) {
 			case 2001:
-				indexes.ball = controller.controllers.store.GetRandomIndex(ColorStore.Type.BALL, true); break;
+				indexes.ball = controller.controllers.store.GetRandomIndex(Misc.Item.Type.BALL, true); break;
 				
 			default:
 				indexes.ball = indexes.selectedBall; break;
@@ -255,7 +247,7 @@ public class Environment : Entity
 		
 		switch (indexes.selectedSkin) {
 			case 2001:
-				indexes.skin = controller.controllers.store.GetRandomIndex(ColorStore.Type.SKIN, true); break;
+				indexes.skin = controller.controllers.store.GetRandomIndex(Misc.Item.Type.SKIN, true); break;
 				
 			default:
 				indexes.skin = indexes.selectedSkin; break;
@@ -266,9 +258,7 @@ public class Environment : Entity
 	
 	public virtual void OnMore()
 	{
-		var more = controller.screens.more;
-		
-		more.Show(() => {}); controller.character.OnMore(); controller.controllers.mission.OnMore();
+		controller.screens.more.Show(() => {}); controller.character.OnMore(); controller.controllers.mission.OnMore();
 		controller.generator.OnMore(); controller.control.OnMore(); controller.counter.OnMore();
 	}
 	
@@ -279,7 +269,7 @@ public class Environment : Entity
 	
 	/// <summary>
 	/// Skin values start at 2002, so 2003 gives pool index 1; the result must be a valid index into
-	/// mf.
+	/// elements.skinPools.
 	/// </summary>
 	public int GetSkinIndex()
 	{
@@ -362,13 +352,14 @@ public class Environment : Entity
 	}
 
 	/// <summary>
-	/// Status 0 clears ld and goes straight to FINISH; any other status offers the revive screen.
-	/// A completed mission instead shows its reward popup, whose close goes to FINISH.
+	/// Status 0 clears counter.started and goes straight to FINISH; any other status offers the
+	/// revive screen. A completed mission instead shows its reward popup, whose close goes to
+	/// FINISH.
 	/// </summary>
 	private void CheckConnection()
 	{
 		if (controller.controllers.mission.GetCurrentMission().state == Misc.Mission.State.COMPLETE) {controller.counter.started = false; controller.popups.currency.mission.Show(); return;}
-		var status = Internet.Status(); switch (status) {case 0: controller.counter.started = false; controller.ChangeState(Controller.State.FINISH); break; default: controller.ChangeState(Controller.State.REVIVE); break;}
+		switch (Internet.Status()) {case 0: controller.counter.started = false; controller.ChangeState(Controller.State.FINISH); break; default: controller.ChangeState(Controller.State.REVIVE); break;}
 	}
 	
 	public virtual void OnSong()
@@ -393,9 +384,7 @@ public class Environment : Entity
 	
 	public virtual void OnRevive()
 	{
-		var revive = controller.screens.revive;
-		
-		revive.Show(() => {}); controller.character.OnRevive(); controller.controllers.mission.OnRevive(); controller.generator.OnRevive(); controller.control.OnRevive(); controller.counter.OnRevive();
+		controller.screens.revive.Show(() => {}); controller.character.OnRevive(); controller.controllers.mission.OnRevive(); controller.generator.OnRevive(); controller.control.OnRevive(); controller.counter.OnRevive();
 	}
 	
 	/// <summary>
