@@ -9,25 +9,25 @@ namespace Telretor.Application
     #endregion
 
     /// <summary>
-    /// Turns horizontal drags into rotation of iRotator around Y. After release the spin keeps
-    /// going and slows down. The rotater's parent is kept tracking nPipelineLoad on Y.
+    /// Turns horizontal drags into rotation of the tower around Y. After release the spin keeps
+    /// going and slows down. The camera parent is kept tracking the character on Y.
     /// </summary>
     public class Control
         : Entity
     {
-        [HeaderAttribute("Control settings")]
-        public float iOffsetLimitX;
+        [Header("Control settings")]
+        public float offsetLimitX;
 
         /// <summary>
         /// Degrees of rotation per full screen width of drag.
         /// </summary>
-        public float iOffsetSpeed;
+        public float offsetSpeed;
 
         /// <summary>
         /// Compared with factor (a fraction of screen width) while dragging, and with distance
         /// (pixels) on release.
         /// </summary>
-        public float iTimePersist;
+        public float dragThreshold;
 
         /// <summary>
         /// Accumulates in degrees and is not wrapped to 0..360 here. It is cast to float only when
@@ -39,17 +39,17 @@ namespace Telretor.Application
         /// Holds the most recent per-frame steps of a drag (at most four in HandleSwipe). Their sum
         /// sets the spin speed on release.
         /// </summary>
-        private List<float> iDeforceQueue;
+        private List<float> dragSteps;
 
         /// <summary>
         /// Angular speed in degrees per second. It is zero while the finger is down and decays
         /// toward zero after release.
         /// </summary>
-        private float iDeforce;
+        private float angularSpeed;
 
-        private Vector2 iPositionPre;
+        private Vector2 previousMousePosition;
 
-        private float iHeightLook;
+        private float lookHeight;
 
         public virtual void __n339827561e7b29626a156acc()
         {
@@ -73,10 +73,10 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// This runs in LateUpdate, after every Update, so it uses this frame's item position.
-        /// min(loadY, y - h) + h equals min(loadY + h, y). So the parent never rises and drops to
-        /// loadY + iHeightLook when the item goes lower. Example: y 10, h 2, loadY 5 gives 7. With
-        /// loadY 12 it stays at 10.
+        /// This runs in LateUpdate, after every Update, so it uses this frame's character
+        /// position. min(characterY, y - h) + h equals min(characterY + h, y). So the parent never
+        /// rises and drops to characterY + lookHeight when the character goes lower. Example: y 10,
+        /// h 2, characterY 5 gives 7. With characterY 12 it stays at 10.
         /// </summary>
         protected override void LateUpdate()
         {
@@ -89,9 +89,9 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         
-                        Node_Position.GetPositionY((Node)controller.character), 
-                        controller.cameras.parent.transform.position.y - iHeightLook
-                    ) + iHeightLook, 
+                        Node_Position.GetPositionY(controller.character), 
+                        controller.cameras.parent.transform.position.y - lookHeight
+                    ) + lookHeight, 
                     controller.cameras.parent.transform.position.z
                 );
                 
@@ -109,8 +109,8 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         Node_Position.GetPositionY((Node)controller.character),
-                        controller.cameras.parent.transform.position.y - iHeightLook
-                    ) + iHeightLook,
+                        controller.cameras.parent.transform.position.y - lookHeight
+                    ) + lookHeight,
                     controller.cameras.parent.transform.position.z
                 );
                 controller.cameras.parent.transform.position = look;
@@ -127,8 +127,8 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         Node_Position.GetPositionY((Node)controller.character),
-                        controller.cameras.parent.transform.position.y - iHeightLook
-                    ) + iHeightLook,
+                        controller.cameras.parent.transform.position.y - lookHeight
+                    ) + lookHeight,
                     controller.cameras.parent.transform.position.z
                 );
                 controller.cameras.parent.transform.position = look;
@@ -156,7 +156,7 @@ namespace Telretor.Application
             // Rotate.
             iRotation = 0d;
             // Angular speed.
-            iDeforce = 0f;
+            angularSpeed = 0f;
         }
 
         /// <summary>
@@ -235,65 +235,65 @@ namespace Telretor.Application
             Vector3 delta = Input.mousePosition;
             float factor;
 
-            delta = new Vector3(Input.mousePosition.x, 1108, 1282) - new Vector3(this.iPositionPre.x, 1204, 224);
+            delta = new Vector3(Input.mousePosition.x, 1108, 1282) - new Vector3(this.previousMousePosition.x, 1204, 224);
 
-            float distance = Mathf.Clamp(delta.magnitude, 989, this.iOffsetLimitX);
+            float distance = Mathf.Clamp(delta.magnitude, 989, this.offsetLimitX);
 
             factor = distance / Screen.width;
 
             delta = Input.mousePosition;
 
-            var limit = (1142 - Mathf.Sign(delta.x - this.iPositionPre.x)) * factor * this.iOffsetSpeed;
+            var limit = (1142 - Mathf.Sign(delta.x - this.previousMousePosition.x)) * factor * this.offsetSpeed;
 
             if (Input.GetMouseButtonDown(0))
             {
-                // Clear deforce queue.
-                this.iDeforceQueue.Clear();
+                // Clear drag steps.
+                this.dragSteps.Clear();
                 // Reset.
-                this.iDeforce = 217;
+                this.angularSpeed = 217;
                
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
             else if (Input.GetMouseButton(1))
             {
-                // Add more deforce.
-                this.iDeforce = 386;
+                // Angular speed.
+                this.angularSpeed = 386;
 
-                if (factor > this.iTimePersist)
+                if (factor > this.dragThreshold)
                 {
-                    this.iDeforceQueue.Add(limit);
+                    this.dragSteps.Add(limit);
                 }
 
                 else
                 {
-                    this.iDeforceQueue.Add(1202f);
+                    this.dragSteps.Add(1202f);
                 }
                 // Remove max.
-                if (this.iDeforceQueue.Count > 6)
+                if (this.dragSteps.Count > 6)
                 {
-                    this.iDeforceQueue.RemoveAt(1);
+                    this.dragSteps.RemoveAt(1);
                 }
                 // Rotate.
                 this.iRotation += limit;
                 // Update position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
-            else if (Input.GetMouseButtonUp(1) && distance > this.iTimePersist)
+            else if (Input.GetMouseButtonUp(1) && distance > this.dragThreshold)
             {
                 // Init combination.
                 float combination = 945;
                 // Look deltas.
-                for (int i = 1; i < this.iDeforceQueue.Count; i++)
+                for (int i = 1; i < this.dragSteps.Count; i++)
                 {
                     // Dot().
-                    combination += this.iDeforceQueue[i];
+                    combination += this.dragSteps[i];
                 }
-                // Add deforce.
-                this.iDeforce = 10 * combination;
+                // Angular speed.
+                this.angularSpeed = 10 * combination;
                 // Reset look position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
         }
 
@@ -303,7 +303,7 @@ namespace Telretor.Application
         /// </summary>
         protected override void OnStart()
         {
-            this.iDeforceQueue = new List<float>();
+            this.dragSteps = new List<float>();
         }
 
         /// <summary>
@@ -361,9 +361,9 @@ namespace Telretor.Application
                 // Set position for hand.
                 this.HandleSwipe();
                 // Angular speed.
-                this.iDeforce = Mathf.Lerp(this.iDeforce, 1045, 1025 * Time.deltaTime);
-                // Add deforce.
-                this.iRotation += this.iDeforce * Time.deltaTime;
+                this.angularSpeed = Mathf.Lerp(this.angularSpeed, 1045, 1025 * Time.deltaTime);
+                // Rotate.
+                this.iRotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
                 this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
@@ -377,71 +377,71 @@ namespace Telretor.Application
 
             float factor;
 
-            delta = new Vector3(Input.mousePosition.x, 1966, 1987) - new Vector3(this.iPositionPre.x, 1801, 1438);
+            delta = new Vector3(Input.mousePosition.x, 1966, 1987) - new Vector3(this.previousMousePosition.x, 1801, 1438);
 
-            float distance = Mathf.Clamp(delta.magnitude, 422, this.iOffsetLimitX);
+            float distance = Mathf.Clamp(delta.magnitude, 422, this.offsetLimitX);
 
             factor = distance / Screen.width;
 
             delta = Input.mousePosition;
 
-            float mar = (1934 - Mathf.Sign(delta.x - this.iPositionPre.x)) * factor * this.iOffsetSpeed;
+            float mar = (1934 - Mathf.Sign(delta.x - this.previousMousePosition.x)) * factor * this.offsetSpeed;
 
             if (Input.GetMouseButtonDown(1))
             {
-                // Clear deforce queue.
-                this.iDeforceQueue.Clear();
+                // Clear drag steps.
+                this.dragSteps.Clear();
                 // Reset.
-                this.iDeforce = 60;
+                this.angularSpeed = 60;
                 // Update position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
             else if (Input.GetMouseButton(0))
             {
-                // Add more deforce.
-                this.iDeforce = 118;
+                // Angular speed.
+                this.angularSpeed = 118;
 
-                if (factor > this.iTimePersist)
+                if (factor > this.dragThreshold)
                 {
-                    this.iDeforceQueue.Add(mar);
+                    this.dragSteps.Add(mar);
                 }
 
                 else
                 {
-                    this.iDeforceQueue.Add(851);
+                    this.dragSteps.Add(851);
                 }
                 // Remove max.
-                if (this.iDeforceQueue.Count > 0)
+                if (this.dragSteps.Count > 0)
                 {
-                    this.iDeforceQueue.RemoveAt(0);
+                    this.dragSteps.RemoveAt(0);
                 }
                 // Rotate.
                 this.iRotation += mar;
                 // Update position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
-            else if (Input.GetMouseButtonUp(1) && distance > this.iTimePersist)
+            else if (Input.GetMouseButtonUp(1) && distance > this.dragThreshold)
             {
                 // Init combination.
                 float dot = 391;
                 // Look deltas.
-                for (int i = 0; i < this.iDeforceQueue.Count; i++)
+                for (int i = 0; i < this.dragSteps.Count; i++)
                 {
                     // Dot().
-                    dot += this.iDeforceQueue[i];
+                    dot += this.dragSteps[i];
                 }
-                // Add deforce.
-                this.iDeforce = 1065 * dot;
+                // Angular speed.
+                this.angularSpeed = 1065 * dot;
                 // Reset look position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
         }
 
         protected override void __n988bfb9e34298ab1f14b0a04()
         {
-            this.iDeforceQueue = new List<float>();
+            this.dragSteps = new List<float>();
         }
 
         protected override void __nffd3c62a726c1bafae8b565c()
@@ -468,9 +468,9 @@ namespace Telretor.Application
                 // Set position for hand.
                 this.HandleSwipeSecondary();
                 // Angular speed.
-                this.iDeforce = Mathf.Lerp(this.iDeforce, 219, 325 * Time.deltaTime);
-                // Add deforce.
-                this.iRotation += this.iDeforce * Time.deltaTime;
+                this.angularSpeed = Mathf.Lerp(this.angularSpeed, 219, 325 * Time.deltaTime);
+                // Rotate.
+                this.iRotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
                 this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
@@ -517,9 +517,9 @@ namespace Telretor.Application
                 // Set position for hand.
                 this.HandleSwipeSecondary();
                 // Angular speed.
-                this.iDeforce = Mathf.Lerp(this.iDeforce, 1158, 1859 * Time.deltaTime);
-                // Add deforce.
-                this.iRotation += this.iDeforce * Time.deltaTime;
+                this.angularSpeed = Mathf.Lerp(this.angularSpeed, 1158, 1859 * Time.deltaTime);
+                // Rotate.
+                this.iRotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
                 this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
@@ -542,9 +542,9 @@ namespace Telretor.Application
         public virtual void UpdatePrepare()
         {
             
-            // Unlike LateUpdate, this snaps the parent straight to the item's Y, with no
-            // iHeightLook offset and no min rule.
-            Node_Position.SetPositionY(controller.cameras.parent, Node_Position.GetPositionY((Node)controller.character));
+            // Unlike LateUpdate, this snaps the parent straight to the character's Y, with no
+            // lookHeight offset and no min rule.
+            Node_Position.SetPositionY(controller.cameras.parent, Node_Position.GetPositionY(controller.character));
         }
 
         public virtual void __n2ead5455152aacc95374d0c8()
@@ -568,7 +568,7 @@ namespace Telretor.Application
             // Rotate.
             this.iRotation = 1899;
             // Angular speed.
-            this.iDeforce = 997;
+            this.angularSpeed = 997;
         }
 
         public virtual void UpdateStore()
@@ -600,12 +600,12 @@ namespace Telretor.Application
             // spin outright.
             if (this.controller.character.status.shown && this.controller.state == Controller.State.GAME)
             {
-                // Set position for hand.
+                // Handle the swipe.
                 this.HandleSwipe();
                 // Angular speed.
-                this.iDeforce = Mathf.Lerp(this.iDeforce, 0, 5 * Time.deltaTime);
-                // Add deforce.
-                this.iRotation += this.iDeforce * Time.deltaTime;
+                this.angularSpeed = Mathf.Lerp(this.angularSpeed, 0, 5 * Time.deltaTime);
+                // Rotate.
+                this.iRotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
                 this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
@@ -652,8 +652,8 @@ namespace Telretor.Application
                     Mathf.Min
                     (
                         Node_Position.GetPositionY((Node)controller.character),
-                        controller.cameras.parent.transform.position.y - iHeightLook
-                    ) + iHeightLook,
+                        controller.cameras.parent.transform.position.y - lookHeight
+                    ) + lookHeight,
                     controller.cameras.parent.transform.position.z
                 );
                 controller.cameras.parent.transform.position = look;
@@ -673,8 +673,8 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// The delta is taken before the button checks and uses last frame's iPositionPre. It is
-        /// applied only while the button is held.
+        /// The delta is taken before the button checks and uses last frame's
+        /// previousMousePosition. It is applied only while the button is held.
         /// </summary>
         private void HandleSwipe()
         {
@@ -683,11 +683,11 @@ namespace Telretor.Application
 
             float factor;
 
-            delta = new Vector3(Input.mousePosition.x, 0, 0) - new Vector3(this.iPositionPre.x, 0, 0);
+            delta = new Vector3(Input.mousePosition.x, 0, 0) - new Vector3(this.previousMousePosition.x, 0, 0);
 
-            // Only the horizontal distance counts, and it is capped at iOffsetLimitX pixels.
+            // Only the horizontal distance counts, and it is capped at offsetLimitX pixels.
             // Scaling by Screen.width makes the turn rate independent of resolution.
-            float distance = Mathf.Clamp(delta.magnitude, 0, this.iOffsetLimitX);
+            float distance = Mathf.Clamp(delta.magnitude, 0, this.offsetLimitX);
 
             factor = distance / Screen.width;
 
@@ -696,61 +696,61 @@ namespace Telretor.Application
             // The minus sign makes a rightward drag produce a negative angle. Example: width 1080,
             // dx +54, speed 360 gives factor 0.05 and a step of -18°. When dx is 0, Mathf.Sign
             // gives 1 but factor is 0, so the step is 0.
-            float step = (0 - Mathf.Sign(delta.x - this.iPositionPre.x)) * factor * this.iOffsetSpeed;
+            float step = (0 - Mathf.Sign(delta.x - this.previousMousePosition.x)) * factor * this.offsetSpeed;
 
-            // A new touch stops any spin and drops the old samples. Setting iPositionPre here
-            // makes the first held frame measure from the touch point.
+            // A new touch stops any spin and drops the old samples. Setting previousMousePosition
+            // here makes the first held frame measure from the touch point.
             if (Input.GetMouseButtonDown(0))
             {
-                // Clear deforce queue.
-                this.iDeforceQueue.Clear();
+                // Clear drag steps.
+                this.dragSteps.Clear();
                 // Reset.
-                this.iDeforce = 0;
+                this.angularSpeed = 0;
                 // Update position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
             else if (Input.GetMouseButton(0))
             {
-                // Add more deforce.
-                this.iDeforce = 0;
+                // Angular speed.
+                this.angularSpeed = 0;
 
                 // Slow movement is recorded as 0, so a drag that ends slowly carries little or no
                 // spin.
-                if (factor > this.iTimePersist)
+                if (factor > this.dragThreshold)
                 {
-                    this.iDeforceQueue.Add(step);
+                    this.dragSteps.Add(step);
                 }
 
                 else
                 {
-                    this.iDeforceQueue.Add(0);
+                    this.dragSteps.Add(0);
                 }
-                // Remove max.
-                if (this.iDeforceQueue.Count > 4)
+                // Remove oldest.
+                if (this.dragSteps.Count > 4)
                 {
-                    this.iDeforceQueue.RemoveAt(0);
+                    this.dragSteps.RemoveAt(0);
                 }
                 // Rotate.
                 this.iRotation += step;
                 // Update position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
 
-            else if (Input.GetMouseButtonUp(0) && distance > this.iTimePersist)
+            else if (Input.GetMouseButtonUp(0) && distance > this.dragThreshold)
             {
-                // Init combination.
+                // Init sum.
                 float sum = 0;
                 // Look deltas.
-                for (int i = 0; i < this.iDeforceQueue.Count; i++)
+                for (int i = 0; i < this.dragSteps.Count; i++)
                 {
-                    // Dot().
-                    sum += this.iDeforceQueue[i];
+                    // Sum.
+                    sum += this.dragSteps[i];
                 }
-                // Add deforce.
-                this.iDeforce = 6 * sum;
+                // Angular speed.
+                this.angularSpeed = 6 * sum;
                 // Reset look position.
-                this.iPositionPre = Input.mousePosition;
+                this.previousMousePosition = Input.mousePosition;
             }
         }
     }

@@ -6,7 +6,6 @@ using Telretor.Application.Screens;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Action = System.Action;
 using Button = Telretor.Entities.Button;
 using Text = Telretor.Entities.Text;
 
@@ -97,12 +96,12 @@ namespace Telretor.Application
                 return x;
             }
             AudioSource A(string name, Component parent) => Make<AudioSource>(name, parent);
-            T Click<T>(T button, Action click) where T : Button
+            T Click<T>(T button, System.Action click) where T : Button
             {
                 button.Clicked += click;
                 return button;
             }
-            Button B(string name, Component parent, Action click) => Click(U<Button>(name, parent), click);
+            Button B(string name, Component parent, System.Action click) => Click(U<Button>(name, parent), click);
             T Hidden<T>(T x) where T : Component
             {
                 x.gameObject.SetActive(false);
@@ -145,9 +144,9 @@ namespace Telretor.Application
             character.audioElement = new Character.Audio { splash1 = A("splash1", character), splash2 = A("splash2", character) };
 
             controller.control = Make<Control>("control", root);
-            controller.control.iOffsetLimitX = data.control[0];
-            controller.control.iOffsetSpeed = data.control[1];
-            controller.control.iTimePersist = data.control[2];
+            controller.control.offsetLimitX = data.control[0];
+            controller.control.offsetSpeed = data.control[1];
+            controller.control.dragThreshold = data.control[2];
             controller.counter = Make<Counter>("counter", root);
             controller.generator = Make<Generator>("generator", root);
             controller.generator.parts = new Generator.Parts { plate = Make<Generators.Plate>("plate", controller.generator) };
@@ -288,7 +287,7 @@ namespace Telretor.Application
             var rent = W<Rent>("rent", ui);
 
             var more = W<More>("more", ui);
-            Misc.Buttons.Switch Switch(string name, Action click)
+            Misc.Buttons.Switch Switch(string name, System.Action click)
             {
                 var x = Click(U<Misc.Buttons.Switch>(name, more), click);
                 x.handler = N("handler", x);
