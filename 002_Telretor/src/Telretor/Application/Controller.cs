@@ -7,17 +7,17 @@ using Telretor.Controllers;
 using Telretor.Platform;
 using Soomla.Traceback;
 using UnityEngine;
-using DrawLabelAttribute = UnityEngine.HeaderAttribute;
 
 namespace Telretor.Application
 {
     /// <summary>
-    /// Central state machine for the game: ir holds the current screen or popup state and it holds
-    /// the previous one, and per-frame work and enter actions are dispatched on ir.
+    /// Central state machine for the game: state holds the current screen or popup state and
+    /// previousState holds the previous one, and per-frame work and enter actions are dispatched
+    /// on state.
     /// </summary>
     public class Controller : global::Telretor.Controllers.Controller
     {
-        [DrawLabel("Controller references")]
+        [Header("Controller references")]
         public Cameras cameras;
         public new Controllers controllers;
 
@@ -31,7 +31,7 @@ namespace Telretor.Application
         public new Screens screens;
         public Popups popups;
 
-        [DrawLabel("Controller references")]
+        [Header("Controller references")]
         public RenderTexture renderTexture;
 
         /// <summary>
@@ -61,8 +61,8 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// These getters read straight from ij.lb, so they give whatever the counter holds at call
-        /// time, with no caching here.
+        /// These getters read straight from counter.data, so they give whatever the counter holds
+        /// at call time, with no caching here.
         /// </summary>
         public override int GetBeginCurrency ()
         {
@@ -76,8 +76,8 @@ namespace Telretor.Application
 
         /// <summary>
         /// An open currency present popup overrides every state and returns "Fail" first. The STORE
-        /// case also depends on io.store.bna: 0 and 7 have their own returns, and every other value
-        /// shares one result.
+        /// case also depends on screens.store.tabIndex: 0 and 7 have their own returns, and every
+        /// other value shares one result.
         /// </summary>
         public override string __n8753ed684b12aa8b32933fe3 ()
         {
@@ -207,8 +207,8 @@ namespace Telretor.Application
 
         /// <summary>
         /// Runs as the song-download callback. Before the "tutorial" flag is set, an Ad event is
-        /// sent and ij.le is raised on every call, because the flag is only read here and never
-        /// written.
+        /// sent and counter.tutorialTracked is raised on every call, because the flag is only read
+        /// here and never written.
         /// </summary>
         private void StartGame ()
         {
@@ -231,8 +231,8 @@ namespace Telretor.Application
 
         /// <summary>
         /// Calling with no argument (NONE) swaps back to the previous state. A call that matches
-        /// the current state does nothing: no enter action and no tracker send. c is passed through
-        /// to the enter action.
+        /// the current state does nothing: no enter action and no tracker send. argument is passed
+        /// through to the enter action.
         /// </summary>
         public virtual void ChangeState (State newState = State.NONE, int argument = 0)
         {
@@ -240,8 +240,8 @@ namespace Telretor.Application
                 newState = previousState;
             }
 
-            // Assign it before ir so that it keeps the state being left. Swapping the order would
-            // make "back" point at the new state.
+            // Assign previousState before state so that it keeps the state being left. Swapping
+            // the order would make "back" point at the new state.
             if (state != newState) {
                 previousState = state;
                 state = newState;
@@ -411,14 +411,12 @@ namespace Telretor.Application
         /// </summary>
         protected void OnApplicationPause (bool pauseStatus)
         {
-            State currentState = state;
-            if (currentState != State.GAME) {
-            } else {
+            if (state == State.GAME) {
                 Pause ();
             }
         }
 
-        public override void OnPurchaseReady (string b)
+        public override void OnPurchaseReady (string id)
         { }
 
         protected virtual void __n9572f83f6bfe553dd184b8f3 ()
@@ -498,8 +496,8 @@ namespace Telretor.Application
 
         private void InitializeServices ()
         {
-            Platform.Tracker.ScreenView.Send ();
-            Platform.Ad.Connect ();
+            Tracker.ScreenView.Send ();
+            Ad.Connect ();
             // The advertiser id is preferred. An empty or null id falls back to Unity's device
             // identifier, so Traceback always receives a non-empty key.
             string userId = global::IronSource.Agent.getAdvertiserId ();

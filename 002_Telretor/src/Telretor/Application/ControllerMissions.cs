@@ -18,8 +18,7 @@ namespace Telretor.Application
         /// </summary>
         public virtual void OnCurrency (int amount = 1)
         {
-            Controller.State currentState = controller.state;
-            if (currentState != Controller.State.GAME) {
+            if (controller.state != Controller.State.GAME) {
                 return;
             }
 
@@ -52,14 +51,13 @@ namespace Telretor.Application
             return currentMission;
         }
 
-        public virtual void OnJump (int b = 1)
+        public virtual void OnJump (int amount = 1)
         {
-            Controller.State c = controller.state;
-            if (c != Controller.State.GAME) {
+            if (controller.state != Controller.State.GAME) {
                 return;
             }
 
-            currentMission.OnJump (b);
+            currentMission.OnJump (amount);
         }
 
         public virtual string GetCurrentMissionDescription ()
@@ -168,14 +166,13 @@ namespace Telretor.Application
             currentMission.OnGame ();
         }
 
-        public virtual void OnBoost (int b = 1)
+        public virtual void OnBoost (int amount = 1)
         {
-            Controller.State c = controller.state;
-            if (c != Controller.State.GAME) {
+            if (controller.state != Controller.State.GAME) {
                 return;
             }
 
-            currentMission.OnBoost (b);
+            currentMission.OnBoost (amount);
         }
 
         public virtual int __n88a0f293a411be7acc28bae2 ()
@@ -237,8 +234,7 @@ namespace Telretor.Application
         public virtual void OnFinish ()
         {
             currentMission.OnFinish ();
-            Mission.State state = currentMission.state;
-            if (state != Mission.State.COMPLETE) {
+            if (currentMission.state != Mission.State.COMPLETE) {
                 return;
             }
 
@@ -247,8 +243,7 @@ namespace Telretor.Application
 
         public virtual void OnScore (int amount = 1)
         {
-            Controller.State currentState = controller.state;
-            if (currentState != Controller.State.GAME) {
+            if (controller.state != Controller.State.GAME) {
                 return;
             }
 

@@ -1,7 +1,7 @@
 using DG.Tweening;
 using Telretor.Application.Entities;
 using Telretor.Application.Popups;
-using DrawLabelAttribute = UnityEngine.HeaderAttribute;
+using UnityEngine;
 
 namespace Telretor.Application
 {
@@ -11,7 +11,7 @@ namespace Telretor.Application
     /// </summary>
     public class ControllerNotifications : Entity
     {
-        [DrawLabel ("Notifications Controller references")]
+        [Header ("Notifications Controller references")]
         public Notification spareNotification;
         public Notification scoreNotification;
         public Notification skinNotification;
@@ -20,8 +20,8 @@ namespace Telretor.Application
         protected Notification activeNotification;
 
         /// <summary>
-        /// If the active notification is shown, b runs only after its hide finishes. Otherwise b
-        /// runs immediately. b is never run twice.
+        /// If the active notification is shown, callback runs only after its hide finishes.
+        /// Otherwise callback runs immediately. callback is never run twice.
         /// </summary>
         public virtual void HideThen (System.Action callback)
         {
@@ -108,8 +108,8 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// Hides the shown notification, then shows the one held for the kind (ja..jd in the order
-        /// of f). NONE only hides.
+        /// Hides the shown notification, then shows the one held for the kind (the fields
+        /// spareNotification..missionNotification follow the order of Kind). NONE only hides.
         /// </summary>
         public virtual void Show (Kind kind)
         {
@@ -163,7 +163,7 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// Hide runs b once: after the hide animation if a notification is shown, otherwise
+        /// Hide runs callback once: after the hide animation if a notification is shown, otherwise
         /// straight away.
         /// </summary>
         public virtual void Hide (System.Action callback)

@@ -25,7 +25,7 @@ namespace Telretor.Application
             levels.Clear();
             foreach (SongInfo song in Json.Get<SongList>("songs").data)
             {
-                levels.Add(new LevelData { id = song.ID, title = song.Name, url = song.Path, filename = System.IO.Path.GetFileName(song.Path), start = song.Starttime, bpm = song.BMP, duration = song.Duration, unlockType = song.UnlockType });
+                levels.Add(new LevelData { id = song.ID, title = song.Name, url = song.Path, filename = Path.GetFileName(song.Path), start = song.Starttime, bpm = song.BMP, duration = song.Duration, unlockType = song.UnlockType });
             }
         }
 
@@ -35,13 +35,13 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// Puts the current level's song into the source, then calls b; a missing file leaves the
-        /// source without a clip.
+        /// Puts the current level's song into the source, then calls callback; a missing file
+        /// leaves the source without a clip.
         /// </summary>
         public virtual void DownloadSong(Action callback)
         {
             LevelData level = GetCurrentLevel();
-            string file = System.IO.Path.Combine(AppContext.BaseDirectory, Settings.GetSongsFolder(), level.filename);
+            string file = Path.Combine(AppContext.BaseDirectory, Settings.GetSongsFolder(), level.filename);
             ResetTimeSong();
             if (File.Exists(file))
             {

@@ -24,7 +24,7 @@ namespace Telretor.Application
                 types[typeIndex] = new Item[6][];
                 for (int categoryIndex = 0; categoryIndex < types[typeIndex].Length; categoryIndex++)
                 {
-                    types[typeIndex][categoryIndex] = System.Array.FindAll(items, b => (int)b.type == typeIndex + 1 && (int)b.category == categoryIndex + 1);
+                    types[typeIndex][categoryIndex] = System.Array.FindAll(items, item => (int)item.type == typeIndex + 1 && (int)item.category == categoryIndex + 1);
                 }
             }
             foreach (Item item in items)
@@ -62,7 +62,7 @@ namespace Telretor.Application
         /// </summary>
         public int GetItemsCount(Item.Type type, Item.Category category = Item.Category.NONE, bool owned = false)
         {
-            return Find(type, b => (category == Item.Category.NONE || b.category == category) && (!owned || b.state != Item.State.LOCKED)).Count;
+            return Find(type, item => (category == Item.Category.NONE || item.category == category) && (!owned || item.state != Item.State.LOCKED)).Count;
         }
 
         /// <summary>
@@ -70,12 +70,12 @@ namespace Telretor.Application
         /// </summary>
         public int GetCurrencyItemsCount(Item.Type type, bool owned)
         {
-            return Find(type, b => b.category == Item.Category.CURRENCY && (b.state != Item.State.LOCKED) == owned).Count;
+            return Find(type, item => item.category == Item.Category.CURRENCY && (item.state != Item.State.LOCKED) == owned).Count;
         }
 
         public int GetCurrentIndex(Item.Type type)
         {
-            return Find(type, b => b.state == Item.State.SELECTED)[0].index;
+            return Find(type, item => item.state == Item.State.SELECTED)[0].index;
         }
 
         /// <summary>
@@ -85,15 +85,15 @@ namespace Telretor.Application
         public int GetRandomIndex(Item.Type type, bool owned = false)
         {
             List<Item> found = owned
-                ? Find(type, b => b.state != Item.State.LOCKED && b.action != Item.Action.RANDOM)
-                : Find(type, b => b.state == Item.State.LOCKED && b.category == Item.Category.CURRENCY);
+                ? Find(type, item => item.state != Item.State.LOCKED && item.action != Item.Action.RANDOM)
+                : Find(type, item => item.state == Item.State.LOCKED && item.category == Item.Category.CURRENCY);
             if (found.Count == 0) return GetRandomIndex(type, true);
             return found[UnityEngine.Random.Range(0, found.Count)].index;
         }
 
         public Item GetItemByIndex(Item.Type type, int index)
         {
-            return Find(type, b => b.index == index)[0];
+            return Find(type, item => item.index == index)[0];
         }
     }
 }
