@@ -24,9 +24,9 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// lp: score and best; lq: passed plates and plates of the stage; ls: sessions; lt:
-        /// currency; lv: stage; lw: play time in seconds; lx: currency at the session's start;
-        /// ly: plate counter.
+        /// score: the run's score and the best; progress: passed plates and plates of the stage;
+        /// playTime: play time in seconds; beginCurrency: currency at the session's start; plates:
+        /// plate counter.
         /// </summary>
         [System.Serializable]
         public class Data
@@ -133,7 +133,7 @@ namespace Telretor.Application
         }
 
         /// <summary>
-        /// Counts passed plates (of the lq.lo plates of the stage).
+        /// Counts passed plates (of the progress.total plates of the stage).
         /// </summary>
         public virtual void OnProcess(int amount)
         {

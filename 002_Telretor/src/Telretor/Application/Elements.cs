@@ -5,7 +5,7 @@ namespace Telretor.Application
 {
 	/// <summary>
 	/// Groups every pooled level piece by skin so a whole level can be paused, resumed or cleared
-	/// in one call; each entry in mf must be assigned, since no element is null-checked.
+	/// in one call; each entry in skinPools must be assigned, since no element is null-checked.
 	/// </summary>
 	public class Elements : MonoBehaviour
 	{
@@ -113,7 +113,7 @@ namespace Telretor.Application
 			}
 
 			/// <summary>
-			/// No bounds check: start must be a valid index, so an empty decorations array throws
+			/// No bounds check: index must lie within decorations, so an empty decorations array throws
 			/// even for the default of 0.
 			/// </summary>
 			public Pool GetPool(int index = 0)
@@ -179,8 +179,7 @@ namespace Telretor.Application
 			}
 
 			/// <summary>
-			/// Same rule as PlatePool.GetPool: count is an index into decorations and must lie
-			/// within its length.
+			/// Same rule as PlatePool.GetPool: index must lie within the length of decorations.
 			/// </summary>
 			public Pool GetPool(int index = 0)
 			{

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Telretor.Application
 {
     /// <summary>
-    /// Runs the level generators: during play each frame lets them place what lies within ud of
+    /// Runs the level generators: during play each frame lets them place what lies within ahead of
     /// the ball.
     /// </summary>
     public class Generator : Entity

@@ -8,22 +8,22 @@ namespace Telretor.Application.Generators
 
 		[Header("Component settings")]
 		public bool active;
-		public UnityEngine.Vector3 position;
+		public Vector3 position;
 
 		public virtual void Reset()
 		{
 			position.x = 0f; position.y = 0f; position.z = 0f;
 		}
 
-		public virtual UnityEngine.Vector3 GetPosition()
+		public virtual Vector3 GetPosition()
 		{
 			return position;
 		}
 
 		public virtual bool State()
 		{
-			// True only when uf is set and ug.y lies within ik.ud of ih's height relative to
-			// il.sq.
+			// True only when active is set and position.y lies within generator.ahead of the
+			// character's height relative to the tower.
 			return active && Math.Abs(position.y - (controller.character.transform.position.y - controller.environment.tower.transform.position.y)) < controller.generator.ahead;
 		}
 

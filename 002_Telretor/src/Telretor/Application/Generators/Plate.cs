@@ -244,7 +244,7 @@ namespace Telretor.Application.Generators
 
         public override void Create()
         {
-            if (State() == true)
+            if (State())
             {
                 PlatePosition platePosition = CreatePlatePosition();
                 platePosition.position = position;
@@ -310,14 +310,14 @@ namespace Telretor.Application.Generators
             platePosition.distance = distance;
             // Example: a distance of 6 at 120 bpm gives a speed of 12 units per second, one
             // distance per beat.
-            platePosition.speed = platePosition.distance * GetCurrentLevel().bpm / (60);
+            platePosition.speed = platePosition.distance * GetCurrentLevel().bpm / 60;
             lastPosition = platePosition;
             return platePosition;
         }
 
         private void UpdateLevelSetting()
         {
-            if (Telretor.Settings.IsSegmentA() == true)
+            if (Telretor.Settings.IsSegmentA())
             {
                 // levelIndex is capped at the last entry of beginCount. All four lists must be at
                 // least that long, or the band lookups go out of range.
