@@ -19,7 +19,7 @@ namespace Telretor.Application.Entities
 		}
 
 		/// <summary>
-		/// Sets the shared material's main texture, so every object using nb changes with it.
+		/// Sets the shared material's main texture, so every object using material changes with it.
 		/// </summary>
 		public void SetTexture(Texture texture)
 		{

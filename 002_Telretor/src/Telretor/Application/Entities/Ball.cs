@@ -21,7 +21,7 @@ namespace Telretor.Application.Entities
 		/// </summary>
 		public Collider endCollider;
 		/// <summary>
-		/// Same effect as ns, nt, nu, nv, nw, nx, ny and SetEndCollider: all write nq.enabled
+		/// Same effect as ns, nt, nu, nv, nw, nx, ny and SetEndCollider: all write endCollider.enabled
 		/// directly.
 		/// </summary>
 		public void nr(bool b)
@@ -129,7 +129,7 @@ namespace Telretor.Application.Entities
 		}
 
 		/// <summary>
-		/// Only a "Fail"-tagged hit while qk.ir is GAME fails the character; any other tag or state
+		/// Only a "Fail"-tagged hit while controller.state is GAME fails the character; any other tag or state
 		/// is logged and ignored.
 		/// </summary>
 		protected override void OnCollisionEnter(Collision collision)

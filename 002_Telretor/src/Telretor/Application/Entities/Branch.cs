@@ -5,7 +5,7 @@ using Telretor.Application.Entities;
 namespace Telretor.Application.Entities
 {
 	/// <summary>
-	/// A level piece that reparents itself under qk.il.sq after the base setup step runs.
+	/// A level piece that reparents itself under controller.environment.tower after the base setup step runs.
 	/// </summary>
 	public class Branch : Element
 	{

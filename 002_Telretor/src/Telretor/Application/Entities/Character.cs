@@ -52,7 +52,7 @@ namespace Telretor.Application.Entities
 
         /// <summary>
         /// This runs only in GAME. The decoration is placed at the ball's XZ in world space, then
-        /// parented to the arch and kept in its decorationList, so it moves with that arch.
+        /// parented to the arch and kept in its decorations list, so it moves with that arch.
         /// </summary>
         private void SplashEffect(Arch arch)
         {

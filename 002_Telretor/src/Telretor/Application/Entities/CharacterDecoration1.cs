@@ -36,7 +36,7 @@ public class CharacterDecoration1 : Element
 
 	public void OnSplash()
 	{
-		// Only po is checked, so pp must be assigned whenever po is, or setting its colour throws.
+		// Only particles is checked, so secondaryParticles must be assigned whenever particles is, or setting its colour throws.
 		if (particles)
 		{
 			var main = particles.main;
@@ -45,7 +45,7 @@ public class CharacterDecoration1 : Element
 			var secondaryMain = secondaryParticles.main;
 			secondaryMain.startColor = controller.environment.GetScheme().effect;
 
-			// Only po is started; pp gets its colour here but is not played by this method.
+			// Only particles is started; secondaryParticles gets its colour here but is not played by this method.
 			particles.Play();
 		}
 	}

@@ -4,7 +4,7 @@ namespace Telretor.Application.Entities
 {
 
 /// <summary>
-/// Single-system splash effect; OnSplash, pz and qa all recolour and restart pu the same way.
+/// Single-system splash effect; OnSplash, pz and qa all recolour and restart particles the same way.
 /// </summary>
 public class CharacterDecoration2 : Element
 {

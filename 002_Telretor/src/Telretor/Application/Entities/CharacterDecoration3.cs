@@ -53,7 +53,7 @@ public class CharacterDecoration3 : Element
 		var secondaryMain = secondaryParticles.main;
 		secondaryMain.startColor = controller.environment.GetScheme().effect;
 
-		// Both systems play together; qb and qc must both be assigned.
+		// Both systems play together; particles and secondaryParticles must both be assigned.
 		particles.Play();
 		secondaryParticles.Play();
 	}

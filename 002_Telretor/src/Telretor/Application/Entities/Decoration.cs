@@ -4,7 +4,7 @@ namespace Telretor.Application.Entities
 {
 
 /// <summary>
-/// Scenery piece parented under qk.il.sq and given a random height each time it is set up.
+/// Scenery piece parented under controller.environment.tower and given a random height each time it is set up.
 /// </summary>
 public class Decoration : Element
 {
@@ -21,7 +21,7 @@ public class Decoration : Element
 		base.Setup();
 
 		// Parenting happens before positioning, so the coordinates set below are applied to the
-		// object already under qk.il.sq.
+		// object already under controller.environment.tower.
 		Node_Misc.SetParent(this, controller.environment.tower, true);
 
 		var setPos4 = model.Create(true);

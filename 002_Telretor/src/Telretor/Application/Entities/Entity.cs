@@ -4,7 +4,7 @@ namespace Telretor.Application.Entities
 {
 
 /// <summary>
-/// Gives every entity a Controller reference qk, through which the shown code reaches the scheme,
+/// Gives every entity a Controller reference, controller, through which the shown code reaches the scheme,
 /// skins and parent node.
 /// </summary>
 public class Entity : Node

@@ -40,7 +40,7 @@ public class Plate : Element
 	public int plateIndex;
 	public bool qo;
 	/// <summary>
-	/// qp marks the plate as already broken; BreakOut and LateUpdate check it so a plate breaks and
+	/// isBroken marks the plate as already broken; BreakOut and LateUpdate check it so a plate breaks and
 	/// scores once.
 	/// </summary>
 	public bool isBroken;
@@ -93,7 +93,7 @@ public class Plate : Element
 	}
 
 	/// <summary>
-	/// This path starts BreakRoutine and sets qp, so LateUpdate and BreakOut leave the plate alone.
+	/// This path starts BreakRoutine and sets isBroken, so LateUpdate and BreakOut leave the plate alone.
 	/// </summary>
 	public void qw()
 	{
@@ -548,7 +548,7 @@ public class Plate : Element
 	}
 
 	/// <summary>
-	/// Null check covers plates without an Animator, where qt stays unset.
+	/// Null check covers plates without an Animator, where animator stays unset.
 	/// </summary>
 	public void StopAnimation()
 	{
