@@ -8,7 +8,7 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class CharacterDecoration3 : Element
 {
-	[HeaderAttribute("CharacterDecoration3 references")]
+	[Header("CharacterDecoration3 references")]
 	
 	public ParticleSystem particles;
 	public ParticleSystem secondaryParticles;

@@ -8,7 +8,7 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class Decoration : Element
 {
-	[HeaderAttribute("Decoration references")]
+	[Header("Decoration references")]
 	
 	public Node model;
 

@@ -9,7 +9,7 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class Entity : Node
 {
-	[HeaderAttribute("Entity references")]
+	[Header("Entity references")]
 	
 	public Controller controller;
 }

@@ -31,7 +31,7 @@ public class PlatePosition
 /// </summary>
 public class Plate : Element
 {
-	[HeaderAttribute("Plate references")]
+	[Header("Plate references")]
 	
 	public PlatePosition platePosition;
 	[HideInInspector]
