@@ -36,8 +36,7 @@ namespace Telretor.Application.Entities
 		{
 			base.OnStart();
 			meshCollider = GetComponent<MeshCollider>();
-			Base.NodeComponents components = GetComponents();
-			components.renderer.receiveShadows = true;
+			GetComponents().renderer.receiveShadows = true;
 			GetComponents().renderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		}
 

@@ -207,7 +207,7 @@ namespace Telretor.Application.Entities
             }
             controller.counter.OnScore(bonus);
 
-            if (((Node)controller.screens.game).status.shown)
+            if (controller.screens.game.status.shown)
             {
                 controller.screens.game.HideMainMenu();
             }
@@ -410,8 +410,7 @@ namespace Telretor.Application.Entities
         /// </summary>
         public Character()
         {
-            List<string> _listTips = new List<string> { "brilliant", "fantastic", "great", "wonderful", "amazing", "superb", "awesome", "fabulous", "marvelous", "good", "perfect" };
-            listTips = _listTips;
+            listTips = new List<string> { "brilliant", "fantastic", "great", "wonderful", "amazing", "superb", "awesome", "fabulous", "marvelous", "good", "perfect" };
             currentTrail = -1;
         }
 
@@ -503,8 +502,7 @@ namespace Telretor.Application.Entities
             if (currentPlate)
             {
                 var rotateY = Math.Probably(50) ? 10f : -120f;
-                var newPlateBegin = controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
-                var plateCast = (Plate)newPlateBegin;
+                var plateCast = (Plate)controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());

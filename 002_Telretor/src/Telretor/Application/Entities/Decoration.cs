@@ -151,9 +151,7 @@ public class Decoration : Element
 		// Unlike the other placements this one uses double bounds and keeps x and z at zero, so
 		// only the height varies.
 		var positionY = Math.Random(-0.01, !Math.Probably(20f) ? 0.02 : Math.Random(0.05, 0.07));
-		var positionX = 0f;
-		var positionZ = 0f;
-		Node_Position.SetPosition(node, positionX, positionY, positionZ);
+		Node_Position.SetPosition(node, 0f, positionY, 0f);
 	}
 
 	protected override void __n159848cceb4bcd1de5dfa3e3()

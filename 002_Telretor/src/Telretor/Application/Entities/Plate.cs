@@ -323,11 +323,9 @@ public class Plate : Element
 	{
 		float timer = 0;
 
-		var archs = arches;
-
 		StopAnimation();
 
-		foreach (var arch in archs)
+		foreach (var arch in arches)
 		{
 			arch.DisableColliders();
 			arch.Destroy(true);
