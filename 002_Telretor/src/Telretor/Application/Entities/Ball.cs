@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-using Telretor.Application.Entities;
 #pragma warning disable 649
 namespace Telretor.Application.Entities
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using Telretor.Application.Entities;
 #pragma warning disable 649
 namespace Telretor.Application.Entities
 {

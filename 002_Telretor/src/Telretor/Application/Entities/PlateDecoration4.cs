@@ -1,6 +1,5 @@
 namespace Telretor.Application.Entities
 {
-	using Telretor;
 	using UnityEngine;
 
 	public class PlateDecoration4 : Element

@@ -1,6 +1,5 @@
 namespace Telretor.Application.Entities
 {
-	using System;
 	using System.Collections.Generic;
 	using UnityEngine;
 
