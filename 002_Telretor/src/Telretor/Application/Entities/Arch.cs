@@ -47,7 +47,7 @@ namespace Telretor.Application.Entities
 
 		/// <summary>
 		/// Order matters: colliders first, then a sunken "Fail" arch is lifted to -0.4, decorations
-		/// removed, and the texture reloaded for the current mode and level.
+		/// removed, and the texture reloaded for the current skin and plate.
 		/// </summary>
 		public void Reset()
 		{
@@ -62,7 +62,7 @@ namespace Telretor.Application.Entities
 
 		public virtual void UpdateTexture()
 		{
-			// "Fail" arches always use texture 100 of the current mode instead of the plate index.
+			// "Fail" arches always use texture 100 of the current skin instead of the plate index.
 			string address = "Platform/" + plate.controller.environment.indexes.skin + "/" + plate.controller.environment.GetCurrentPlateIndex();
 			if (CompareTag("Fail"))
 			{

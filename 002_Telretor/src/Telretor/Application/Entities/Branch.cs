@@ -52,7 +52,7 @@ namespace Telretor.Application.Entities
 		}
 
 		/// <summary>
-		/// Same sequence as the override above, with world position not kept.
+		/// Same sequence as the override above, with the world position kept.
 		/// </summary>
 		protected override void __ncf6665f1a1b0e0c57dd87922()
 		{

@@ -179,7 +179,7 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// Each scored plate raises the combo. The bonus is the combo times (plate or segment score
+        /// Each scored plate raises the combo. The bonus is the combo times (plate score or stage number
         /// + 1). For example, with combo 2 and score 3, the bonus is 2 * 4 = 8.
         /// </summary>
         public void OnScore()
@@ -338,7 +338,7 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// This is like BreakOutCurrentPlate, but the plate is marked as falling and a disabled
+        /// This is like BreakOutCurrentPlate, but isBrokenOut is set to true and a disabled
         /// plate is destroyed with false.
         /// </summary>
         public void ReplaceNextPlate()
@@ -914,7 +914,7 @@ namespace Telretor.Application.Entities
         {
             base.Update();
 
-            // Movement is driven only while really in GAME and not in simulation. In other states
+            // Movement is driven only while in GAME and not paused. In other states
             // the body keeps whatever velocity it had last.
             if (!controller.IsPause() && controller.state == Controller.State.GAME)
             {
