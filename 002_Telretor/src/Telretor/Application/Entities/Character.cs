@@ -30,10 +30,10 @@ namespace Telretor.Application.Entities
         private int countMax = 3;
         private float jumpDistance;
 
-        private bool isGameReadyed;
+        private bool isGameReady;
         private float forceVelocity;
 
-        public bool isReadyed;
+        public bool isReady;
         private bool isStageProcessed;
         private bool needShowStageProcess;
         private int currentTrail;
@@ -144,7 +144,7 @@ namespace Telretor.Application.Entities
         public virtual void OnPrepare()
         {
             isPromotion = true;
-            isReadyed = false;
+            isReady = false;
 
             forceVelocity = 1594f;
             countPoint = 1;
@@ -474,7 +474,7 @@ namespace Telretor.Application.Entities
             }
 
             var positionContact = controller.generator.parts.plate.contactPosition * 0.25f;
-            if (!isGameReadyed)
+            if (!isGameReady)
             {
                 OnTrail(0);
             }
@@ -612,14 +612,14 @@ namespace Telretor.Application.Entities
             colliderAnimation.enabled = true;
             forceVelocity = -GetPlatePosition().speed;
 
-            // isGameReadyed is only set by a Finish landing on a plate with a nonzero index.
+            // isGameReady is only set by a Finish landing on a plate with a nonzero index.
             // The level moves to the next stage after 0.8 s.
-            if (isGameReadyed)
+            if (isGameReady)
             {
                 // countMax + 1 keeps IsBoost true, so the ball passes through the remaining plates
                 // while the stage is switched.
                 countPoint = countMax + 1;
-                isGameReadyed = false;
+                isGameReady = false;
 
                 controller.generator.parts.plate.OnStage();
                 this.Sequence(
@@ -708,7 +708,7 @@ namespace Telretor.Application.Entities
         public virtual void OnRestart()
         {
             isPromotion = true;
-            isReadyed = false;
+            isReady = false;
 
             forceVelocity = 625f;
             countPoint = 0;
@@ -742,13 +742,13 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// This is the base menu state. Setting isReadyed to true makes the next Normal landing
+        /// This is the base menu state. Setting isReady to true makes the next Normal landing
         /// start the song.
         /// </summary>
         public virtual void Reset()
         {
             isPromotion = false;
-            isReadyed = true;
+            isReady = true;
 
             forceVelocity = 0.0f;
             countPoint = 0;
@@ -840,11 +840,11 @@ namespace Telretor.Application.Entities
 
                 case "Normal":
                     // The first Normal landing after Reset starts the song and the level progress
-                    // display. isReadyed then stays false until the next Reset.
-                    if (isReadyed)
+                    // display. isReady then stays false until the next Reset.
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = false;
+                        isReady = false;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = true;
@@ -873,11 +873,11 @@ namespace Telretor.Application.Entities
                         isNext = true;
 
                         // A nonzero index (the END_GAME plate) leads to the next stage
-                        // through isGameReadyed. Otherwise the stage-process popup is requested
+                        // through isGameReady. Otherwise the stage-process popup is requested
                         // for the next update.
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = true;
+                            isGameReady = true;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = true;
                         }
@@ -1004,10 +1004,10 @@ namespace Telretor.Application.Entities
                     break;
 
                 case "missions.{0}.values.games":
-                    if (isReadyed)
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = true;
+                        isReady = true;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
@@ -1035,7 +1035,7 @@ namespace Telretor.Application.Entities
 
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = false;
+                            isGameReady = false;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = true;
                         }
@@ -1108,10 +1108,10 @@ namespace Telretor.Application.Entities
                     break;
 
                 case "missions.{0}.type":
-                    if (isReadyed)
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = false;
+                        isReady = false;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
@@ -1139,7 +1139,7 @@ namespace Telretor.Application.Entities
 
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = false;
+                            isGameReady = false;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = false;
                         }
