@@ -1,11 +1,9 @@
 using UnityEngine;
-using UnityEngine.UI;
-using Telretor.Application.Entities;
 #pragma warning disable 649
 namespace Telretor.Application.Entities
 {
 	/// <summary>
-	/// A level piece that reparents itself under qk.il.sq after the base setup step runs.
+	/// A level piece that reparents itself under controller.environment.tower after the base setup step runs.
 	/// </summary>
 	public class Branch : Element
 	{
@@ -54,7 +52,7 @@ namespace Telretor.Application.Entities
 		}
 
 		/// <summary>
-		/// Same sequence as the override above, with world position not kept.
+		/// Same sequence as the override above, with the world position kept.
 		/// </summary>
 		protected override void __ncf6665f1a1b0e0c57dd87922()
 		{

@@ -30,10 +30,10 @@ namespace Telretor.Application.Entities
         private int countMax = 3;
         private float jumpDistance;
 
-        private bool isGameReadyed;
+        private bool isGameReady;
         private float forceVelocity;
 
-        public bool isReadyed;
+        public bool isReady;
         private bool isStageProcessed;
         private bool needShowStageProcess;
         private int currentTrail;
@@ -52,7 +52,7 @@ namespace Telretor.Application.Entities
 
         /// <summary>
         /// This runs only in GAME. The decoration is placed at the ball's XZ in world space, then
-        /// parented to the arch and kept in its decorationList, so it moves with that arch.
+        /// parented to the arch and kept in its decorations list, so it moves with that arch.
         /// </summary>
         private void SplashEffect(Arch arch)
         {
@@ -144,7 +144,7 @@ namespace Telretor.Application.Entities
         public virtual void OnPrepare()
         {
             isPromotion = true;
-            isReadyed = false;
+            isReady = false;
 
             forceVelocity = 1594f;
             countPoint = 1;
@@ -179,7 +179,7 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// Each scored plate raises the combo. The bonus is the combo times (plate or segment score
+        /// Each scored plate raises the combo. The bonus is the combo times (plate score or stage number
         /// + 1). For example, with combo 2 and score 3, the bonus is 2 * 4 = 8.
         /// </summary>
         public void OnScore()
@@ -207,7 +207,7 @@ namespace Telretor.Application.Entities
             }
             controller.counter.OnScore(bonus);
 
-            if (((Node)controller.screens.game).status.shown)
+            if (controller.screens.game.status.shown)
             {
                 controller.screens.game.HideMainMenu();
             }
@@ -338,7 +338,7 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// This is like BreakOutCurrentPlate, but the plate is marked as falling and a disabled
+        /// This is like BreakOutCurrentPlate, but isBrokenOut is set to true and a disabled
         /// plate is destroyed with false.
         /// </summary>
         public void ReplaceNextPlate()
@@ -410,8 +410,7 @@ namespace Telretor.Application.Entities
         /// </summary>
         public Character()
         {
-            List<string> _listTips = new List<string> { "brilliant", "fantastic", "great", "wonderful", "amazing", "superb", "awesome", "fabulous", "marvelous", "good", "perfect" };
-            listTips = _listTips;
+            listTips = new List<string> { "brilliant", "fantastic", "great", "wonderful", "amazing", "superb", "awesome", "fabulous", "marvelous", "good", "perfect" };
             currentTrail = -1;
         }
 
@@ -475,7 +474,7 @@ namespace Telretor.Application.Entities
             }
 
             var positionContact = controller.generator.parts.plate.contactPosition * 0.25f;
-            if (!isGameReadyed)
+            if (!isGameReady)
             {
                 OnTrail(0);
             }
@@ -503,8 +502,7 @@ namespace Telretor.Application.Entities
             if (currentPlate)
             {
                 var rotateY = Math.Probably(50) ? 10f : -120f;
-                var newPlateBegin = controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
-                var plateCast = (Plate)newPlateBegin;
+                var plateCast = (Plate)controller.environment.GetCurrentSkin().plateBegin.GetPool(0).Create();
                 plateCast.UpdateTexture(currentPlate);
                 plateCast.SetRotationY(rotateY);
                 plateCast.SetPositionY(currentPlate.GetPositionY());
@@ -614,14 +612,14 @@ namespace Telretor.Application.Entities
             colliderAnimation.enabled = true;
             forceVelocity = -GetPlatePosition().speed;
 
-            // isGameReadyed is only set by a Finish landing on a plate with a nonzero index.
+            // isGameReady is only set by a Finish landing on a plate with a nonzero index.
             // The level moves to the next stage after 0.8 s.
-            if (isGameReadyed)
+            if (isGameReady)
             {
                 // countMax + 1 keeps IsBoost true, so the ball passes through the remaining plates
                 // while the stage is switched.
                 countPoint = countMax + 1;
-                isGameReadyed = false;
+                isGameReady = false;
 
                 controller.generator.parts.plate.OnStage();
                 this.Sequence(
@@ -710,7 +708,7 @@ namespace Telretor.Application.Entities
         public virtual void OnRestart()
         {
             isPromotion = true;
-            isReadyed = false;
+            isReady = false;
 
             forceVelocity = 625f;
             countPoint = 0;
@@ -744,13 +742,13 @@ namespace Telretor.Application.Entities
         }
 
         /// <summary>
-        /// This is the base menu state. Setting isReadyed to true makes the next Normal landing
+        /// This is the base menu state. Setting isReady to true makes the next Normal landing
         /// start the song.
         /// </summary>
         public virtual void Reset()
         {
             isPromotion = false;
-            isReadyed = true;
+            isReady = true;
 
             forceVelocity = 0.0f;
             countPoint = 0;
@@ -842,11 +840,11 @@ namespace Telretor.Application.Entities
 
                 case "Normal":
                     // The first Normal landing after Reset starts the song and the level progress
-                    // display. isReadyed then stays false until the next Reset.
-                    if (isReadyed)
+                    // display. isReady then stays false until the next Reset.
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = false;
+                        isReady = false;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = true;
@@ -875,11 +873,11 @@ namespace Telretor.Application.Entities
                         isNext = true;
 
                         // A nonzero index (the END_GAME plate) leads to the next stage
-                        // through isGameReadyed. Otherwise the stage-process popup is requested
+                        // through isGameReady. Otherwise the stage-process popup is requested
                         // for the next update.
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = true;
+                            isGameReady = true;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = true;
                         }
@@ -916,7 +914,7 @@ namespace Telretor.Application.Entities
         {
             base.Update();
 
-            // Movement is driven only while really in GAME and not in simulation. In other states
+            // Movement is driven only while in GAME and not paused. In other states
             // the body keeps whatever velocity it had last.
             if (!controller.IsPause() && controller.state == Controller.State.GAME)
             {
@@ -1006,10 +1004,10 @@ namespace Telretor.Application.Entities
                     break;
 
                 case "missions.{0}.values.games":
-                    if (isReadyed)
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = true;
+                        isReady = true;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
@@ -1037,7 +1035,7 @@ namespace Telretor.Application.Entities
 
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = false;
+                            isGameReady = false;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = true;
                         }
@@ -1110,10 +1108,10 @@ namespace Telretor.Application.Entities
                     break;
 
                 case "missions.{0}.type":
-                    if (isReadyed)
+                    if (isReady)
                     {
                         controller.controllers.songs.OnGame();
-                        isReadyed = false;
+                        isReady = false;
 
                         controller.counter.data.progress.total = controller.generator.parts.plate.plateCount;
                         needShowStageProcess = false;
@@ -1141,7 +1139,7 @@ namespace Telretor.Application.Entities
 
                         if (currentPlate.plateIndex != 0)
                         {
-                            isGameReadyed = false;
+                            isGameReady = false;
                             controller.screens.game.HideLevelProcesss();
                             controller.counter.enableNext = false;
                         }

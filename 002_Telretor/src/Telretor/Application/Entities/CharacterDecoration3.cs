@@ -8,7 +8,7 @@ namespace Telretor.Application.Entities
 /// </summary>
 public class CharacterDecoration3 : Element
 {
-	[HeaderAttribute("CharacterDecoration3 references")]
+	[Header("CharacterDecoration3 references")]
 	
 	public ParticleSystem particles;
 	public ParticleSystem secondaryParticles;
@@ -53,7 +53,7 @@ public class CharacterDecoration3 : Element
 		var secondaryMain = secondaryParticles.main;
 		secondaryMain.startColor = controller.environment.GetScheme().effect;
 
-		// Both systems play together; qb and qc must both be assigned.
+		// Both systems play together; particles and secondaryParticles must both be assigned.
 		particles.Play();
 		secondaryParticles.Play();
 	}

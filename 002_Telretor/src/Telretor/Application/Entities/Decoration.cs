@@ -4,11 +4,11 @@ namespace Telretor.Application.Entities
 {
 
 /// <summary>
-/// Scenery piece parented under qk.il.sq and given a random height each time it is set up.
+/// Scenery piece parented under controller.environment.tower and given a random height each time it is set up.
 /// </summary>
 public class Decoration : Element
 {
-	[HeaderAttribute("Decoration references")]
+	[Header("Decoration references")]
 	
 	public Node model;
 
@@ -21,7 +21,7 @@ public class Decoration : Element
 		base.Setup();
 
 		// Parenting happens before positioning, so the coordinates set below are applied to the
-		// object already under qk.il.sq.
+		// object already under controller.environment.tower.
 		Node_Misc.SetParent(this, controller.environment.tower, true);
 
 		var setPos4 = model.Create(true);
@@ -151,9 +151,7 @@ public class Decoration : Element
 		// Unlike the other placements this one uses double bounds and keeps x and z at zero, so
 		// only the height varies.
 		var positionY = Math.Random(-0.01, !Math.Probably(20f) ? 0.02 : Math.Random(0.05, 0.07));
-		var positionX = 0f;
-		var positionZ = 0f;
-		Node_Position.SetPosition(node, positionX, positionY, positionZ);
+		Node_Position.SetPosition(node, 0f, positionY, 0f);
 	}
 
 	protected override void __n159848cceb4bcd1de5dfa3e3()

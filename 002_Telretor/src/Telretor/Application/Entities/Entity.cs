@@ -4,12 +4,12 @@ namespace Telretor.Application.Entities
 {
 
 /// <summary>
-/// Gives every entity a Controller reference qk, through which the shown code reaches the scheme,
+/// Gives every entity a Controller reference, controller, through which the shown code reaches the scheme,
 /// skins and parent node.
 /// </summary>
 public class Entity : Node
 {
-	[HeaderAttribute("Entity references")]
+	[Header("Entity references")]
 	
 	public Controller controller;
 }
