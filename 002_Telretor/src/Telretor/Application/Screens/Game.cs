@@ -15,7 +15,7 @@ namespace Telretor.Application.Screens
     /// </summary>
     public class Game : Screen
     {
-        [HeaderAttribute ("Game references")]
+        [Header ("Game references")]
         public Game.Buttons buttons;
         public Game.Texts texts;
         public Node menu;
@@ -23,8 +23,8 @@ namespace Telretor.Application.Screens
         public DisplaySong displaySong;
         public Node levelProgress;
         public Node bgg;
-        [HeaderAttribute ("Game settings")]
-        [RangeAttribute (0f, 10f)]
+        [Header ("Game settings")]
+        [Range (0f, 10f)]
         public int bgh;
         [HideInInspector]
         public int showCount;

@@ -26,7 +26,7 @@ namespace Telretor.Application.Screens
             public struct Buttons
             {
                 public Button facebook, twitter, instagram, services, restore, ad, rate, close;
-                public Misc.Buttons.Switch sound, music, vibration;
+                public Switch sound, music, vibration;
             }
 
             [System.Serializable]
@@ -136,7 +136,7 @@ namespace Telretor.Application.Screens
             {
                 // The callback flag reports success; only a failed result changes the screen, by
                 // shaking the services button.
-                controller.popups.process.Show(Process.Type.SERVICES, (b) => { Open_Services(b); }, string.Empty);
+                controller.popups.process.Show(Process.Type.SERVICES, (success) => { Open_Services(success); }, string.Empty);
             }
 
             public virtual void OnRestore()
@@ -208,7 +208,7 @@ namespace Telretor.Application.Screens
 
             private void Open_Services(bool success)
             {
-                if (success == false)
+                if (!success)
                 {
                     buttons.services.Sequence(
                         buttons.services.MoveBy(0.1, 10, 0).SetEase(Ease.InSine),
@@ -421,7 +421,8 @@ namespace Telretor.Application.Screens
                     ));
                 #endregion
 
-                // OnHide destroys bja with the social buttons; it is created again on every show.
+                // OnHide destroys application with the social buttons; it is created again on
+                // every show.
                 application.Create(true);
                 
                 // Buttons are refreshed at the end of the show so every switch matches the current
@@ -457,8 +458,8 @@ namespace Telretor.Application.Screens
             {
                 base.OnHide();
 
-                // The social buttons and bja are destroyed on hide; CustomShow creates them again and
-                // sets the buttons' position and fade anew.
+                // The social buttons and application are destroyed on hide; CustomShow creates them
+                // again and sets the buttons' position and fade anew.
                 buttons.facebook.Destroy(true);
                 buttons.twitter.Destroy(true);
                 buttons.instagram.Destroy(true);

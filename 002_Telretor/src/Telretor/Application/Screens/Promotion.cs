@@ -23,7 +23,7 @@ namespace Telretor.Application.Screens
 		{
 		}
 
-		[HeaderAttribute("Promotion references")]
+		[Header("Promotion references")]
 		public Buttons buttons;
 		public Texts texts;
 
@@ -213,7 +213,7 @@ namespace Telretor.Application.Screens
 		/// </summary>
 		public virtual void CloseToResult()
 		{
-			base.Hide(new System.Action(this.OnHiddenToResult));
+			base.Hide(this.OnHiddenToResult);
 		}
 
 		public override void __n8c93cfb8b905f1a56207d4c0()
@@ -254,7 +254,7 @@ namespace Telretor.Application.Screens
 
 		public virtual void CloseToMenu()
 		{
-			base.Hide(new System.Action(this.OnHiddenToNone));
+			base.Hide(this.OnHiddenToNone);
 		}
 
 		/// <summary>
@@ -291,14 +291,14 @@ namespace Telretor.Application.Screens
 			base.Create(true);
 			this.OnShow();
 			this.panel.Create(true);
-			this.panel.SetFade((float)1d);
+			this.panel.SetFade(1d);
 			// The panel starts one screen width to the right, at y 0. 0d / 8192f evaluates to 0,
 			// so these terms are all zero.
-			this.panel.SetPosition((float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetHeight());
+			this.panel.SetPosition(this.controller.GetWidth(), (float)0d / 8192f * this.controller.GetHeight());
 			// Slides the panel to the origin with an elastic overshoot.
 			this.panel.Sequence(new DG.Tweening.Tween[]
 			{
-				this.panel.Move((float)1d, (float)0d / 8192f * (float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetWidth(), (float)0d / 8192f * (float)this.controller.GetHeight()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f)
+				this.panel.Move(1d, (float)0d / 8192f * this.controller.GetWidth(), (float)0d / 8192f * this.controller.GetWidth(), (float)0d / 8192f * this.controller.GetHeight()).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
 			});
 			return true;
 		}
@@ -399,7 +399,7 @@ namespace Telretor.Application.Screens
 				this.panel.Move(1d, 0d, 100d, 0d).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f)
 			});
 			this.buttons.close.Create(true);
-			this.buttons.close.SetFade((float)0d);
+			this.buttons.close.SetFade(0d);
 			this.buttons.close.SetPosition(0d, 100d);
 			this.buttons.close.SetInteractions(true);
 			this.buttons.close.Spawn(new DG.Tweening.Tween[]
@@ -490,8 +490,8 @@ namespace Telretor.Application.Screens
 				}),
 				this.panel.Sequence(new DG.Tweening.Tween[]
 				{
-					this.panel.Move((float)1d, (float)0d / 8192f * (float)this.controller.GetWidth(), (float)(this.controller.GetHeight() + 400), (float)0d / 8192f * (float)this.controller.GetWidth()).SetEase(DG.Tweening.Ease.OutElastic, (float)0f, (float)0.6f),
-					this.panel.Finish(new DG.Tweening.TweenCallback(this.OnHideFinished))
+					this.panel.Move(1d, (float)0d / 8192f * this.controller.GetWidth(), this.controller.GetHeight() + 400, (float)0d / 8192f * this.controller.GetWidth()).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f),
+					this.panel.Finish(this.OnHideFinished)
 				})
 			});
 			// Taps are disabled first so that a second close cannot start while the outro plays.
@@ -518,7 +518,7 @@ namespace Telretor.Application.Screens
 		/// </summary>
 		public virtual void OnClose()
 		{
-			base.Hide(new System.Action(this.OnClosed));
+			base.Hide(this.OnClosed);
 		}
 
 		public virtual bool IsShortCooldownOver()

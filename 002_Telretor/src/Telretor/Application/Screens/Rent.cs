@@ -19,7 +19,7 @@ namespace Telretor.Application.Screens
 		{
 		}
 
-		[HeaderAttribute("Rent references")]
+		[Header("Rent references")]
 		public Buttons buttons;
 		public Texts texts;
 

@@ -1,11 +1,8 @@
 using Telretor.Entities;
-using Telretor.Screens;
 using Telretor.Audio;
 using DG.Tweening;
 using System;
-using Telretor.Base;
 using Telretor.Platform;
-using Text = Telretor.Entities.Text;
 
 namespace Telretor.Application.Screens
 {

@@ -9,20 +9,20 @@ using UnityEngine;
 namespace Telretor.Application.Screens {
 
     /// <summary>
-    /// One list row. It is either a row of up to four items or a category separator, and bmr
-    /// carries the category id.
+    /// One list row. It is either a row of up to four items or a category separator, and
+    /// category carries the category id.
     /// </summary>
     public class RowItem {
         public RowItemType       type;
-        public System.Collections.Generic.List<Telretor.Application.Misc.Item> items = new System.Collections.Generic.List<Telretor.Application.Misc.Item>();
-        public Telretor.Application.Misc.Item.Category category;
+        public List<Item> items = new List<Item>();
+        public Item.Category category;
     }
 
     /// <summary>
     /// The ordered rows of one store tab, as fed to its list view.
     /// </summary>
     public class DataItem {
-        public System.Collections.Generic.List<RowItem>       rows  = new System.Collections.Generic.List<Telretor.Application.Screens.RowItem>();
+        public List<RowItem>       rows  = new List<RowItem>();
     }
 
     public class Store : Screen {
@@ -111,11 +111,11 @@ namespace Telretor.Application.Screens {
                 LoopListViewItem2 listItem = tabs[tabIndex].listview.GetShownItemByIndex(i);
                 // Shown slots can be empty during scrolling, so each one is null-checked.
                 if (listItem) {
-                    Misc.DisplayStoreRow rowDisplay = listItem.GetComponent<Misc.DisplayStoreRow>();
+                    DisplayStoreRow rowDisplay = listItem.GetComponent<DisplayStoreRow>();
                     if (rowDisplay) {
                         rowDisplay.OnUpdateData();
                     }
-                    Misc.DisplayStoreSeparator separator = listItem.GetComponent<Misc.DisplayStoreSeparator>();
+                    DisplayStoreSeparator separator = listItem.GetComponent<DisplayStoreSeparator>();
                     if (separator) {
                         separator.OnUpdateData();
                     }
@@ -211,7 +211,7 @@ namespace Telretor.Application.Screens {
                     if (id > 1) {
                         row = new RowItem();
                         row.type = RowItemType.SEPARATOR;
-                        row.category = (Misc.Item.Category)id;
+                        row.category = (Item.Category)id;
                         tabData[tab].rows.Add(row);
                     }
                     int counter = 0;
@@ -236,10 +236,10 @@ namespace Telretor.Application.Screens {
                     }
                     id++;
                 }
-                // CreateListItem reads tabData[bna], so bna has to point at the tab being set up
-                // before InitListView asks for rows.
+                // CreateListItem reads tabData[tabIndex], so tabIndex has to point at the tab
+                // being set up before InitListView asks for rows.
                 tabIndex = tab;
-                tabs[tab].listview.InitListView(tabData[tab].rows.Count, new System.Func<LoopListView2, int, LoopListViewItem2>(CreateListItem));
+                tabs[tab].listview.InitListView(tabData[tab].rows.Count, CreateListItem);
             }
         }
 
@@ -260,8 +260,8 @@ namespace Telretor.Application.Screens {
         }
 
         public int GetSelectIndex(int tab) {
-            // Holds the item in use on each tab. Tab b looks up stuff[b], so tab 2 compares
-            // against ub.
+            // Holds the item in use on each tab, indexed by tab, so tab 2 compares against the
+            // song index.
             int[] selectedIndexes = { controller.environment.indexes.ball, 
                             controller.environment.indexes.skin,
                             controller.environment.indexes.song };
@@ -377,14 +377,14 @@ namespace Telretor.Application.Screens {
             }
             RowItem row = tabData[tabIndex].rows[index];
             LoopListViewItem2 listItem = null;
-            // A type value of 0 means an item row, and any other value means a separator.
-            if (row.type == 0) {
+            // A type of NONE means an item row, and any other value means a separator.
+            if (row.type == RowItemType.NONE) {
                 listItem = listView.NewListViewItem("reference.store.row");
-                DisplayStoreRow rowDisplay = listItem.GetComponent<Misc.DisplayStoreRow>();
+                DisplayStoreRow rowDisplay = listItem.GetComponent<DisplayStoreRow>();
                 rowDisplay.Create(true);
                 rowDisplay.Clear();
                 // Fills one slot for each item in the row. The row prefab must have at least four
-                // elements in adk.
+                // entries in elements.
                 for (int i = 0; i < row.items.Count; i++) {
                     DisplayStoreElement element = rowDisplay.elements[i];
                     element.Create(true);
@@ -393,11 +393,11 @@ namespace Telretor.Application.Screens {
             }
             else {
                 listItem = listView.NewListViewItem("reference.store.separator");
-                DisplayStoreSeparator separator = listItem.GetComponent<Misc.DisplayStoreSeparator>();
+                DisplayStoreSeparator separator = listItem.GetComponent<DisplayStoreSeparator>();
                 separator.Create(true);
                 separator.SetCategory(row.category);
                 // Separator types count from 1, so tab t maps to type t + 1.
-                separator.SetType((Misc.Item.Type)(tabIndex + 1));
+                separator.SetType((Item.Type)(tabIndex + 1));
             }
             return listItem;
         }
@@ -483,8 +483,8 @@ namespace Telretor.Application.Screens {
                          Tweener_Misc.Finish(buttons.close, () => {
                                                             EnableClose();
                                                         }));
-            // In every test case except 2, the restored tab is overridden and tab 2 is forced.
-            if (Settings.GetInstance().testCase != (Settings.TestCase)2) {
+            // In every test case except TEST_3, the restored tab is overridden and tab 2 is forced.
+            if (Settings.GetInstance().testCase != Settings.TestCase.TEST_3) {
                 tabs[1].section.Destroy(true);
                 tabs[0].section.Create(true);
                 OnSelectTab(2);

@@ -170,9 +170,9 @@ namespace Telretor.Application.Screens {
             this.display.OnAction(this.OnReward);
         }
         public virtual void OnAction2() {
-            Ad.Show(Ad.Type.INCENTIVIZED, (bool b) => {
+            Ad.Show(Ad.Type.INCENTIVIZED, (bool success) => {
                 // Only a completed ad grants the spin.
-                if (b == true) {
+                if (success) {
                     this.HideActions();
                     this.display.OnAction(this.OnReward);
                 }
@@ -187,10 +187,10 @@ namespace Telretor.Application.Screens {
                         Tweener_Misc.Finish(this.buttons.action2, () => { this.OnClose(); })
                     );
                 }
-            }, (bool b) => {
+            }, (bool loading) => {
                 // The second callback shows the in-game process indicator while its flag is true
                 // and hides it otherwise.
-                if (b == true) {
+                if (loading) {
                     controller.popups.process.Show();
                 }
                 else {
@@ -265,7 +265,7 @@ namespace Telretor.Application.Screens {
         private void ShowAdAction() {
             // The timer is rebuilt only when it is inactive, so a timer that is still on screen is
             // not spawned twice.
-            if (this.timer.gameObject.activeInHierarchy == false) {
+            if (!this.timer.gameObject.activeInHierarchy) {
                 this.timer.Create(true);
                 Node_Color.SetFade(this.timer, 0d);
                 Node_Position.SetPosition(this.timer, 0d, 430d);
