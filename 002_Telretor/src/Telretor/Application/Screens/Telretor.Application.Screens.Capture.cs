@@ -28,7 +28,7 @@ namespace Telretor.Application.Screens
         public virtual void __nfa3c18d069f1cbb18e70c443()
         {
             Hide(() => {
-                BackToMain();
+                BackToFinish();
             });
         }
 
@@ -312,7 +312,7 @@ namespace Telretor.Application.Screens
         /// <summary>
         /// Leaves this screen by switching the controller to the finish state with argument 0.
         /// </summary>
-        private void BackToMain()
+        private void BackToFinish()
 		{
             controller.ChangeState(Controller.State.FINISH, 0);
 		}        
@@ -354,17 +354,17 @@ namespace Telretor.Application.Screens
         /// </summary>
         public virtual void OnClose()
         {
-            Hide(()=>{BackToMain();});            
+            Hide(()=>{BackToFinish();});            
         }
 
         public virtual void __na94a22843138c1918dcc3522()
         {
-            Hide(()=>{BackToMain();});            
+            Hide(()=>{BackToFinish();});            
         }
 
         public virtual void __nebce7d92f60ad903c7536ce3()
         {
-            Hide(()=>{BackToMain();});
+            Hide(()=>{BackToFinish();});
         }
 
         private void DelayStar()
