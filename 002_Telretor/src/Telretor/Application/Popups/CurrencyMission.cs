@@ -120,7 +120,7 @@ namespace Telretor.Application.Popups
             base.Setup();
             // The present sprite is picked at random from "present.1" to "present.6". Random.Range
             // with ints excludes the upper bound, which is why it adds 6 + 1.
-            Node_Misc.SetSprite(present, string.Format("present.{0}", (object)UnityEngine.Random.Range(1, 6 + 1)));
+            Node_Misc.SetSprite(present, string.Format("present.{0}", UnityEngine.Random.Range(1, 6 + 1)));
         }
 
         private void GoToSong() { this.controller.ChangeState(Controller.State.SONG, 0); }
@@ -169,14 +169,14 @@ namespace Telretor.Application.Popups
         private void ShowCloseButton()
         {
             this.buttons.close.Create(true);
-            Node_Color.SetFade((Node)this.buttons.close, 0f);
-            Node_Scale.SetScale((Node)this.buttons.close, 1f);
+            Node_Color.SetFade(this.buttons.close, 0f);
+            Node_Scale.SetScale(this.buttons.close, 1f);
             // The close button sits at (0, 300) with full scale, and its alpha starts at 0.
-            Node_Position.SetPosition((Node)this.buttons.close, 0f, 300f);
+            Node_Position.SetPosition(this.buttons.close, 0f, 300f);
             this.buttons.close.SetInteractions(false);
             this.buttons.close.Spawn(new DG.Tweening.Tween[] { this.buttons.close.Sequence(new DG.Tweening.Tween[]
                 {
-                    this.buttons.close.Fade(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f),
+                    this.buttons.close.Fade(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f),
                     this.buttons.close.Finish(this.EnableClose)
                 })});
         }
@@ -295,12 +295,12 @@ namespace Telretor.Application.Popups
                 {
                     this.burst.Delay(0.5f),
                     this.burst.Finish(this.SpawnConfettiAndReward),
-                    this.burst.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.burst.Scale(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 }),
                 this.burst.Sequence(new DG.Tweening.Tween[]
                 {
                     this.burst.Delay(0.5f),
-                    this.burst.Fade(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.burst.Fade(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 })
             });
 
@@ -313,17 +313,17 @@ namespace Telretor.Application.Popups
                 this.rays.Sequence(new DG.Tweening.Tween[]
                 {
                     this.rays.Delay(0.3f),
-                    this.rays.Fade(0.6d, 0.4d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.rays.Fade(0.6d, 0.4d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 }),
                 this.rays.Sequence(new DG.Tweening.Tween[]
                 {
                     this.rays.Delay(0.3f),
-                    this.rays.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.rays.Scale(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 }),
                 this.rays.Sequence(new DG.Tweening.Tween[]
                 {
                     this.rays.RotateBy(1f, 0f, 0f, 10f),
-                    this.rays.Loops((DG.Tweening.LoopType)2)
+                    this.rays.Loops(LoopType.Incremental)
                 })
             });
 
@@ -335,12 +335,12 @@ namespace Telretor.Application.Popups
                 this.present.Sequence(new DG.Tweening.Tween[]
                 {
                     this.present.Delay(0.2f),
-                    this.present.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.present.Scale(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 }),
                 this.present.Sequence(new DG.Tweening.Tween[]
                 {
                     this.present.Delay(0.2f),
-                    this.present.Fade(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.present.Fade(0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 })
             });
         }
@@ -433,7 +433,7 @@ namespace Telretor.Application.Popups
             this.background.Sequence(new DG.Tweening.Tween[]
             {
                 background.Delay(0.3f),
-                background.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                background.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
             });
 
             // StopTweens comes before each fade. Without it, an entrance tween that is still
@@ -441,7 +441,7 @@ namespace Telretor.Application.Popups
             this.rays.StopTweens(false);
             this.rays.Sequence(new DG.Tweening.Tween[]
             {
-                rays.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                rays.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
             });
 
             this.present.StopTweens(false);
@@ -449,11 +449,11 @@ namespace Telretor.Application.Popups
             {
                 this.present.Sequence(new DG.Tweening.Tween[]
                 {
-                    present.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    present.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
                 }),
                 this.present.Sequence(new DG.Tweening.Tween[]
                 {
-                    present.Scale(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    present.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
                 })
             });
 
@@ -462,18 +462,18 @@ namespace Telretor.Application.Popups
             {
                 this.burst.Sequence(new DG.Tweening.Tween[]
                 {
-                    burst.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    burst.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
                 }),
                 this.burst.Sequence(new DG.Tweening.Tween[]
                 {
-                    burst.Scale(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    burst.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
                 })
             });
 
             this.panel.StopTweens(false);
             panel.Sequence(new DG.Tweening.Tween[]
             {
-                panel.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                panel.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
             });
 
             // The close button stops taking input before it animates away, so a second tap cannot
@@ -485,11 +485,11 @@ namespace Telretor.Application.Popups
             {
                 this.buttons.close.Sequence(new DG.Tweening.Tween[]
                 {
-                    buttons.close.MoveBy(0.2d, 0d, -100d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    buttons.close.MoveBy(0.2d, 0d, -100d).SetEase(Ease.InElastic, 0f, 0.6f)
                 }),
                 this.buttons.close.Sequence(new DG.Tweening.Tween[]
                 {
-                    buttons.close.Fade(0.2d, 0d).SetEase((DG.Tweening.Ease)23, 0f, 0.6f)
+                    buttons.close.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
                 })
             });
 
@@ -536,7 +536,7 @@ namespace Telretor.Application.Popups
             OnShow();
 
             this.background.Create(true);
-            Node_Color.SetColor((Node)this.background, 1f, 1f, 1f, 1f);
+            Node_Color.SetColor(this.background, 1f, 1f, 1f, 1f);
             this.background.Sequence(new DG.Tweening.Tween[]
             {
                 this.background.Delay(0.05f),
@@ -551,20 +551,20 @@ namespace Telretor.Application.Popups
             // The panel starts invisible and 200 units below centre. It fades in and moves to (0,
             // 0) over 1 s each, both after a 0.4 s delay.
             Node_Color.SetFade(panel, 0d);
-            Node_Position.SetPosition((Node)this.panel, 0d, -200d);
+            Node_Position.SetPosition(this.panel, 0d, -200d);
             this.panel.Spawn(new DG.Tweening.Tween[]
             {
                 this.panel.Sequence(new DG.Tweening.Tween[]
                 {
                     this.panel.Delay(0.4f),
-                    this.panel.Fade(1d, 1d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f)
+                    this.panel.Fade(1d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
                 }),
                 this.panel.Sequence(new DG.Tweening.Tween[]
                 {
                     this.panel.Delay(0.4f),
-                    this.panel.Move(1d, 0d, 0d, 0d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f),
+                    this.panel.Move(1d, 0d, 0d, 0d).SetEase(Ease.OutElastic, 0f, 0.6f),
                     this.panel.Finish(this.ShowReward),
-                    this.panel.Move(1d, 0d, -400f, 0d).SetEase((DG.Tweening.Ease)24, 0f, 0.6f),
+                    this.panel.Move(1d, 0d, -400f, 0d).SetEase(Ease.OutElastic, 0f, 0.6f),
                     this.panel.Finish(this.ShowCloseButton)
                 })
             });
@@ -584,7 +584,7 @@ namespace Telretor.Application.Popups
         /// </summary>
         public virtual void OnClose()
         {
-            this.Hide(new System.Action(this.GoToFinish));
+            this.Hide(this.GoToFinish);
         }
 
         /// <summary>
@@ -604,14 +604,14 @@ namespace Telretor.Application.Popups
         private void SpawnConfettiAndReward()
         {
             // Fifty confetti nodes are created every time this runs. Each one is cleaned up only
-            // through its own Finish callback, c.atf.
+            // through its own Finish callback, particle.OnComplete.
             for (int i = 0; i < 50; i++)
             {
                 CurrencyMission.Particle particle = new CurrencyMission.Particle();
                 particle.node = this.controller.elements.particlePool.Create();
                 // Confetti is parented to the background, so hiding or fading the background also
                 // hides any confetti still on screen.
-                Node_Misc.SetParent(particle.node, (Node)this.background, false);
+                Node_Misc.SetParent(particle.node, this.background, false);
                 Node_Color.SetFade(particle.node, 1d);
                 Node_Scale.SetScale(particle.node, 0d);
                 Node_Rotation.SetRotation(particle.node, 0d, 0d, 0d);
@@ -622,7 +622,7 @@ namespace Telretor.Application.Popups
                 particle.node.Sequence(new DG.Tweening.Tween[]
                 {
                     particle.node.Delay(0d,0.1d),
-                    particle.node.Scale(0.6d, 1d).SetEase((DG.Tweening.Ease)24, 3, 0f),
+                    particle.node.Scale(0.6d, 1d).SetEase(Ease.OutElastic, 3, 0f),
                     particle.node.Delay(0d,0.2d),
                     particle.node.Finish(particle.OnComplete)
                 });
