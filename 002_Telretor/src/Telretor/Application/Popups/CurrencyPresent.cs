@@ -6,7 +6,6 @@ namespace Telretor.Application.Popups
 	using Ease = DG.Tweening.Ease;
 	using LoopType = DG.Tweening.LoopType;
 	using Tween = DG.Tweening.Tween;
-	using TweenCallback = DG.Tweening.TweenCallback;
 	using TweenSettingsExtensions = DG.Tweening.TweenSettingsExtensions;
 
 	public partial class CurrencyPresent : Telretor.Application.Popups.Popup
@@ -48,7 +47,7 @@ namespace Telretor.Application.Popups
 		{
 			// The second callback reports whether the ad is in progress and drives the shared
 			// process popup; the first reports the result.
-			Ad.Show(Ad.Type.INCENTIVIZED, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnPositiveProcess));
+			Ad.Show(Ad.Type.INCENTIVIZED, this.OnRewarded, this.OnPositiveProcess);
 		}
 
 		public virtual void OnActionMainBtn()
@@ -93,12 +92,12 @@ namespace Telretor.Application.Popups
 				// Particles land at random inside a 800 x 1200 box centred on blackZone, which
 				// they are parented to.
 				Node_Position.SetPosition(particle.node, Math.Random(-400.0, 400.0), Math.Random(-600.0, 600.0), 0.0);
-				((Tweener) particle.node).Sequence(new Tween[]
+				particle.node.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(particle.node, 0.0, 0.1),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(particle.node, 0.6, 1.0), Ease.OutElastic, 3f, 0f),
 					Tweener_Delay.Delay(particle.node, 0.0, 0.2),
-					Tweener_Misc.Finish(particle.node, new TweenCallback(particle.OnComplete))
+					Tweener_Misc.Finish(particle.node, particle.OnComplete)
 				});
 			}
 			// The 50 credited here matches the 50 shown in texts.currency and the 50 particles
@@ -161,39 +160,39 @@ namespace Telretor.Application.Popups
 		/// </summary>
 		public override bool CustomHide()
 		{
-			((Tweener) this.blackZone).Sequence(new Tween[]
+			this.blackZone.Sequence(new Tween[]
 			{
 				Tweener_Delay.Delay(this.blackZone, 0.3),
 				TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.blackZone, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 			});
-			((Tweener) this.shine).StopTweens(false);
-			((Tweener) this.shine).Sequence(new Tween[]
+			this.shine.StopTweens(false);
+			this.shine.Sequence(new Tween[]
 			{
 				TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.shine, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 			});
-			((Tweener) this.present).StopTweens(false);
-			((Tweener) this.present).Spawn(new Tween[]
+			this.present.StopTweens(false);
+			this.present.Spawn(new Tween[]
 			{
-				((Tweener) this.present).Sequence(new Tween[]
+				this.present.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.present, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.present, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.present).Sequence(new Tween[]
+				this.present.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.present, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(this.present, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 				})
 			});
-			((Tweener) this.coin).StopTweens(false);
-			((Tweener) this.coin).Spawn(new Tween[]
+			this.coin.StopTweens(false);
+			this.coin.Spawn(new Tween[]
 			{
-				((Tweener) this.coin).Sequence(new Tween[]
+				this.coin.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.coin, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.coin, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.coin).Sequence(new Tween[]
+				this.coin.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.coin, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(this.coin, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
@@ -202,39 +201,39 @@ namespace Telretor.Application.Popups
 			// Buttons stop taking input before their exit tweens, so a tap during the hide cannot
 			// start a second hide or ad.
 			this.buttons.close.SetInteractions(false);
-			((Tweener) this.buttons.close).StopTweens(false);
-			((Tweener) this.buttons.close).Spawn(new Tween[]
+			this.buttons.close.StopTweens(false);
+			this.buttons.close.Spawn(new Tween[]
 			{
-				((Tweener) this.buttons.close).Sequence(new Tween[]
+				this.buttons.close.Sequence(new Tween[]
 				{
-					Tweener_Delay.Delay((Node) this.buttons.close, 0.0),
-					TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy((Node) this.buttons.close, 0.2, 0.0, -100.0), Ease.InElastic, 0f, 0.6f)
+					Tweener_Delay.Delay(this.buttons.close, 0.0),
+					TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy(this.buttons.close, 0.2, 0.0, -100.0), Ease.InElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.buttons.close).Sequence(new Tween[]
+				this.buttons.close.Sequence(new Tween[]
 				{
-					Tweener_Delay.Delay((Node) this.buttons.close, 0.0),
-					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade((Node) this.buttons.close, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
+					Tweener_Delay.Delay(this.buttons.close, 0.0),
+					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.buttons.close, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			this.buttons.action.SetInteractions(false);
-			((Tweener) this.buttons.action).StopTweens(false);
-			((Tweener) this.buttons.action).Spawn(new Tween[]
+			this.buttons.action.StopTweens(false);
+			this.buttons.action.Spawn(new Tween[]
 			{
-				((Tweener) this.buttons.action).Sequence(new Tween[]
+				this.buttons.action.Sequence(new Tween[]
 				{
-					Tweener_Delay.Delay((Node) this.buttons.action, 0.1),
-					TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy((Node) this.buttons.action, 0.2, 0.0, -100.0), Ease.InElastic, 0f, 0.6f)
+					Tweener_Delay.Delay(this.buttons.action, 0.1),
+					TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy(this.buttons.action, 0.2, 0.0, -100.0), Ease.InElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.buttons.action).Sequence(new Tween[]
+				this.buttons.action.Sequence(new Tween[]
 				{
-					Tweener_Delay.Delay((Node) this.buttons.action, 0.1),
-					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade((Node) this.buttons.action, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
+					Tweener_Delay.Delay(this.buttons.action, 0.1),
+					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.buttons.action, 0.2, 0.0), Ease.InElastic, 0f, 0.6f)
 				})
 			});
-			((Tweener) this).Sequence(new Tween[]
+			this.Sequence(new Tween[]
 			{
 				Tweener_Delay.Delay(this, 0.5),
-				Tweener_Misc.Finish(this, new TweenCallback(this.OnHideComplete))
+				Tweener_Misc.Finish(this, this.OnHideComplete)
 			});
 			return true;
 		}
@@ -281,7 +280,7 @@ namespace Telretor.Application.Popups
 			// blackZone starts white and opaque and darkens to 0.12 grey over 0.3 s after a 0.05 s
 			// delay.
 			Node_Color.SetColor(this.blackZone, 1.0, 1.0, 1.0, 1.0);
-			((Tweener) this.blackZone).Sequence(new Tween[]
+			this.blackZone.Sequence(new Tween[]
 			{
 				Tweener_Delay.Delay(this.blackZone, 0.05),
 				Tweener_Color.Color(this.blackZone, 0.3, 0.12, 0.12, 0.12, 1.0)
@@ -290,15 +289,15 @@ namespace Telretor.Application.Popups
 			this.coin.Create(true);
 			Node_Color.SetFade(this.coin, 0.0);
 			Node_Scale.SetScale(this.coin, 0.0);
-			((Tweener) this.coin).Spawn(new Tween[]
+			this.coin.Spawn(new Tween[]
 			{
-				((Tweener) this.coin).Sequence(new Tween[]
+				this.coin.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.coin, 0.5),
-					Tweener_Misc.Finish(this.coin, new TweenCallback(this.SpawnParticles)),
+					Tweener_Misc.Finish(this.coin, this.SpawnParticles),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(this.coin, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.coin).Sequence(new Tween[]
+				this.coin.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.coin, 0.5),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.coin, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
@@ -308,19 +307,19 @@ namespace Telretor.Application.Popups
 			Node_Color.SetFade(this.shine, 0.0);
 			Node_Scale.SetScale(this.shine, 0.0);
 			Node_Rotation.SetRotation(this.shine, 0.0);
-			((Tweener) this.shine).Spawn(new Tween[]
+			this.shine.Spawn(new Tween[]
 			{
-				((Tweener) this.shine).Sequence(new Tween[]
+				this.shine.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.shine, 0.3),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.shine, 0.6, 0.4), Ease.OutElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.shine).Sequence(new Tween[]
+				this.shine.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.shine, 0.3),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(this.shine, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.shine).Sequence(new Tween[]
+				this.shine.Sequence(new Tween[]
 				{
 					Tweener_Rotate.RotateBy(this.shine, 1.0, 0.0, 0.0, 10.0),
 					Tweener_Misc.Loops(this.shine, LoopType.Incremental)
@@ -329,14 +328,14 @@ namespace Telretor.Application.Popups
 			this.present.Create(true);
 			Node_Color.SetFade(this.present, 0.0);
 			Node_Scale.SetScale(this.present, 0.0);
-			((Tweener) this.present).Spawn(new Tween[]
+			this.present.Spawn(new Tween[]
 			{
-				((Tweener) this.present).Sequence(new Tween[]
+				this.present.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.present, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Scale.Scale(this.present, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
 				}),
-				((Tweener) this.present).Sequence(new Tween[]
+				this.present.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.present, 0.2),
 					TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.present, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
@@ -354,17 +353,17 @@ namespace Telretor.Application.Popups
 					// 1.5 s.
 					Node_Position.SetPosition(this.buttons.action, 0.0, 250.0);
 					this.buttons.action.SetInteractions(true);
-					((Tweener) this.buttons.action).Spawn(new Tween[]
+					this.buttons.action.Spawn(new Tween[]
 					{
-						((Tweener) this.buttons.action).Sequence(new Tween[]
+						this.buttons.action.Sequence(new Tween[]
 						{
-							Tweener_Delay.Delay((Node) this.buttons.action, 1.5),
-							TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy((Node) this.buttons.action, 0.6, 0.0, 200.0), Ease.OutElastic, 0f, 0.6f)
+							Tweener_Delay.Delay(this.buttons.action, 1.5),
+							TweenSettingsExtensions.SetEase<Tween>(Tweener_Move.MoveBy(this.buttons.action, 0.6, 0.0, 200.0), Ease.OutElastic, 0f, 0.6f)
 						}),
-						((Tweener) this.buttons.action).Sequence(new Tween[]
+						this.buttons.action.Sequence(new Tween[]
 						{
-							Tweener_Delay.Delay((Node) this.buttons.action, 1.5),
-							TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade((Node) this.buttons.action, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
+							Tweener_Delay.Delay(this.buttons.action, 1.5),
+							TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.buttons.action, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f)
 						})
 					});
 					this.buttons.close.Create(true);
@@ -374,22 +373,22 @@ namespace Telretor.Application.Popups
 					// Close stays disabled until its fade ends at 2.6 s, when EnableClose turns it
 					// on, so the player sees the gift before closing.
 					this.buttons.close.SetInteractions(false);
-					((Tweener) this.buttons.close).Spawn(new Tween[]
+					this.buttons.close.Spawn(new Tween[]
 					{
-						((Tweener) this.buttons.close).Sequence(new Tween[]
+						this.buttons.close.Sequence(new Tween[]
 						{
-							Tweener_Delay.Delay((Node) this.buttons.close, 2.0),
-							TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade((Node) this.buttons.close, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f),
-							Tweener_Misc.Finish((Node) this.buttons.close, new TweenCallback(this.EnableClose))
+							Tweener_Delay.Delay(this.buttons.close, 2.0),
+							TweenSettingsExtensions.SetEase<Tween>(Tweener_Color.Fade(this.buttons.close, 0.6, 1.0), Ease.OutElastic, 0f, 0.6f),
+							Tweener_Misc.Finish(this.buttons.close, this.EnableClose)
 						})
 					});
 					break;
 
 				case Types.SECOND:
-					((Tweener) this).Sequence(new Tween[]
+					this.Sequence(new Tween[]
 					{
 						Tweener_Delay.Delay(this, 2.0),
-						Tweener_Misc.Finish(this, new TweenCallback(this.HideDelayed))
+						Tweener_Misc.Finish(this, this.HideDelayed)
 					});
 					break;
 			}
@@ -410,7 +409,7 @@ namespace Telretor.Application.Popups
 
 		public virtual void OnAction()
 		{
-			Ad.Show(Ad.Type.INCENTIVIZED, new System.Action<bool>(this.OnRewarded), new System.Action<bool>(this.OnProcess));
+			Ad.Show(Ad.Type.INCENTIVIZED, this.OnRewarded, this.OnProcess);
 		}
 
 		public virtual void OnClose()
