@@ -5,8 +5,7 @@ using Telretor.Entities;
 using System;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Object = UnityEngine.Object;
-using Sound = Telretor.Audio.Sound;
+using Telretor.Audio;
 
 namespace Telretor.Application.Popups
 {
@@ -67,8 +66,7 @@ namespace Telretor.Application.Popups
             base.Create(true);
             OnShow();
 
-            var type = itemType;
-            switch (type)
+            switch (itemType)
             {
                 case Item.Type.BALL:
                     ballPreview.Create(true);

@@ -2,7 +2,6 @@ namespace Telretor.Application.Popups
 {
 	using DG.Tweening;
 	using Telretor.Application.Misc;
-	using Item = Telretor.Application.Misc.Item;
 	using Telretor.Audio;
 	using Telretor.Entities;
 	using System;
@@ -75,8 +74,7 @@ namespace Telretor.Application.Popups
 		{
 			base.Create(true);
 			this.OnShow();
-			Item.Type type = this.itemType;
-			switch (type)
+			switch (this.itemType)
 			{
 				case Item.Type.BALL:
 					this.ball.Create(true);
@@ -91,17 +89,17 @@ namespace Telretor.Application.Popups
 						this.ball.Sequence(new Tween[]
 						{
 							Tweener_Delay.Delay(this.ball, 0.2d),
-							Tweener_Scale.Scale(this.ball, 0.6d, 300d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Scale.Scale(this.ball, 0.6d, 300d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.ball.Sequence(new Tween[]
 						{
 							Tweener_Delay.Delay(this.ball, 0.2d),
-							Tweener_Color.Fade(this.ball, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Color.Fade(this.ball, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.ball.Sequence(new Tween[]
 						{
 							Tweener_Rotate.RotateBy(this.ball, 3d, 0d, -90d, 0d),
-							Tweener_Misc.Loops(this.ball, LoopType.Incremental) as Tween
+							Tweener_Misc.Loops(this.ball, LoopType.Incremental)
 						})
 					});
 					
@@ -115,20 +113,20 @@ namespace Telretor.Application.Popups
 					{
 						this.texts.title1.Sequence(new Tween[]
 						{
-							Tweener_Move.MoveBy(this.texts.title1, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Move.MoveBy(this.texts.title1, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.texts.title1.Sequence(new Tween[]
 						{
-							Tweener_Color.Fade(this.texts.title1, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Color.Fade(this.texts.title1, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						})
 					});
 					break;
 				case Item.Type.SKIN:
 					// Skin indices start at 2002, so this maps an item index onto the platforms
-					// array and onto mf. For example, item 2004 uses platforms[2]. The result must
+					// array and onto skinPools. For example, item 2004 uses platforms[2]. The result must
 					// be a valid index in both, or this line throws.
 					int skinIndex = this.itemIndex - 2002;
-					// Picks which plate texture of the skin to show. For example, ly = 7 with 3
+					// Picks which plate texture of the skin to show. For example, data.plates = 7 with 3
 					// plates gives variant 1, so the texture is "Platform/2004/1". A skin with 0
 					// plates makes the modulo throw.
 					int plate = base.controller.counter.data.plates % base.controller.elements.skinPools[skinIndex].plates;
@@ -151,7 +149,7 @@ namespace Telretor.Application.Popups
 						this.platforms[skinIndex].Sequence(new Tween[]
 						{
 							Tweener_Delay.Delay(this.platforms[skinIndex], 0.2d),
-							Tweener_Scale.Scale(this.platforms[skinIndex], 0.6d, 20d, 20d, 20d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Scale.Scale(this.platforms[skinIndex], 0.6d, 20d, 20d, 20d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.platforms[skinIndex].Sequence(new Tween[]
 						{
@@ -159,7 +157,7 @@ namespace Telretor.Application.Popups
 							{
 								Tweener_Rotate.Rotate(this.platforms[skinIndex], 3d, -45d, 60d, 0d),
 								Tweener_Rotate.Rotate(this.platforms[skinIndex], 3d, -45d, -60d, 0d), 
-								Tweener_Misc.Loops(this.platforms[skinIndex], LoopType.Restart) as Tween
+								Tweener_Misc.Loops(this.platforms[skinIndex], LoopType.Restart)
 							})
 						})
 					});
@@ -170,11 +168,11 @@ namespace Telretor.Application.Popups
 					{
 						this.texts.title2.Sequence(new Tween[]
 						{
-							Tweener_Move.MoveBy(this.texts.title2, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween	
+							Tweener_Move.MoveBy(this.texts.title2, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f)	
 						}),
 						this.texts.title2.Sequence(new Tween[]
 						{
-							Tweener_Color.Fade(this.texts.title2, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Color.Fade(this.texts.title2, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						})
 					});
 					break;
@@ -191,12 +189,12 @@ namespace Telretor.Application.Popups
 					{
 						this.song.Sequence(new Tween[]
 						{
-							Tweener_Delay.Delay(this.song, 0.2d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Delay.Delay(this.song, 0.2d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.song.Sequence(new Tween[]
 						{
 							Tweener_Delay.Delay(this.song, 0.2d),
-							Tweener_Color.Fade(this.song, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Color.Fade(this.song, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						})
 					});
 
@@ -207,11 +205,11 @@ namespace Telretor.Application.Popups
 					{
 						this.texts.title3.Sequence(new Tween[]
 						{
-							Tweener_Move.MoveBy(this.texts.title3, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Move.MoveBy(this.texts.title3, 0.6d, 0d, -200d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						}),
 						this.texts.title3.Sequence(new Tween[]
 						{
-							Tweener_Color.Fade(this.texts.title3, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+							Tweener_Color.Fade(this.texts.title3, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 						})
 					});
 					break;
@@ -224,7 +222,7 @@ namespace Telretor.Application.Popups
 			this.overlay.Sequence(new Tween[]
 			{
 				Tweener_Delay.Delay(this.overlay, 0.05d),
-				Tweener_Color.Color(this.overlay, 0.3d, 0.12d, 0.12d, 0.12d, 1d) as Tween
+				Tweener_Color.Color(this.overlay, 0.3d, 0.12d, 0.12d, 0.12d, 1d)
 			});
 			
 			this.rays.Create(true);
@@ -239,17 +237,17 @@ namespace Telretor.Application.Popups
 				this.rays.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.rays, 0.3d),
-					Tweener_Color.Fade(this.rays, 0.6d, 0.4d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+					Tweener_Color.Fade(this.rays, 0.6d, 0.4d).SetEase(Ease.OutElastic, 0f, 0.6f)
 				}),
 				this.rays.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.rays, 0.3d),
-					Tweener_Scale.Scale(this.rays, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+					Tweener_Scale.Scale(this.rays, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 				}),
 				this.rays.Sequence(new Tween[]
 				{
 					Tweener_Rotate.RotateBy(this.rays, 1d, 0d, 0d, 10d),
-					Tweener_Misc.Loops(this.rays, LoopType.Incremental) as Tween
+					Tweener_Misc.Loops(this.rays, LoopType.Incremental)
 				})
 			});
 			this.buttons.close.Create(true);
@@ -265,12 +263,12 @@ namespace Telretor.Application.Popups
 				{
 					Tweener_Delay.Delay(this.buttons.close, 1d),
 					Tweener_Misc.Finish(this.buttons.close, () => this.buttons.close.SetInteractions(true)),
-					Tweener_Color.Fade(this.buttons.close, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+					Tweener_Color.Fade(this.buttons.close, 0.6d, 1d).SetEase(Ease.OutElastic, 0f, 0.6f)
 				}),
 				this.buttons.close.Sequence(new Tween[]
 				{
 					Tweener_Delay.Delay(this.buttons.close, 1d),
-					Tweener_Move.MoveBy(this.buttons.close, 0.6d, 0d, 200d).SetEase(Ease.OutElastic, 0f, 0.6f) as Tween
+					Tweener_Move.MoveBy(this.buttons.close, 0.6d, 0d, 200d).SetEase(Ease.OutElastic, 0f, 0.6f)
 				})
 			});
 			return true;
@@ -293,13 +291,13 @@ namespace Telretor.Application.Popups
 			// base.Show, because CustomShow reads them.
 			this.itemIndex = this.controller.controllers.store.GetRandomIndex(type, false);
 			this.itemType = type;
-			// The item is marked as chosen before any charge, and this happens even when g is
+			// The item is marked as chosen before any charge, and this happens even when charge is
 			// false.
 			this.controller.controllers.store.GetItemByIndex(type, this.itemIndex).ChangeState(this.controller, Item.State.SELECTED, false);
 			if (charge)
 			{
 				// The price is negated, so OnCurrency takes it off the balance. This and the save
-				// happen only when g is true.
+				// happen only when charge is true.
 				this.controller.counter.OnCurrency(-this.controller.controllers.store.GetItemByIndex(type, this.itemIndex).price);
 				this.controller.counter.Save();
 			}
@@ -327,14 +325,14 @@ namespace Telretor.Application.Popups
 			this.overlay.Sequence(new Tween[]
 			{
 				this.overlay.Delay(0.3d),
-				this.overlay.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+				this.overlay.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 			});
 			// The looping rotation started in CustomShow must be stopped here, or it would keep
 			// running while the rays fade out.
 			this.rays.StopTweens(false);
 			this.rays.Sequence(new Tween[]
 			{
-				this.rays.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+				this.rays.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 			});
 			// All three titles and all platforms are hidden whatever the item type was. CustomShow
 			// only created the ones for the shown type.
@@ -343,11 +341,11 @@ namespace Telretor.Application.Popups
 			{
 				this.texts.title1.Sequence(new Tween[]
 				{
-					this.texts.title1.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title1.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f)
 				}),
 				this.texts.title1.Sequence(new Tween[]
 				{
-					this.texts.title1.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title1.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			this.texts.title2.StopTweens(false);
@@ -355,11 +353,11 @@ namespace Telretor.Application.Popups
 			{
 				this.texts.title2.Sequence(new Tween[]
 				{
-					this.texts.title2.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title2.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f)
 				}),
 				this.texts.title2.Sequence(new Tween[]
 				{
-					this.texts.title2.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title2.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			this.ball.StopTweens(false);
@@ -368,12 +366,12 @@ namespace Telretor.Application.Popups
 				this.ball.Sequence(new Tween[]
 				{
 					this.ball.Delay(0.2d),
-					this.ball.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.ball.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				}),
 				this.ball.Sequence(new Tween[]
 				{
 					this.ball.Delay(0.2d),
-					this.ball.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.ball.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			// Every platform node gets the exit tweens, not only the one picked by the skin index.
@@ -387,12 +385,12 @@ namespace Telretor.Application.Popups
 					node.Sequence(new Tween[]
 					{
 						node.Delay(0.2d),
-						node.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+						node.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 					}),
 					node.Sequence(new Tween[]
 					{
 						node.Delay(0.2d),
-						node.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+						node.Scale(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 					})
 				});
 			}
@@ -400,18 +398,18 @@ namespace Telretor.Application.Popups
 			this.song.Sequence(new Tween[]
 			{
 				this.song.Delay(0.2d),
-				this.song.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+				this.song.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 			});
 			this.texts.title3.StopTweens(false);
 			this.texts.title3.Spawn(new Tween[]
 			{
 				this.texts.title3.Sequence(new Tween[]
 				{
-					this.texts.title3.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title3.MoveBy(0.2d, 0d, 800d).SetEase(Ease.InElastic, 0f, 0.6f)
 				}),
 				this.texts.title3.Sequence(new Tween[]
 				{
-					this.texts.title3.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.texts.title3.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			// Input is turned off before the exit tweens, so the close button cannot call Hide a
@@ -423,12 +421,12 @@ namespace Telretor.Application.Popups
 				this.buttons.close.Sequence(new Tween[]
 				{
 					this.buttons.close.Delay(0d),
-					this.buttons.close.MoveBy(0.2d, 0d, -100d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.buttons.close.MoveBy(0.2d, 0d, -100d).SetEase(Ease.InElastic, 0f, 0.6f)
 				}),
 				this.buttons.close.Sequence(new Tween[]
 				{
 					this.buttons.close.Delay(0d),
-					this.buttons.close.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f) as Tween
+					this.buttons.close.Fade(0.2d, 0d).SetEase(Ease.InElastic, 0f, 0.6f)
 				})
 			});
 			// Every hide tween above ends by 0.5 s (the overlay's 0.3 s delay plus its 0.2 s fade
@@ -436,7 +434,7 @@ namespace Telretor.Application.Popups
 			base.Sequence(new Tween[]
 			{
 				this.Delay(0.5d),
-				this.Finish(new TweenCallback(this.OnHidden))
+				this.Finish(this.OnHidden)
 			});
 			return true;
 		}
