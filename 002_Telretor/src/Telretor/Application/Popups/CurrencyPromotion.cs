@@ -202,8 +202,7 @@ namespace Telretor.Application.Popups {
                     Tweener_Misc.Finish(
                         particle,
                         delegate () {
-                            // This captures the particle created in this pass of the loop, not the
-                            // item field it shadows.
+                            // This captures the particle created in this pass of the loop.
                             particle.Destroy();
                         }
                     )
