@@ -375,10 +375,8 @@ namespace Telretor.Application.Popups
 				})
 			});
 			// Every platform node gets the exit tweens, not only the one picked by the skin index.
-			Node[] array = this.platforms;
-			for (int i = 0; i < array.Length; i++)
+			foreach (Node node in this.platforms)
 			{
-				Node node = array[i];
 				node.StopTweens(false);
 				node.Spawn(new Tween[]
 				{
