@@ -1,6 +1,5 @@
 using Telretor.Entities;
 using Telretor.Platform;
-using Node_Misc = Telretor.Node_Misc;
 using UnityEngine;
 using System;
 using Telretor.Application.Entities;
@@ -14,7 +13,7 @@ namespace Telretor.Application.Misc
     /// </summary>
     public class DisplayApplication : Telretor.Entities.Button
     {   
-        [HeaderAttribute("DisplayApplication references")]
+        [Header("DisplayApplication references")]
         public Controller controller;
         public Node iconNode;
         public Telretor.Entities.Text nameText;

@@ -1,5 +1,4 @@
 using Telretor.Application.Entities;
-using Node_Misc = Telretor.Node_Misc;
 using UnityEngine;
 
 namespace Telretor.Application.Misc
@@ -10,7 +9,7 @@ namespace Telretor.Application.Misc
     /// </summary>
     public class DisplayCurrency : Entity
     {    
-        [HeaderAttribute("DisplayCurrency references")]
+        [Header("DisplayCurrency references")]
         public Node iconNode;
         public Telretor.Entities.Text amountText;
         /// <summary>

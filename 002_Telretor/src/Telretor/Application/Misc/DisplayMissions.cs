@@ -53,15 +53,14 @@ namespace Telretor.Application.Misc
 			base.OnDestroy();
 			this.progress.Destroy(true);
 			// The skip button may be unassigned, so it is destroyed only when set.
-			bool hasSkip = this.buttons.skip != null;
-			if (hasSkip)
+			if (this.buttons.skip != null)
 			{
 				this.buttons.skip.Destroy(true);
 			}
 		}
 		public virtual void OnSkip()
 		{
-			global::Telretor.Platform.Ad.Show(global::Telretor.Platform.Ad.Type.INTERSTITIAL, new Action<bool>(this.OnAdResult), new Action<bool>(this.OnAdLoading));
+			Ad.Show(Ad.Type.INTERSTITIAL, this.OnAdResult, this.OnAdLoading);
 		}
 		private void CollapseAndSkip()
 		{
@@ -72,7 +71,7 @@ namespace Telretor.Application.Misc
 			{
 				Tweener_Size.Size(this, 0.6, 1000.0, 550.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f),
 				Tweener_Move.Move(this, 0.6, 0.0, -550.0, 0.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f),
-				Tweener_Misc.Finish(this, new DG.Tweening.TweenCallback(this.RecreateWithNextMission))
+				Tweener_Misc.Finish(this, this.RecreateWithNextMission)
 			});
 		}
 		private void OnAdLoading(bool loading)
@@ -125,7 +124,7 @@ namespace Telretor.Application.Misc
 					{
 						this.buttons.skip.Delay(0.5),
 						Tweener_Scale.Scale(this.buttons.skip, 0.2, 0.0).SetEase(DG.Tweening.Ease.InElastic, 0f, 0.6f),
-						Tweener_Misc.Finish(this.buttons.skip, new DG.Tweening.TweenCallback(this.CollapseAndSkip))
+						Tweener_Misc.Finish(this.buttons.skip, this.CollapseAndSkip)
 					})
 				});
 			}
@@ -153,8 +152,7 @@ namespace Telretor.Application.Misc
 				controller.controllers.mission.GetCurrentMissionIndex(),
 				100
 			});
-			Controller.State state = controller.state;
-			switch (state)
+			switch (controller.state)
 			{
 			case Controller.State.NONE:
 			case Controller.State.GAME:
@@ -167,17 +165,16 @@ namespace Telretor.Application.Misc
 			case Controller.State.FINISH:
 				// Only attempts above 4 widen the panel from 550 to 650 high and reveal the skip
 				// button; fewer attempts keep the plain panel.
-				bool showSkip = controller.controllers.mission.GetCurrentMission().values.attempts > 4;
-				if (showSkip)
+				if (controller.controllers.mission.GetCurrentMission().values.attempts > 4)
 				{
 					base.Spawn(new DG.Tweening.Tween[]
 					{
 						base.Sequence(new DG.Tweening.Tween[]
 						{
 							Tweener_Delay.Delay(this, 1.0),
-							Tweener_Misc.Finish(this, new DG.Tweening.TweenCallback(DisplayMissions.EmptyCallback)),
+							Tweener_Misc.Finish(this, DisplayMissions.EmptyCallback),
 							Tweener_Size.Size(this, 0.6, 1000.0, 650.0).SetEase(DG.Tweening.Ease.OutElastic, 0f, 0.6f),
-							Tweener_Misc.Finish(this, new DG.Tweening.TweenCallback(this.ShowSkipButton))
+							Tweener_Misc.Finish(this, this.ShowSkipButton)
 						})
 					});
 				}

@@ -7,7 +7,7 @@ namespace Telretor.Application.Misc
 {
     public partial class DisplayMissionsProgress : Entity
     {
-        [HeaderAttribute("DisplayMissionsProgress references")]
+        [Header("DisplayMissionsProgress references")]
         public Text countText;
         public Node completeMark;
         public Node progressBar;
@@ -39,7 +39,7 @@ namespace Telretor.Application.Misc
             
             // When restart is false, the bar animates forward to the reached share. Otherwise it
             // animates back to zero.
-            if (controller.controllers.mission.GetCurrentMission().restart == false)
+            if (!controller.controllers.mission.GetCurrentMission().restart)
             {
                 // This is the end share for the forward animation. With reached 5 and required 10,
                 // the target is 0.5. It is not clamped, so a reached amount above required gives a

@@ -339,8 +339,8 @@ namespace Telretor.Application.Misc
                 case 4:
                 case 5:
                 // Same tints as ShowCurrent. Keep both in sync if the palette changes.
-                case 6: Node_Color.SetColor(this, (0.22745098039215686), (0.5529411764705883), (0.7058823529411765), (1)); break;
-                case 7: Node_Color.SetColor(this, (0.7215686274509804), (0.12549019607843137), (1), (1)); break;
+                case 6: Node_Color.SetColor(this, 0.22745098039215686, 0.5529411764705883, 0.7058823529411765, 1); break;
+                case 7: Node_Color.SetColor(this, 0.7215686274509804, 0.12549019607843137, 1, 1); break;
             }
 
             defaultText.Create(true);
@@ -362,22 +362,20 @@ namespace Telretor.Application.Misc
         protected override void OnClicked()
         {
             base.OnClicked();
-            int reward = (0);
-            int stepNumber = (step);
+            int reward = 0;
             // This is the reward by step: 50, 100, 250, 500, 800, 1500, 2500. Any other step value
-            // keeps v at 0.
-            switch (stepNumber)
+            // keeps reward at 0.
+            switch (step)
             {
-                case 1: reward = (50); break;
-                case 2: reward = (100); break;
-                case 3: reward = (250); break;
-                case 4: reward = (500); break;
-                case 5: reward = (800); break;
-                case 6: reward = (1500); break;
-                case 7: reward = (2500); break;
+                case 1: reward = 50; break;
+                case 2: reward = 100; break;
+                case 3: reward = 250; break;
+                case 4: reward = 500; break;
+                case 5: reward = 800; break;
+                case 6: reward = 1500; break;
+                case 7: reward = 2500; break;
             }
-            State currentState = (state);
-            switch (currentState)
+            switch (state)
             {
                 case State.CURRENT:
                     {
@@ -399,7 +397,7 @@ namespace Telretor.Application.Misc
                                     // A random skin unlock is offered only when all three store
                                     // counts are above zero. Otherwise step 7 falls back to the
                                     // 2500 currency reward instead.
-                                    if (controller.controllers.store.GetCurrencyItemsCount(Item.Type.NONE, false) > (0) && controller.controllers.store.GetItemsCount(Item.Type.SKIN) > (0) && controller.controllers.store.GetItemsCount(Item.Type.BALL) > (0))
+                                    if (controller.controllers.store.GetCurrencyItemsCount(Item.Type.NONE, false) > 0 && controller.controllers.store.GetItemsCount(Item.Type.SKIN) > 0 && controller.controllers.store.GetItemsCount(Item.Type.BALL) > 0)
                                     {
                                         controller.popups.unlock.random.Show(Item.Type.SKIN, () => { }, false);
                                     }
@@ -528,7 +526,7 @@ namespace Telretor.Application.Misc
             base.Setup();
             // This resets the scale to 1, so a pulse loop that was cut off part way does not leave
             // the button slightly enlarged.
-            Node_Scale.SetScale(this, (1));
+            Node_Scale.SetScale(this, 1);
             if (step == controller.screens.promotion.GetIndex())
             {
                 SetState(State.CURRENT);
@@ -567,7 +565,7 @@ namespace Telretor.Application.Misc
                     // The base tint is RGB 58, 141, 180 divided by 255 (for example 58 / 255 =
                     // 0.2275). Steps 1 to 6 share this tint with ShowNormal, so upcoming and
                     // current steps differ only by the animation.
-                    Node_Color.SetColor(this, (0.22745098039215686), (0.5529411764705883), (0.7058823529411765), (1));
+                    Node_Color.SetColor(this, 0.22745098039215686, 0.5529411764705883, 0.7058823529411765, 1);
 
                     // Both loops last 1.6 s. The scale loop is 0.6 + 4 × 0.1 + 0.6, and the colour
                     // loop is 0.2 + 0.1 + 0.2 + 0.1 + 1. This keeps the pulse and the flash in
@@ -576,21 +574,21 @@ namespace Telretor.Application.Misc
                     (
                         Sequence
                         (
-                            Tweener_Delay.Delay(this, (0.6)),
-                            Tweener_Scale.Scale(this, (0.1), (1.02)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1.02)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Delay.Delay(this, (0.6)),
+                            Tweener_Delay.Delay(this, 0.6),
+                            Tweener_Scale.Scale(this, 0.1, 1.02).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1.02).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Delay.Delay(this, 0.6),
                             Tweener_Misc.Loops(this)
                         ),
                         Sequence
                         (
-                            Tweener_Color.Color(this, (0.2), (1), (1), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.1), (0.22745098039215686), (0.5529411764705883), (0.7058823529411765), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.2), (1), (1), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.1), (0.22745098039215686), (0.5529411764705883), (0.7058823529411765), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Delay.Delay(this, (1)),
+                            Tweener_Color.Color(this, 0.2, 1, 1, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.1, 0.22745098039215686, 0.5529411764705883, 0.7058823529411765, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.2, 1, 1, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.1, 0.22745098039215686, 0.5529411764705883, 0.7058823529411765, 1).SetEase(Ease.InOutSine),
+                            Tweener_Delay.Delay(this, 1),
                             Tweener_Misc.Loops(this)
                         )
                     );
@@ -599,26 +597,26 @@ namespace Telretor.Application.Misc
                 case 7:
                     // The step 7 tint is RGB 184, 32, 255 divided by 255. The flash returns to
                     // this colour, so the two values must stay equal.
-                    Node_Color.SetColor(this, (0.7215686274509804), (0.12549019607843137), (1), (1));
+                    Node_Color.SetColor(this, 0.7215686274509804, 0.12549019607843137, 1, 1);
                     Spawn
                     (
                         Sequence
                         (
-                            Tweener_Delay.Delay(this, (0.6)),
-                            Tweener_Scale.Scale(this, (0.1), (1.02)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1.02)).SetEase(Ease.InOutSine),
-                            Tweener_Scale.Scale(this, (0.1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Delay.Delay(this, (0.6)),
+                            Tweener_Delay.Delay(this, 0.6),
+                            Tweener_Scale.Scale(this, 0.1, 1.02).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1.02).SetEase(Ease.InOutSine),
+                            Tweener_Scale.Scale(this, 0.1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Delay.Delay(this, 0.6),
                             Tweener_Misc.Loops(this)
                         ),
                         Sequence
                         (
-                            Tweener_Color.Color(this, (0.2), (1), (1), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.1), (0.7215686274509804), (0.12549019607843137), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.2), (1), (1), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Color.Color(this, (0.1), (0.7215686274509804), (0.12549019607843137), (1), (1)).SetEase(Ease.InOutSine),
-                            Tweener_Delay.Delay(this, (1)),
+                            Tweener_Color.Color(this, 0.2, 1, 1, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.1, 0.7215686274509804, 0.12549019607843137, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.2, 1, 1, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Color.Color(this, 0.1, 0.7215686274509804, 0.12549019607843137, 1, 1).SetEase(Ease.InOutSine),
+                            Tweener_Delay.Delay(this, 1),
                             Tweener_Misc.Loops(this)
                         )
                     );
@@ -636,7 +634,7 @@ namespace Telretor.Application.Misc
         {
             ResetVisuals();
             previousState = state;
-            state = (newState);
+            state = newState;
             switch (state)
             {
                 // Only these three states have a look. With NONE, the visuals are cleared and
@@ -669,8 +667,7 @@ namespace Telretor.Application.Misc
         {
             SetInteractions(false);
 
-            int stepNumber = (step);
-            switch (stepNumber)
+            switch (step)
             {
                 case 1:
                 case 2:
@@ -679,7 +676,7 @@ namespace Telretor.Application.Misc
                 case 5:
                 // The completed green is RGB 0, 145, 95 divided by 255. Step 7 keeps whatever
                 // colour it already had.
-                case 6: Node_Color.SetColor(this, (0), (0.5686274509803921), (0.37254901960784315), (1)); break;
+                case 6: Node_Color.SetColor(this, 0, 0.5686274509803921, 0.37254901960784315, 1); break;
             }
             // OnComplete runs only on a real CURRENT to COMPLETE transition. Steps that load as
             // already complete skip it, so the promotion does not count a step twice each time the

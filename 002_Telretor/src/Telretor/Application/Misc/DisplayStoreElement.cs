@@ -759,8 +759,8 @@ namespace Telretor.Application.Misc
 		//	Change scene and start the game
 		private void action_startGame()
 		{
-			// Busy is cleared and any queued next state is dropped before switching, so the game
-			// state is entered directly with no follow-up state.
+			// The counter's started flag is cleared and the state is set to NONE before switching,
+			// so the game state is entered with NONE as its previous state.
 			controller.counter.started = false;
 			controller.state = Controller.State.NONE;
 			controller.ChangeState(Controller.State.GAME, 0);

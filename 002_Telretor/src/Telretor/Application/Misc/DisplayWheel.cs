@@ -53,7 +53,7 @@ namespace Telretor.Application.Misc
             DOTween.To(new DOSetter<float>(spin.OnShakeSpeed), 2f, 0.4f, 4f).SetEase(Ease.OutSine, 0f, 6f);
             // ShowResult fires when the spin ends, and Complete fires one second later. Naming the
             // tween "animation" blocks the counter reset while it runs.
-            wheel.Sequence(Tweener_Rotate.RotateBy(wheel, 4d, (double)angle).SetEase(Ease.OutSine, 0f, 6f), Tweener_Misc.Finish(wheel, spin.ShowResult), Tweener_Delay.Delay(wheel, 1d), Tweener_Misc.Finish(wheel, spin.Complete), Tweener_Misc.Name(wheel, "animation"));
+            wheel.Sequence(Tweener_Rotate.RotateBy(wheel, 4d, angle).SetEase(Ease.OutSine, 0f, 6f), Tweener_Misc.Finish(wheel, spin.ShowResult), Tweener_Delay.Delay(wheel, 1d), Tweener_Misc.Finish(wheel, spin.Complete), Tweener_Misc.Name(wheel, "animation"));
             Sound.Play(audioSources.action, -1d, -1d);
         }
 

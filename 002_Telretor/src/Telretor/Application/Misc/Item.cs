@@ -126,7 +126,7 @@ namespace Telretor.Application.Misc
                                         {
                                             // Passes true so each demoted item writes its keys
                                             // without flushing storage; the single flush happens
-                                            // in this item's own Save below, unless b was true.
+                                            // in this item's own Save below, unless skipSave was true.
                                             other.ChangeState(controller, Item.State.NORMAL, true);
                                         }
 
@@ -144,7 +144,7 @@ namespace Telretor.Application.Misc
 
         /// <summary>
         /// Writes state, missions and video under keys built from the numeric type and index, e.g.
-        /// type BALL, index 3 gives "store.element.1.3.state". last true skips the flush, leaving
+        /// type BALL, index 3 gives "store.element.1.3.state". skipSave true skips the flush, leaving
         /// it to the caller.
         /// </summary>
         public virtual void Save(bool skipSave = false)
@@ -153,7 +153,7 @@ namespace Telretor.Application.Misc
             Storage.SetInt(string.Format("store.element.{0}.{1}.missions", (int)type, index), missions);
             Storage.SetInt(string.Format("store.element.{0}.{1}.video", (int)type, index), video);
 
-            if (skipSave == false)
+            if (!skipSave)
             {
                 Storage.Save();
             }

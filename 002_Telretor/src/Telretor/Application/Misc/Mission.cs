@@ -37,7 +37,7 @@ namespace Telretor.Application.Misc
 		{
 			// A zero or absent "missions.{index}" flag means no mission is stored in this slot
 			// yet, so a new one is rolled; Save sets the flag to 1.
-			if (Storage.GetInt(string.Format("missions.{0}", (object)index)) == 0)
+			if (Storage.GetInt(string.Format("missions.{0}", index)) == 0)
 			{
 				bool retry = true;
 				Mission.State newState = Mission.State.NORMAL;
@@ -50,11 +50,11 @@ namespace Telretor.Application.Misc
 					retry = false;
 					newState = Mission.State.NORMAL;
 					kindValue = Math.Random(1, 3);
-					if (Storage.GetInt(string.Format("missions.{0}.type", (object)(index - 2))) == kindValue)
+					if (Storage.GetInt(string.Format("missions.{0}.type", index - 2)) == kindValue)
 					{
 						retry = true;
 					}
-					if (Storage.GetInt(string.Format("missions.{0}.type", (object)(index - 1))) == kindValue)
+					if (Storage.GetInt(string.Format("missions.{0}.type", index - 1)) == kindValue)
 					{
 						retry = true;
 					}
@@ -133,15 +133,15 @@ namespace Telretor.Application.Misc
 			if (!Generate())
 			{
 				restart = false;
-				behaviour = (Mission.Behaviour)Storage.GetInt(string.Format("missions.{0}.behaviour", (object)index));
-				state = (Mission.State)Storage.GetInt(string.Format("missions.{0}.state", (object)index));
-				kind = (Mission.Kind)Storage.GetInt(string.Format("missions.{0}.type", (object)index));
-				values.complete = Storage.GetInt(string.Format("missions.{0}.values.complete", (object)index));
-				values.start = Storage.GetInt(string.Format("missions.{0}.values.start", (object)index));
-				values.games = Storage.GetInt(string.Format("missions.{0}.values.games", (object)index));
-				values.plays = Storage.GetInt(string.Format("missions.{0}.values.plays", (object)index));
-				values.attempts = Storage.GetInt(string.Format("missions.{0}.values.attempts", (object)index));
-				values.currency = Storage.GetInt(string.Format("missions.{0}.values.currency", (object)index));
+				behaviour = (Mission.Behaviour)Storage.GetInt(string.Format("missions.{0}.behaviour", index));
+				state = (Mission.State)Storage.GetInt(string.Format("missions.{0}.state", index));
+				kind = (Mission.Kind)Storage.GetInt(string.Format("missions.{0}.type", index));
+				values.complete = Storage.GetInt(string.Format("missions.{0}.values.complete", index));
+				values.start = Storage.GetInt(string.Format("missions.{0}.values.start", index));
+				values.games = Storage.GetInt(string.Format("missions.{0}.values.games", index));
+				values.plays = Storage.GetInt(string.Format("missions.{0}.values.plays", index));
+				values.attempts = Storage.GetInt(string.Format("missions.{0}.values.attempts", index));
+				values.currency = Storage.GetInt(string.Format("missions.{0}.values.currency", index));
 			}
 			else
 			{
@@ -174,12 +174,11 @@ namespace Telretor.Application.Misc
 			{
 			case Mission.Kind.GAMES:
 			{
-				return string.Format("PLAY {0} GAMES", (object)complete);
+				return string.Format("PLAY {0} GAMES", complete);
 			}
 			case Mission.Kind.CURRENCY:
 			{
-				Mission.Behaviour currentBehaviour = behaviour;
-				switch (currentBehaviour)
+				switch (behaviour)
 				{
 				case Mission.Behaviour.GAMES:
 				{
@@ -187,13 +186,13 @@ namespace Telretor.Application.Misc
 					// no plays yet; otherwise it shows the games left.
 					if (restart || state == Mission.State.COMPLETE || values.plays == 0)
 					{
-						return string.Format("COLLECT {0} GEMS IN {1} GAME{2}", (object)complete, (object)games, (object)(games != 1 ? "S" : string.Empty));
+						return string.Format("COLLECT {0} GEMS IN {1} GAME{2}", complete, games, games != 1 ? "S" : string.Empty);
 					}
-					return string.Format("COLLECT {0} GEMS ({1} GAME{2} LEFT)", (object)complete, (object)left, (object)(left != 1 ? "S" : string.Empty));
+					return string.Format("COLLECT {0} GEMS ({1} GAME{2} LEFT)", complete, left, left != 1 ? "S" : string.Empty);
 				}
 				case Mission.Behaviour.PROGRESSIVE:
 				{
-					return string.Format("COLLECT {0} GEMS", (object)complete);
+					return string.Format("COLLECT {0} GEMS", complete);
 				}
 				default:
 				{
@@ -210,13 +209,13 @@ namespace Telretor.Application.Misc
 				{
 					if (restart || state == Mission.State.COMPLETE || values.plays == 0)
 					{
-						return string.Format("GET {0} POINTS IN {1} GAME{2}", (object)complete, (object)games, (object)(games != 1 ? "S" : string.Empty));
+						return string.Format("GET {0} POINTS IN {1} GAME{2}", complete, games, games != 1 ? "S" : string.Empty);
 					}
-					return string.Format("GET {0} POINTS ({1} GAME{2} LEFT)", (object)complete, (object)left, (object)(left != 1 ? "S" : string.Empty));
+					return string.Format("GET {0} POINTS ({1} GAME{2} LEFT)", complete, left, left != 1 ? "S" : string.Empty);
 				}
 				case Mission.Behaviour.PROGRESSIVE:
 				{
-					return string.Format("GET {0} POINTS", (object)complete);
+					return string.Format("GET {0} POINTS", complete);
 				}
 				}
 				break;
@@ -226,8 +225,7 @@ namespace Telretor.Application.Misc
 		}
 		public virtual void OnCurrency(int amount)
 		{
-			Mission.Kind currentKind = kind;
-			if (currentKind != Mission.Kind.CURRENCY)
+			if (kind != Mission.Kind.CURRENCY)
 			{
 			}
 			else
@@ -240,8 +238,7 @@ namespace Telretor.Application.Misc
 			// Folds this game's progress into the stored start so the next game counts from zero.
 			values.start = values.start + values.current;
 			values.current = 0;
-			Mission.Kind currentKind = kind;
-			if (currentKind != Mission.Kind.GAMES)
+			if (kind != Mission.Kind.GAMES)
 			{
 			}
 			else
@@ -259,8 +256,7 @@ namespace Telretor.Application.Misc
 		}
 		public virtual void OnScore(int amount)
 		{
-			Mission.Kind currentKind = kind;
-			if (currentKind != Mission.Kind.SCORE)
+			if (kind != Mission.Kind.SCORE)
 			{
 			}
 			else
@@ -347,8 +343,7 @@ namespace Telretor.Application.Misc
 			case Controller.State.REVIVE:
 			case Controller.State.PROMOTION:
 			{
-				Mission.State currentState = state;
-				switch (currentState)
+				switch (state)
 				{
 				case Mission.State.NORMAL:
 				{
@@ -356,9 +351,8 @@ namespace Telretor.Application.Misc
 					// restart flag set further down.
 					values.plays = values.plays + 1;
 					values.attempts = values.attempts + 1;
-					((Tweener)controller).Sequence(new DG.Tweening.Tween[]{Tweener_Delay.Delay(controller, 0.1), Tweener_Misc.Finish(controller, new DG.Tweening.TweenCallback(OnFinishNormal))});
-					Mission.Behaviour currentBehaviour = behaviour;
-					if (currentBehaviour != Mission.Behaviour.GAMES)
+					controller.Sequence(new DG.Tweening.Tween[]{Tweener_Delay.Delay(controller, 0.1), Tweener_Misc.Finish(controller, OnFinishNormal)});
+					if (behaviour != Mission.Behaviour.GAMES)
 					{
 					}
 					else
@@ -376,7 +370,7 @@ namespace Telretor.Application.Misc
 				}
 				case Mission.State.COMPLETE:
 				{
-					((Tweener)controller).Sequence(new DG.Tweening.Tween[]{Tweener_Delay.Delay(controller, 0.1), Tweener_Misc.Finish(controller, new DG.Tweening.TweenCallback(OnFinishComplete))});
+					controller.Sequence(new DG.Tweening.Tween[]{Tweener_Delay.Delay(controller, 0.1), Tweener_Misc.Finish(controller, OnFinishComplete)});
 					break;
 				}
 				}
@@ -387,16 +381,16 @@ namespace Telretor.Application.Misc
 		protected virtual void Save()
 		{
 			// Writing 1 marks the slot as generated; Generate checks this flag.
-			Storage.SetInt(string.Format("missions.{0}", (object)index), 1);
-			Storage.SetInt(string.Format("missions.{0}.behaviour", (object)index), (int)behaviour);
-			Storage.SetInt(string.Format("missions.{0}.state", (object)index), (int)state);
-			Storage.SetInt(string.Format("missions.{0}.type", (object)index), (int)kind);
-			Storage.SetInt(string.Format("missions.{0}.values.complete", (object)index), values.complete);
-			Storage.SetInt(string.Format("missions.{0}.values.start", (object)index), values.start);
-			Storage.SetInt(string.Format("missions.{0}.values.games", (object)index), values.games);
-			Storage.SetInt(string.Format("missions.{0}.values.plays", (object)index), values.plays);
-			Storage.SetInt(string.Format("missions.{0}.values.attempts", (object)index), values.attempts);
-			Storage.SetInt(string.Format("missions.{0}.values.currency", (object)index), values.currency);
+			Storage.SetInt(string.Format("missions.{0}", index), 1);
+			Storage.SetInt(string.Format("missions.{0}.behaviour", index), (int)behaviour);
+			Storage.SetInt(string.Format("missions.{0}.state", index), (int)state);
+			Storage.SetInt(string.Format("missions.{0}.type", index), (int)kind);
+			Storage.SetInt(string.Format("missions.{0}.values.complete", index), values.complete);
+			Storage.SetInt(string.Format("missions.{0}.values.start", index), values.start);
+			Storage.SetInt(string.Format("missions.{0}.values.games", index), values.games);
+			Storage.SetInt(string.Format("missions.{0}.values.plays", index), values.plays);
+			Storage.SetInt(string.Format("missions.{0}.values.attempts", index), values.attempts);
+			Storage.SetInt(string.Format("missions.{0}.values.currency", index), values.currency);
 			Storage.Save();
 		}
 		public virtual void OnCapture()

@@ -8,7 +8,7 @@ using Telretor.Application.Entities;
 namespace Telretor.Application.Misc
 {
 	/// <summary>
-	/// Item panel in the store. It shows one number through adj: a price, a video count, missions
+	/// Item panel in the store. It shows one number through valueText: a price, a video count, missions
 	/// still to complete, or a level distance, depending on the item's category.
 	/// </summary>
 	public class DisplayStoreElementState : Entity
@@ -209,8 +209,8 @@ namespace Telretor.Application.Misc
 		}
 
 		/// <summary>
-		/// Fills the panel from the item. Every branch passes adj a one-element array, so the Text
-		/// shows a single value. Categories with no case leave adj holding its previous data, and
+		/// Fills the panel from the item. Every branch passes valueText a one-element array, so the Text
+		/// shows a single value. Categories with no case leave valueText holding its previous data, and
 		/// only the base Create call runs for them.
 		/// </summary>
 		public virtual void Create(Item item)
@@ -239,10 +239,10 @@ namespace Telretor.Application.Misc
 			// never negative. For example, stage 12 at level 9 shows 3, and stage 5 at level 9
 			// shows 4. When the stage equals the level, it shows 0.
 			case Item.Category.STAGE :
-			if (item.stage > (controller.counter.data.stage)) {
-				valueText.SetData (new int[1]{ item.stage - (controller.counter.data.stage) });
+			if (item.stage > controller.counter.data.stage) {
+				valueText.SetData (new int[1]{ item.stage - controller.counter.data.stage });
 			} else {
-				valueText.SetData (new int[1]{ (controller.counter.data.stage) - item.stage });
+				valueText.SetData (new int[1]{ controller.counter.data.stage - item.stage });
 			}
 			break;
 			}
@@ -642,7 +642,7 @@ namespace Telretor.Application.Misc
 		}
 
 		/// <summary>
-		/// Refreshes every element's displayed data. Element order in adk has no effect here, but
+		/// Refreshes every element's displayed data. Element order in elements has no effect here, but
 		/// it does decide the slot each element gets in the layout.
 		/// </summary>
 		public void OnUpdateData()
@@ -655,7 +655,7 @@ namespace Telretor.Application.Misc
 		/// <summary>
 		/// Splits the design width into four equal slots and centres element i in slot i. For
 		/// example, a width of 1080 gives slots of 270, so the x positions are 135, 405, 675 and
-		/// 945. The slot count is fixed at 4 whatever adk.Count is, so a fifth element would be
+		/// 945. The slot count is fixed at 4 whatever elements.Count is, so a fifth element would be
 		/// placed past the right edge.
 		/// </summary>
 		protected override void Setup()
@@ -667,7 +667,7 @@ namespace Telretor.Application.Misc
 				foreach (DisplayStoreElement element in elements) {
 					// Adding half a slot puts the element's centre, not its edge, in the middle of
 					// the slot. This assumes the element's pivot is at its centre.
-					Node_Position.SetPositionX (element, (double)(spacing * index + spacing / 2f));
+					Node_Position.SetPositionX (element, spacing * index + spacing / 2f);
 					index++;
 				}
 			}
@@ -787,7 +787,7 @@ namespace Telretor.Application.Misc
 		{
 			base.Setup ();
 			float width = Settings.GetDesignResolutionWidth();
-			Node_Position.SetPositionX (this, (double)(width / 2f));
+			Node_Position.SetPositionX (this, width / 2f);
 		}
 
 		public virtual void __n5d3657c00f77391e5eae475b()

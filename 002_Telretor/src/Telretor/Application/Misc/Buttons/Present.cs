@@ -138,7 +138,7 @@ namespace Telretor.Application.Misc.Buttons
 			readyText.Destroy (true);
 		}
 		void playActive1 () {
-			// Sound and vibration only play while controller.ir is FINISH; the pulse itself still
+			// Sound and vibration only play while controller.state is FINISH; the pulse itself still
 			// runs.
 			switch (controller.state) {
 				case Controller.State.FINISH:

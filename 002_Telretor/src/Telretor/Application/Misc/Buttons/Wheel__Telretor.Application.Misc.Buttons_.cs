@@ -86,7 +86,7 @@ namespace Telretor.Application.Misc.Buttons
             if (Storage.GetInt("wheel.time") - Times.Now() > 0)
             {
                 // ... disable the button.
-                ChangeState((WHEEL_STATE.DISABLE));
+                ChangeState(WHEEL_STATE.DISABLE);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Telretor.Application.Misc.Buttons
             if (Storage.GetInt("wheel.time") - Times.Now() <= 0)
             {
                 // ... enable the button.
-                ChangeState((WHEEL_STATE.ENABLE));
+                ChangeState(WHEEL_STATE.ENABLE);
             }
         }
 
@@ -118,14 +118,14 @@ namespace Telretor.Application.Misc.Buttons
             if (Storage.GetInt("wheel.time") - Times.Now() <= 0)
             {
                 // ... enable the button ...
-                ChangeState((WHEEL_STATE.ENABLE));
+                ChangeState(WHEEL_STATE.ENABLE);
             }
 
             // Else ...
             else
             {
                 // ... freeze it.
-                ChangeState((WHEEL_STATE.DISABLE));
+                ChangeState(WHEEL_STATE.DISABLE);
             }
         }
         /// <summary>
