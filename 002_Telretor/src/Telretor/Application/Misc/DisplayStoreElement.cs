@@ -296,7 +296,7 @@ namespace Telretor.Application.Misc
 								//	Show unlock animation
 								controller.popups.unlock.index.Show
 								(
-									item.index, item.type, action_openVideo
+									item.index, item.type, action_selectVideo
 								);
 							}
 						}
@@ -720,7 +720,7 @@ namespace Telretor.Application.Misc
 		//	Update selected
 		private void action_selectStage() { SetState(Item.State.SELECTED); }
 		//	Update selected
-		private void action_openVideo() { SetState(Item.State.SELECTED); }
+		private void action_selectVideo() { SetState(Item.State.SELECTED); }
 		//	Update selected
 		private void action_selectUnlocked() { SetState(Item.State.SELECTED); }
 		//	Update selected
