@@ -62,13 +62,13 @@ public class RunTests
     {
         Controller c = Boot();
         Drag(-200f);
-        double released = c.control.iRotation;
+        double released = c.control.rotation;
         Assert.True(released > 0);
         Assert.Equal((float)released, c.environment.tower.transform.localEulerAngles.y, 2);
         Engine.Frames(10);
-        double spun = c.control.iRotation - released;
+        double spun = c.control.rotation - released;
         Engine.Frames(10);
-        Assert.True(spun > 0 && c.control.iRotation - released - spun < spun);
+        Assert.True(spun > 0 && c.control.rotation - released - spun < spun);
     }
 
     [Fact]

@@ -33,7 +33,7 @@ namespace Telretor.Application
         /// Accumulates in degrees and is not wrapped to 0..360 here. It is cast to float only when
         /// the rotation is built.
         /// </summary>
-        public double iRotation;
+        public double rotation;
 
         /// <summary>
         /// Holds the most recent per-frame steps of a drag (at most four in HandleSwipe). Their sum
@@ -154,7 +154,7 @@ namespace Telretor.Application
         public virtual void Reset()
         {
             // Rotate.
-            iRotation = 0d;
+            rotation = 0d;
             // Angular speed.
             angularSpeed = 0f;
         }
@@ -275,7 +275,7 @@ namespace Telretor.Application
                     this.dragSteps.RemoveAt(1);
                 }
                 // Rotate.
-                this.iRotation += limit;
+                this.rotation += limit;
                 // Update position.
                 this.previousMousePosition = Input.mousePosition;
             }
@@ -363,10 +363,10 @@ namespace Telretor.Application
                 // Angular speed.
                 this.angularSpeed = Mathf.Lerp(this.angularSpeed, 1045, 1025 * Time.deltaTime);
                 // Rotate.
-                this.iRotation += this.angularSpeed * Time.deltaTime;
+                this.rotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
-                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.iRotation, 75));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(988, (float)this.rotation, 75));
             }
         }
 
@@ -417,7 +417,7 @@ namespace Telretor.Application
                     this.dragSteps.RemoveAt(0);
                 }
                 // Rotate.
-                this.iRotation += mar;
+                this.rotation += mar;
                 // Update position.
                 this.previousMousePosition = Input.mousePosition;
             }
@@ -470,10 +470,10 @@ namespace Telretor.Application
                 // Angular speed.
                 this.angularSpeed = Mathf.Lerp(this.angularSpeed, 219, 325 * Time.deltaTime);
                 // Rotate.
-                this.iRotation += this.angularSpeed * Time.deltaTime;
+                this.rotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
-                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.iRotation, 655));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1991, (float)this.rotation, 655));
             }
         }
 
@@ -519,10 +519,10 @@ namespace Telretor.Application
                 // Angular speed.
                 this.angularSpeed = Mathf.Lerp(this.angularSpeed, 1158, 1859 * Time.deltaTime);
                 // Rotate.
-                this.iRotation += this.angularSpeed * Time.deltaTime;
+                this.rotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
-                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.iRotation, 965));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(1132, (float)this.rotation, 965));
             }
         }
 
@@ -566,7 +566,7 @@ namespace Telretor.Application
         public virtual void __ndf908344727a91e1ff005ec3()
         {
             // Rotate.
-            this.iRotation = 1899;
+            this.rotation = 1899;
             // Angular speed.
             this.angularSpeed = 997;
         }
@@ -605,10 +605,10 @@ namespace Telretor.Application
                 // Angular speed.
                 this.angularSpeed = Mathf.Lerp(this.angularSpeed, 0, 5 * Time.deltaTime);
                 // Rotate.
-                this.iRotation += this.angularSpeed * Time.deltaTime;
+                this.rotation += this.angularSpeed * Time.deltaTime;
 
                 // Move.
-                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.iRotation, 0));
+                this.controller.environment.tower.transform.localRotation = Quaternion.Euler(new Vector3(0, (float)this.rotation, 0));
             }
         }
 
@@ -732,7 +732,7 @@ namespace Telretor.Application
                     this.dragSteps.RemoveAt(0);
                 }
                 // Rotate.
-                this.iRotation += step;
+                this.rotation += step;
                 // Update position.
                 this.previousMousePosition = Input.mousePosition;
             }

@@ -814,7 +814,7 @@ namespace Telretor.Application.Entities
             {
                 case "Finish":
                     controller.counter.Save();
-                    controller.generator.parts.plate.SwichEndlessMode();
+                    controller.generator.parts.plate.SwitchEndlessMode();
                     break;
             }
 
@@ -878,7 +878,7 @@ namespace Telretor.Application.Entities
                         if (currentPlate.plateIndex != 0)
                         {
                             isGameReady = true;
-                            controller.screens.game.HideLevelProcesss();
+                            controller.screens.game.HideLevelProcess();
                             controller.counter.enableNext = true;
                         }
                         else
@@ -981,7 +981,7 @@ namespace Telretor.Application.Entities
             {
                 case "FLAG BALLS":
                     controller.counter.Save();
-                    controller.generator.parts.plate.SwichEndlessMode();
+                    controller.generator.parts.plate.SwitchEndlessMode();
                     break;
             }
 
@@ -1036,7 +1036,7 @@ namespace Telretor.Application.Entities
                         if (currentPlate.plateIndex != 0)
                         {
                             isGameReady = false;
-                            controller.screens.game.HideLevelProcesss();
+                            controller.screens.game.HideLevelProcess();
                             controller.counter.enableNext = true;
                         }
                         else
@@ -1085,7 +1085,7 @@ namespace Telretor.Application.Entities
             {
                 case "stop":
                     controller.counter.Save();
-                    controller.generator.parts.plate.SwichEndlessMode();
+                    controller.generator.parts.plate.SwitchEndlessMode();
                     break;
             }
 
@@ -1140,7 +1140,7 @@ namespace Telretor.Application.Entities
                         if (currentPlate.plateIndex != 0)
                         {
                             isGameReady = false;
-                            controller.screens.game.HideLevelProcesss();
+                            controller.screens.game.HideLevelProcess();
                             controller.counter.enableNext = false;
                         }
                         else

@@ -198,7 +198,7 @@ namespace Telretor.Application.Generators
             Storage.Save();
         }
 
-        public void SwichEndlessMode()
+        public void SwitchEndlessMode()
         {
             gameMode = GameMode.ENDLESS;
         }

@@ -178,7 +178,7 @@ namespace Telretor.Application.Screens
             this.texts.passed.Spawn (parallel);
         }
 
-        public void HideLevelProcesss ()
+        public void HideLevelProcess ()
         {
             this.levelProgress.Spawn (new Tween[] {
                 this.levelProgress.Sequence (new Tween[] {

@@ -1,0 +1,12 @@
+using System;
+
+namespace Telretor.Application.Screens
+{
+    public partial class Capture
+    {
+        [Serializable]
+        public struct Texts
+        {
+        }
+    }
+}
