@@ -116,6 +116,19 @@ public class MissionTests
         Assert.Contains("MISSION 2", Texts(c.screens.finish.missions));
     }
 
+    [Fact]
+    public void TheMissionPopupCannotBeClosedBeforeItsRewardIsPaid()
+    {
+        Seed(1, Mission.Kind.GAMES, 1);
+        Controller c = TestGame.Boot();
+        int currency = c.counter.data.currency;
+        Lose(c, false);
+        Assert.False(Engine.Click(c.popups.currency.mission.buttons.close.gameObject));
+        Engine.Seconds(3f);
+        Assert.Equal(Controller.State.LOSE, c.state);
+        Assert.Equal(currency + 40, c.counter.data.currency);
+    }
+
     // Opens the store from the Game screen and closes it (through FINISH to a new run).
     static void VisitStore(Controller c)
     {

@@ -440,7 +440,7 @@ namespace Telretor.Application
             pause.background = N("background", pause);
 
             var mission = W<CurrencyMission>("mission", ui);
-            mission.buttons = new CurrencyMission.Buttons { close = B("close", mission, mission.OnClose) };
+            mission.buttons = new CurrencyMission.Buttons { close = Hidden(B("close", mission, mission.OnClose)) };
             mission.audio = new CurrencyMission.Audio { action = A("action", mission) };
             mission.amountText = T("amountText", mission, "+{0}");
             mission.panel = N("panel", mission);
